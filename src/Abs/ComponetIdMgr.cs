@@ -1,0 +1,10 @@
+namespace Abs
+{
+    /// <summary>
+    /// 组件数据生成器
+    /// </summary>
+    public class ComponetIdMgr : AbsGenerateIdMgr
+    {
+        public ComponetIdMgr() { }
+    }
+}

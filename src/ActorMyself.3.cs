@@ -1,0 +1,10 @@
+using CSProto;
+using Entity;
+using SimpleGrid;
+using UnityEngine;
+
+/// <summary>
+/// Has no members; Lua can only construct it.
+/// </summary>
+public class ActorMyself
+{}

@@ -1,0 +1,13 @@
+using Entity;
+
+/// <summary>
+/// Plant actor, which adds nothing beyond entity storage.
+/// </summary>
+public class ActorPlant<T> : ActorParent<T> where T : PlantEntity
+{
+    #region Fields
+    #endregion
+
+    #region Functions
+    #endregion
+}

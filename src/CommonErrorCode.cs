@@ -1,0 +1,40 @@
+/// <summary>
+/// Success is 0 and failures are negative. Values are not contiguous (-21, -25, -30 and others are
+/// absent), so don't iterate the range.
+/// </summary>
+public enum CommonErrorCode
+{
+    SUCCESS = 0,
+    FAILURE = -1,
+    TOO_BUSY = -2,
+    BASEDATA_NOT_FOUND = -3,
+    PLAYER_NOT_FOUND = -4,
+    PLAYER_DEADED = -5,
+    TARGET_NOT_FOUND = -6,
+    TARGET_DEADED = -7,
+    PLAYER_FORBID_CHAT = -8,
+    CHARACTER_DELETED = -9,
+    PLAYER_FORBID_LOGIN = -10,
+    INPUT_VALUE_INVALID = -11,
+    USERITEM_NOT_FOUND = -12,
+    PLAYER_LEVEL_NOT_ENOUGH = -13,
+    PRE_CONDITION_INVALID = -14,
+    ENERGY_NOT_ENOUGH = -15,
+    OWNER_NOT_MATCH = -16,
+    BAG_CAPCITY_NOT_ENOUGH = -17,
+    NON_SUPPORT = -18,
+    ITEM_NOT_ENOUGH = -19,
+    TARGET_OFFLINE = -20,
+    GOLDEN_NOT_ENOUGH = -22,
+    SILVER_NOT_ENOUGH = -23,
+    OUT_OF_EXPIRATION = -24,
+    SYSTEM_NOT_OPEN = -26,
+    REWARDS_RECEIVED = -27,
+    REWARDS_NOT_EXIST = -28,
+    CONTENT_LENGTH_NOT_MATCH = -29,
+    SESSION_TIME_OUT = -31,
+    LOGIN_IN_OTHER = -32,
+    BAG_CAPCITY_IS_MAX = -33,
+    VIP_LEVEL_NOT_ENOUGH = -42,
+    TIME_HAS_NOT_YET = -50,
+}

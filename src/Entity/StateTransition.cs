@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Entity {
+    /// <summary>
+    /// Empty placeholder state.
+    /// </summary>
+    public class StateTransition : IEntityState {
+        public void Enter(EntityParent entity, params object[] args) {
+        }
+
+        public void Process(EntityParent entity, params object[] args) {
+        }
+
+        public void Exit(EntityParent entity, params object[] args) {
+        }
+    }
+}

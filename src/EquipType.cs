@@ -1,0 +1,13 @@
+/// <summary>
+/// Max (6) is a sentinel after Feet, so new slots go before it.
+/// </summary>
+public enum EquipType
+{
+    None,
+    Hair,
+    Face,
+    Chest,
+    Pants,
+    Feet,
+    Max,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Effect is 0, the default for an unset field.
+/// </summary>
+public enum OceanEffectType
+{
+    Effect,
+    Bubble,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Guide is 0, the default for an unset field.
+/// </summary>
+public enum PointDataType
+{
+    Guide,
+    UV,
+    PV,
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using System;
+using System.Net.Sockets;
+using System.Net;
+using System.Text;
+public class UDPTest : MonoBehaviour
+{
+    void Start()
+    {
+        // Binds local port 11000 before the try, so a bind failure is not caught below.
+        UdpClient client = new UdpClient(11000);
+        try
+        {
+            // Connect sets the default remote, so Send without an endpoint goes there and Receive
+            // only accepts datagrams from it.
+            client.Connect(AppConst.RouteServerIP, AppConst.RouteServerPort);
+
+            // Sends a message to the host to which you have connected. 
+            byte[] sendBytes = Encoding.ASCII.GetBytes("Is anybody there?");
+            client.Send(sendBytes, sendBytes.Length);
+
+            // Sends a message to a different host using optional hostname and port parameters. 
+            UdpClient udpClientB = new UdpClient();
+            // This second client sends from another local port; replies to it are not read here.
+            udpClientB.Send(sendBytes, sendBytes.Length, AppConst.RouteServerIP, AppConst.RouteServerPort);
+
+            //IPEndPoint object will allow us to read datagrams sent from any source.
+            IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(AppConst.RouteServerIP), AppConst.RouteServerPort);
+
+            // Blocks until a message returns on this socket from a remote host.
+            Byte[] receiveBytes = client.Receive(ref RemoteIpEndPoint);
+            string returnData = Encoding.ASCII.GetString(receiveBytes);
+
+            // Uses the IPEndPoint object to determine which of these two hosts responded.
+            Debug.LogError("This is the message you received " + returnData.ToString());
+            Debug.LogError("This message was sent from " +
+                                             RemoteIpEndPoint.Address.ToString() +
+                                             " on their port number " +
+                                             RemoteIpEndPoint.Port.ToString());
+
+            client.Close();
+            udpClientB.Close();
+        }
+        catch (Exception e)
+        {
+
+            Debug.LogError(e.ToString());
+        }
+    }
+}

@@ -1,0 +1,26 @@
+/// <summary>
+/// Codes use -11xx with -1108 to -1117 absent, so values are not contiguous and must stay fixed.
+/// </summary>
+public enum WolfErrorCode
+{
+    THE_ROOM_NOT_FOUND = -1101,
+    HAS_BEEN_IN_ROOM = -1102,
+    PASSWORD_NOT_RIGHT = -1103,
+    FANGZHU_CANNOT_EXIT = -1104,
+    ROOM_IS_FULL = -1105,
+    ONLY_FANGZHU_CAN = -1106,
+    ONLY_READY_STAGE = -1107,
+    TARGET_CANNOT_A_WOLF = -1118,
+    ROLE_NOT_MATCH_CANNOT = -1119,
+    HAS_BEEN_USE_SKILL = -1120,
+    CANNOT_TARGET_THE_SAME = -1121,
+    DEADTYPE_NOT_RIGHT = -1122,
+    YOU_ONLY_ACTION_1 = -1123,
+    LOVERS_CANNOT_ONE = -1124,
+    NO_ROLE_CAN_CHOOSE = -1125,
+    COSPLAYER_NOT_FOUND = -1126,
+    TARGET_MUST_DEAD_THE_NIGHT = -1127,
+    FIRST_NIGHT_CAN_SAVE = -1128,
+    CANNOT_SAVE_MYSELF = -1129,
+    YOU_CANNOT_SPEAK_NOW = -1130,
+}
