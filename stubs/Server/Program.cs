@@ -1,0 +1,2 @@
+// Stand-in for the game's servers.
+class Program { static void Main(string[] args) { } }
