@@ -1,4 +1,3 @@
-using Unity.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 

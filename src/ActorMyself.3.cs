@@ -1,6 +1,4 @@
-using CSProto;
 using Entity;
-using SimpleGrid;
 using UnityEngine;
 
 /// <summary>

@@ -70,9 +70,9 @@ public class AnimalsInfoItem : MonoBehaviour
             UnityAction action = () =>
             {
                 UIData data = new UIData();
-                EventDispatcher.TriggerEvent(UIEventDefineEnum.ShowUIPanel, PanelType.ShopPanel, data);
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.ShopPanel, data);
             };
-            EventDispatcher.TriggerEvent(UIEventDefineEnum.ShowUIPanel, PanelType.ParentCheckPanel, new UIData { data = new object[] { 82, action } });
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.ParentCheckPanel, new UIData { data = new object[] { 82, action } });
 
             return;
         }

@@ -120,7 +120,7 @@ public class AppSettings : TSingleton<AppSettings>
     /// </summary>
     public void SaveTodayFirstLogin()
     {
-        tvFirstLogin = Utils.GetTodayOfYear();
+        tvFirstLogin = Common.Utils.GetTodayOfYear();
         PlayerPrefs.SetInt(SettingsKey.TodayFirstLogin, tvFirstLogin);
     }
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using Common;
 using ExcelParser;
 using Core;
-using EntityComponent;
 using Entity;
 
 /// <summary>

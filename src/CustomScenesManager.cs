@@ -74,7 +74,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
                 callback = callback,
                 data = new object[] { true }
             };
-            EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.MainPagePanel, showUbData);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.MainPagePanel, showUbData);
             OceanWorldManager.GetInstance().PlayMainPageBgm();
             DataStatisticsManager.SetPointData("StartLoadMain", PointDataType.Guide,InterfaceType.PayInterface);
 		});
@@ -98,7 +98,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
 			data = new object[] { reconnet }
 		};
         showPanelUbData.needHidePanelList.Add(PanelType.UpdatePanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.MainPagePanel, showPanelUbData);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.MainPagePanel, showPanelUbData);
         OceanWorldManager.GetInstance().PlayMainPageBgm();
     }
     // 从其他场景返回主场景
@@ -122,24 +122,24 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
             TSingletonM<Main>.GetInstance().CurGameState = GameState.Transition;
             ubMain.callback = delegate()
             {
-                EventDispatcher.TriggerEvent(EventNameDefine.NotifyServerLoadingSceneFinish);
+                EventDispatcher.TriggerEvent(GameSceneEventsType.NotifyServerLoadingSceneFinish);
                 // Only after the server is notified does the state return to Login.
                 TSingletonM<Main>.GetInstance().CurGameState = GameState.Login;
             };
-            EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, showPanelType, ubMain);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, showPanelType, ubMain);
         }
         else
         {
             TSingletonM<Main>.GetInstance().CurGameState = GameState.Transition;
             var onFinish = new Action(() => {
-                EventDispatcher.TriggerEvent(EventNameDefine.NotifyServerLoadingSceneFinish);
+                EventDispatcher.TriggerEvent(GameSceneEventsType.NotifyServerLoadingSceneFinish);
                 // The loading panel is hidden and the target panel shown only after LoadingFinish
                 // hands back control, so the panel does not appear behind the loading screen.
-                EventDispatcher.TriggerEvent(EventNameDefine.LoadingFinish, new Action(() =>
+                EventDispatcher.TriggerEvent(EventsType.LoadingFinish, new Action(() =>
                 {
                     UIData ub2 = new UIData();
                     ub2.needHidePanelList.Add(PanelType.LoadingPanel);
-                    EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, showPanelType, ub2);
+                    EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, showPanelType, ub2);
                     TSingletonM<Main>.GetInstance().CurGameState = GameState.Login;
 
                 }));
@@ -151,7 +151,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
                 base.StartCoroutine(this.LoadSceneAsync(appdataProvDataByCfg.Map, onFinish));
             });
             ubMain.callback = toMainScne;
-            EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
         }
     }
 
@@ -170,7 +170,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
             {
                 var hintUpdata = new UIData();
                 hintUpdata.data = new object[] { moduleType, abName, (int)sceneType };
-                EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.DownLoadPanel, hintUpdata);
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.DownLoadPanel, hintUpdata);
                 return;
             }
         }
@@ -178,7 +178,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         // not reset the timer.
         loadingTime = Time.realtimeSinceStartup;
         var onFinish = new Action(() => {
-            EventDispatcher.TriggerEvent(EventNameDefine.NotifyServerLoadingSceneFinish);
+            EventDispatcher.TriggerEvent(GameSceneEventsType.NotifyServerLoadingSceneFinish);
             TSingletonM<Main>.GetInstance().CurGameState = GameState.OceanGame;
             OceanWorldManager.GetInstance().InitOceanWorld((int)sceneType, topicID);
         });
@@ -204,7 +204,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         ubMain.needHidePanelList.Add(PanelType.MainPagePanel);
         // The actual load runs as the loading panel's callback, so the scene switch starts only
         // once the loading screen covers the view.
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
     }
     //加载答题战斗场景
     public void LoadBattleScene()
@@ -224,8 +224,8 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         ubMain.needHidePanelList.Add(PanelType.MainMenuPanel);
         ubMain.needHidePanelList.Add(PanelType.JoinMatchPanel);
         // The main panel is destroyed, not hidden, before the battle loads.
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.MainPanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.MainPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
     }
 	//加载赛马场景
 	public void LoadRaceScene(GameSceneType sceneType)
@@ -237,7 +237,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
             //已经切换到赛马场景了，为避免客户端看不到场景，延后发送数据，让客户端做场景加载
             Core.TimerHeap.AddTimer(1000, 0, () =>
             {
-                EventDispatcher.TriggerEvent(EventNameDefine.NotifyServerLoadingSceneFinish);
+                EventDispatcher.TriggerEvent(GameSceneEventsType.NotifyServerLoadingSceneFinish);
             });
         });
 
@@ -249,9 +249,9 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         });
         var ubMain = new UIData();
         ubMain.callback = loadRaceScene;
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.JoinRacePanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.OceanPanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.JoinRacePanel);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.OceanPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
     }
 	//加载深海挑战场景
 	public void LoadDeepSeaBossScene(GameSceneType sceneType)
@@ -272,9 +272,9 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         });
         var ubMain = new UIData();
         ubMain.callback = loadRaceScene;
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.JoinRacePanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.OceanPanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.JoinRacePanel);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.OceanPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
 
     }
 
@@ -284,7 +284,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         var raceCallback = new Action(() => {
             TSingletonM<Main>.GetInstance().CurGameState = GameState.OceanLandBoss;
         //已经切换到海陆boss场景了，为避免客户端看不到场景，海陆邀请门已经销毁，因此为区别其他场景的加载方式，加加载完成通知，延后发送数据
-           EventDispatcher.TriggerEvent(EventNameDefine.LoadSceneFinished);
+           EventDispatcher.TriggerEvent(TriggerMsg.LoadSceneFinished);
         });
 
         var loadRaceScene = new Action(() =>
@@ -296,9 +296,9 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
         });
         var ubMain = new UIData();
         ubMain.callback = loadRaceScene;
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.JoinRacePanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.DestoryUIPanel, PanelType.OceanPanel);
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.JoinRacePanel);
+        EventDispatcher.TriggerEvent(UIEventsType.DestoryUIPanel, PanelType.OceanPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
 
     }
 
@@ -312,7 +312,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
     public void GoBackLoginPanel(Action callback = null)
     {
         // All UI is cleared first on both paths so no old panel survives into the login screen.
-        EventDispatcher.TriggerEvent(EventNameDefine.ClearUIPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ClearUIPanel);
         // Already at login, only the login panel is reshown; otherwise the hub scene 20101 is
         // reloaded first.
         if (TSingletonM<Main>.GetInstance().CurGameState == GameState.Login)
@@ -327,17 +327,17 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
                         callback();
                 }
             };         
-            EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoginPanel, showPanelUbData);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoginPanel, showPanelUbData);
         }
         else
         {
             var showPanelCB = new Action(delegate ()
             {
-                EventDispatcher.TriggerEvent(EventNameDefine.LoadingFinish, new Action(() =>
+                EventDispatcher.TriggerEvent(EventsType.LoadingFinish, new Action(() =>
                 {
                     UIData ubMain = new UIData();
                     ubMain.needHidePanelList.Add(PanelType.LoadingPanel);
-                    EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoginPanel, ubMain);
+                    EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoginPanel, ubMain);
                     TSingletonM<Main>.GetInstance().CurGameState = GameState.Login;
                     ProxyManager.GetInstance().GetProxyByType<LoginProxy>().ResetLoginedServer();
 
@@ -353,7 +353,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
 
             var ubMain = new UIData();
             ubMain.callback = turnMainLoginCB;
-            EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
         }
     }
 
@@ -362,10 +362,10 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
     {
         // Always reloads the hub scene, whatever the current state, then runs action in place of
         // showing the login panel.
-        EventDispatcher.TriggerEvent(EventNameDefine.ClearUIPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ClearUIPanel);
         var showPanelCB = new Action(delegate ()
         {
-            EventDispatcher.TriggerEvent(EventNameDefine.LoadingFinish, new Action(() =>
+            EventDispatcher.TriggerEvent(EventsType.LoadingFinish, new Action(() =>
             {
                 TSingletonM<Main>.GetInstance().CurGameState = GameState.Login;
                 ProxyManager.GetInstance().GetProxyByType<LoginProxy>().ResetLoginedServer();
@@ -383,7 +383,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
 
         var ubMain = new UIData();
         ubMain.callback = turnMainLoginCB;
-        EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
     }
 
     public  bool IsOnLandScene()
@@ -399,13 +399,13 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
     // 退出回到登录界面
     public void GoBackLoginSceneAndReCheckVersion(Action action)
     {
-        EventDispatcher.TriggerEvent(EventNameDefine.ClearUIPanel);
+        EventDispatcher.TriggerEvent(UIEventsType.ClearUIPanel);
         // From login no reload is made; the loading panel is hidden and action runs right away.
         if (TSingletonM<Main>.GetInstance().CurGameState != GameState.Login)
         {
             var showPanelCB = new Action(delegate ()
             {
-                EventDispatcher.TriggerEvent(EventNameDefine.LoadingFinish, new Action(() =>
+                EventDispatcher.TriggerEvent(EventsType.LoadingFinish, new Action(() =>
                 {
                     TSingletonM<Main>.GetInstance().CurGameState = GameState.Login;
                     ProxyManager.GetInstance().GetProxyByType<LoginProxy>().ResetLoginedServer();
@@ -413,7 +413,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
                         action();
                     // The loading panel is hidden after action runs, so action runs with it still
                     // on screen.
-                    EventDispatcher.TriggerEvent(EventNameDefine.HideUIPanel, PanelType.LoadingPanel);
+                    EventDispatcher.TriggerEvent(UIEventsType.HideUIPanel, PanelType.LoadingPanel);
                 }));
             });
             var turnMainLoginCB = new Action(delegate ()
@@ -424,11 +424,11 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
 
             var ubMain = new UIData();
             ubMain.callback = turnMainLoginCB;
-            EventDispatcher.TriggerEvent(EventNameDefine.ShowUIPanel, PanelType.LoadingPanel, ubMain);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.LoadingPanel, ubMain);
         }
         else
         {
-            EventDispatcher.TriggerEvent(EventNameDefine.HideUIPanel, PanelType.LoadingPanel);
+            EventDispatcher.TriggerEvent(UIEventsType.HideUIPanel, PanelType.LoadingPanel);
             if(action!=null)
                 action();
         }
@@ -465,7 +465,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
                 // AsyncOperation.progress runs 0 to 1, so this reports 0 to 50; e.g. progress 0.9
                 // sends 45. The last half of the bar is left for later steps.
                 float curProgress = 50 * async.progress;
-                EventDispatcher.TriggerEvent(EventNameDefine.LoadingProgress, (int)curProgress);
+                EventDispatcher.TriggerEvent(EventsType.LoadingProgress, (int)curProgress);
                 yield return null;
             }
         }

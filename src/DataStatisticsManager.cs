@@ -1,8 +1,6 @@
 using Common;
 using Core;
 using Newtonsoft.Json;
-using ServerMessage;
-using Shared;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -601,7 +599,7 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
     IEnumerator GetTsRequest(Action cb = null)
     {
         string uri = string.Empty;
-        if (ServerConst.ServerType == ServerDefine.OVERSEASE_LOCAL_TEST || 
+        if (ServerConst.ServerType == ServerDefine.SERVER_LOCAL_TEST || 
             ServerConst.ServerType == ServerDefine.SERVER_OVERSEAS_TEST)
         {
             uri = "http://203.0.113.17/public/get_server_timestamp";

@@ -2,13 +2,7 @@ using Core;
 using UI;
 using UnityEngine;
 using proxy;
-using Core.Event;
-using Core.Timer;
-using Core.Audio;
 using Core.Network;
-using Core.GameTime;
-using Core.ResourceLoader;
-using Core.Misc;
 
 
 

@@ -1,6 +1,4 @@
-using Config;
 using Core;
-using Logic;
 using UI;
 using UnityEngine;
 

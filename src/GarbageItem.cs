@@ -1,5 +1,6 @@
 using Common;
 using Core;
+using Common.SecurityUtil.Pool;
 using ExcelParser;
 using ResourceLoader;
 using proxy;

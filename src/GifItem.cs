@@ -1,6 +1,5 @@
 using DG.Tweening;
 using DG.Tweening.Plugins.Core.PathCore;
-using HighlightingSystem;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Playables;

@@ -256,11 +256,11 @@ public class KnowledgeInfoItem : MonoBehaviour
             //增加购买权限
             UnityEngine.Events.UnityAction action = () => {
                 UIData data1 = new UIData();
-                EventDispatcher.TriggerEvent(EventEnum.ShowUIPanel, PanelType.ShopPanel, data1);
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.ShopPanel, data1);
             };
             UIData data = new UIData();
             data.data = new object[] { 82, action};
-            EventDispatcher.TriggerEvent(EventEnum.ShowUIPanel, PanelType.ParentCheckPanel,data);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.ParentCheckPanel,data);
             return;
         }
         EventDispatcher.TriggerEvent("KnowledgeMainPanel.MsgOpenKnowledgePanel", m_id);

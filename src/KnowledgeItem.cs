@@ -2,7 +2,6 @@ using Common;
 using UnityEngine;
 using proxy;
 using Core;
-using Config;
 using UI;
 using UnityEngine.Events;
 

@@ -10,10 +10,10 @@ using XLua;
 using LitJson;
 using proxy;
 using Core;
+using Common.SecurityUtil.Pool;
 
 using Common;
 
-using DataSetMgr = XLua.DataSetMgr;
 
 public class Main : TSingletonM<Main>
 {
@@ -177,7 +177,7 @@ public class Main : TSingletonM<Main>
         JsonData jsonData = new JsonData();
         jsonData["channel_id"] = AppConst.GetChannelID();
         jsonData["version"] = AppConst.GetAppVersion(TSingleton<VersionManagerNew>.GetInstance().GetLatestPatchData());
-        jsonData["device"] = Utils.GetDeviceUniqueIdentifier();
+        jsonData["device"] = Common.Utils.GetDeviceUniqueIdentifier();
         jsonData["pkg_name"] = Application.identifier;
 
         string jsonStr = jsonData.ToJson();
@@ -321,7 +321,7 @@ public class Main : TSingletonM<Main>
 
     private void RedirectVersionUrl()
     {
-        if (ServerConst.ServerType == ServerDefine.SERVER_INTERNAL_TEST || ServerConst.ServerType == ServerDefine.SERVER_OVERSEAS_TEST || ServerConst.ServerType == ServerDefine.SERVER_TV)
+        if (ServerConst.ServerType == ServerDefine.SERVER_LOCAL_TEST || ServerConst.ServerType == ServerDefine.SERVER_OVERSEAS_TEST || ServerConst.ServerType == ServerDefine.SERVER_TV)
         {
             AppConst.VersionServerUrl = "http://203.0.113.17:9701/ClientVersion/get";
         }
@@ -513,7 +513,7 @@ public class Main : TSingletonM<Main>
         JsonData jsonData = new JsonData();
         jsonData["channel_id"] = AppConst.GetChannelID();
         jsonData["version"] = AppConst.GetAppVersion(patchDataInStreamAsset);
-        jsonData["device"] = Utils.GetDeviceUniqueIdentifier();
+        jsonData["device"] = Common.Utils.GetDeviceUniqueIdentifier();
         jsonData["pkg_name"] = Application.identifier;
 
         string jsonStr = jsonData.ToJson();

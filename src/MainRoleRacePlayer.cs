@@ -1,5 +1,3 @@
-using Framework;
-using Game;
 using RACE;
 using UnityEngine;
 public class MainRoleRacePlayer : RacePlayer

@@ -2,11 +2,7 @@ using COMMON;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using GOEASY;
-using STORY;
-using CLASSROOM;
-using LITJson;
-using MMO;
+using LitJson;
 using CLIENT;
 using ResourceLoader;
 

@@ -1,19 +1,13 @@
-using Configs;
 using Core;
 using DG.Tweening;
 using ExcelParser;
-using ocean.device;
-using ocean.vo;
 using proxy;
 using ResourceLoader;
-using SubSystems;
 using System;
 using System.Collections.Generic;
 using Common;
 using UnityEngine;
 using UnityEngine.Playables;
-using WuXia;
-using Behaviac.Design;
 using Newtonsoft.Json.Linq;
 
 //持续性移动和加速效果: GenerateTrail

@@ -5,17 +5,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Core;
 using Common;
-using Config;
 using DG.Tweening;
 using Entity;
 using ExcelParser;
-using iostrack.entity;
-using AudioManager;
-using Message;
 using ResourceLoader;
 using UI;
-using UI.Puzzle;
-using Dalvetia;
 using proxy;
 
 public class OceanLearnPanel : UIBase

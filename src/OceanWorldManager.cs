@@ -1,9 +1,5 @@
 using Common;
-using DataModel;
 using Entity;
-using ExcelConfig;
-using Gameplay;
-using GameplayConfig;
 using proxy;
 using System;
 using System.Collections;
@@ -11,6 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UI;
 using Core;
+using Common.SecurityUtil.Pool;
 using UnityEngine.UI;
 
 public class OceanWorldManager : MonoBehaviour
@@ -488,7 +485,7 @@ public class OceanWorldManager : MonoBehaviour
             var garbageConfig = ExcelParser.DataMgrBase<GlobalconfigMgr>.instance.GetDataById(40010);
 
             var garbageIds = new List<int>();
-            foreach (var v in ExcelParser.DataMgrBase<Rubbish_CNMgr>.instance.idDataDic.Values)
+            foreach (Rubbish_CNBean v in ExcelParser.DataMgrBase<Rubbish_CNMgr>.instance.idDataDic.Values)
             {
                 garbageIds.Add(v.RubbishID);
             }
@@ -555,7 +552,7 @@ public class OceanWorldManager : MonoBehaviour
 
             var knowledgeIds = new List<int>();
             // Only knowledge entries whose SenceID matches the current map are offered.
-            foreach (var v in ExcelParser.DataMgrBase<Knowledge_CNMgr>.instance.idDataDic.Values)
+            foreach (Knowledge_CNBean v in ExcelParser.DataMgrBase<Knowledge_CNMgr>.instance.idDataDic.Values)
             {
                 if (v.SenceID == this.m_mapId)
                 {

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using Common.SecurityUtil.Pool;
 using Common.SecurityUtil;
 using Core;
-using MecanimBehaviour;
 using ResourceLoader;
 using UnityEngine;
-using MMO;
-using STORY;
 using System.Text;
 /// <summary>
 /// 玩家皮肤工具

@@ -1,4 +1,3 @@
-using GOEASY;
 
 public class PracticeData
 {

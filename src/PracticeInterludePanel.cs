@@ -68,6 +68,6 @@ public class PracticeInterludePanel : UIBase
     {
         m_callBack = action;
         m_isPlay = isPlay;
-        EventDispatcher.TriggerEvent<PanelType, UIData>(CommonEventType.ShowUIPanel, PanelType.PracticeInterludePanel, new UIData());
+        EventDispatcher.TriggerEvent<PanelType, UIData>(UIEventsType.ShowUIPanel, PanelType.PracticeInterludePanel, new UIData());
     }
 }

@@ -94,10 +94,10 @@ public class PracticeMainPanel : UIBase
         m_practceMode.SetActive(true);
         //刷新小孩状态
 
-        EventDispatcher.TriggerEvent(CommonEventType.PlayerReadTopic, true);
+        EventDispatcher.TriggerEvent(OceanEventsType.PlayerReadTopic, true);
 
         var music = Common.Utils.GetAssetName(ExcelParser.DataMgrBase<MapMgr>.instance.GetDataById((int)TSingletonM<CustomScenesManager>.GetInstance().CurGameScene).BackGroudMusic, AssetSuffixEnum.ogg);
-        EventDispatcher.TriggerEvent(CommonEventType.SettingEvent_PlayMusic, music,
+        EventDispatcher.TriggerEvent(SettingEvent.PlayMusic, music,
                 ExcelParser.DataMgrBase<MapMgr>.instance.GetDataById((int)TSingletonM<CustomScenesManager>.GetInstance().CurGameScene).BGMAbname);
         startTime = Time.realtimeSinceStartup;
     }
@@ -108,7 +108,7 @@ public class PracticeMainPanel : UIBase
         base.Hide();
         // Pairs with the PlayerReadTopic true sent in Show, so the reading state ends whenever the
         // panel hides.
-        EventDispatcher.TriggerEvent(CommonEventType.PlayerReadTopic, false);
+        EventDispatcher.TriggerEvent(OceanEventsType.PlayerReadTopic, false);
     }
 
     void OnClickBackBtn(PointerEventData data)
@@ -116,18 +116,18 @@ public class PracticeMainPanel : UIBase
         // Fog is turned back on before returning to the ocean view.
         RenderSettings.fog = true;
 
-        EventDispatcher.TriggerEvent(CommonEventType.SettingEvent_PlayUISound, ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int)AudioFilesEnum.BTN_Qiuxian).AudioName + ".ogg"
+        EventDispatcher.TriggerEvent(SettingEvent.PlayUISound, ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int)AudioFilesEnum.BTN_Qiuxian).AudioName + ".ogg"
            , ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int)AudioFilesEnum.BTN_Qiuxian).AbName);
 
         var uiData = new UIData();
         // The ocean panel hides this panel as part of being shown.
         uiData.needHidePanelList.Add(PanelType.PracticeMainPanel);
-        EventDispatcher.TriggerEvent(CommonEventType.ShowUIPanel, PanelType.OceanPanel, uiData);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.OceanPanel, uiData);
 
         // Reopens the knowledge panel if it was showing when this panel was entered.
         if (KnowledgeSystemPanel.isShow)
         {
-            EventDispatcher.TriggerEvent<PanelType, UIData>(CommonEventType.ShowUIPanel, PanelType.KnowledgeSystemPanel, new UIData());
+            EventDispatcher.TriggerEvent<PanelType, UIData>(UIEventsType.ShowUIPanel, PanelType.KnowledgeSystemPanel, new UIData());
         }
     }
 
@@ -135,7 +135,7 @@ public class PracticeMainPanel : UIBase
     {
         base.AddNotify();
 
-        EventDispatcher.AddEventListener<int>(CommonEventType.TvInputKeyUp, TvInputKeyUp);
+        EventDispatcher.AddEventListener<int>(TvInputEventType.TvInputKeyUp, TvInputKeyUp);
         EventDispatcher.AddEventListener<bool>(Main.OnApplicationPauseMsg, OnAppGetPause);
     }
 
@@ -143,7 +143,7 @@ public class PracticeMainPanel : UIBase
     {
         base.RemoveNotify();
 
-        EventDispatcher.RemoveEventListener<int>(CommonEventType.TvInputKeyUp, TvInputKeyUp);
+        EventDispatcher.RemoveEventListener<int>(TvInputEventType.TvInputKeyUp, TvInputKeyUp);
         EventDispatcher.RemoveEventListener<bool>(Main.OnApplicationPauseMsg, OnAppGetPause);
     }
 
@@ -161,7 +161,7 @@ public class PracticeMainPanel : UIBase
         // 23 and 66 are confirm keys and open the locked-feature tip; 4 is back.
         if(keyCode == 23 || keyCode == 66)
         {
-            EventDispatcher.TriggerEvent<PanelType,UIData>(CommonEventType.ShowUIPanel, PanelType.LockedFunTipPanel,new UIData());
+            EventDispatcher.TriggerEvent<PanelType,UIData>(UIEventsType.ShowUIPanel, PanelType.LockedFunTipPanel,new UIData());
         }
         else if (keyCode == 4)
         {

@@ -54,7 +54,7 @@ public class PracticeResultPanel : UIBase
     {
         base.Show(data, showCallback);
 
-        EventDispatcher.TriggerEvent(CommonEventType.SettingEvent_PlayUISound, ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int)AudioFilesEnum.SFX_jietu_gaojihu_01).AudioName + ".ogg"
+        EventDispatcher.TriggerEvent(SettingEvent.PlayUISound, ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int)AudioFilesEnum.SFX_jietu_gaojihu_01).AudioName + ".ogg"
                        , ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int)AudioFilesEnum.SFX_jietu_gaojihu_01).AbName);
 
         var curPracticeId = TSingleton < ProxyManager >.GetInstance().GetProxyByType<PracticeMainProxy>().CurID;
@@ -126,14 +126,14 @@ public class PracticeResultPanel : UIBase
 
     public void OnClickScreenBtn(PointerEventData data)
     {
-        EventDispatcher.TriggerEvent(CommonEventType.PlayerReadTopic, false);
+        EventDispatcher.TriggerEvent(OceanEventsType.PlayerReadTopic, false);
         Action callback = () =>
         {
             RenderSettings.fog = true;
             var uiData2 = new UIData();
             uiData2.needHidePanelList.Add(PanelType.PracticeResultPanel);
             uiData2.needHidePanelList.Add(PanelType.PracticeMainPanel);
-            EventDispatcher.TriggerEvent(CommonEventType.ShowUIPanel, PanelType.OceanPanel, uiData2);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.OceanPanel, uiData2);
         };
 
         // The return to the ocean runs inside the interlude callback so the panel swap is hidden
@@ -145,14 +145,14 @@ public class PracticeResultPanel : UIBase
     {
         base.AddNotify();
 
-        EventDispatcher.AddEventListener<int>(CommonEventType.TvInputKeyUp, TvInputKeyUp);
+        EventDispatcher.AddEventListener<int>(TvInputEventType.TvInputKeyUp, TvInputKeyUp);
     }
 
     public override void RemoveNotify()
     {
         base.RemoveNotify();
 
-        EventDispatcher.RemoveEventListener<int>(CommonEventType.TvInputKeyUp, TvInputKeyUp);
+        EventDispatcher.RemoveEventListener<int>(TvInputEventType.TvInputKeyUp, TvInputKeyUp);
     }
 
     private void TvInputKeyUp(int keyCode)

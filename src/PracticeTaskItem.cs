@@ -193,7 +193,7 @@ public class PracticeTaskItem : MonoBehaviour
         TSingleton<ProxyManager>.GetInstance().GetProxyByType<PracticeMainProxy>().SetPracticeState(PracticeStep.Video);
         var uiData = new UIData();
         uiData.data = new object[] { m_curTaskID};
-        EventDispatcher.TriggerEvent(CommonEventType.ShowUIPanel, PanelType.PracticeVideoPanel, uiData);
+        EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.PracticeVideoPanel, uiData);
     }
 
 	IEnumerator PlayVideo()

@@ -2,7 +2,6 @@ using UnityEngine;
 using Common;
 using Core;
 using ResourceLoader;
-using SDK.Lib;
 
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using Core;
-using GameCore;
-using TPTaskSystem;
 using Common;
 using ResourceLoader;
 using DG.Tweening;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Common;
 using Core;
 using DG.Tweening;
-using MecanimBehaviour;
 using proxy;
 using RACE;
 using ResourceLoader;
@@ -145,7 +144,7 @@ public class RaceMgr : MonoBehaviour
         GameObject obj = GameObject.Find("SportsMeet/SportsMeet_Terrain");
         if (obj != null)
         {
-            Utils.ShaderRecover(obj.transform);
+            Common.Utils.ShaderRecover(obj.transform);
         }
     }
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using Common;
-using ExcelConfig;
-using Spine.Unity;
 using Vector3 = UnityEngine.Vector3;
 using Random = System.Random;
 using PathCreation;

@@ -1,5 +1,3 @@
-using COMMON;
-using GOEASY;
 using ResourceLoader;
 
 /// <summary>

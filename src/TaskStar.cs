@@ -1,4 +1,3 @@
-using Excel;
 using UnityEngine;
 
 /// <summary>

@@ -3,6 +3,7 @@ using Common;
 using proxy;
 using UnityEngine;
 using Core;
+using Common.SecurityUtil.Pool;
 using ResourceLoader;
 using UI;
 using System;

@@ -243,9 +243,9 @@ public class VehicleInfoTips : ITips
             {
                 UnityAction action = () =>
                 {
-                    EventDispatcher.TriggerEvent(UIEventDefineEnum.ShowUIPanel, PanelType.ShopPanel, new UIData());
+                    EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.ShopPanel, new UIData());
                 };
-                EventDispatcher.TriggerEvent(UIEventDefineEnum.ShowUIPanel, PanelType.ParentCheckPanel, new UIData { data = new object[] { 82, action } });
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.ParentCheckPanel, new UIData { data = new object[] { 82, action } });
                 return;
             }
 

@@ -1,14 +1,9 @@
 using UnityEngine;
 using UnityEngine.Events;
-using GameLogic;
-using compel;
 using UnityEngine.UI;
 using DG.Tweening;
 using Core;
-using XTable;
 using ExcelParser;
-using Game.Data;
-using Game.Logic;
 using ResourceLoader;
 using System;
 using proxy;
@@ -135,14 +130,14 @@ public class VideoInfoItem:MonoBehaviour
             {
                 //打开商店页面
                 UIData shopData = new UIData();
-                EventDispatcher.TriggerEvent(EventTypeEnum.ShowUIPanel.ToString(), PanelType.ShopPanel, shopData);
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel.ToString(), PanelType.ShopPanel, shopData);
             };
 
             UIData dialogData = new UIData();
             // 0 -- 文本
             // 1 -- 确定按钮回调
             dialogData.data = new object[] { 82, bad };
-            EventDispatcher.TriggerEvent(EventTypeEnum.ShowUIPanel.ToString(), PanelType.ParentCheckPanel, dialogData);
+            EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel.ToString(), PanelType.ParentCheckPanel, dialogData);
             return;
         }
 

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System;
 using Core;
-using Game.Audio;
 using UI;
 
 /// <summary>

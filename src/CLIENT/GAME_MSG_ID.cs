@@ -65,6 +65,7 @@ namespace CLIENT
     [global::Google.Protobuf.Reflection.OriginalName("RES_TRANSFER")] ResTransfer = 37,
     [global::Google.Protobuf.Reflection.OriginalName("REQ_ENTER_LOADING_SCENE")] ReqEnterLoadingScene = 38,
     [global::Google.Protobuf.Reflection.OriginalName("RES_ENTER_LOADING_SCENE")] ResEnterLoadingScene = 39,
+    [global::Google.Protobuf.Reflection.OriginalName("NOTIFY_BACK_TO_MAIN_PAGE")] NotifyBackToMainPage = 40,
     /// <summary>
     ///副本相关
     /// </summary>

@@ -5,12 +5,10 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Networking;
-using fogs.proto.msg;
 using ResourceLoader;
 using Download;
 using proxy;
 using PatcherPackager;
-using Hotfix.HFSDK;
 
 
 namespace Core

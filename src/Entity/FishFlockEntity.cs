@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 using System.Collections.Generic;
 using Core;
+using Common.SecurityUtil.Pool;
 using PathCreation;
 using ResourceLoader;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using Scene;
 using Common;
 using UnityEngine;
 using UnityEngine.AI;

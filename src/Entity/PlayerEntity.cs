@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Excel;
-using Config;
 using Core;
 using PathCreation;
 using Newtonsoft.Json;

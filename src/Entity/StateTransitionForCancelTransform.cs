@@ -1,7 +1,6 @@
 using UI;
 using Core;
 using proxy;
-using game.main;
 
 namespace Entity {
     /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Core;
 using proxy;
-using game.main;
 
 namespace Entity {
     /// <summary>

@@ -4,10 +4,8 @@ using UnityEngine;
 
 #region
 using Core;
-using GameData;
 using proxy;
 using ResourceLoader;
-using WorldMap;
 using COMMON;
 using QUESTION;
 using Abs;

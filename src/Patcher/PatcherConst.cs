@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ResourceLoader;
-using Utility;
-using Text = Utility.Text;
 
 namespace Patcher
 {

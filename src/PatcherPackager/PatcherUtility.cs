@@ -6,8 +6,6 @@ using System.Text;
 using Patcher;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using Utility;
-using Text = Utility.Text;
 using ResourceLoader;
 
 namespace PatcherPackager

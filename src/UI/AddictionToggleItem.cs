@@ -2,7 +2,6 @@ namespace UI {
   using UnityEngine;
   using Core;
   using UnityEngine.UI;
-  using LocalizationAPI;
   using ExcelParser;
   
   /// <summary>

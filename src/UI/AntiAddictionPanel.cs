@@ -3,7 +3,6 @@ namespace UI {
   using UnityEngine.UI;
   using UnityEngine.EventSystems;
   using Core;
-  using LocalizationAPI;
   using ExcelParser;
   using proxy;
   using System;

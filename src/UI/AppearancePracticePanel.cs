@@ -6,10 +6,8 @@ using Core;
 using System;
 using UnityEngine.Events;
 using Common;
-using PathologicalGames;
 using ExcelParser;
 using XLua;
-using PracticeTitleAppear;
 using proxy;
 
 namespace UI

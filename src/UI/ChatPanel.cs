@@ -5,14 +5,9 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using DG.Tweening;
-using UtilsHelper = Message.Utils.UtilsHelper;
 using Core.Network;
-using Message.Lobby.Network;
-using Message.Back2PC.Network;
-using EZReplayKit;
 using System;
 using ExcelParser;
-using HighlightingSystem;
 
 namespace UI
 {

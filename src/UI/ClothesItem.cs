@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Game.Data;
-using Game.Logic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -6,7 +6,6 @@ using DG.Tweening;
 using ExcelParser;
 using UnityEngine.Events;
 using proxy;
-using VoiceChat;
 using ResourceLoader;
 using UnityEngine.EventSystems;
 using Common;

@@ -1,12 +1,9 @@
 using System;
-using Game.Event;
-using UI.Data;
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
 using Core;
 using DG.Tweening;
-using GameLogic;
 using proxy;
 
 namespace UI

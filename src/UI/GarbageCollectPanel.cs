@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Core;
+using Common.SecurityUtil.Pool;
 using proxy;
 using ResourceLoader;
 using Common;

@@ -324,7 +324,7 @@ namespace UI
 
                 m_fishChNameNode.Find("name").GetComponent<Text>().text = CreatureParse.GetName(m_handbookId);
             }
-            else if (LocalizationConfig.GetInstance().GetCurLanguage() == LanguageDefine.LANGUAGE_EN)
+            else if (LocalizationConfig.GetInstance().GetCurLanguage() == LanguageDefine.EN)
             {
                 m_fishChNameNode.gameObject.SetActive(false);
                 m_fishEnNameNode.gameObject.SetActive(true);

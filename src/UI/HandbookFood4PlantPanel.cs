@@ -360,7 +360,7 @@ namespace UI
                 OceanCreatureDes_enBean enDesData = OceanCreatureDes_enMgr.instance.GetDataById(m_handbookId);
                 m_fishChNameNode.Find("name").GetComponent<Text>().text = CreatureParse.GetName(m_handbookId);
             }
-            else if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == LanguageDefine.English)
+            else if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == LanguageDefine.EN)
             {
                 m_fishChNameNode.gameObject.SetActive(false);
                 m_fishEnNameNode.gameObject.SetActive(true);

@@ -3,16 +3,11 @@ namespace UI
     using Common;
     using Core;
     using Entity;
-    using Excel;
-    using Framework;
-    using Net;
     using proxy;
     using ResourceLoader;
     using System;
     using System.Runtime.CompilerServices;
-    using UI.Handbook;
     using UnityEngine;
-    using UnityExtension;
     using XLua;
 
     [Hotfix]
@@ -221,7 +216,7 @@ namespace UI
         public void PlayAudioByEfectSound(HandbookAudioBox audioId, AssetSuffixEnum suffix = AssetSuffixEnum.ogg)
         {
             AudioFilesBean dataById = ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById((int) audioId);
-            string assetName = Utils.GetAssetName(dataById.AudioName, suffix);
+            string assetName = Common.Utils.GetAssetName(dataById.AudioName, suffix);
             string abName = dataById.AbName;
             if (!string.IsNullOrEmpty(assetName))
             {
@@ -231,7 +226,7 @@ namespace UI
 
         public void PlaySound(string audioName, string abName, AudioSource audioSource, AssetSuffixEnum suffix = AssetSuffixEnum.ogg)
         {
-            string assetName = Utils.GetAssetName(audioName, suffix);
+            string assetName = Common.Utils.GetAssetName(audioName, suffix);
             string str2 = abName;
             if (!string.IsNullOrEmpty(assetName))
             {
@@ -241,7 +236,7 @@ namespace UI
 
         public void PlaySoundCb(string audioName, string abName, AudioSource audioSource, Action<float> cb)
         {
-            string assetName = Utils.GetAssetName(audioName, AssetSuffixEnum.ogg);
+            string assetName = Common.Utils.GetAssetName(audioName, AssetSuffixEnum.ogg);
             string assetAbName = abName;
             ResourceManagerNew resourceManager = TSingleton<ResourceManagerNew>.GetInstance();
             // The callback runs asynchronously. The audioSource may have been destroyed by the

@@ -2,16 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Common.Base;
 using UnityEngine.UI;
 using DG.Tweening;
-using Common.ExcelEx;
 using Core;
 using ExcelParser;
 using UnityEngine.EventSystems;
 using Common;
 using ResourceLoader;
-using Common.ExcelBeanEx;
 using proxy;
 
 namespace UI

@@ -9,7 +9,6 @@ using ResourceLoader;
 using Common;
 using Core;
 using COMMON;
-using DataConfig;
 
 namespace UI
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 using Common;
-using SDK.Lib;
 using proxy;
 
 namespace UI

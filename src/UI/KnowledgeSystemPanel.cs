@@ -228,7 +228,7 @@ namespace UI
             }
 
             var tempList = new List<TopicBean>();
-            foreach (var topic in ExcelParser.DataMgrBase<TopicMgr>.instance.idDataDic.Values)
+            foreach (TopicBean topic in ExcelParser.DataMgrBase<TopicMgr>.instance.idDataDic.Values)
             {
                 tempList.Add(topic);
             }
@@ -370,7 +370,7 @@ namespace UI
                 this.mapTopicDic[i] = new List<Transform>();
             }
 
-            foreach (var topic in ExcelParser.DataMgrBase<TopicMgr>.instance.idDataDic.Values)
+            foreach (TopicBean topic in ExcelParser.DataMgrBase<TopicMgr>.instance.idDataDic.Values)
             {
                 // Topic ID / 100 selects the region bucket. IDs outside 1 to 5 would miss the
                 // pre-created lists.

@@ -1,6 +1,5 @@
 using Common;
 using Core;
-using DataConfig;
 using LitJson;
 using proxy;
 using purchase;
@@ -8,8 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Table;
-using TZip;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
@@ -396,7 +393,7 @@ namespace UI
                             TSingletonM<SdkChanelUnityManager>.GetInstance().SdkLogin();
                         }
                     }
-                    else if (_roleDataProxy.AccountType == Account.ACCOUNT_TYPE.NONE)
+                    else if (_roleDataProxy.AccountType == Account.ACCOUNT_TYPE.NoUse)
                     {
                         _loginProxy.LoginRequest(Account.ACCOUNT_TYPE.NoUse);
                     }

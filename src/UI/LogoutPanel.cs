@@ -5,7 +5,6 @@ namespace UI {
   using UnityEngine.UI;
   using ExcelParser;
   using Core;
-  using LocalizationAPI;
   using proxy;
 
   /// <summary>

@@ -174,7 +174,7 @@ namespace UI
             int random = UnityEngine.Random.Range(0, TopiceName_enMgr.instance.idDataDic.Count);
             int id = 0;
             m_audioSource = TSingletonM<SoundManager>.GetInstance().m_defaultMusicSource;
-            foreach (TopiceName_enBean bean in ExcelParser.TopiceName_enMgr.instance.idDataDic.Values)
+            foreach (TopiceName_enBean bean in TopiceName_enMgr.instance.idDataDic.Values)
             {
                 if (id == random)
                 {

@@ -309,7 +309,7 @@ namespace UI
         {
             m_isStart = true;
             ShowQuestionInfo();
-            DeepseaQuestionsBean bean = OceanLandBehaviour.ConfigMgr.GetCurQuestionConf();
+            ExcelParser.DeepseaQuestionsBean bean = OceanLandBehaviour.ConfigMgr.GetCurQuestionConf();
 
             for (int i = 0; i < CircleWarpList.Count; i++)
             {

@@ -260,7 +260,7 @@ namespace UI
         /// </summary>
         private void InitLanguageSprite()
         {
-            if(LocalizationConfig.GetInstance().GetCurLanguage() == LocalizetionLanguageType.ENGLISH)
+            if(LocalizationConfig.GetInstance().GetCurLanguage() == LanguageDefine.EN)
             {
                 SetSprite("HomeUI/Home_Left/leftBottom/btns/KnowledgeBtn/titleImg", "plp_en","maps_tropic01_icon_com");
                 SetSprite("HomeUI/Home_Left/leftBottom/btns/garbage/GarbageBtn/titleImg", "ljfl_en","maps_tropic01_icon_com");

@@ -16,7 +16,6 @@ using ResourceLoader;
 
 using Entity;
 
-using prompt;
 
 using proxy;
 
@@ -206,7 +205,7 @@ namespace UI
 			// The Chinese text is the default. English replaces it only when English is the
 			// current language.
 			string str = ExcelParser.DataMgrBase<Represent_CNMgr>.instance.GetDataById(conditionId).Represent;
-			if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == LanguageType.English)
+			if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == LanguageDefine.EN)
 			{
 				str = ExcelParser.DataMgrBase<Represent_ENMgr>.instance.GetDataById(conditionId).Represent;
 			}

@@ -1,4 +1,3 @@
-using PathologicalGames;
 using Proto;
 using System;
 using System.Collections;

@@ -18,7 +18,7 @@ namespace UI
         public OceanTransitionPanel()
         {
             LayerType = UILayerType.Top;
-            PanelShowType = Common.UIShowType.Normal;
+            PanelShowType = UIShowType.Normal;
             AssetBundleName = "maps_tropic01_ui_oceantransitionpanel";
             AssetName = "OceanTransitionPanel.prefab";
             HideNeedDestory = true;

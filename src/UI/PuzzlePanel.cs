@@ -523,7 +523,7 @@ namespace UI
                 DOTween.Kill("btnTween");
                 UIData uIData = new UIData();
                 uIData.needHidePanelList = new List<PanelType> { PanelType.PuzzlePanel };
-                EventDispatcher.TriggerEvent(EventTypes.ShowUIPanel.ToString(), PanelType.TopicMainPanel, uIData);
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel.ToString(), PanelType.TopicMainPanel, uIData);
             }
         }
 
@@ -540,7 +540,7 @@ namespace UI
                 practiceMainProxy.SavePracticeState();
                 Action finishCallBack = () =>
                 {
-                    EventDispatcher.TriggerEvent<PanelType>(EventTypes.DestoryUIPanel.ToString(), PanelType.PuzzlePanel);
+                    EventDispatcher.TriggerEvent<PanelType>(UIEventsType.DestoryUIPanel.ToString(), PanelType.PuzzlePanel);
                     EventDispatcher.TriggerEvent(PracticeMainEventType.TopicNotficNextGame);
                 };
                 practiceMainProxy.AutoRewardEffectJumpNext(finishCallBack);

@@ -4,14 +4,12 @@ using Core;
 using System;
 using System.Collections.Generic;
 using ExcelParser;
-using ExcelConfig;
 using proxy;
 using QUESTION;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
-using MecanimBehaviour;
 
 namespace UI
 {

@@ -402,7 +402,7 @@ namespace UI
             // Takes the first config row whose Interval is at or above the gap, so the result
             // depends on the order idDataDic.Values returns. If no row matches, gap id 4 is used.
             var gapId = 4;
-            foreach (var item in ExcelParser.DataMgrBase<OceanGameRushMgr>.instance.idDataDic.Values)
+            foreach (OceanGameRushBean item in ExcelParser.DataMgrBase<OceanGameRushMgr>.instance.idDataDic.Values)
             {
                 if (item.Interval >= gap)
                 {

@@ -1,17 +1,11 @@
 using UnityEngine;
 using System;
 using Core;
-using Proto;
 using UnityEngine.UI;
 using DG.Tweening;
-using COMMON;
-using GameCore._Battle;
 using proxy;
 using ExcelParser;
 using UnityEngine.Events;
-using proto.common;
-using MarchTail;
-using CounterpointExcel;
 
 namespace UI
 {

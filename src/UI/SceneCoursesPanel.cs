@@ -7,7 +7,6 @@ using UnityEngine.EventSystems;
 using ResourceLoader;
 using System;
 using System.Collections.Generic;
-using TouchScript.Gestures;
 using ExcelParser;
 using Common;
 

@@ -8,6 +8,7 @@ using purchase;
 using ResourceLoader;
 using UnityEngine;
 using UnityEngine.UI;
+using Vector3 = UnityEngine.Vector3;
 
 namespace UI
 {

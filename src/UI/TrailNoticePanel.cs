@@ -1,7 +1,6 @@
 using System;
 using System.Net.NetworkInformation;
 using Core;
-using MessageID = net.USocket.Messages.MessageID;
 using Protocol;
 using UI;
 using Config;
@@ -13,7 +12,6 @@ using UnityEngine.Video;
 using Newtonsoft.Json;
 using UI.SagaUI;
 using Map;
-using Cysharp.Threading.Tasks;
 using FenvoVan.Payment.DataStatistics;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using Core;
 using DG.Tweening;
 using System;
 using UI;
-using UI.shipeiqi;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -125,7 +125,7 @@ namespace proxy
 
             var reqTransport = new Transport();
             reqTransport.Id = doorName;
-            MessagePackage messagepackage = GetMessagePackage((int)CLIENT.GAME_MSG_ID.ReqTransport, reqTransport);
+            MessagePackage messagepackage = GetMessagePackage((int)CLIENT.GAME_MSG_ID.ReqTransfer, reqTransport);
             EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, messagepackage);
         }
 
@@ -145,7 +145,7 @@ namespace proxy
         public void ExitGameSceneRequest()
         {
             Debug.Log("ExitGameSceneRequest");
-            MessagePackage messagepackage = GetMessagePackage((int)CLIENT.GAME_MSG_ID.ReqExitScene, null);
+            MessagePackage messagepackage = GetMessagePackage((int)CLIENT.GAME_MSG_ID.ReqExitFb, null);
             EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, messagepackage);
 
         }
@@ -160,7 +160,7 @@ namespace proxy
                 return;
             }
             Debug.Log("__OnNotifyGameSeverLoadingSceneFinish");
-            MessagePackage messagePackage = GetMessagePackage((int)GAME_MSG_ID.ReqLoadSceneFinish, null);
+            MessagePackage messagePackage = GetMessagePackage((int)GAME_MSG_ID.ReqSceneLoadingFinish, null);
             EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, messagePackage);
         }
 
@@ -473,7 +473,7 @@ namespace proxy
                 roleData.CurRoleData().practiceDataDic[(int)tid] = pd;
                 practiceData.SetTopicStarData(topicStar);
             }
-            EventDispatcher.TriggerEvent(PracticeMainEventType.OnPracticeItemStateChange);
+            EventDispatcher.TriggerEvent(PracticeMainEventType.MsgPracticeItemStateChange);
 
             roleData.SaveData();
         }

@@ -136,7 +136,7 @@ namespace proxy
                 return;
             }
             List<int> tmpKlgUnLockList = new List<int>();
-            foreach (var item in ExcelParser.DataMgrBase<Knowledge_CNMgr>.instance.idDataDic.Values)
+            foreach (Knowledge_CNBean item in ExcelParser.DataMgrBase<Knowledge_CNMgr>.instance.idDataDic.Values)
             {
                 if (item.SenceID == bean.SenceID)
                 {
@@ -188,7 +188,7 @@ namespace proxy
                         , msgData.RepeateStar);
                 };
                 uiData.data = new object[] { m_rewardStarData };
-                EventDispatcher.TriggerEvent(EventEnum.ShowUIPanel, PanelType.RewardPanel, uiData);
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.RewardPanel, uiData);
             }
             else
             {

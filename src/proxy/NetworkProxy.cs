@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using ProtoBuf;
 using Core;
 using Core.Network;
 using UI;
@@ -103,17 +102,17 @@ namespace proxy
         /// </summary>
         public override void AddNotify()
         {
-            EventDispatcher.AddEventListener<Action>(NetWorkEventType.ConnectCommonServerRequest, __OnConnectCommonServer);
+            EventDispatcher.AddEventListener<Action>(NetworkEventType.ConnectCommonServerRequest, __OnConnectCommonServer);
 
-            EventDispatcher.AddEventListener(NetWorkEventType.ConnectGameServerRequest, __OnConnectGameServer);
+            EventDispatcher.AddEventListener(NetworkEventType.ConnectGameServerRequest, __OnConnectGameServer);
 
-            EventDispatcher.AddEventListener(NetWorkEventType.RemoveGameNetHeartBeat, RemoveGameNetHeartBeat);
+            EventDispatcher.AddEventListener(NetworkEventType.RemoveGameNetHeartBeat, RemoveGameNetHeartBeat);
 
-            EventDispatcher.AddEventListener<MessagePackage>(NetWorkEventType.SendMessageToCommonServerRequest, __SendDataToCommonServer);
+            EventDispatcher.AddEventListener<MessagePackage>(NetworkEventType.SendMessageToCommonServerRequest, __SendDataToCommonServer);
 
-            EventDispatcher.AddEventListener<MessagePackage>(NetWorkEventType.SendMessageToGameServereRequest, __SendDataToGameServer);
+            EventDispatcher.AddEventListener<MessagePackage>(NetworkEventType.SendMessageToGameServereRequest, __SendDataToGameServer);
 
-            EventDispatcher.AddEventListener(NetWorkEventType.RemoveReconnectHeartBeat, __RemoveReconnectHeartBeat);
+            EventDispatcher.AddEventListener(NetworkEventType.RemoveReconnectHeartBeat, __RemoveReconnectHeartBeat);
 
             //消息通知
             EventDispatcher.AddEventListener<MessagePackage>(Convert.ToUInt16(CLIENT.COMMON_MSG_ID.NotifySceneServerAddr).ToString(), __OnReceiveGameServerAddress);
@@ -132,17 +131,17 @@ namespace proxy
         /// </summary>
         public override void RemoveNotify()
         {
-            EventDispatcher.RemoveEventListener<Action>(NetWorkEventType.ConnectCommonServerRequest, __OnConnectCommonServer);
+            EventDispatcher.RemoveEventListener<Action>(NetworkEventType.ConnectCommonServerRequest, __OnConnectCommonServer);
 
-            EventDispatcher.RemoveEventListener(NetWorkEventType.ConnectGameServerRequest, __OnConnectGameServer);
+            EventDispatcher.RemoveEventListener(NetworkEventType.ConnectGameServerRequest, __OnConnectGameServer);
 
-            EventDispatcher.RemoveEventListener(NetWorkEventType.RemoveGameNetHeartBeat, RemoveGameNetHeartBeat);
+            EventDispatcher.RemoveEventListener(NetworkEventType.RemoveGameNetHeartBeat, RemoveGameNetHeartBeat);
 
-            EventDispatcher.RemoveEventListener<MessagePackage>(NetWorkEventType.SendMessageToCommonServerRequest, __SendDataToCommonServer);
+            EventDispatcher.RemoveEventListener<MessagePackage>(NetworkEventType.SendMessageToCommonServerRequest, __SendDataToCommonServer);
 
-            EventDispatcher.RemoveEventListener<MessagePackage>(NetWorkEventType.SendMessageToGameServereRequest, __SendDataToGameServer);
+            EventDispatcher.RemoveEventListener<MessagePackage>(NetworkEventType.SendMessageToGameServereRequest, __SendDataToGameServer);
 
-            EventDispatcher.RemoveEventListener(NetWorkEventType.RemoveReconnectHeartBeat, __RemoveReconnectHeartBeat);
+            EventDispatcher.RemoveEventListener(NetworkEventType.RemoveReconnectHeartBeat, __RemoveReconnectHeartBeat);
 
             //消息通知
             EventDispatcher.RemoveEventListener<MessagePackage>(Convert.ToUInt16(CLIENT.COMMON_MSG_ID.NotifySceneServerAddr).ToString(), __OnReceiveGameServerAddress);
@@ -331,7 +330,7 @@ namespace proxy
                 // NotifyClientHeartConfig, which changes static settings on TCPClientWorker.
                 MessagePackage mp = GetMessagePackage(Convert.ToUInt16(CLIENT.COMMON_MSG_ID.ReqClientHeartConfig), null);
 
-                EventDispatcher.TriggerEvent(NetWorkEventType.SendMessageToCommonServerRequest, mp);
+                EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToCommonServerRequest, mp);
             };
 
             RouteProxy routeProxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RouteProxy>();
@@ -383,9 +382,9 @@ namespace proxy
                 msg.Channel = AppConst.GetCurChannel();
                 msg.AppVer = AppConst.GetAppVersion();
                 msg.DeviceId = Common.Utils.GetDeviceUniqueIdentifier();
-                Core.Network.MessagePackage mpReq = GetMessagePackage((ushort)PACKAGE_ID.REQ_SCENE_LOGIN, msg);
+                Core.Network.MessagePackage mpReq = GetMessagePackage((ushort)CLIENT.GAME_MSG_ID.ReqLoginSceneServer, msg);
 
-                EventDispatcher.TriggerEvent(NetWorkEventType.SendMessageToGameServereRequest, mpReq);
+                EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, mpReq);
             };
 
             DataStatisticsManager.SetPointData("LoginGameServer", PointDataType.Guide, InterfaceType.PayInterface);
@@ -429,7 +428,7 @@ namespace proxy
                 message.AccountId = roleData.PlayerID;
 
                 MessagePackage msg = GetMessagePackage((ushort)CLIENT.COMMON_MSG_ID.ReqReconnectCommon, message);
-                EventDispatcher.TriggerEvent(NetWorkEventType.SendMessageToCommonServerRequest, msg);
+                EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToCommonServerRequest, msg);
             };
 
             __CreateReconnectHeartBeat();
@@ -452,7 +451,7 @@ namespace proxy
                 message.Session = GameSession;
 
                 MessagePackage msg = GetMessagePackage((ushort)CLIENT.GAME_MSG_ID.ReqReconnectGame, message);
-                EventDispatcher.TriggerEvent(NetWorkEventType.SendMessageToGameServereRequest, msg);
+                EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, msg);
             };
 
             Debug.Log("重新创建游戏服连接");
@@ -557,7 +556,7 @@ namespace proxy
 
                 // ReConnectGameServerSuccess fires for every game state, before the ocean or race
                 // data is refreshed.
-                EventDispatcher.TriggerEvent(NetWorkEventType.ReConnectGameServerSuccess);
+                EventDispatcher.TriggerEvent(NetworkEventType.ReConnectGameServerSuccess);
 
                 if (TSingletonM<Main>.GetInstance().CurGameState == GameState.OceanGame)
                 {
@@ -744,7 +743,13 @@ namespace proxy
         /// </summary>
         private void __CreateReconnectHeartBeat()
         {
-          
+            if (m_reconnectHeartBeat != null)
+            {
+                m_reconnectHeartBeat.Release();
+            }
+
+            m_reconnectHeartBeat = new NetworkHeart("重连");
+            m_reconnectHeartBeat.StartHeart(null);
         }
 
         /// <summary>
@@ -771,6 +776,8 @@ namespace proxy
             {
                 TCPClientWorker.MaxMissConnectCount = rsp.Timeout;
             }
+
+            __CreateCommonServerHeartBeat();
         }
 
         private void __RemoveReconnectHeartBeat()
@@ -789,14 +796,34 @@ namespace proxy
         /// </summary>
         private void __CreateCommonServerHeartBeat()
         {
-            
+            if (m_commonNetworkHeart != null)
+            {
+                m_commonNetworkHeart.Release();
+            }
+
+            m_commonNetworkHeart = new NetworkHeart("公共服");
+            m_commonNetworkHeart.StartHeart(delegate ()
+            {
+                MessagePackage mp = GetMessagePackage((ushort)CLIENT.COMMON_MSG_ID.ReqCommonHeartBeat, null);
+                EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToCommonServerRequest, mp);
+            });
         }
         /// <summary>
         /// 创建游戏服心跳包
         /// </summary>
         private void __CreatGameServerHeartBeat()
         {
-           
+            if (m_gameNetworkHeartBeat != null)
+            {
+                m_gameNetworkHeartBeat.Release();
+            }
+
+            m_gameNetworkHeartBeat = new NetworkHeart("游戏服");
+            m_gameNetworkHeartBeat.StartHeart(delegate ()
+            {
+                MessagePackage mp = GetMessagePackage((ushort)CLIENT.GAME_MSG_ID.ReqGameHeartBeat, null);
+                EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, mp);
+            });
         }
     }
 }

@@ -1,9 +1,6 @@
-using Core.EventCore;
 using ExcelParser;
 using Newtonsoft.Json;
 using UnityEngine;
-using Protocol;
-using Protocol.MS_OcenaPractice;
 
 namespace proxy
 {

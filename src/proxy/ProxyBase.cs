@@ -73,6 +73,11 @@ namespace proxy
             return package;
         }
 
+        public MessagePackage GetMessagePackage<T>(UInt16 command, T message) where T : IMessage
+        {
+            return GetMessagePackage(command, (IMessage)message);
+        }
+
         public virtual void SaveData(string fileName)
         {
             StringBuilder builder = new StringBuilder();

@@ -92,6 +92,9 @@ namespace proxy
             DeepSeaBossProxy deepSeaBossProxy = new DeepSeaBossProxy();
             __InitProxy<DeepSeaBossProxy>(deepSeaBossProxy);
 
+            QuestionMatchProxy questionMatchProxy = new QuestionMatchProxy();
+            __InitProxy<QuestionMatchProxy>(questionMatchProxy);
+
             ActivityProxy activityProxy = new ActivityProxy();
             __InitProxy<ActivityProxy>(activityProxy);
 
@@ -156,6 +159,9 @@ namespace proxy
 
             DeepSeaBossProxy deepSeaBossProxy = new DeepSeaBossProxy();
             __InitProxy<DeepSeaBossProxy>(deepSeaBossProxy);
+
+            QuestionMatchProxy questionMatchProxy = new QuestionMatchProxy();
+            __InitProxy<QuestionMatchProxy>(questionMatchProxy);
 
             ActivityProxy activityProxy = new ActivityProxy();
             __InitProxy<ActivityProxy>(activityProxy);

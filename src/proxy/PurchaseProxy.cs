@@ -323,7 +323,7 @@ namespace proxy
             trailTopicDic = new Dictionary<int, List<int>>();
             trailCreatureDic = new Dictionary<int, List<int>>();
             trailVehicleDic = new Dictionary<int, List<int>>();
-            foreach (var info in ExcelParser.DataMgrBase<Trail_NewMgr>.instance.idDataDic.Values)
+            foreach (Trail_NewBean info in ExcelParser.DataMgrBase<Trail_NewMgr>.instance.idDataDic.Values)
             {
 
                 List<int> tempTopic = new List<int>();

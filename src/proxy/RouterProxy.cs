@@ -1,7 +1,6 @@
 using Core;
 using Core.Network;
 using UI;
-using ProtoBuf;
 using System;
 using UnityEngine;
 
@@ -180,7 +179,7 @@ namespace proxy
                 Debug.Log("OnCommonServerRequest --> " + m_tcpWorker.Connected());
                 EventDispatcher.TriggerEvent("UIMsgResetSelectRole");
 
-                MessagePackage mp = GetMessagePackage(Convert.ToUInt16(CLIENT.COMMON_MSG_ID.ReqClientInitData), null);
+                MessagePackage mp = GetMessagePackage(Convert.ToUInt16(CLIENT.COMMON_MSG_ID.ReqGaemIpPort), null);
 
                 if (m_tcpWorker == null)
                 {
@@ -245,7 +244,7 @@ namespace proxy
             Action callback = delegate ()
             {
                 UI.WaitingPanel.Close(false);
-                EventDispatcher.TriggerEvent(NetWorkEventType.GetCommonServerIDSuccess);
+                EventDispatcher.TriggerEvent(NetworkEventType.ConnectCommonServerSuccess);
             };
 
             // The waiting panel opens with 10 and true, and the callback closes it once the common
@@ -253,7 +252,7 @@ namespace proxy
             UI.WaitingPanel.Open(10, true);
 
             //连接公共服
-            EventDispatcher.TriggerEvent(NetWorkEventType.ConnectCommonServerRequest, callback);
+            EventDispatcher.TriggerEvent(NetworkEventType.ConnectCommonServerRequest, callback);
         }
 
         /// <summary>
@@ -280,7 +279,7 @@ namespace proxy
             {
                 UI.WaitingPanel.Close(false);
                 Debug.Log("ConnectCommonServerSuccess.ConnectCommonServerSuccess.ConnectCommonServerSuccess");
-                EventDispatcher.TriggerEvent(NetWorkEventType.GetCommonServerIDSuccess);
+                EventDispatcher.TriggerEvent(NetworkEventType.ConnectCommonServerSuccess);
             };
 
             // Same connect step as the other overload, with GetCommonServerIDSuccess raised only
@@ -288,7 +287,7 @@ namespace proxy
             UI.WaitingPanel.Open(10, true);
 
             //连接公共服
-            EventDispatcher.TriggerEvent(NetWorkEventType.ConnectCommonServerRequest, callback);
+            EventDispatcher.TriggerEvent(NetworkEventType.ConnectCommonServerRequest, callback);
         }
     }
 }

@@ -1,7 +1,5 @@
 using Core;
 using Core.Network;
-using PLAYER;
-using PROTOCOL;
 using QUESTION;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using UI;
 using UnityEngine;
 using proxy;
 using Core;
-using Core.Timer;
 
 
 namespace Core.Network

@@ -1,4 +1,3 @@
-using Core.EventMgr;
 using ROUTER;
 using System;
 using System.Net;

@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of Advertising.txt.
+/// </summary>
+public class AdvertisingBean : IDataBean
+{
+}

@@ -1,0 +1,13 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of Animal_star.txt; the first column is the key.
+/// </summary>
+public class Animal_starBean : IDataBean
+{
+    public int ID { get; set; }
+    public int Animal1 { get; set; }
+    public int Animal2 { get; set; }
+    public int Animal3 { get; set; }
+    public string AnimalABname { get; set; }
+}

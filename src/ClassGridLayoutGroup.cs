@@ -1,0 +1,6 @@
+/// <summary>
+/// The endless grid of the class screen.
+/// </summary>
+public class ClassGridLayoutGroup : InfinityGridLayoutGroup
+{
+}

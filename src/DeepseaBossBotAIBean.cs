@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of DeepseaBossBotAI.txt.
+/// </summary>
+public class DeepseaBossBotAIBean : IDataBean
+{
+}

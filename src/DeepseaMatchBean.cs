@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of DeepseaMatch.txt.
+/// </summary>
+public class DeepseaMatchBean : IDataBean
+{
+}

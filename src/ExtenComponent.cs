@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Finds a descendant by name at any depth (depth first) and the components on it.
+/// </summary>
+public static class ExtenComponent
+{
+    public static GameObject FindGo(GameObject root, string name)
+    {
+        return root == null ? null : FindGo(root.transform, name);
+    }
+
+    public static GameObject FindGo(Transform root, string name)
+    {
+        if (root == null)
+        {
+            return null;
+        }
+        for (int i = 0; i < root.childCount; i++)
+        {
+            Transform child = root.GetChild(i);
+            if (child.name == name)
+            {
+                return child.gameObject;
+            }
+            GameObject found = FindGo(child, name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The T on the named descendant, or on root itself when name is null.
+    /// </summary>
+    public static T FindComponent<T>(GameObject root, string name) where T : Component
+    {
+        return root == null ? null : FindComponent<T>(root.transform, name);
+    }
+
+    public static T FindComponent<T>(Transform root, string name) where T : Component
+    {
+        if (name == null)
+        {
+            return root.GetComponent<T>();
+        }
+        GameObject go = FindGo(root, name);
+        return go == null ? null : go.GetComponent<T>();
+    }
+}

@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of FoodPractice.txt.
+/// </summary>
+public class FoodPracticeBean : IDataBean
+{
+}

@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of Handbook.txt.
+/// </summary>
+public class HandbookBean : IDataBean
+{
+}

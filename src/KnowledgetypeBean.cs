@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of Knowledgetype.txt.
+/// </summary>
+public class KnowledgetypeBean : IDataBean
+{
+}

@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of Konwledge_Reword.txt.
+/// </summary>
+public class Konwledge_RewordBean : IDataBean
+{
+}

@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of LastName_en.txt.
+/// </summary>
+public class LastName_enBean : IDataBean
+{
+}

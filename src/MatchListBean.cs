@@ -1,0 +1,8 @@
+using ExcelParser;
+
+/// <summary>
+/// One row of MatchList.txt.
+/// </summary>
+public class MatchListBean : IDataBean
+{
+}

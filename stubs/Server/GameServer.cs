@@ -1,0 +1,151 @@
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), entering scenes and moving.
+using System;
+using Account;
+using Activity;
+using CLIENT;
+using COMMON;
+using ROLE;
+using Scene;
+
+namespace ServerStandIn
+{
+    public class GameServer : FrameServer
+    {
+        public GameServer(World world) : base(world)
+        {
+        }
+
+        protected override void Handle(FrameConnection connection, ushort command, byte[] body)
+        {
+            StandInRole role = connection.Tag as StandInRole;
+            GAME_MSG_ID id = (GAME_MSG_ID)command;
+            if (id == GAME_MSG_ID.ReqLoginSceneServer)
+            {
+                LoginScene(connection, ReqLoginScene.Parser.ParseFrom(body));
+                return;
+            }
+            if (id == GAME_MSG_ID.ReqReconnectGame)
+            {
+                role = m_world.FindSession(ReqReconnectGame.Parser.ParseFrom(body).Session);
+                connection.Tag = role;
+                CommonResult result = new CommonResult();
+                result.Result = role == null ? CommonServer.ErrNoRole : 0;
+                connection.Send((ushort)GAME_MSG_ID.ResReconnectGame, result);
+                return;
+            }
+            if (id == GAME_MSG_ID.ReqGameHeartBeat)
+            {
+                ResHeartBeat beat = new ResHeartBeat();
+                beat.Tick = (ulong)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                connection.Send((ushort)GAME_MSG_ID.ResGameHeartBeat, beat);
+                return;
+            }
+            if (role == null)
+            {
+                return;
+            }
+            switch (id)
+            {
+                case GAME_MSG_ID.ReqFinishSaveOffline:
+                    connection.Send((ushort)GAME_MSG_ID.ResFinishSaveOffline, null);
+                    break;
+                case GAME_MSG_ID.ReqSaveNewGuid:
+                    role.GuideSteps = new System.Collections.Generic.List<int>(NewGuidData.Parser.ParseFrom(body).Step);
+                    break;
+                case GAME_MSG_ID.ReqWardrobe:
+                    WARDROBE.ResWardrobe wardrobe = new WARDROBE.ResWardrobe();
+                    wardrobe.Roleid = role.Surface.RoleId;
+                    connection.Send((ushort)GAME_MSG_ID.ResWardrobe, wardrobe);
+                    break;
+                case GAME_MSG_ID.ReqGetMasksInfo:
+                    connection.Send((ushort)GAME_MSG_ID.ResGetMasksInfo, new MaskInfo());
+                    break;
+                case GAME_MSG_ID.ReqGetVipActive:
+                    connection.Send((ushort)GAME_MSG_ID.ResGetVipActive, new VipActive());
+                    break;
+                case GAME_MSG_ID.ReqCheckActivityOpen:
+                    ResCheckActivity check = new ResCheckActivity();
+                    check.Id = ReqCheckActivity.Parser.ParseFrom(body).Id;
+                    connection.Send((ushort)GAME_MSG_ID.ResCheckActivityOpen, check);
+                    break;
+                case GAME_MSG_ID.ReqRechargeId:
+                    SendRecharge(connection);
+                    break;
+                case GAME_MSG_ID.ReqEnterScene:
+                    EnterScene(connection, role, ReqEnterScene.Parser.ParseFrom(body));
+                    break;
+                case GAME_MSG_ID.ReqStopMove:
+                    ReqStopMove stop = ReqStopMove.Parser.ParseFrom(body);
+                    role.Pos = stop.Pos ?? role.Pos;
+                    role.Direction = stop.Direction ?? role.Direction;
+                    break;
+                case GAME_MSG_ID.ReqChangeName:
+                    ChangeName(connection, role, ROLE.ChangeName.Parser.ParseFrom(body).Name);
+                    break;
+                case GAME_MSG_ID.ReqGetStudyReportV2:
+                    StudyReportV2 report = new StudyReportV2();
+                    report.LearnDay = 1;
+                    connection.Send((ushort)GAME_MSG_ID.ResGetStudyReportV2, report);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Only a ticket the common server gave out lets a role in; a wrong one gets the error
+        /// notice and nothing else.
+        /// </summary>
+        private void LoginScene(FrameConnection connection, ReqLoginScene req)
+        {
+            StandInRole role = m_world.FindSession(req.Session);
+            if (role == null)
+            {
+                ErrorCode error = new ErrorCode();
+                error.Code = CommonServer.ErrNoRole;
+                connection.Send((ushort)COMMON_MSG_ID.NotifyErrorCode, error);
+                return;
+            }
+            connection.Tag = role;
+            connection.Send((ushort)GAME_MSG_ID.ResLoginSceneServer, new CommonResult());
+            RoleInitInfo init = new RoleInitInfo();
+            init.Mount = new MountInfo();
+            connection.Send((ushort)GAME_MSG_ID.NotifyRoleInitInfo, init);
+            SendRecharge(connection);
+        }
+
+        /// <summary>
+        /// Billing answers unpaid: no recharge ids, VIP type 0.
+        /// </summary>
+        private void SendRecharge(FrameConnection connection)
+        {
+            connection.Send((ushort)GAME_MSG_ID.NotifyRechargeId, new RechargeInfo());
+        }
+
+        private void EnterScene(FrameConnection connection, StandInRole role, ReqEnterScene req)
+        {
+            ResEnterScene res = new ResEnterScene();
+            res.Fish = req.Fish;
+            connection.Send((ushort)GAME_MSG_ID.ResEnterScene, res);
+            role.Scene = req.SceneId;
+            ChangeScene change = new ChangeScene();
+            change.SceneId = req.SceneId;
+            change.Pos = role.Pos;
+            change.Direction = role.Direction;
+            connection.Send((ushort)GAME_MSG_ID.NotifyEnterScene, change);
+        }
+
+        private void ChangeName(FrameConnection connection, StandInRole role, string name)
+        {
+            ResChangeName res = new ResChangeName();
+            res.Name = name;
+            if (string.IsNullOrEmpty(name) || m_world.NameTaken(name))
+            {
+                res.Ret = (int)CREATE_ROLE_RESULT_TYPE.Name;
+            }
+            else
+            {
+                role.Surface.Name = name;
+            }
+            connection.Send((ushort)GAME_MSG_ID.ResChangeName, res);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+// Engine stand-in: Color and Color32.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Color : IEquatable<Color>
+    {
+        public float r, g, b, a;
+        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
+        public static Color white => new Color(1, 1, 1, 1);
+        public static Color black => new Color(0, 0, 0, 1);
+        public static Color red => new Color(1, 0, 0, 1);
+        public static Color green => new Color(0, 1, 0, 1);
+        public static Color blue => new Color(0, 0, 1, 1);
+        public static Color yellow => new Color(1, 0.921568632f, 0.0156862754f, 1);
+        public static Color cyan => new Color(0, 1, 1, 1);
+        public static Color magenta => new Color(1, 0, 1, 1);
+        public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
+        public static Color grey => gray;
+        public static Color clear => new Color(0, 0, 0, 0);
+        public float this[int i] { get => i == 0 ? r : i == 1 ? g : i == 2 ? b : a; set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; } }
+        public float grayscale => 0.299f * r + 0.587f * g + 0.114f * b;
+        public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
+        public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
+        public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
+        public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
+        public static Color operator *(Color x, float f) => new Color(x.r * f, x.g * f, x.b * f, x.a * f);
+        public static Color operator /(Color x, float f) => new Color(x.r / f, x.g / f, x.b / f, x.a / f);
+        public static bool operator ==(Color x, Color y) => x.Equals(y);
+        public static bool operator !=(Color x, Color y) => !x.Equals(y);
+        public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
+        public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
+        public static void RGBToHSV(Color c, out float h, out float s, out float v)
+        {
+            float max = Math.Max(c.r, Math.Max(c.g, c.b)), min = Math.Min(c.r, Math.Min(c.g, c.b)), d = max - min;
+            v = max; s = max == 0 ? 0 : d / max;
+            if (d == 0) h = 0;
+            else if (max == c.r) h = ((c.g - c.b) / d + 6f) % 6f / 6f;
+            else if (max == c.g) h = ((c.b - c.r) / d + 2f) / 6f;
+            else h = ((c.r - c.g) / d + 4f) / 6f;
+        }
+        public static Color HSVToRGB(float h, float s, float v)
+        {
+            float c = v * s, x = c * (1 - Math.Abs(h * 6f % 2f - 1)), m = v - c;
+            int i = (int)(h * 6f) % 6;
+            float r = i == 0 || i == 5 ? c : i == 1 || i == 4 ? x : 0;
+            float g = i == 1 || i == 2 ? c : i == 0 || i == 3 ? x : 0;
+            float b = i == 3 || i == 4 ? c : i == 2 || i == 5 ? x : 0;
+            return new Color(r + m, g + m, b + m, 1f);
+        }
+        public bool Equals(Color o) => r == o.r && g == o.g && b == o.b && a == o.a;
+        public override bool Equals(object o) => o is Color c && Equals(c);
+        public override int GetHashCode() => r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1);
+        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
+    }
+
+    [Serializable]
+    public struct Color32 : IEquatable<Color32>
+    {
+        public byte r, g, b, a;
+        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+        public static implicit operator Color32(Color c) => new Color32(B(c.r), B(c.g), B(c.b), B(c.a));
+        static byte B(float f) => (byte)Math.Round(Mathf.Clamp01(f) * 255f);
+        public static Color32 Lerp(Color32 x, Color32 y, float t) => Color.Lerp(x, y, t);
+        public bool Equals(Color32 o) => r == o.r && g == o.g && b == o.b && a == o.a;
+        public override bool Equals(object o) => o is Color32 c && Equals(c);
+        public override int GetHashCode() => r | g << 8 | b << 16 | a << 24;
+        public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
+    }
+}
