@@ -11,3 +11,10 @@ public class ActorPlant<T> : ActorParent<T> where T : PlantEntity
     #region Functions
     #endregion
 }
+
+/// <summary>
+/// Binds the generic ActorPlant to the plant entity type.
+/// </summary>
+public class ActorPlant : ActorPlant<PlantEntity>
+{
+}

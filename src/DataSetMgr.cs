@@ -647,6 +647,15 @@ m_finishCallback = callback;
             m_loadingFileList["OceanGameReward"] = false;
         }
 
+        if(!m_loadingFileList.ContainsKey("TopicReward"))
+        {
+            m_loadingFileList.Add("TopicReward", false);
+        }
+        else
+        {
+            m_loadingFileList["TopicReward"] = false;
+        }
+
         if(!m_loadingFileList.ContainsKey("OceanGameQuestion"))
         {
             m_loadingFileList.Add("OceanGameQuestion", false);
@@ -1052,6 +1061,7 @@ m_finishCallback = callback;
         dataMgrBaseList.Add(ExcelParser.DataMgrBase<OceanGameRushMgr>.instance);
         dataMgrBaseList.Add(ExcelParser.DataMgrBase<OceanGameConfigMgr>.instance);
         dataMgrBaseList.Add(ExcelParser.DataMgrBase<OceanGameRewardMgr>.instance);
+        dataMgrBaseList.Add(ExcelParser.DataMgrBase<TopicRewardMgr>.instance);
         dataMgrBaseList.Add(ExcelParser.DataMgrBase<OceanGameQuestionMgr>.instance);
         dataMgrBaseList.Add(ExcelParser.DataMgrBase<OceanGameBotAIMgr>.instance);
         dataMgrBaseList.Add(ExcelParser.DataMgrBase<OceanGameMatchMgr>.instance);
@@ -1208,6 +1218,7 @@ m_finishCallback = callback;
         ExcelParser.DataMgrBase<OceanGameRushMgr>.instance.Release();
         ExcelParser.DataMgrBase<OceanGameConfigMgr>.instance.Release();
         ExcelParser.DataMgrBase<OceanGameRewardMgr>.instance.Release();
+        ExcelParser.DataMgrBase<TopicRewardMgr>.instance.Release();
         ExcelParser.DataMgrBase<OceanGameQuestionMgr>.instance.Release();
         ExcelParser.DataMgrBase<OceanGameBotAIMgr>.instance.Release();
         ExcelParser.DataMgrBase<OceanGameMatchMgr>.instance.Release();

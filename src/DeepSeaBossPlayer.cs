@@ -2,6 +2,7 @@ using Core;
 using Common;
 using System;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using QUESTION;
 using COMMON;
 using proxy;

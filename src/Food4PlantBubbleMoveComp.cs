@@ -5,7 +5,6 @@ using System;
 using UI;
 using ResourceLoader;
 using Common;
-using Config;
 using System.Collections.Generic;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using Entity;
 using Common;
 using Core;
-using Data;
 using DG.Tweening;
 using System;
 using proxy;

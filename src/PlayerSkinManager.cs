@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Common.SecurityUtil.Pool;
 using Common.SecurityUtil;
 using Core;
+using static MecanimBehaviour;
 using ResourceLoader;
 using UnityEngine;
 using System.Text;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Common;
 using Core;
 using DG.Tweening;
+using static MecanimBehaviour;
 using proxy;
 using RACE;
 using ResourceLoader;

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using System;
 using Core;
+using Common;
 using UI;
 
 /// <summary>

@@ -20,9 +20,10 @@ namespace Common
         private static uint m_vehicleUUID;
 
         /// <summary>
-        /// Asset name with its file extension, e.g. ("bianshen", prefab) gives "bianshen.prefab".
+        /// Asset name with its file extension, e.g. ("bianshen", prefab) gives "bianshen.prefab";
+        /// without a suffix the name is a sound.
         /// </summary>
-        public static string GetAssetName(string name, AssetSuffixEnum suffix)
+        public static string GetAssetName(this string name, AssetSuffixEnum suffix = AssetSuffixEnum.ogg)
         {
             return name + "." + suffix.ToString();
         }

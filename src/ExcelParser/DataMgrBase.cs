@@ -38,8 +38,7 @@ namespace ExcelParser
                 path = path.Substring("file://".Length);
             idDataDic.Clear();
             bool loaded = File.Exists(path);
-            if (loaded)
-                m_keyType = ReadTable.Read(File.ReadAllText(path), GetBeanType(), idDataDic);
+            m_keyType = loaded ? ReadTable.ReadRows(File.ReadAllText(path), GetBeanType(), idDataDic) : null;
             if (callback != null)
                 callback(fileName, loaded);
         }

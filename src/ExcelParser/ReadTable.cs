@@ -47,10 +47,10 @@ namespace ExcelParser
         /// Fills rows with one bean per line, keyed by the first column typed like its property.
         /// Returns the key type (null when the table has no header).
         /// </summary>
-        public static Type Read(string text, Type beanType, Dictionary<object, IDataBean> rows)
+        public static Type ReadRows(string text, Type beanType, Dictionary<object, IDataBean> rows)
         {
             string[] lines = text.Split('\n');
-            if (lines.Length == 0 || lines[0].Trim().Length == 0)
+            if (lines[0].Trim().Length == 0)
                 return null;
             string[] names = lines[0].TrimEnd('\r').TrimStart('\uFEFF').Split('\t');
             PropertyInfo[] props = new PropertyInfo[names.Length];

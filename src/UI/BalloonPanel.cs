@@ -1,7 +1,6 @@
 using Common;
 using Core;
 using DG.Tweening;
-using Framework;
 using proxy;
 using ResourceLoader;
 using System;

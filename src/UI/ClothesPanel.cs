@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.UI;
 using Core;
 using Core.Network;

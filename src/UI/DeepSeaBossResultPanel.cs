@@ -8,6 +8,7 @@ using DG.Tweening;
 
 namespace UI
 {
+    using RacePlayer = RACE.RacePlayer;
     public class DeepSeaBossResultPanel
     {
         private float[] m_originalX = new float[]{-580,-208,171,541};

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using COMMON;
 using Core;
 using UnityEngine;
+using Vector3 = UnityEngine.Vector3;
 using UnityEngine.Events;
 using UnityEngine.UI;
 

@@ -1,9 +1,7 @@
 using Common;
 using Core;
-using DataModel;
 using ExcelParser;
 using LitJson;
-using Net;
 using proxy;
 using System;
 using System.Collections;
@@ -41,7 +39,7 @@ namespace UI
         public static bool isWebShow;
         IEnumerator connectWebItor;
         RoleDataProxy mRoleDataProxy;
-        List<global::ServerItem> serverList;
+        List<ServerItem> serverList;
         private Transform left;
         private Transform right;
         private enum ClickType

@@ -9,11 +9,8 @@ using OceanLand;
 using System;
 using Core;
 using ResourceLoader;
-using ExcelClass;
 using System.Collections;
-using ConfigMgr;
 using Common;
-using component;
 
 namespace UI
 {

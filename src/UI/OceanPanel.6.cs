@@ -226,6 +226,10 @@ namespace UI
         }
         
 
+        // Cached completion of the drain tween; running empty needs nothing more from the panel.
+        private static TweenCallback crs;
+        private static readonly TweenCallback csp = delegate { };
+
         /// <summary>
         /// 减少体力
         /// </summary>

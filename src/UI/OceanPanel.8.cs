@@ -1,19 +1,12 @@
-using Proto;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using SDK.Lib;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Config;
-using DragonU3DSDK.Asset;
-using MikuLuma;
 using proxy;
-using Constant;
-using bbproto;
 using Core;
 
 namespace UI

@@ -1,8 +1,6 @@
-using Module;
 using UnityEngine;
 using System.Collections;
 using Core;
-using Game;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;

@@ -8,6 +8,7 @@ using RACE;
 
 namespace UI
 {
+    using RacePlayer = RACE.RacePlayer;
     //			竞赛结算
     public class RaceResultPanel
     {

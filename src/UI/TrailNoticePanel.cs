@@ -1,18 +1,11 @@
 using System;
 using System.Net.NetworkInformation;
 using Core;
-using Protocol;
 using UI;
-using Config;
-using FenvoVan;
-using UI.Guild;
 using UnityEngine.Profiling;
 using TMPro;
 using UnityEngine.Video;
 using Newtonsoft.Json;
-using UI.SagaUI;
-using Map;
-using FenvoVan.Payment.DataStatistics;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Core;
 using ResourceLoader;
 using UnityEngine;
-using UI.shipeiqi;
-using UI.EnglishWordGame;
 
 namespace UI
 {

@@ -1,15 +1,11 @@
 using BACKPACK;
-using compel;
 using Core;
-using Core.Log;
 using Core.Network;
 using System;
 using System.Collections.Generic;
 using CLIENT;
 using COMMON;
-using LANRAREL;
 using DG.Tweening;
-using Game.Data;
 using Google.Protobuf;
 using UI;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Account;
 using CLIENT;
 using Core;
@@ -52,7 +53,6 @@ namespace proxy
         private string m_loginToken;
         private string m_bindPwd;
         private Action m_afterConnect;
-        private RoleData m_createRoleData;
 
         public int LoginCode { get; private set; }
         public string LoginAcc { get; private set; }
@@ -89,62 +89,57 @@ namespace proxy
             m_afterConnect = null;
         }
 
+        /// <summary>
+        /// The common-server replies this proxy handles.
+        /// </summary>
+        private Dictionary<COMMON_MSG_ID, Action<MessagePackage>> __Handlers()
+        {
+            return new Dictionary<COMMON_MSG_ID, Action<MessagePackage>>
+            {
+                { COMMON_MSG_ID.ResLoginAccount, OnLoginAccountResponse },
+                { COMMON_MSG_ID.ResCreateTempAccount, OnCreateTempAccountResponse },
+                { COMMON_MSG_ID.ResRoleList, OnRoleListResponse },
+                { COMMON_MSG_ID.ResRetureToRoleList, OnRoleListResponse },
+                { COMMON_MSG_ID.ResRandomName, OnRandomNameResponse },
+                { COMMON_MSG_ID.ResCreateRole, OnCreateRoleResponse },
+                { COMMON_MSG_ID.ResLoginRole, OnLoginRoleResponse },
+                { COMMON_MSG_ID.ResCreateEmail, OnCreateAccountResponse },
+                { COMMON_MSG_ID.ResCreatePhone, OnCreateAccountResponse },
+                { COMMON_MSG_ID.ResEmailAuthenticcode, OnCodeResponse },
+                { COMMON_MSG_ID.ResPhoneAuthenticcode, OnCodeResponse },
+                { COMMON_MSG_ID.ResNewPhoneAuthenticcode, OnCodeResponse },
+                { COMMON_MSG_ID.ResIsEmailValid, OnResultResponse },
+                { COMMON_MSG_ID.ResIsPhoneValid, OnResultResponse },
+                { COMMON_MSG_ID.ResModifyEmailToken, OnResultResponse },
+                { COMMON_MSG_ID.ResModifyPhoneToken, OnResultResponse },
+                { COMMON_MSG_ID.ResPhoneBindData, OnResultResponse },
+                { COMMON_MSG_ID.ResBindEmail, OnBindResponse },
+                { COMMON_MSG_ID.ResBindPhone, OnBindResponse },
+                { COMMON_MSG_ID.ResBindWx, OnBindResponse },
+                { COMMON_MSG_ID.ResBindTempAccount, OnBindResponse },
+                { COMMON_MSG_ID.ResDeleteAccount, OnDeleteAccountResponse },
+                { COMMON_MSG_ID.ResTakeBackAccount, OnResultResponse }
+            };
+        }
+
         public override void AddNotify()
         {
             base.AddNotify();
             EventDispatcher.AddEventListener(NetworkEventType.ConnectCommonServerSuccess, __OnCommonServerConnected);
-            __Listen(COMMON_MSG_ID.ResLoginAccount, OnLoginAccountResponse, true);
-            __Listen(COMMON_MSG_ID.ResCreateTempAccount, OnCreateTempAccountResponse, true);
-            __Listen(COMMON_MSG_ID.ResRoleList, OnRoleListResponse, true);
-            __Listen(COMMON_MSG_ID.ResRetureToRoleList, OnRoleListResponse, true);
-            __Listen(COMMON_MSG_ID.ResRandomName, OnRandomNameResponse, true);
-            __Listen(COMMON_MSG_ID.ResCreateRole, OnCreateRoleResponse, true);
-            __Listen(COMMON_MSG_ID.ResLoginRole, OnLoginRoleResponse, true);
-            __Listen(COMMON_MSG_ID.ResCreateEmail, OnCreateAccountResponse, true);
-            __Listen(COMMON_MSG_ID.ResCreatePhone, OnCreateAccountResponse, true);
-            __Listen(COMMON_MSG_ID.ResEmailAuthenticcode, OnCodeResponse, true);
-            __Listen(COMMON_MSG_ID.ResPhoneAuthenticcode, OnCodeResponse, true);
-            __Listen(COMMON_MSG_ID.ResNewPhoneAuthenticcode, OnCodeResponse, true);
-            __Listen(COMMON_MSG_ID.ResIsEmailValid, OnResultResponse, true);
-            __Listen(COMMON_MSG_ID.ResIsPhoneValid, OnResultResponse, true);
-            __Listen(COMMON_MSG_ID.ResModifyEmailToken, OnResultResponse, true);
-            __Listen(COMMON_MSG_ID.ResModifyPhoneToken, OnResultResponse, true);
-            __Listen(COMMON_MSG_ID.ResPhoneBindData, OnResultResponse, true);
-            __Listen(COMMON_MSG_ID.ResBindEmail, OnBindResponse, true);
-            __Listen(COMMON_MSG_ID.ResBindPhone, OnBindResponse, true);
-            __Listen(COMMON_MSG_ID.ResBindWx, OnBindResponse, true);
-            __Listen(COMMON_MSG_ID.ResBindTempAccount, OnBindResponse, true);
-            __Listen(COMMON_MSG_ID.ResDeleteAccount, OnDeleteAccountResponse, true);
-            __Listen(COMMON_MSG_ID.ResTakeBackAccount, OnResultResponse, true);
+            foreach (KeyValuePair<COMMON_MSG_ID, Action<MessagePackage>> item in __Handlers())
+            {
+                EventDispatcher.AddEventListener<MessagePackage>(Convert.ToUInt16(item.Key).ToString(), item.Value);
+            }
         }
 
         public override void RemoveNotify()
         {
             base.RemoveNotify();
             EventDispatcher.RemoveEventListener(NetworkEventType.ConnectCommonServerSuccess, __OnCommonServerConnected);
-            __Listen(COMMON_MSG_ID.ResLoginAccount, OnLoginAccountResponse, false);
-            __Listen(COMMON_MSG_ID.ResCreateTempAccount, OnCreateTempAccountResponse, false);
-            __Listen(COMMON_MSG_ID.ResRoleList, OnRoleListResponse, false);
-            __Listen(COMMON_MSG_ID.ResRetureToRoleList, OnRoleListResponse, false);
-            __Listen(COMMON_MSG_ID.ResRandomName, OnRandomNameResponse, false);
-            __Listen(COMMON_MSG_ID.ResCreateRole, OnCreateRoleResponse, false);
-            __Listen(COMMON_MSG_ID.ResLoginRole, OnLoginRoleResponse, false);
-            __Listen(COMMON_MSG_ID.ResCreateEmail, OnCreateAccountResponse, false);
-            __Listen(COMMON_MSG_ID.ResCreatePhone, OnCreateAccountResponse, false);
-            __Listen(COMMON_MSG_ID.ResEmailAuthenticcode, OnCodeResponse, false);
-            __Listen(COMMON_MSG_ID.ResPhoneAuthenticcode, OnCodeResponse, false);
-            __Listen(COMMON_MSG_ID.ResNewPhoneAuthenticcode, OnCodeResponse, false);
-            __Listen(COMMON_MSG_ID.ResIsEmailValid, OnResultResponse, false);
-            __Listen(COMMON_MSG_ID.ResIsPhoneValid, OnResultResponse, false);
-            __Listen(COMMON_MSG_ID.ResModifyEmailToken, OnResultResponse, false);
-            __Listen(COMMON_MSG_ID.ResModifyPhoneToken, OnResultResponse, false);
-            __Listen(COMMON_MSG_ID.ResPhoneBindData, OnResultResponse, false);
-            __Listen(COMMON_MSG_ID.ResBindEmail, OnBindResponse, false);
-            __Listen(COMMON_MSG_ID.ResBindPhone, OnBindResponse, false);
-            __Listen(COMMON_MSG_ID.ResBindWx, OnBindResponse, false);
-            __Listen(COMMON_MSG_ID.ResBindTempAccount, OnBindResponse, false);
-            __Listen(COMMON_MSG_ID.ResDeleteAccount, OnDeleteAccountResponse, false);
-            __Listen(COMMON_MSG_ID.ResTakeBackAccount, OnResultResponse, false);
+            foreach (KeyValuePair<COMMON_MSG_ID, Action<MessagePackage>> item in __Handlers())
+            {
+                EventDispatcher.RemoveEventListener<MessagePackage>(Convert.ToUInt16(item.Key).ToString(), item.Value);
+            }
         }
 
         #region 登录状态
@@ -641,7 +636,6 @@ namespace proxy
 
         public void CreatRoleRequest(RoleData data)
         {
-            m_createRoleData = data;
             ReqCreateRole msg = new ReqCreateRole();
             COMMON.Surface surface = data.surface != null ? data.surface.Clone() : new COMMON.Surface();
             surface.Name = data.name ?? string.Empty;
@@ -760,12 +754,6 @@ namespace proxy
             }
             RoleDataProxy roleDataProxy = __RoleDataProxy();
             roleDataProxy.AddRoleData(msg.Role);
-            RoleData roleData = roleDataProxy.GetRoleDataByID(msg.Role.RoleId);
-            if (m_createRoleData != null)
-            {
-                roleData.createType = m_createRoleData.createType;
-                m_createRoleData = null;
-            }
             roleDataProxy.ChangeSetCurRole(msg.Role.RoleId);
             roleDataProxy.SaveData();
             m_roleLogining = false;
@@ -795,6 +783,7 @@ namespace proxy
             roleDataProxy.InitQuickSDKRoleInfo();
             roleDataProxy.SaveData();
             CurLoginSucState = LoginSucState.RoleLogined;
+            Debug.Log("角色登录成功 roleId:" + roleData.roleId + " name:" + roleData.name);
 
             ParentCenterProxy parentCenter = TSingleton<ProxyManager>.GetInstance().GetProxyByType<ParentCenterProxy>();
             if (parentCenter.m_studyTimerID == 0 && parentCenter.m_restTimerID == 0)
@@ -907,19 +896,6 @@ namespace proxy
         {
             MessagePackage mp = GetMessagePackage((ushort)id, message);
             EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToCommonServerRequest, mp);
-        }
-
-        private void __Listen(COMMON_MSG_ID id, Action<MessagePackage> handler, bool add)
-        {
-            string key = Convert.ToUInt16(id).ToString();
-            if (add)
-            {
-                EventDispatcher.AddEventListener<MessagePackage>(key, handler);
-            }
-            else
-            {
-                EventDispatcher.RemoveEventListener<MessagePackage>(key, handler);
-            }
         }
 
         private RoleDataProxy __RoleDataProxy()

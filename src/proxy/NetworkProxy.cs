@@ -543,7 +543,7 @@ namespace proxy
                 {
                     Debug.Log("当前在登录场景");
 
-                    EventDispatcher.TriggerEvent(MsgTypeEx.ClearUIPanel);
+                    EventDispatcher.TriggerEvent(UIEventsType.ClearUIPanel);
 
                     UIData data = new UIData();
 
@@ -551,7 +551,7 @@ namespace proxy
 
                     data.data[0] = false;
 
-                    EventDispatcher.TriggerEvent<PanelType, UIData>(MsgTypeEx.ShowUIPanel, PanelType.MainPagePanel, data);
+                    EventDispatcher.TriggerEvent<PanelType, UIData>(UIEventsType.ShowUIPanel, PanelType.MainPagePanel, data);
                 }
 
                 // ReConnectGameServerSuccess fires for every game state, before the ocean or race

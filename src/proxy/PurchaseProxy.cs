@@ -11,7 +11,6 @@ using RECHARGE;
 using channelsdk;
 using purchase;
 using ROLE;
-using Version;
 using UI;
 using Google.Protobuf;
 using Google.Protobuf.Collections;

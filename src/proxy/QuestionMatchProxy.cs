@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ExcelParser;
 using Core;
 using Core.Network;
-using Network;
 using UnityEngine;
 using CLIENT;
 using QUESTION;

@@ -35,6 +35,7 @@ namespace ServerStandIn
         public const int ErrNoAccount = 10005;
         public const int ErrWrongCode = 10006;
         public const int ErrNoRole = 10007;
+        public const int ErrAlreadyOwned = 10008;
 
         private readonly Func<int> m_gamePort;
 
@@ -141,6 +142,9 @@ namespace ServerStandIn
                     break;
                 case COMMON_MSG_ID.ReqReconnectCommon:
                     Reconnect(connection, session, ReqReconnectCommon.Parser.ParseFrom(body));
+                    break;
+                default:
+                    Console.Error.WriteLine("common server stand-in: no reply for " + (COMMON_MSG_ID)command);
                     break;
             }
         }

@@ -55,7 +55,30 @@ namespace ServerStandIn
                 case GAME_MSG_ID.ReqWardrobe:
                     WARDROBE.ResWardrobe wardrobe = new WARDROBE.ResWardrobe();
                     wardrobe.Roleid = role.Surface.RoleId;
+                    foreach (int goodsId in role.Goods)
+                    {
+                        BACKPACK.Goods goods = new BACKPACK.Goods();
+                        goods.GoodsId = goodsId;
+                        wardrobe.GoodsInfo.Add(goods);
+                    }
                     connection.Send((ushort)GAME_MSG_ID.ResWardrobe, wardrobe);
+                    break;
+                case GAME_MSG_ID.ReqBuyGoods:
+                    BuyGoods(connection, role, WARDROBE.ReqUnlockGoods.Parser.ParseFrom(body).GoodsId);
+                    break;
+                case GAME_MSG_ID.ReqSaveWardrobe:
+                    COMMON.Surface wear = WARDROBE.ReqSaveWardrobe.Parser.ParseFrom(body).RoleInfo;
+                    WARDROBE.ResSaveWardrobe saved = new WARDROBE.ResSaveWardrobe();
+                    saved.Roleid = role.Surface.RoleId;
+                    if (wear != null)
+                    {
+                        role.Surface.Hair = wear.Hair;
+                        role.Surface.Face = wear.Face;
+                        role.Surface.Cloth = wear.Cloth;
+                        role.Surface.Trousers = wear.Trousers;
+                        role.Surface.Shoes = wear.Shoes;
+                    }
+                    connection.Send((ushort)GAME_MSG_ID.ResSaveWardrobe, saved);
                     break;
                 case GAME_MSG_ID.ReqGetMasksInfo:
                     connection.Send((ushort)GAME_MSG_ID.ResGetMasksInfo, new MaskInfo());
@@ -78,6 +101,29 @@ namespace ServerStandIn
                     ReqStopMove stop = ReqStopMove.Parser.ParseFrom(body);
                     role.Pos = stop.Pos ?? role.Pos;
                     role.Direction = stop.Direction ?? role.Direction;
+                    connection.Send((ushort)GAME_MSG_ID.ResStopMove, null);
+                    break;
+                case GAME_MSG_ID.ReqJumpToPos:
+                    JumpToPos jump = JumpToPos.Parser.ParseFrom(body);
+                    role.Pos = jump.Pos ?? role.Pos;
+                    role.Direction = jump.Direction ?? role.Direction;
+                    connection.Send((ushort)GAME_MSG_ID.ResJumpToPos, jump);
+                    break;
+                case GAME_MSG_ID.ReqMoveAtPath:
+                    MovePath path = MovePath.Parser.ParseFrom(body);
+                    if (path.Pos.Count > 0)
+                    {
+                        role.Pos = path.Pos[path.Pos.Count - 1];
+                    }
+                    connection.Send((ushort)GAME_MSG_ID.ResMoveAtPath, new CommonResult());
+                    break;
+                case GAME_MSG_ID.ReqChangeSex:
+                    role.Surface.Job = role.Surface.Job == 1 ? 2 : 1;
+                    connection.Send((ushort)GAME_MSG_ID.ResChangeSex, new CommonResult());
+                    break;
+                case GAME_MSG_ID.ReqChangeAge:
+                    role.Surface.Age = Surface.Parser.ParseFrom(body).Age;
+                    connection.Send((ushort)GAME_MSG_ID.ResChangeAge, new CommonResult());
                     break;
                 case GAME_MSG_ID.ReqChangeName:
                     ChangeName(connection, role, ROLE.ChangeName.Parser.ParseFrom(body).Name);
@@ -86,6 +132,9 @@ namespace ServerStandIn
                     StudyReportV2 report = new StudyReportV2();
                     report.LearnDay = 1;
                     connection.Send((ushort)GAME_MSG_ID.ResGetStudyReportV2, report);
+                    break;
+                default:
+                    Console.Error.WriteLine("game server stand-in: no reply for " + id);
                     break;
             }
         }
@@ -131,6 +180,26 @@ namespace ServerStandIn
             change.Pos = role.Pos;
             change.Direction = role.Direction;
             connection.Send((ushort)GAME_MSG_ID.NotifyEnterScene, change);
+        }
+
+        /// <summary>
+        /// Unlocking a piece of clothing: it stays the role's; asking twice is an error.
+        /// </summary>
+        private void BuyGoods(FrameConnection connection, StandInRole role, int goodsId)
+        {
+            WARDROBE.ResBuyGoods res = new WARDROBE.ResBuyGoods();
+            res.Roleid = role.Surface.RoleId;
+            res.GoodsInfo = new BACKPACK.Goods();
+            res.GoodsInfo.GoodsId = goodsId;
+            if (role.Goods.Contains(goodsId))
+            {
+                res.Result = CommonServer.ErrAlreadyOwned;
+            }
+            else
+            {
+                role.Goods.Add(goodsId);
+            }
+            connection.Send((ushort)GAME_MSG_ID.ResBuyGoods, res);
         }
 
         private void ChangeName(FrameConnection connection, StandInRole role, string name)

@@ -1,5 +1,6 @@
-// Stand-in for the game's servers: starts them all and runs until Ctrl+C or SIGTERM.
+// Stand-in for the game's servers: starts them all (accounts kept in a state file) and runs until Ctrl+C or SIGTERM.
 using System;
+using System.IO;
 using System.Threading;
 using ServerStandIn;
 
@@ -7,7 +8,12 @@ class Program
 {
     static void Main(string[] args)
     {
-        StandInServer server = new StandInServer(StandInOptions.Parse(args));
+        StandInOptions options = StandInOptions.Parse(args);
+        if (options.StatePath == null)
+        {
+            options.StatePath = Path.Combine(Path.GetTempPath(), "ocean-server", "world.json");
+        }
+        StandInServer server = new StandInServer(options);
         server.Start();
         Console.WriteLine("http 127.0.0.1:" + server.Http.Port + " route " + server.Route.Port + " common " + server.Common.Port + " game " + server.Game.Port);
         ManualResetEvent quit = new ManualResetEvent(false);

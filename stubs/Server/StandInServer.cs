@@ -16,10 +16,14 @@ namespace ServerStandIn
         public int CommonPort = DefaultCommonPort;
         public int GamePort = DefaultGamePort;
         public string WwwRoot = Path.Combine("stubs", "Server", "www");
+        public string Notice = string.Empty;
+        public int DownSeconds;
+        public string StatePath;
 
         /// <summary>
         /// --http-port N --route-port N --common-port N --game-port N --www DIR (0: any free port;
-        /// the www folder defaults to stubs/Server/www under the working directory).
+        /// the www folder defaults to stubs/Server/www under the working directory), --notice TEXT,
+        /// --down SECONDS (maintenance from the start), --state FILE (accounts and roles kept there).
         /// </summary>
         public static StandInOptions Parse(string[] args)
         {
@@ -33,6 +37,9 @@ namespace ServerStandIn
                     case "--common-port": options.CommonPort = int.Parse(args[i + 1]); break;
                     case "--game-port": options.GamePort = int.Parse(args[i + 1]); break;
                     case "--www": options.WwwRoot = args[i + 1]; break;
+                    case "--notice": options.Notice = args[i + 1]; break;
+                    case "--down": options.DownSeconds = int.Parse(args[i + 1]); break;
+                    case "--state": options.StatePath = args[i + 1]; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
@@ -60,6 +67,10 @@ namespace ServerStandIn
 
         public void Start()
         {
+            World.StatePath = m_options.StatePath;
+            World.Load();
+            World.Notice = m_options.Notice;
+            World.SetServerDown(m_options.DownSeconds);
             Game.Start(m_options.GamePort);
             Common.Start(m_options.CommonPort);
             Route.Start(m_options.RoutePort);
@@ -72,6 +83,7 @@ namespace ServerStandIn
             Route.Stop();
             Common.Stop();
             Game.Stop();
+            World.Save();
         }
 
         /// <summary>

@@ -1,7 +1,11 @@
 // Stand-in for the game servers' shared state: accounts with passwords, their roles and positions, and the game-server sessions the common server hands out.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using COMMON;
+using Google.Protobuf;
 
 namespace ServerStandIn
 {
@@ -16,6 +20,7 @@ namespace ServerStandIn
         public bool BindingWeChat;
         public bool BindingFacebook;
         public string Code;
+        [JsonIgnore]
         public List<StandInRole> Roles = new List<StandInRole>();
     }
 
@@ -30,6 +35,7 @@ namespace ServerStandIn
         public ulong Coin;
         public int Star;
         public List<int> GuideSteps = new List<int>();
+        public List<int> Goods = new List<int>();
     }
 
     /// <summary>
@@ -50,6 +56,11 @@ namespace ServerStandIn
         /// Notice text served by the notice URL; shown by the client when set.
         /// </summary>
         public string Notice = string.Empty;
+
+        /// <summary>
+        /// File the accounts and roles are kept in across restarts; none when null.
+        /// </summary>
+        public string StatePath;
 
         /// <summary>
         /// Puts the servers into maintenance for the given seconds (0 opens them).
@@ -103,6 +114,7 @@ namespace ServerStandIn
                 account.Name = name;
                 account.Password = password ?? string.Empty;
                 m_accounts[Key(type, name)] = account;
+                Save();
                 return account;
             }
         }
@@ -155,6 +167,7 @@ namespace ServerStandIn
                 role.Surface = surface.Clone();
                 role.Surface.RoleId = m_nextRoleId++;
                 account.Roles.Add(role);
+                Save();
                 return 0;
             }
         }
@@ -213,6 +226,97 @@ namespace ServerStandIn
                 StandInRole role;
                 m_sessions.TryGetValue(session ?? string.Empty, out role);
                 return role;
+            }
+        }
+
+        private class SavedRole
+        {
+            public string Surface;
+            public int Scene;
+            public string Pos;
+            public string Direction;
+            public uint Level;
+            public ulong Exp;
+            public ulong Coin;
+            public int Star;
+            public List<int> GuideSteps;
+            public List<int> Goods;
+        }
+
+        private class SavedAccount
+        {
+            public StandInAccount Account;
+            public List<SavedRole> Roles = new List<SavedRole>();
+        }
+
+        private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true };
+
+        public void Save()
+        {
+            lock (this)
+            {
+                if (StatePath == null)
+                {
+                    return;
+                }
+                List<SavedAccount> saved = new List<SavedAccount>();
+                foreach (StandInAccount account in m_accounts.Values)
+                {
+                    SavedAccount item = new SavedAccount();
+                    item.Account = account;
+                    foreach (StandInRole role in account.Roles)
+                    {
+                        SavedRole savedRole = new SavedRole();
+                        savedRole.Surface = role.Surface.ToByteString().ToBase64();
+                        savedRole.Scene = role.Scene;
+                        savedRole.Pos = role.Pos.ToByteString().ToBase64();
+                        savedRole.Direction = role.Direction.ToByteString().ToBase64();
+                        savedRole.Level = role.Level;
+                        savedRole.Exp = role.Exp;
+                        savedRole.Coin = role.Coin;
+                        savedRole.Star = role.Star;
+                        savedRole.GuideSteps = role.GuideSteps;
+                        savedRole.Goods = role.Goods;
+                        item.Roles.Add(savedRole);
+                    }
+                    saved.Add(item);
+                }
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(StatePath)));
+                File.WriteAllText(StatePath, JsonSerializer.Serialize(saved, s_json));
+            }
+        }
+
+        public void Load()
+        {
+            lock (this)
+            {
+                if (StatePath == null || !File.Exists(StatePath))
+                {
+                    return;
+                }
+                foreach (SavedAccount item in JsonSerializer.Deserialize<List<SavedAccount>>(File.ReadAllText(StatePath), s_json))
+                {
+                    StandInAccount account = item.Account;
+                    account.Roles = new List<StandInRole>();
+                    foreach (SavedRole savedRole in item.Roles)
+                    {
+                        StandInRole role = new StandInRole();
+                        role.Surface = Surface.Parser.ParseFrom(ByteString.FromBase64(savedRole.Surface));
+                        role.Scene = savedRole.Scene;
+                        role.Pos = Vector3.Parser.ParseFrom(ByteString.FromBase64(savedRole.Pos));
+                        role.Direction = Vector3.Parser.ParseFrom(ByteString.FromBase64(savedRole.Direction));
+                        role.Level = savedRole.Level;
+                        role.Exp = savedRole.Exp;
+                        role.Coin = savedRole.Coin;
+                        role.Star = savedRole.Star;
+                        role.GuideSteps = savedRole.GuideSteps;
+                        role.Goods = savedRole.Goods;
+                        account.Roles.Add(role);
+                        m_nextRoleId = Math.Max(m_nextRoleId, role.Surface.RoleId + 1);
+                    }
+                    m_accounts[Key(account.Type, account.Name)] = account;
+                    m_nextAccountId = Math.Max(m_nextAccountId, account.Id + 1);
+                }
             }
         }
     }

@@ -1,6 +1,5 @@
 // Stands in for XLua's ObjectTranslator: C# objects as Lua userdata, type metatables, wrapper loading and value conversion.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.InteropServices;

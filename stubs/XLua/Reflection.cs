@@ -9,6 +9,12 @@ namespace XLua
 {
     public partial class ObjectTranslator
     {
+        static readonly Dictionary<string, string> operators = new Dictionary<string, string>
+        {
+            { "__add", "op_Addition" }, { "__sub", "op_Subtraction" }, { "__mul", "op_Multiply" },
+            { "__div", "op_Division" }, { "__lt", "op_LessThan" }, { "__le", "op_LessThanOrEqual" },
+        };
+
         void ReflectionWrap(IntPtr L, Type type)
         {
             var s = LuaDLL.Lua.State(L);
@@ -19,6 +25,14 @@ namespace XLua
             {
                 PushCSFunction(L, new MethodGroup(this, type.Name, new MethodBase[] { invoke }, 2, true, null).Call);
                 s.SetField(-2, "__call");
+            }
+            foreach (var op in operators)
+            {
+                MethodBase[] methods = Array.FindAll(type.GetMethods(BindingFlags.Public | BindingFlags.Static), m => m.Name == op.Value);
+                if (methods.Length == 0)
+                    continue;
+                PushCSFunction(L, new MethodGroup(this, op.Value, methods, 1, false, null).Call);
+                s.SetField(-2, op.Key);
             }
             s.Pop(1);
 

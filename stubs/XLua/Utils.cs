@@ -1,6 +1,5 @@
 // Stands in for XLua's Utils: the calls generated wrappers use to fill a type's metatable and class table.
 using System;
-using KeraLua;
 using LuaCSFunction = XLua.LuaDLL.lua_CSFunction;
 
 namespace XLua

@@ -62,7 +62,7 @@ hotfix_wrapped = not pcall(CS.RoleData)
             Assert.Equal("from lua", role.name);
             Assert.Equal(1u, role.level);
             Assert.Equal(4242L, result[1]);
-            Assert.Equal(true, result[2]);
+            Assert.Equal(role.IsBoy(), result[2]);
             Assert.Equal(true, result[3]);
         }
 

@@ -43,7 +43,7 @@ namespace DG.Tweening
                 case AnimationType.Rotate: t = transform.DORotate(endValueV3, duration); break;
                 case AnimationType.LocalRotate: t = transform.DOLocalRotate(endValueV3, duration); break;
                 case AnimationType.Scale: t = transform.DOScale(endValueV3, duration); break;
-                case AnimationType.Fade: t = GetComponent<Image>().DOFade(endValueFloat, duration); break;
+                case AnimationType.Fade when GetComponent<Graphic>() != null: t = GetComponent<Graphic>().DOFade(endValueFloat, duration); break;
                 default: float time = 0f; t = DOTween.To(() => time, x => time = x, 1f, duration).SetTarget(this); break;
             }
             if (!string.IsNullOrEmpty(id)) t.SetId(id);

@@ -13,19 +13,14 @@ namespace DG.Tweening
         internal static int LerpI(int a, int b, float t) => (int)System.Math.Round(a + (b - a) * (double)t);
         internal static Vector2 LerpV2(Vector2 a, Vector2 b, float t) => Vector2.LerpUnclamped(a, b, t);
         internal static Vector3 LerpV3(Vector3 a, Vector3 b, float t) => Vector3.LerpUnclamped(a, b, t);
-        internal static Color LerpC(Color a, Color b, float t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         internal static Quaternion LerpQ(Quaternion a, Quaternion b, float t) => Quaternion.SlerpUnclamped(a, b, t);
 
         public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
-            new TweenerCore<float>(getter, setter, endValue, duration, LerpF) { add = (a, b) => a + b };
+            new TweenerCore<float>(getter, setter, endValue, duration, LerpF);
         public static TweenerCore<int> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) =>
-            new TweenerCore<int>(getter, setter, endValue, duration, LerpI) { add = (a, b) => a + b };
-        public static TweenerCore<Vector2> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration) =>
-            new TweenerCore<Vector2>(getter, setter, endValue, duration, LerpV2) { add = (a, b) => a + b };
+            new TweenerCore<int>(getter, setter, endValue, duration, LerpI);
         public static TweenerCore<Vector3> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) =>
-            new TweenerCore<Vector3>(getter, setter, endValue, duration, LerpV3) { add = (a, b) => a + b };
-        public static TweenerCore<Color> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) =>
-            new TweenerCore<Color>(getter, setter, endValue, duration, LerpC) { add = (a, b) => a + b };
+            new TweenerCore<Vector3>(getter, setter, endValue, duration, LerpV3);
 
         public static Sequence Sequence() => new Sequence();
 
@@ -43,27 +38,6 @@ namespace DG.Tweening
             foreach (var t in list) t.Kill(complete);
             return list.Count;
         }
-
-        public static int KillAll(bool complete = false)
-        {
-            var list = new List<Tween>(TweenManager.Active);
-            foreach (var t in list) t.Kill(complete);
-            return list.Count;
-        }
-
-        public static int Pause(object targetOrId)
-        {
-            var list = Matching(targetOrId);
-            foreach (var t in list) t.isPlaying = false;
-            return list.Count;
-        }
-
-        public static int Play(object targetOrId)
-        {
-            var list = Matching(targetOrId);
-            foreach (var t in list) t.isPlaying = true;
-            return list.Count;
-        }
     }
 
     public static class TweenSettingsExtensions
@@ -73,30 +47,24 @@ namespace DG.Tweening
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops == 0 ? 1 : loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loopType = loopType; return t.SetLoops(loops); }
         public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
+        internal static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
         public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion = true) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.timeSource = isIndependentUpdate ? TimeSource.Unscaled : TimeSource.Scaled; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
-        public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
-        public static T From<T>(this T t) where T : Tweener { t.SetFrom(false); return t; }
-        public static T From<T>(this T t, bool isRelative) where T : Tweener { t.SetFrom(isRelative); return t; }
+        public static T From<T>(this T t) where T : Tweener { t.SetFrom(); return t; }
     }
 
     public static class TweenExtensions
     {
         public static T Play<T>(this T t) where T : Tween { if (!t.killed) { t.isBackwards = false; t.isPlaying = true; } return t; }
         public static T Pause<T>(this T t) where T : Tween { t.isPlaying = false; return t; }
-        public static void PlayForward(this Tween t) { if (!t.killed) { t.isBackwards = false; t.isPlaying = true; } }
         public static void PlayBackwards(this Tween t) { if (!t.killed) { t.isBackwards = true; t.isPlaying = true; } }
-        public static void Complete(this Tween t) { if (!t.killed && !float.IsInfinity(t.FullDuration)) { t.isBackwards = false; t.Goto(t.FullDuration); } }
 
-        public static void Restart(this Tween t, bool includeDelay = true)
+        internal static void Restart(this Tween t)
         {
             if (t.killed) return;
             t.ResetToStart();
-            if (!includeDelay) t.delayElapsed = t.delay;
             t.isBackwards = false;
             t.isPlaying = true;
         }

@@ -120,10 +120,8 @@ namespace DG.Tweening
             {
                 case RotateMode.Fast:
                     return Target(new TweenerCore<Quaternion>(() => get(), q => set(q), Quaternion.Euler(endValue), duration, DOTween.LerpQ), t);
-                case RotateMode.FastBeyond360:
-                    return V3(t, () => get().eulerAngles, e => set(Quaternion.Euler(e)), endValue, duration);
                 default:
-                    return Blend(t, endValue, duration, d => set(mode == RotateMode.LocalAxisAdd ? get() * Quaternion.Euler(d) : Quaternion.Euler(d) * get()));
+                    return Blend(t, endValue, duration, d => set(get() * Quaternion.Euler(d)));
             }
         }
 
@@ -204,7 +202,7 @@ namespace DG.Tweening
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
 
         public static TweenerCore<Vector2> DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false) =>
-            Target(DOTween.To(() => target.sizeDelta, x => target.sizeDelta = snapping ? new Vector2(Mathf.Round(x.x), Mathf.Round(x.y)) : x, endValue, duration), target);
+            Target(new TweenerCore<Vector2>(() => target.sizeDelta, x => target.sizeDelta = snapping ? new Vector2(Mathf.Round(x.x), Mathf.Round(x.y)) : x, endValue, duration, DOTween.LerpV2), target);
 
         public static TweenerCore<float> DOFade(this Graphic target, float endValue, float duration) =>
             Target(DOTween.To(() => target.color.a, a => { var c = target.color; c.a = a; target.color = c; }, endValue, duration), target);

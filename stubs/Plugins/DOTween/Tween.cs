@@ -21,11 +21,11 @@ namespace DG.Tweening
 
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce }
+    public enum Ease { Linear, InSine, InQuad, OutQuad, OutCubic, InQuart, InQuint, InExpo, OutExpo, InBack, OutBack, OutBounce }
     public enum LoopType { Restart, Yoyo }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, LocalAxisAdd }
     public enum PathType { Linear, CatmullRom }
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+    public enum PathMode { Full3D }
 
     public abstract class Tween
     {
@@ -34,7 +34,6 @@ namespace DG.Tweening
         public TweenCallback onPlay;
         public TweenCallback onUpdate;
         public TweenCallback onComplete;
-        public TweenCallback onKill;
 
         internal float delay, duration, delayElapsed, position;
         internal int loops = 1;
@@ -48,9 +47,7 @@ namespace DG.Tweening
 
         internal float FullDuration => loops < 0 ? float.PositiveInfinity : duration * loops;
 
-        public bool IsActive() => !killed;
-        public bool IsPlaying() => !killed && isPlaying;
-        public float Duration(bool includeLoops = true) => includeLoops ? FullDuration : duration;
+        internal bool IsActive() => !killed;
 
         protected virtual void Startup() { }
         internal abstract void ApplyEased(float t);
@@ -109,7 +106,6 @@ namespace DG.Tweening
             killed = true;
             isPlaying = false;
             (this as Sequence)?.KillChildren();
-            onKill?.Invoke();
         }
 
         internal void ResetToStart()
@@ -125,34 +121,16 @@ namespace DG.Tweening
             const float s = 1.70158f;
             switch (ease)
             {
-                case Ease.Linear: return t;
                 case Ease.InSine: return 1f - Mathf.Cos(t * Mathf.PI / 2f);
-                case Ease.OutSine: return Mathf.Sin(t * Mathf.PI / 2f);
-                case Ease.InOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1f) / 2f;
                 case Ease.InQuad: return t * t;
-                case Ease.Unset:
                 case Ease.OutQuad: return 1f - (1f - t) * (1f - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - Mathf.Pow(-2f * t + 2f, 2f) / 2f;
-                case Ease.InCubic: return t * t * t;
                 case Ease.OutCubic: return 1f - Mathf.Pow(1f - t, 3f);
-                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - Mathf.Pow(-2f * t + 2f, 3f) / 2f;
                 case Ease.InQuart: return t * t * t * t;
-                case Ease.OutQuart: return 1f - Mathf.Pow(1f - t, 4f);
-                case Ease.InOutQuart: return t < 0.5f ? 8f * t * t * t * t : 1f - Mathf.Pow(-2f * t + 2f, 4f) / 2f;
                 case Ease.InQuint: return t * t * t * t * t;
-                case Ease.OutQuint: return 1f - Mathf.Pow(1f - t, 5f);
-                case Ease.InOutQuint: return t < 0.5f ? 16f * t * t * t * t * t : 1f - Mathf.Pow(-2f * t + 2f, 5f) / 2f;
                 case Ease.InExpo: return t <= 0f ? 0f : Mathf.Pow(2f, 10f * t - 10f);
                 case Ease.OutExpo: return t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t);
-                case Ease.InOutExpo: return t <= 0f ? 0f : t >= 1f ? 1f : t < 0.5f ? Mathf.Pow(2f, 20f * t - 10f) / 2f : (2f - Mathf.Pow(2f, -20f * t + 10f)) / 2f;
                 case Ease.InBack: return (s + 1f) * t * t * t - s * t * t;
                 case Ease.OutBack: { float u = t - 1f; return 1f + (s + 1f) * u * u * u + s * u * u; }
-                case Ease.InOutBack:
-                    {
-                        const float s2 = s * 1.525f;
-                        return t < 0.5f ? Mathf.Pow(2f * t, 2f) * ((s2 + 1f) * 2f * t - s2) / 2f : (Mathf.Pow(2f * t - 2f, 2f) * ((s2 + 1f) * (t * 2f - 2f) + s2) + 2f) / 2f;
-                    }
-                case Ease.InBounce: return 1f - EaseValue(Ease.OutBounce, 1f - t);
                 case Ease.OutBounce:
                     {
                         const float n = 7.5625f, d = 2.75f;
@@ -161,16 +139,15 @@ namespace DG.Tweening
                         if (t < 2.5f / d) { t -= 2.25f / d; return n * t * t + 0.9375f; }
                         t -= 2.625f / d; return n * t * t + 0.984375f;
                     }
-                case Ease.InOutBounce: return t < 0.5f ? (1f - EaseValue(Ease.OutBounce, 1f - 2f * t)) / 2f : (1f + EaseValue(Ease.OutBounce, 2f * t - 1f)) / 2f;
+                default: return t;
             }
-            return t;
         }
     }
 
     public abstract class Tweener : Tween
     {
         public abstract Tweener ChangeStartValue(object newStartValue, float newDuration = -1f);
-        internal abstract void SetFrom(bool relative);
+        internal abstract void SetFrom();
     }
 
     // A tweener over one value reached through a getter and a setter.
@@ -180,7 +157,6 @@ namespace DG.Tweening
         internal readonly DOSetter<T> setter;
         internal T startValue, endValue;
         internal readonly Func<T, T, float, T> lerp;
-        internal Func<T, T, T> add;
         internal Action<TweenerCore<T>> onStartup;
 
         internal TweenerCore(DOGetter<T> getter, DOSetter<T> setter, T endValue, float duration, Func<T, T, float, T> lerp)
@@ -210,11 +186,11 @@ namespace DG.Tweening
         }
 
         // From: the value jumps to the end value now and tweens back to where it was.
-        internal override void SetFrom(bool relative)
+        internal override void SetFrom()
         {
             if (!started) { started = true; startValue = getter(); onStartup?.Invoke(this); }
             T current = startValue;
-            startValue = relative && add != null ? add(current, endValue) : endValue;
+            startValue = endValue;
             endValue = current;
             setter(startValue);
         }
@@ -225,7 +201,7 @@ namespace DG.Tweening
         struct Item { public float at; public Tween tween; public TweenCallback callback; }
 
         readonly List<Item> m_Items = new List<Item>();
-        float m_LastAppend, m_Prev = -1f;
+        float m_LastAt, m_Prev = -1f;
         int m_LastLoop;
 
         internal Sequence() { easeType = Ease.Linear; }
@@ -246,23 +222,24 @@ namespace DG.Tweening
             duration = Mathf.Max(duration, at);
         }
 
-        public Sequence Append(Tween t) { m_LastAppend = duration; Add(duration, t); return this; }
-        public Sequence Join(Tween t) { Add(m_LastAppend, t); return this; }
-        public Sequence Insert(float atPosition, Tween t) { Add(atPosition, t); return this; }
-        public Sequence AppendCallback(TweenCallback callback) { AddCallback(duration, callback); return this; }
-        public Sequence InsertCallback(float atPosition, TweenCallback callback) { AddCallback(atPosition, callback); return this; }
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
+        // Join places a tween where the last tween, callback or interval went in.
+        public Sequence Append(Tween t) { m_LastAt = duration; Add(duration, t); return this; }
+        public Sequence Join(Tween t) { Add(m_LastAt, t); return this; }
+        public Sequence Insert(float atPosition, Tween t) { m_LastAt = atPosition; Add(atPosition, t); return this; }
+        public Sequence AppendCallback(TweenCallback callback) { m_LastAt = duration; AddCallback(duration, callback); return this; }
+        public Sequence AppendInterval(float interval) { m_LastAt = duration; duration += interval; return this; }
 
         internal override void ApplyEased(float t)
         {
             int loop = duration > 0f ? (int)(position / duration) : 0;
+            if (loops > 0) loop = Math.Min(loop, loops - 1);
             if (loop != m_LastLoop) { m_LastLoop = loop; m_Prev = -1f; foreach (var i in m_Items) i.tween?.ResetToStart(); }
             float now = t * duration;
             foreach (var i in m_Items.ToArray())
             {
                 if (i.callback != null)
                 {
-                    if (m_Prev < i.at && i.at <= now || i.at == 0f && m_Prev < 0f) i.callback();
+                    if (m_Prev < i.at && i.at <= now) i.callback();
                     continue;
                 }
                 float local = now - i.at - i.tween.delay;

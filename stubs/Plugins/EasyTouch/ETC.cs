@@ -29,13 +29,13 @@ public class ETCArea : MonoBehaviour
 public class ETCJoystick : ETCBase, IPointerDownHandler, IDragHandler, IPointerUpHandler
 {
     public enum JoystickType { Dynamic, Static }
-    public enum JoystickArea { UserDefined, FullScreen }
+    public enum JoystickArea { UserDefined }
 
     public class OnMoveHandler : UnityEvent<Vector2> { }
     public class OnMoveEndHandler : UnityEvent { }
 
     public JoystickType joystickType = JoystickType.Static;
-    public JoystickArea joystickArea = JoystickArea.FullScreen;
+    public JoystickArea joystickArea;
     public RectTransform userArea;
     public bool allowJoystickOverTouchPad;
     public RectTransform thumb;
@@ -128,9 +128,8 @@ public static class ETCInput
 
     public static void SetControlSprite(string ctrlName, Sprite spr, Color color = default)
     {
-        var c = Get(ctrlName);
-        if (c == null) return;
-        var img = c.GetComponent<Image>();
+        var img = Get(ctrlName)?.GetComponent<Image>();
+        if (img == null) return;
         img.sprite = spr;
         img.color = color;
     }
@@ -138,8 +137,8 @@ public static class ETCInput
     public static void SetJoystickThumbSprite(string ctrlName, Sprite spr, Color color = default)
     {
         var j = Get(ctrlName) as ETCJoystick;
-        if (j == null || j.thumb == null) return;
-        var img = j.thumb.GetComponent<Image>();
+        var img = j != null && j.thumb != null ? j.thumb.GetComponent<Image>() : null;
+        if (img == null) return;
         img.sprite = spr;
         img.color = color;
     }

@@ -5,8 +5,8 @@ using UnityEngine;
 
 namespace PathCreation
 {
-    public enum EndOfPathInstruction { Loop, Reverse, Stop }
-    public enum PathSpace { xyz, xy, xz }
+    public enum EndOfPathInstruction { Loop, Stop }
+    public enum PathSpace { xyz }
 
     // Anchors with two control points between each pair: a0, c, c, a1, c, c, a2 ... (and two more back to a0 when closed).
     public class BezierPath
@@ -15,13 +15,13 @@ namespace PathCreation
         readonly bool m_Closed;
 
         public BezierPath(IEnumerable<Transform> transforms, bool isClosed = false, PathSpace space = PathSpace.xyz)
-            : this(Positions(transforms), isClosed, space) { }
+            : this(Positions(transforms), isClosed) { }
 
-        public BezierPath(IEnumerable<Vector3> points, bool isClosed = false, PathSpace space = PathSpace.xyz)
+        internal BezierPath(IEnumerable<Vector3> points, bool isClosed)
         {
             m_Closed = isClosed;
             var anchors = new List<Vector3>();
-            foreach (var p in points) anchors.Add(space == PathSpace.xy ? new Vector3(p.x, p.y, 0f) : space == PathSpace.xz ? new Vector3(p.x, 0f, p.z) : p);
+            anchors.AddRange(points);
             if (anchors.Count < 2) throw new ArgumentException("A path needs at least two points.");
             int n = anchors.Count;
             for (int i = 0; i < n; i++)
@@ -101,7 +101,6 @@ namespace PathCreation
             switch (end)
             {
                 case EndOfPathInstruction.Loop: return Mathf.Repeat(dst, len);
-                case EndOfPathInstruction.Reverse: return Mathf.PingPong(dst, len);
                 default: return Mathf.Clamp(dst, 0f, len);
             }
         }
@@ -141,6 +140,8 @@ namespace PathCreation
             return Quaternion.LookRotation(dir, up);
         }
 
+        public float GetClosestTimeOnPath(Vector3 worldPoint) => length > 0f ? GetClosestDistanceAlongPath(worldPoint) / length : 0f;
+
         public float GetClosestDistanceAlongPath(Vector3 worldPoint)
         {
             float best = float.MaxValue, result = 0f;
@@ -179,7 +180,7 @@ namespace PathCreation
                     foreach (Transform c in transform) anchors.Add(c.localPosition);
                     if (anchors.Count < 2) anchors = new List<Vector3> { new Vector3(-5f, 0f, 0f), new Vector3(5f, 0f, 0f) };
                 }
-                return m_BezierPath = new BezierPath(anchors);
+                return m_BezierPath = new BezierPath(anchors, false);
             }
             set
             {

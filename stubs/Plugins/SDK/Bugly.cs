@@ -1,5 +1,5 @@
 // Stand-in for the Bugly crash-report SDK: it keeps its settings and reports nowhere.
-public enum LogSeverity { Log, LogDebug, LogInfo, LogWarning, LogAssert, LogError, LogException }
+public enum LogSeverity { LogException }
 
 public static class BuglyAgent
 {

@@ -5,7 +5,12 @@ namespace Umeng
     {
         public enum PaySource { AppStore = 1, Source10 = 10 }
 
+        internal static string appKey { get; private set; }
+        internal static string channelId { get; private set; }
         internal static string profile { get; private set; }
+
+        public static void StartWithAppKeyAndChannelId(string key, string channel) { appKey = key; channelId = channel; }
+        public static void Event(string eventId, string label) { }
 
         public static void ProfileSignIn(string puid) => profile = puid;
         public static void ProfileSignOff() => profile = null;

@@ -18,7 +18,6 @@ namespace TMPro
     public class TMP_TextInfo
     {
         public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
-        public int linkCount;
         internal string visible = "";
     }
 
@@ -32,7 +31,6 @@ namespace TMPro
         string m_Parsed;
 
         public virtual string text { get => m_text; set => m_text = value ?? ""; }
-        public float fontSize { get => m_fontSize; set => m_fontSize = value; }
 
         public TMP_TextInfo textInfo
         {
@@ -62,7 +60,6 @@ namespace TMPro
             sb.Append(m_text, at, m_text.Length - at);
             m_TextInfo.visible = sb.ToString();
             m_TextInfo.linkInfo = links.ToArray();
-            m_TextInfo.linkCount = links.Count;
         }
 
         // Characters run from the top-left corner: wide (CJK) ones a full em, others half of one, lines 1.2 em apart, wrapping at the width.

@@ -27,19 +27,11 @@ namespace UnityEngine
             set => s_Persistent = value.Replace('\\', '/').TrimEnd('/');
         }
         public static string dataPath => Path.GetDirectoryName(s_Streaming).Replace('\\', '/');
-        public static string temporaryCachePath => Path.Combine(persistentDataPath, "Cache");
         public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
         public static bool isEditor => false;
-        public static bool isMobilePlatform => false;
         public static bool isPlaying => true;
-        public static bool isFocused => true;
-        public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; } = -1;
         public static string identifier => "com.ocean.learning";
         public static string version => "1.0.0";
-        public static string productName => "Ocean";
-        public static string companyName => "Ocean";
-        public static string unityVersion => "2019.4.0f1";
         public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -51,70 +43,54 @@ namespace UnityEngine
         }
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static bool HasUserAuthorization(UserAuthorization mode) => false;
-        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) { var op = new AsyncOperation(); op.Complete(); return op; }
 
         internal static void Log(string condition, string stack, LogType type)
         {
             logMessageReceivedThreaded?.Invoke(condition, stack, type);
-            logMessageReceived?.Invoke(condition, stack, type);
+            if (PlayerLoop.OnMainThread) logMessageReceived?.Invoke(condition, stack, type);
+            else if (logMessageReceived != null) PlayerLoop.Post(() => logMessageReceived?.Invoke(condition, stack, type));
         }
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 
-    public struct Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-        public int refreshRate { get; set; }
-    }
-
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
-        public static float dpi => 96f;
-        public static bool fullScreen { get; set; }
+        public static int width => 1920;
+        public static int height => 1080;
         public static int sleepTimeout { get; set; }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static Rect safeArea => new Rect(0, 0, width, height);
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
-
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier => Environment.MachineName.GetHashCode().ToString("x8") + "0000000000000000";
+        public static string deviceUniqueIdentifier => Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant();
         public static string deviceModel => "PC";
         public static string deviceName => Environment.MachineName;
-        public static DeviceType deviceType => DeviceType.Desktop;
         public static string operatingSystem => Environment.OSVersion.ToString();
-        public static int systemMemorySize => 8192;
-        public static int graphicsMemorySize => 1024;
-        public static int processorCount => Environment.ProcessorCount;
-        public static string processorType => "CPU";
-        public static string graphicsDeviceName => "None";
-        public static int maxTextureSize => 8192;
+    }
+
+    public sealed class Logger
+    {
+        public bool logEnabled { get; set; } = true;
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
+        public static Logger unityLogger { get; } = new Logger();
 
         static void Write(LogType type, object message)
         {
+            if (!unityLogger.logEnabled) return;
             string s = message?.ToString() ?? "Null";
             var w = type == LogType.Log ? Console.Out : Console.Error;
             lock (typeof(Debug)) w.WriteLine(type == LogType.Log ? s : type + ": " + s);
@@ -123,13 +99,11 @@ namespace UnityEngine
 
         public static void Log(object message) => Write(LogType.Log, message);
         public static void Log(object message, Object context) => Write(LogType.Log, message);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
         public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogError(object message, Object context) => Write(LogType.Error, message);
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, e);
         public static void LogException(Exception e, Object context) => Write(LogType.Exception, e);
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
@@ -137,8 +111,6 @@ namespace UnityEngine
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void Break() { }
     }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public class Camera : Behaviour
@@ -27,29 +26,17 @@ namespace UnityEngine
                 return r.ToArray();
             }
         }
-        public static int allCamerasCount => allCameras.Length;
 
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; }
         public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public Rect pixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
-        public int pixelWidth => (int)pixelRect.width;
-        public int pixelHeight => (int)pixelRect.height;
         public float aspect { get; set; } = (float)Screen.width / Screen.height;
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
-        public DepthTextureMode depthTextureMode { get; set; }
-        public void Render() { }
-        public void ResetAspect() => aspect = (float)Screen.width / Screen.height;
+        public float[] layerCullDistances { get; set; } = new float[32];
 
         float HalfHeight(float z) => orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 
@@ -68,7 +55,6 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
         public Vector3 ScreenToWorldPoint(Vector3 s) { var r = pixelRect; return ViewportToWorldPoint(new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z)); }
         public Vector3 ScreenToViewportPoint(Vector3 s) { var r = pixelRect; return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
         public Ray ViewportPointToRay(Vector3 v)
         {
             if (orthographic) return new Ray(ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane)), transform.forward);
@@ -78,24 +64,15 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 s) => ViewportPointToRay(ScreenToViewportPoint(s));
     }
 
-    [Flags] public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
 
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public float planeDistance { get; set; } = 100f;
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public bool pixelPerfect { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public int renderOrder => sortingOrder;
-        public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
         public Canvas rootCanvas { get { var c = this; for (var t = transform.parent; t != null; t = t.parent) { var p = t.gameObject.GetComponent(typeof(Canvas), false) as Canvas; if (p != null) c = p; } return c; } }
         public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
-        public static void ForceUpdateCanvases() { }
     }
 }

@@ -130,8 +130,6 @@ namespace UnityEngine
         Action<AsyncOperation> m_Completed;
         public bool isDone => m_IsDone;
         public virtual float progress => m_IsDone ? 1f : 0f;
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed
         {
             add { if (m_IsDone) value(this); else m_Completed += value; }

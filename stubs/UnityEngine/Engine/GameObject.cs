@@ -16,12 +16,12 @@ namespace UnityEngine
         Transform m_Transform;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, false, true) { }
-        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0, true)
+        public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
             foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
-        internal GameObject(string name, bool rect, bool live)
+        internal GameObject(string name, bool rect)
         {
             this.name = name;
             m_Transform = rect ? new RectTransform() : new Transform();
@@ -36,14 +36,13 @@ namespace UnityEngine
 
         internal static GameObject Blank(string name, bool rect)
         {
-            return new GameObject(name, rect, true) { m_Blank = true };
+            return new GameObject(name, rect) { m_Blank = true };
         }
 
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
-        public bool isStatic { get; set; }
         public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => !m_Destroyed && !m_Asset && m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy);
@@ -276,7 +275,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             var all = FindGameObjectsWithTag(tag);
@@ -288,17 +286,9 @@ namespace UnityEngine
             foreach (var t in FindObjectsOfType<Transform>()) if (t.gameObject.tag == tag) r.Add(t.gameObject);
             return r.ToArray();
         }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var g = new GameObject(type.ToString());
-            g.AddComponent<MeshFilter>();
-            g.AddComponent<MeshRenderer>();
-            return g;
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public class Component : Object
     {

@@ -20,7 +20,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -28,15 +27,11 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
-        static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
         static Touch[] s_Touches = new Touch[0];
 
-        public static Vector3 mousePosition { get; private set; }
+        public static Vector3 mousePosition => Vector3.zero;
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 acceleration => Vector3.zero;
-        public static string inputString => "";
-        public static bool anyKey => s_Held.Count > 0;
-        public static bool anyKeyDown => s_Down.Count > 0;
         public static Touch[] touches => s_Touches;
         public static int touchCount => s_Touches.Length;
         public static Touch GetTouch(int index) => s_Touches[index];
@@ -47,8 +42,16 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static float GetAxis(string axisName) => s_Axes.TryGetValue(axisName, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => GetAxis(axisName);
+        public static float GetAxis(string axisName)
+        {
+            switch (axisName)
+            {
+                case "Horizontal": return Axis(KeyCode.RightArrow, KeyCode.D) - Axis(KeyCode.LeftArrow, KeyCode.A);
+                case "Vertical": return Axis(KeyCode.UpArrow, KeyCode.W) - Axis(KeyCode.DownArrow, KeyCode.S);
+                default: return 0f;
+            }
+        }
+        static float Axis(KeyCode a, KeyCode b) => GetKey(a) || GetKey(b) ? 1f : 0f;
 
         /// <summary>Presses a key for the next frame and releases it on the frame after.</summary>
         public static void Press(KeyCode key)
@@ -57,14 +60,8 @@ namespace UnityEngine
             s_Down.Add(key);
         }
 
-        /// <summary>Puts the pointer at a screen position.</summary>
-        public static void MovePointer(Vector2 position) => mousePosition = position;
-
         /// <summary>Sets the touches that the next frame reports.</summary>
         public static void SetTouches(params Touch[] touches) => s_Touches = touches;
-
-        /// <summary>Sets a virtual axis value until it is set again.</summary>
-        public static void SetAxis(string axisName, float value) => s_Axes[axisName] = value;
 
         internal static void EndFrame()
         {

@@ -12,9 +12,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
         internal Lifecycle m_Life;
 
-        public bool useGUILayout { get; set; } = true;
-        public static void print(object message) => Debug.Log(message);
-
         internal Lifecycle Life => m_Life ?? (m_Life = Lifecycle.Of(GetType()));
 
         internal void Activate()
@@ -36,7 +33,6 @@ namespace UnityEngine
         internal void Deactivate()
         {
             StopAllCoroutines();
-            CancelInvoke();
             if (m_OnEnabled)
             {
                 m_OnEnabled = false;
@@ -54,6 +50,7 @@ namespace UnityEngine
         internal override void OnDestroyComponent()
         {
             Deactivate();
+            CancelInvoke();
             if (m_Awoken) Lifecycle.Call(this, Life.OnDestroy);
             PlayerLoop.Unregister(this);
         }
@@ -123,25 +120,31 @@ namespace UnityEngine
     sealed class Lifecycle
     {
         static readonly Dictionary<Type, Lifecycle> s_Cache = new Dictionary<Type, Lifecycle>();
-        public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationPause, OnApplicationFocus, OnApplicationQuit;
+        public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationPause, OnApplicationQuit;
 
         public static Lifecycle Of(Type t)
         {
             lock (s_Cache)
             {
                 if (s_Cache.TryGetValue(t, out var l)) return l;
-                l = new Lifecycle();
-                foreach (var f in typeof(Lifecycle).GetFields())
-                    f.SetValue(l, Find(t, f.Name));
+                l = new Lifecycle
+                {
+                    Awake = Find(t, "Awake", 0), OnEnable = Find(t, "OnEnable", 0), Start = Find(t, "Start", 0),
+                    Update = Find(t, "Update", 0), LateUpdate = Find(t, "LateUpdate", 0), FixedUpdate = Find(t, "FixedUpdate", 0),
+                    OnDisable = Find(t, "OnDisable", 0), OnDestroy = Find(t, "OnDestroy", 0),
+                    OnApplicationPause = Find(t, "OnApplicationPause", 1), OnApplicationQuit = Find(t, "OnApplicationQuit", 0),
+                };
                 return s_Cache[t] = l;
             }
         }
 
-        public static MethodInfo Find(Type t, string name)
+        public static MethodInfo Find(Type t, string name) => Find(t, name, 0) ?? Find(t, name, 1);
+
+        static MethodInfo Find(Type t, string name, int parameters)
         {
             for (var b = t; b != null && b != typeof(MonoBehaviour); b = b.BaseType)
                 foreach (var m in b.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition) return m;
+                    if (m.Name == name && m.GetParameters().Length == parameters && !m.IsGenericMethodDefinition) return m;
             return null;
         }
 

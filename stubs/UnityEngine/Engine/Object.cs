@@ -6,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         static int s_NextId;
@@ -17,7 +15,6 @@ namespace UnityEngine
         string m_Name = "";
 
         public virtual string name { get => m_Name; set => m_Name = value ?? ""; }
-        public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() => m_InstanceId;
         public override int GetHashCode() => m_InstanceId;
@@ -101,15 +98,13 @@ namespace UnityEngine
             GameObject go = original as GameObject ?? (original as Component)?.gameObject;
             if (go == null)
             {
-                var copy = (Object)original.MemberwiseClone();
+                var copy = original is Material m ? new Material(m) : (Object)original.MemberwiseClone();
                 copy.m_Name = original.m_Name + "(Clone)";
                 return copy;
             }
             var clone = Cloner.CloneHierarchy(go, parent, worldStays, out var map);
             return original is GameObject ? clone : map[original];
         }
-
-        internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
 
     static class Cloner
@@ -130,7 +125,7 @@ namespace UnityEngine
 
         static GameObject Make(GameObject src, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
         {
-            var go = new GameObject(src.name, src.transform is RectTransform, false);
+            var go = new GameObject(src.name, src.transform is RectTransform);
             go.m_Blank = src.m_Blank;
             go.m_ActiveSelf = src.m_ActiveSelf;
             go.layer = src.layer;
@@ -167,7 +162,7 @@ namespace UnityEngine
                     bool engineType = b.Assembly == typeof(Object).Assembly;
                     foreach (var fi in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (fi.IsInitOnly || fi.IsNotSerialized && !engineType) continue;
+                        if (fi.IsInitOnly || fi.IsDefined(typeof(NonSerializedAttribute)) && !engineType) continue;
                         if (engineType ? fi.GetCustomAttribute<NonClonedAttribute>() != null : !(fi.IsPublic || fi.GetCustomAttribute<SerializeField>() != null) || !Serializable(fi.FieldType)) continue;
                         list.Add(fi);
                     }
@@ -182,7 +177,7 @@ namespace UnityEngine
             if (typeof(Delegate).IsAssignableFrom(t)) return false;
             if (t.IsArray) return Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            return t.Assembly != typeof(object).Assembly && t.IsSerializable;
+            return t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
@@ -210,7 +205,7 @@ namespace UnityEngine
                 foreach (var e in list) { var c = Value(e, map, depth + 1); if (c != null || e == null) r.Add(c); }
                 return r;
             }
-            if (t.Assembly != typeof(object).Assembly && t.IsSerializable)
+            if (t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false))
             {
                 object copy;
                 try { copy = Activator.CreateInstance(t, true); } catch { return v; }

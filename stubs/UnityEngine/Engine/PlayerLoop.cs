@@ -23,7 +23,10 @@ namespace UnityEngine
             public string name;
         }
 
+        static int s_MainThread;
+
         public static bool quitRequested { get; internal set; }
+        internal static bool OnMainThread => s_MainThread == 0 || s_MainThread == Environment.CurrentManagedThreadId;
 
         internal static void Register(MonoBehaviour b) { if (!b.m_Registered) { b.m_Registered = true; s_Behaviours.Add(b); } }
         internal static void Unregister(MonoBehaviour b) { b.m_Registered = false; s_Behaviours.Remove(b); }
@@ -45,6 +48,7 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
+            s_MainThread = Environment.CurrentManagedThreadId;
             Time.BeginFrame();
             while (true)
             {
@@ -89,7 +93,7 @@ namespace UnityEngine
             foreach (var t in s_Timers.ToArray())
             {
                 if (t.at > Time.time || !s_Timers.Contains(t)) continue;
-                if (t.owner != null && (t.owner.m_Destroyed || !t.owner.isActiveAndEnabled)) { if (t.owner.m_Destroyed) s_Timers.Remove(t); continue; }
+                if (t.owner != null && t.owner.m_Destroyed) { s_Timers.Remove(t); continue; }
                 if (t.repeat > 0f) t.at += t.repeat; else s_Timers.Remove(t);
                 try { t.action(); } catch (Exception e) { Debug.LogException(e); }
             }
@@ -113,17 +117,18 @@ namespace UnityEngine
         }
 
         /// <summary>Sends OnApplicationPause to every live behaviour.</summary>
-        public static void Pause(bool paused) => Each2(b => Lifecycle.Call(b, b.Life.OnApplicationPause, new object[] { paused }));
+        public static void Pause(bool paused) => EachLive(b => Lifecycle.Call(b, b.Life.OnApplicationPause, new object[] { paused }));
 
         /// <summary>Sends OnApplicationQuit and tears down the scene, the way the player exits.</summary>
         public static void Quit()
         {
-            Each2(b => Lifecycle.Call(b, b.Life.OnApplicationQuit));
+            EachLive(b => Lifecycle.Call(b, b.Life.OnApplicationQuit));
+            PlayerPrefs.SaveIfLoaded();
             foreach (var g in GameObject.s_Roots.ToArray()) g.DestroyNow();
             s_Timers.Clear();
         }
 
-        static void Each2(Action<MonoBehaviour> a)
+        static void EachLive(Action<MonoBehaviour> a)
         {
             foreach (var b in s_Behaviours.ToArray()) if (!b.m_Destroyed) a(b);
         }
@@ -146,28 +151,22 @@ namespace UnityEngine
     {
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
         static double s_Skip, s_LastReal, s_Time, s_Unscaled, s_PendingSkip;
-        static double s_LevelStart;
 
         public static float time => (float)s_Time;
-        public static double timeAsDouble => s_Time;
         public static float unscaledTime => (float)s_Unscaled;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float timeSinceLevelLoad => (float)(s_Time - s_LevelStart);
         public static float realtimeSinceStartup => (float)realtimeSinceStartupAsDouble;
         public static double realtimeSinceStartupAsDouble => s_Clock.Elapsed.TotalSeconds + s_Skip;
 
         internal static void Skip(float seconds) { s_Skip += seconds; s_PendingSkip += seconds; }
-        internal static void LevelLoaded() => s_LevelStart = s_Time;
         internal static void Restart()
         {
-            s_Skip = s_PendingSkip = s_Time = s_Unscaled = s_LevelStart = 0;
+            s_PendingSkip = s_Time = s_Unscaled = 0;
             s_LastReal = realtimeSinceStartupAsDouble;
             frameCount = 0;
         }

@@ -9,7 +9,7 @@ namespace UnityEngine
 
     public class Transform : Component, IEnumerable
     {
-        internal Transform m_Parent;
+        [NonCloned] internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
         Vector3 m_LocalPosition;
         Quaternion m_LocalRotation = Quaternion.identity;
@@ -39,7 +39,6 @@ namespace UnityEngine
         public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
         public Matrix4x4 localToWorldMatrix => m_Parent == null ? Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale) : m_Parent.localToWorldMatrix * Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
-        public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -55,12 +54,8 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
-        public Vector3 InverseTransformVector(Vector3 v) => Div(Quaternion.Inverse(rotation) * v, lossyScale);
         static Vector3 Div(Vector3 a, Vector3 s) => new Vector3(s.x == 0 ? 0 : a.x / s.x, s.y == 0 ? 0 : a.y / s.y, s.z == 0 ? 0 : a.z / s.z);
 
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
         public void Translate(Vector3 t) => Translate(t, Space.Self);
         public void Translate(Vector3 t, Space relativeTo) => position += relativeTo == Space.Self ? TransformDirection(t) : t;
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
@@ -137,7 +132,6 @@ namespace UnityEngine
         }
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren() { foreach (var c in m_Children.ToArray()) c.SetParent(null); }
 
         public Transform GetChild(int index)
         {
@@ -148,7 +142,6 @@ namespace UnityEngine
         }
 
         public Transform Find(string n) => Find(n, gameObject.m_Blank);
-        public Transform FindChild(string n) => Find(n);
         internal Transform FindNoCreate(string n) => Find(n, false);
         Transform Find(string path, bool create)
         {
@@ -184,7 +177,6 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        public enum Edge { Left, Right, Top, Bottom }
         public enum Axis { Horizontal, Vertical }
 
         Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f), m_Pivot = new Vector2(0.5f, 0.5f);
@@ -230,41 +222,5 @@ namespace UnityEngine
                 return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
             }
         }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            int i = (int)axis;
-            var s = m_SizeDelta;
-            s[i] = size - ParentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-            m_SizeDelta = s;
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int i = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            var amin = m_AnchorMin; var amax = m_AnchorMax; var s = m_SizeDelta; var p = anchoredPosition;
-            amin[i] = amax[i] = end ? 1 : 0;
-            s[i] = size;
-            p[i] = end ? -inset - size * (1 - m_Pivot[i]) : inset + size * m_Pivot[i];
-            m_AnchorMin = amin; m_AnchorMax = amax; m_SizeDelta = s; anchoredPosition = p;
-        }
-
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin);
-            corners[1] = new Vector3(r.xMin, r.yMax);
-            corners[2] = new Vector3(r.xMax, r.yMax);
-            corners[3] = new Vector3(r.xMax, r.yMin);
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            GetLocalCorners(corners);
-            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
-        }
-
-        public void ForceUpdateRectTransforms() { }
     }
 }

@@ -4,31 +4,15 @@ using System;
 namespace UnityEngine.AI
 {
     public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
-    public enum ObstacleAvoidanceType { NoObstacleAvoidance, LowQualityObstacleAvoidance, MedQualityObstacleAvoidance, GoodQualityObstacleAvoidance, HighQualityObstacleAvoidance }
 
     public sealed class NavMeshPath
     {
         public Vector3[] corners { get; internal set; } = new Vector3[0];
         public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
-        public void ClearCorners() { corners = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
-    }
-
-    public struct NavMeshHit
-    {
-        public Vector3 position { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public bool hit { get; set; }
     }
 
     public static class NavMesh
     {
-        public const int AllAreas = -1;
-        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
-        {
-            hit = new NavMeshHit { position = sourcePosition, normal = Vector3.up, hit = true };
-            return true;
-        }
         public static bool CalculatePath(Vector3 sourcePosition, Vector3 targetPosition, int areaMask, NavMeshPath path)
         {
             path.corners = new[] { sourcePosition, targetPosition };
@@ -43,28 +27,18 @@ namespace UnityEngine.AI
         bool m_HasPath, m_Ticking;
 
         public float speed { get; set; } = 3.5f;
-        public float angularSpeed { get; set; } = 120f;
         public float acceleration { get; set; } = 8f;
         public float stoppingDistance { get; set; }
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public float baseOffset { get; set; }
         public bool autoBraking { get; set; } = true;
-        public bool autoRepath { get; set; } = true;
         public bool updatePosition { get; set; } = true;
         public bool updateRotation { get; set; } = true;
         public bool isStopped { get; set; }
         public int areaMask { get; set; } = -1;
-        public int avoidancePriority { get; set; } = 50;
-        public ObstacleAvoidanceType obstacleAvoidanceType { get; set; }
         public bool isOnNavMesh => isActiveAndEnabled;
-        public bool pathPending => false;
-        public bool hasPath => m_HasPath;
         public Vector3 velocity { get; set; }
-        public Vector3 nextPosition { get => transform.position; set => transform.position = value; }
-        public Vector3 steeringTarget => m_Destination;
-        public float remainingDistance => m_HasPath ? Vector3.Distance(transform.position, m_Destination) : 0f;
-        public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
         public Vector3 destination { get => m_Destination; set => SetDestination(value); }
 
         public bool SetDestination(Vector3 target)
@@ -96,10 +70,7 @@ namespace UnityEngine.AI
 
         public void ResetPath() { m_HasPath = false; velocity = Vector3.zero; }
         public void Stop() => isStopped = true;
-        public void Resume() => isStopped = false;
-        public bool Warp(Vector3 newPosition) { transform.position = newPosition; ResetPath(); return true; }
         public void Move(Vector3 offset) => transform.position += offset;
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path) => NavMesh.CalculatePath(transform.position, targetPosition, areaMask, path);
-        public bool SetPath(NavMeshPath path) { if (path.corners.Length == 0) return false; return SetDestination(path.corners[path.corners.Length - 1]); }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         public FieldType Get<FieldType>(string fieldName) => default;
         public void Set<FieldType>(string fieldName, FieldType val) { }
         public FieldType GetStatic<FieldType>(string fieldName) => default;
-        public void SetStatic<FieldType>(string fieldName, FieldType val) { }
         public void Dispose() { }
     }
 

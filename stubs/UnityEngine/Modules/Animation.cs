@@ -6,9 +6,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum AnimationPlayMode { Stop, Queue, Mix }
 
     public class Motion : Object { }
 
@@ -20,27 +19,17 @@ namespace UnityEngine
         public bool legacy { get; set; }
         public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
         public void AddEvent(AnimationEvent evt) { var l = new List<AnimationEvent>(events) { evt }; events = l.ToArray(); }
-        public void SampleAnimation(GameObject go, float time) { }
     }
 
     public sealed class AnimationEvent
     {
-        public string functionName { get; set; }
         public float time { get; set; }
-        public string stringParameter { get; set; }
-        public int intParameter { get; set; }
-        public float floatParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-        public AnimationClip[] animationClips => new AnimationClip[0];
-    }
+    public class RuntimeAnimatorController : Object { }
 
     public sealed class AnimatorOverrideController : RuntimeAnimatorController
     {
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public AnimationClip this[string name] { get => null; set { } }
     }
 
@@ -50,47 +39,26 @@ namespace UnityEngine
     {
         internal int m_Hash;
         internal float m_Time, m_Length;
-        internal bool m_Loop;
         public bool IsName(string name) => Animator.StringToHash(name) == m_Hash || Animator.StringToHash("Base Layer." + name) == m_Hash;
-        public int fullPathHash => m_Hash;
-        public int shortNameHash => m_Hash;
-        public int nameHash => m_Hash;
         public float normalizedTime => m_Length > 0 ? m_Time / m_Length : 0f;
         public float length => m_Length;
         public float speed => 1f;
-        public bool loop => m_Loop;
-        public bool IsTag(string tag) => false;
     }
 
     public struct AnimatorTransitionInfo
     {
         public float normalizedTime => 0f;
+        public float duration => 0f;
         public bool IsName(string name) => false;
-    }
-
-    public struct AnimatorClipInfo
-    {
-        public AnimationClip clip { get; internal set; }
-        public float weight { get; internal set; }
     }
 
     public sealed class Animator : Behaviour
     {
         readonly Dictionary<int, object> m_Params = new Dictionary<int, object>();
-        readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
         int m_State;
         double m_StateStart;
 
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public AnimatorUpdateMode updateMode { get; set; }
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
-        public bool isInitialized => true;
-        public int layerCount => 1;
-        public bool hasBoundPlayables => false;
 
         public static int StringToHash(string name)
         {
@@ -105,12 +73,8 @@ namespace UnityEngine
         T Get<T>(int id) => m_Params.TryGetValue(id, out var v) && v is T t ? t : default;
         public void SetBool(string name, bool value) => m_Params[StringToHash(name)] = value;
         public void SetBool(int id, bool value) => m_Params[id] = value;
-        public bool GetBool(string name) => Get<bool>(StringToHash(name));
-        public bool GetBool(int id) => Get<bool>(id);
         public void SetInteger(string name, int value) => m_Params[StringToHash(name)] = value;
         public void SetInteger(int id, int value) => m_Params[id] = value;
-        public int GetInteger(string name) => Get<int>(StringToHash(name));
-        public int GetInteger(int id) => Get<int>(id);
         public void SetFloat(string name, float value) => m_Params[StringToHash(name)] = value;
         public void SetFloat(int id, float value) => m_Params[id] = value;
         public void SetFloat(string name, float value, float dampTime, float deltaTime) => SetFloat(name, value);
@@ -118,10 +82,6 @@ namespace UnityEngine
         public float GetFloat(int id) => Get<float>(id);
         public void SetTrigger(string name) => m_Params[StringToHash(name)] = true;
         public void SetTrigger(int id) => m_Params[id] = true;
-        public void ResetTrigger(string name) => m_Params.Remove(StringToHash(name));
-        public void ResetTrigger(int id) => m_Params.Remove(id);
-        public void SetLayerWeight(int layer, float weight) => m_LayerWeights[layer] = weight;
-        public float GetLayerWeight(int layer) => m_LayerWeights.TryGetValue(layer, out var w) ? w : layer == 0 ? 1f : 0f;
 
         public void Play(string stateName) => Play(StringToHash(stateName), -1, 0f);
         public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, 0f);
@@ -135,30 +95,22 @@ namespace UnityEngine
         public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => Play(stateName, layer, normalizedTime);
         public void CrossFade(int stateHashName, float transitionDuration) => Play(stateHashName);
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration) => Play(stateName);
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { m_Hash = m_State, m_Length = 1f, m_Time = (float)(Time.time - m_StateStart) * speed };
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
         public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) => default;
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
         public bool IsInTransition(int layerIndex) => false;
-        public void Rebind() { m_Params.Clear(); m_State = 0; }
         public void Update(float deltaTime) => m_StateStart -= deltaTime;
-        public void StartPlayback() { }
-        public void StopPlayback() { }
     }
 
     public sealed class AnimationState
     {
-        internal readonly Animation m_Owner;
         internal double m_Start = -1;
-        internal AnimationState(Animation owner, AnimationClip clip, string name) { m_Owner = owner; this.clip = clip; this.name = name; }
+        internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
         public AnimationClip clip { get; }
         public string name { get; set; }
         public bool enabled { get => m_Start >= 0; set { if (!value) m_Start = -1; else if (m_Start < 0) m_Start = Time.time; } }
         public float speed { get; set; } = 1f;
-        public float weight { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
         public float length => clip != null ? clip.length : 1f;
         public float time
@@ -174,26 +126,23 @@ namespace UnityEngine
     {
         readonly List<AnimationState> m_States = new List<AnimationState>();
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
-        public AnimatorCullingMode cullingType { get; set; }
 
         public AnimationState this[string name] => State(name);
         AnimationState State(string name)
         {
             foreach (var s in m_States) if (s.name == name) return s;
             if (gameObject != null && !gameObject.m_Blank && (clip == null || clip.name != name)) return null;
-            var st = new AnimationState(this, clip != null && clip.name == name ? clip : new AnimationClip { name = name }, name) { wrapMode = wrapMode };
+            var st = new AnimationState(clip != null && clip.name == name ? clip : new AnimationClip { name = name }, name) { wrapMode = wrapMode };
             m_States.Add(st);
             return st;
         }
 
         public bool isPlaying { get { foreach (var s in m_States) if (s.Playing) return true; return false; } }
-        public bool IsPlaying(string name) { foreach (var s in m_States) if (s.name == name) return s.Playing; return false; }
         public bool Play() => clip != null && Play(clip.name);
         public bool Play(PlayMode mode) => Play();
         public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
+        public bool Play(string animation, AnimationPlayMode mode) => mode == AnimationPlayMode.Queue ? PlayQueued(animation) != null : Play(animation);
         public bool Play(string animation, PlayMode mode)
         {
             var st = State(animation);
@@ -205,17 +154,22 @@ namespace UnityEngine
         public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
         public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
-        public AnimationState PlayQueued(string animation) { Play(animation); return State(animation); }
+        public AnimationState PlayQueued(string animation)
+        {
+            var st = State(animation);
+            if (st == null || !isPlaying) { Play(animation); return st; }
+            PlayerLoop.Tick(() =>
+            {
+                if (m_Destroyed) return false;
+                if (isPlaying) return true;
+                Play(animation);
+                return false;
+            });
+            return st;
+        }
         public void Stop() { foreach (var s in m_States) s.enabled = false; }
         public void Stop(string name) { foreach (var s in m_States) if (s.name == name) s.enabled = false; }
-        public void Rewind() { foreach (var s in m_States) if (s.enabled) s.time = 0; }
-        public void Rewind(string name) { var s = State(name); if (s != null && s.enabled) s.time = 0; }
-        public void Sample() { }
-        public void AddClip(AnimationClip c, string newName) { RemoveClip(newName); m_States.Add(new AnimationState(this, c, newName) { wrapMode = wrapMode }); }
-        public void RemoveClip(string name) => m_States.RemoveAll(s => s.name == name);
-        public void RemoveClip(AnimationClip c) => m_States.RemoveAll(s => s.clip == c);
         public AnimationClip GetClip(string name) => State(name)?.clip;
-        public int GetClipCount() => m_States.Count;
         public IEnumerator GetEnumerator() => m_States.ToArray().GetEnumerator();
     }
 
@@ -238,8 +192,6 @@ namespace UnityEngine
         public Keyframe[] keys { get => (Keyframe[])m_Keys.Clone(); set => m_Keys = value ?? new Keyframe[0]; }
         public int length => m_Keys.Length;
         public Keyframe this[int i] => m_Keys[i];
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
         public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
         public int AddKey(Keyframe key)
         {
@@ -261,16 +213,10 @@ namespace UnityEngine
             return m_Keys[m_Keys.Length - 1].value;
         }
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) => new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) => Linear(timeStart, valueStart, timeEnd, valueEnd);
         public static AnimationCurve Constant(float timeStart, float timeEnd, float value) => Linear(timeStart, value, timeEnd, value);
     }
 
-    public abstract class StateMachineBehaviour : ScriptableObject
-    {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-    }
+    public abstract class StateMachineBehaviour : ScriptableObject { }
 
     public class ScriptableObject : Object
     {

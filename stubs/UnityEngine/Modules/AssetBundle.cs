@@ -39,9 +39,6 @@ namespace UnityEngine
             return req;
         }
 
-        public static AssetBundle[] GetAllLoadedAssetBundles() { lock (s_Loaded) return new List<AssetBundle>(s_Loaded.Values).ToArray(); }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (var b in GetAllLoadedAssetBundles()) b.Unload(unloadAllObjects); }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             lock (s_Loaded) s_Loaded.Remove(m_Path);
@@ -50,7 +47,6 @@ namespace UnityEngine
 
         public bool Contains(string name) => true;
         public string[] GetAllAssetNames() => new string[0];
-        public string[] GetAllScenePaths() => new string[0];
 
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
@@ -68,8 +64,6 @@ namespace UnityEngine
             PlayerLoop.Post(() => { req.asset = LoadAsset(name, type); req.Complete(); });
             return req;
         }
-        public T[] LoadAllAssets<T>() where T : Object => new T[0];
-        public Object[] LoadAllAssets() => new Object[0];
     }
 
     public sealed class AssetBundleCreateRequest : AsyncOperation
@@ -82,10 +76,7 @@ namespace UnityEngine
         public Object asset { get; internal set; }
     }
 
-    public sealed class AssetBundleRequest : ResourceRequest
-    {
-        public Object[] allAssets => asset != null ? new[] { asset } : new Object[0];
-    }
+    public sealed class AssetBundleRequest : ResourceRequest { }
 
     public sealed class AssetBundleManifest : Object
     {
@@ -100,19 +91,7 @@ namespace UnityEngine
         }
 
         public string[] GetAllAssetBundles() => (string[])m_Bundles.Clone();
-        public string[] GetAllAssetBundlesWithVariant() => new string[0];
         public string[] GetAllDependencies(string assetBundleName) => new string[0];
-        public string[] GetDirectDependencies(string assetBundleName) => new string[0];
-        public Hash128 GetAssetBundleHash(string assetBundleName) => new Hash128(0, 0, 0, (uint)assetBundleName.GetHashCode());
-    }
-
-    [Serializable]
-    public struct Hash128
-    {
-        uint m_A, m_B, m_C, m_D;
-        public Hash128(uint a, uint b, uint c, uint d) { m_A = a; m_B = b; m_C = c; m_D = d; }
-        public bool isValid => (m_A | m_B | m_C | m_D) != 0;
-        public override string ToString() => $"{m_A:x8}{m_B:x8}{m_C:x8}{m_D:x8}";
     }
 
     static class Blank

@@ -3,18 +3,12 @@ using System;
 
 namespace UnityEngine
 {
-    public enum AudioDataLoadState { Unloaded, Loading, Loaded, Failed }
-    public enum AudioType { UNKNOWN = 0, MPEG = 13, OGGVORBIS = 14, WAV = 20 }
-
     public sealed class AudioClip : Object
     {
         public int samples { get; private set; }
         public int channels { get; private set; } = 1;
         public int frequency { get; private set; } = 44100;
         public float length => frequency > 0 ? (float)samples / frequency : 0f;
-        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
-        public bool LoadAudioData() => true;
-        public bool UnloadAudioData() => true;
         public bool GetData(float[] data, int offsetSamples) => true;
         public bool SetData(float[] data, int offsetSamples) => true;
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
@@ -30,12 +24,7 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
-        public int priority { get; set; } = 128;
-        public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
-        public AudioRolloffMode rolloffMode { get; set; }
 
         float Span => clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 0.0001f);
         public bool isPlaying => clip != null && m_StartedAt >= 0 && m_PausedAt < 0 && (loop || Time.unscaledTime - m_StartedAt < Span);
@@ -48,21 +37,13 @@ namespace UnityEngine
         public void Play() { m_StartedAt = Time.unscaledTime; m_PausedAt = -1; }
         public void Play(ulong delay) => PlayDelayed(delay / 44100f);
         public void PlayDelayed(float delay) { m_StartedAt = Time.unscaledTime + delay; m_PausedAt = -1; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { m_StartedAt = -1; m_PausedAt = -1; }
         public void Pause() { if (m_StartedAt >= 0 && m_PausedAt < 0) m_PausedAt = Time.unscaledTime; }
-        public void UnPause() { if (m_PausedAt >= 0) { m_StartedAt += Time.unscaledTime - m_PausedAt; m_PausedAt = -1; } }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
-
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
     public sealed class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public static class Microphone
@@ -70,8 +51,6 @@ namespace UnityEngine
         public static string[] devices => new string[0];
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) { Debug.LogError("No microphone device"); return null; }
         public static void End(string deviceName) { }
-        public static bool IsRecording(string deviceName) => false;
         public static int GetPosition(string deviceName) => 0;
-        public static void GetDeviceCaps(string deviceName, out int minFreq, out int maxFreq) { minFreq = maxFreq = 0; }
     }
 }

@@ -51,33 +51,20 @@ namespace UnityEngine.Networking
         public Uri uri { get => new Uri(url); set => url = value.OriginalString; }
         public string method { get; set; } = kHttpVerbGET;
         public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public CertificateHandler certificateHandler { get; set; }
         public long responseCode { get; private set; }
         public string error { get; private set; }
         public Result result { get; private set; }
         public bool isDone => m_Done;
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
-        public bool isModifiable => m_Op == null;
         public float downloadProgress => m_Done ? 1f : 0f;
-        public float uploadProgress => m_Done ? 1f : 0f;
         public ulong downloadedBytes { get; private set; }
-        public ulong uploadedBytes => m_Done && uploadHandler?.data != null ? (ulong)uploadHandler.data.Length : 0;
 
         public void SetRequestHeader(string name, string value) => m_Headers[name] = value;
-        public string GetRequestHeader(string name) => m_Headers.TryGetValue(name, out var v) ? v : null;
-        public string GetResponseHeader(string name)
-        {
-            foreach (var h in m_ResponseHeaders) if (string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase)) return h.Value;
-            return null;
-        }
         public Dictionary<string, string> GetResponseHeaders() => m_Done ? m_ResponseHeaders : null;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -87,7 +74,6 @@ namespace UnityEngine.Networking
             Task.Run(Run);
             return m_Op;
         }
-        [Obsolete("Use SendWebRequest")] public UnityWebRequestAsyncOperation Send() => SendWebRequest();
 
         public void Abort() => m_Abort.Cancel();
 
@@ -188,18 +174,13 @@ namespace UnityEngine.Networking
         public UnityWebRequest webRequest { get; internal set; }
     }
 
-    public class CertificateHandler : IDisposable
-    {
-        protected virtual bool ValidateCertificate(byte[] certificateData) => false;
-        public void Dispose() { }
-    }
 
     public abstract class DownloadHandler : IDisposable
     {
         byte[] m_Data;
         public bool isDone { get; private set; }
         public virtual byte[] data => m_Data;
-        public virtual string text => m_Data == null ? null : Encoding.UTF8.GetString(m_Data);
+        public virtual string text => m_Data == null ? "" : Encoding.UTF8.GetString(m_Data);
         internal virtual void Receive(byte[] body) { m_Data = body; isDone = true; }
         public virtual void Dispose() { }
     }
@@ -214,7 +195,6 @@ namespace UnityEngine.Networking
         readonly string m_Path;
         public DownloadHandlerFile(string path) { m_Path = path; }
         public DownloadHandlerFile(string path, bool append) { m_Path = path; this.append = append; }
-        public bool removeFileOnAbort { get; set; }
         bool append;
         public override byte[] data => throw new NotSupportedException("Raw data access is not supported");
         public override string text => throw new NotSupportedException("String access is not supported");
@@ -237,7 +217,7 @@ namespace UnityEngine.Networking
         {
             get
             {
-                if (m_Texture == null && m_Bytes != null) { m_Texture = new Texture2D(2, 2); m_Texture.LoadImage(m_Bytes); }
+                if (m_Texture == null && m_Bytes != null) { m_Texture = new Texture2D(2, 2); m_Texture.LoadEncoded(m_Bytes); }
                 return m_Texture;
             }
         }
@@ -303,7 +283,7 @@ namespace UnityEngine
         public string text => m_Request.isDone ? m_Request.downloadHandler.text ?? "" : "";
         public byte[] bytes => m_Request.isDone ? m_Request.downloadHandler.data ?? new byte[0] : new byte[0];
         public float progress => m_Request.downloadProgress;
-        public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
+        public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadEncoded(bytes); return t; } }
         public static string EscapeURL(string s) => Networking.UnityWebRequest.EscapeURL(s);
         public static string UnEscapeURL(string s) => Networking.UnityWebRequest.UnEscapeURL(s);
         public void Dispose() => m_Request.Dispose();

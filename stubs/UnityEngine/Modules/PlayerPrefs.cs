@@ -38,8 +38,7 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out var v) && v.Type == JTokenType.String ? (string)v : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
+        internal static void SaveIfLoaded() { if (s_Values != null) Save(); }
         public static void Save() => File.WriteAllText(s_File ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonConvert.SerializeObject(Values));
     }
 
@@ -50,8 +49,9 @@ namespace UnityEngine
             protected override List<MemberInfo> GetSerializableMembers(Type t)
             {
                 var r = new List<MemberInfo>();
-                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsNotSerialized && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null)) r.Add(f);
+                for (var b = t; b != null && b != typeof(object); b = b.BaseType)
+                    foreach (var f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null)) r.Add(f);
                 return r;
             }
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
@@ -84,11 +84,6 @@ namespace UnityEngine
         {
             if (string.IsNullOrEmpty(json)) return null;
             try { return JsonConvert.DeserializeObject(json, type, s_Settings); }
-            catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            try { JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings); }
             catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
         }
     }

@@ -12,10 +12,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; }
         public int handle { get; }
         public string path => "Assets/Scenes/" + name + ".unity";
-        public int buildIndex => -1;
-        public bool isLoaded => handle != 0;
-        public bool IsValid() => handle != 0;
-        public int rootCount => GameObject.s_Roots.Count;
         public GameObject[] GetRootGameObjects() => GameObject.s_Roots.ToArray();
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
@@ -32,13 +28,7 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene> sceneUnloaded;
         public static event Action<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount => 1;
         public static Scene GetActiveScene() => s_Active;
-        public static Scene GetSceneByName(string name) => s_Active.name == name ? s_Active : default;
-        public static bool SetActiveScene(Scene scene) => scene == s_Active;
-
-        /// <summary>Names the first scene, the one the Player builds.</summary>
-        public static void SetFirstScene(string name) => s_Active = new Scene(name, 1);
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode) => PlayerLoop.Post(() => Load(sceneName, mode, null));
@@ -47,12 +37,6 @@ namespace UnityEngine.SceneManagement
         {
             var op = new AsyncOperation();
             PlayerLoop.Post(() => Load(sceneName, mode, op));
-            return op;
-        }
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation();
-            op.Complete();
             return op;
         }
 
@@ -65,7 +49,6 @@ namespace UnityEngine.SceneManagement
                 foreach (var g in GameObject.s_Roots.ToArray()) if (!g.m_DontDestroy) g.DestroyNow();
                 sceneUnloaded?.Invoke(old);
                 s_Active = scene;
-                Time.LevelLoaded();
                 activeSceneChanged?.Invoke(old, scene);
             }
             sceneLoaded?.Invoke(scene, mode);

@@ -12,14 +12,12 @@ namespace UnityEngine.Video
         public double length => 1.0;
         public double frameRate => 30.0;
         public ulong frameCount => 30;
-        public string originalPath => name;
     }
 
     public sealed class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
-        public delegate void FrameReadyEventHandler(VideoPlayer source, long frameIdx);
 
         public event EventHandler prepareCompleted;
         public event EventHandler loopPointReached;
@@ -33,22 +31,16 @@ namespace UnityEngine.Video
         public VideoSource source { get; set; }
         public string url { get; set; }
         public VideoClip clip { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isLooping { get; set; }
-        public bool waitForFirstFrame { get; set; } = true;
-        public bool skipOnDrop { get; set; } = true;
         public float playbackSpeed { get; set; } = 1f;
         public VideoAudioOutputMode audioOutputMode { get; set; }
         public VideoRenderMode renderMode { get; set; }
         public Camera targetCamera { get; set; }
         public RenderTexture targetTexture { get; set; }
-        public ushort controlledAudioTrackCount { get; set; }
         public Texture texture => m_Prepared ? (targetTexture ?? (Texture)(m_Texture ??= new Texture2D(16, 9))) : null;
         Texture2D m_Texture;
 
-        public bool isPrepared => m_Prepared;
         public bool isPlaying => m_StartedAt >= 0 && m_PausedAt < 0;
-        public bool isPaused => m_PausedAt >= 0;
         public double length => clip != null ? clip.length : 1.0;
         public float frameRate => 30f;
         public ulong frameCount => (ulong)(length * frameRate);
@@ -60,7 +52,6 @@ namespace UnityEngine.Video
         public long frame { get => (long)(time * frameRate); set => time = value / (double)frameRate; }
 
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
 
         public void Prepare()
         {

@@ -18,11 +18,6 @@ namespace UnityEngine.EventSystems
     {
         protected readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public GameObject selectedObject
-        {
-            get => m_EventSystem != null ? m_EventSystem.currentSelectedGameObject : null;
-            set { if (m_EventSystem != null) m_EventSystem.SetSelectedGameObject(value); }
-        }
     }
 
     public class PointerEventData : BaseEventData
@@ -34,22 +29,16 @@ namespace UnityEngine.EventSystems
         public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
         public Camera pressEventCamera { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
-        public bool dragging { get; set; }
         public int clickCount { get; set; }
     }
 
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public int depth;
-        public Vector2 screenPosition;
-        public bool isValid => gameObject != null;
     }
 
     public interface IEventSystemHandler { }
@@ -61,8 +50,6 @@ namespace UnityEngine.EventSystems
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-    public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
 
     public static class ExecuteEvents
     {
@@ -78,8 +65,6 @@ namespace UnityEngine.EventSystems
         public static readonly EventFunction<IBeginDragHandler> beginDragHandler = (h, d) => h.OnBeginDrag(P<PointerEventData>(d));
         public static readonly EventFunction<IDragHandler> dragHandler = (h, d) => h.OnDrag(P<PointerEventData>(d));
         public static readonly EventFunction<IEndDragHandler> endDragHandler = (h, d) => h.OnEndDrag(P<PointerEventData>(d));
-        public static readonly EventFunction<IDropHandler> dropHandler = (h, d) => h.OnDrop(P<PointerEventData>(d));
-        public static readonly EventFunction<IScrollHandler> scrollHandler = (h, d) => h.OnScroll(P<PointerEventData>(d));
 
         static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
         {
@@ -101,7 +86,7 @@ namespace UnityEngine.EventSystems
             return handlers.Count > 0;
         }
 
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler => Handlers<T>(go).Count > 0;
+        static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler => Handlers<T>(go).Count > 0;
 
         public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
         {
@@ -161,16 +146,16 @@ namespace UnityEngine.EventSystems
             return results.Count > 0;
         }
 
-        // Every Graphic that takes rays and whose rectangle holds the point, topmost (drawn last) first.
+        // Every Graphic on a canvas that takes rays and whose rectangle holds the point, topmost (drawn last) first.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
             var hits = new List<UI.Graphic>();
             foreach (var g in FindObjectsOfType<UI.Graphic>())
-                if (g.raycastTarget && g.isActiveAndEnabled && g.GetComponentInParent<UI.GraphicRaycaster>() != null && g.Raycast(eventData.position, eventData.pressEventCamera))
+                if (g.raycastTarget && g.isActiveAndEnabled && g.GetComponentInParent<Canvas>() != null && CanvasGroup.Allows(g.transform, true) && g.Raycast(eventData.position, eventData.pressEventCamera))
                     hits.Add(g);
             for (int i = hits.Count - 1; i >= 0; i--)
-                raycastResults.Add(new RaycastResult { gameObject = hits[i].gameObject, depth = i, screenPosition = eventData.position });
+                raycastResults.Add(new RaycastResult { gameObject = hits[i].gameObject });
         }
     }
 }

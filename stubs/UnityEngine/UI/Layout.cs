@@ -6,6 +6,8 @@ namespace UnityEngine.UI
 {
     public abstract class LayoutGroup : UIBehaviour
     {
+        [SerializeField] protected RectOffset m_Padding = new RectOffset();
+        public RectOffset padding { get => m_Padding; set => m_Padding = value; }
         protected RectTransform rectTransform => transform as RectTransform;
 
         // The active children, each placed with its own size from the group's top-left corner.
@@ -21,11 +23,10 @@ namespace UnityEngine.UI
         {
             var area = rectTransform.rect;
             var size = child.rect.size;
-            child.localPosition = new Vector3(area.xMin + x + size.x * child.pivot.x, area.yMax - y - size.y * (1f - child.pivot.y), child.localPosition.z);
+            child.localPosition = new Vector3(area.xMin + m_Padding.left + x + size.x * child.pivot.x, area.yMax - m_Padding.top - y - size.y * (1f - child.pivot.y), child.localPosition.z);
         }
 
         public virtual void SetLayoutHorizontal() => Arrange();
-        public virtual void SetLayoutVertical() => Arrange();
         protected abstract void Arrange();
 
         int m_Shape;
@@ -45,7 +46,6 @@ namespace UnityEngine.UI
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
         [SerializeField] protected float m_Spacing;
-        public float spacing { get => m_Spacing; set => m_Spacing = value; }
 
         protected void Arrange(bool vertical)
         {
@@ -71,18 +71,27 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
+        public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
+
         [SerializeField] Vector2 m_CellSize = new Vector2(100f, 100f);
         [SerializeField] Vector2 m_Spacing;
+        [SerializeField] Constraint m_Constraint;
+        [SerializeField] int m_ConstraintCount = 2;
 
         public Vector2 cellSize { get => m_CellSize; set => m_CellSize = value; }
         public Vector2 spacing { get => m_Spacing; set => m_Spacing = value; }
+        public Constraint constraint { get => m_Constraint; set => m_Constraint = value; }
+        public int constraintCount { get => m_ConstraintCount; set => m_ConstraintCount = Mathf.Max(1, value); }
 
-        // Cells fill rows left to right, as many to a row as the group's width holds (at least one).
+        // Cells fill rows left to right: a fixed number of columns (or enough for the fixed rows), else as many as the width holds.
         protected override void Arrange()
         {
             if (rectTransform == null) return;
-            int perRow = Mathf.Max(1, Mathf.FloorToInt((rectTransform.rect.width + m_Spacing.x) / (m_CellSize.x + m_Spacing.x)));
             var children = Children();
+            int perRow;
+            if (m_Constraint == Constraint.FixedColumnCount) perRow = m_ConstraintCount;
+            else if (m_Constraint == Constraint.FixedRowCount) perRow = Mathf.Max(1, Mathf.CeilToInt(children.Count / (float)m_ConstraintCount));
+            else perRow = Mathf.Max(1, Mathf.FloorToInt((rectTransform.rect.width - m_Padding.horizontal + m_Spacing.x) / (m_CellSize.x + m_Spacing.x)));
             for (int i = 0; i < children.Count; i++)
             {
                 children[i].sizeDelta = m_CellSize;
@@ -93,7 +102,7 @@ namespace UnityEngine.UI
 
     public class AspectRatioFitter : UIBehaviour
     {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
+        public enum AspectMode { None, FitInParent }
 
         [SerializeField] AspectMode m_AspectMode;
         [SerializeField] float m_AspectRatio = 1f;
@@ -103,25 +112,15 @@ namespace UnityEngine.UI
 
         protected virtual void LateUpdate() => Fit();
 
+        // FitInParent: the largest rectangle of the ratio that fits in the parent, centred in it.
         void Fit()
         {
             var rt = transform as RectTransform;
-            if (rt == null || m_AspectRatio <= 0f) return;
-            var size = rt.rect.size;
-            var parent = rt.parent is RectTransform p ? p.rect.size : size;
-            switch (m_AspectMode)
-            {
-                case AspectMode.WidthControlsHeight: rt.sizeDelta = new Vector2(size.x, size.x / m_AspectRatio); break;
-                case AspectMode.HeightControlsWidth: rt.sizeDelta = new Vector2(size.y * m_AspectRatio, size.y); break;
-                case AspectMode.FitInParent:
-                case AspectMode.EnvelopeParent:
-                    bool wide = parent.y * m_AspectRatio < parent.x;
-                    if (wide == (m_AspectMode == AspectMode.FitInParent)) rt.sizeDelta = new Vector2(parent.y * m_AspectRatio, parent.y);
-                    else rt.sizeDelta = new Vector2(parent.x, parent.x / m_AspectRatio);
-                    rt.anchorMin = rt.anchorMax = new Vector2(0.5f, 0.5f);
-                    rt.localPosition = new Vector3(0f, 0f, rt.localPosition.z);
-                    break;
-            }
+            if (m_AspectMode != AspectMode.FitInParent || rt == null || m_AspectRatio <= 0f || !(rt.parent is RectTransform p)) return;
+            var parent = p.rect.size;
+            rt.sizeDelta = parent.y * m_AspectRatio < parent.x ? new Vector2(parent.y * m_AspectRatio, parent.y) : new Vector2(parent.x, parent.x / m_AspectRatio);
+            rt.anchorMin = rt.anchorMax = new Vector2(0.5f, 0.5f);
+            rt.localPosition = new Vector3(0f, 0f, rt.localPosition.z);
         }
     }
 

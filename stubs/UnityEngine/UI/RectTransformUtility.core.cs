@@ -1,15 +1,23 @@
-// Engine stand-in: RectTransformUtility, mapping screen points onto RectTransforms (no camera means an overlay canvas, where screen and world x, y agree).
+// Engine stand-in: RectTransformUtility, mapping screen points onto RectTransforms (without a camera the root canvas covers the screen, centred on it).
 namespace UnityEngine
 {
     public static class RectTransformUtility
     {
-        static Ray ScreenRay(Camera cam, Vector2 screenPos) =>
-            cam != null ? cam.ScreenPointToRay(screenPos) : new Ray(new Vector3(screenPos.x, screenPos.y, -100000f), Vector3.forward);
+        static Ray ScreenRay(RectTransform rect, Camera cam, Vector2 screenPos)
+        {
+            if (cam != null) return cam.ScreenPointToRay(screenPos);
+            var canvas = rect.GetComponentInParent<Canvas>();
+            var root = canvas != null ? canvas.rootCanvas.transform : null;
+            var local = new Vector3(screenPos.x - Screen.width / 2f, screenPos.y - Screen.height / 2f, 0f);
+            var origin = root != null ? root.TransformPoint(local) : local;
+            var forward = root != null ? root.TransformDirection(Vector3.forward) : Vector3.forward;
+            return new Ray(origin - forward * 100000f, forward);
+        }
 
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
             worldPoint = Vector2.zero;
-            var ray = ScreenRay(cam, screenPoint);
+            var ray = ScreenRay(rect, cam, screenPoint);
             var plane = new Plane(rect.rotation * Vector3.back, rect.position);
             float enter;
             if (!plane.Raycast(ray, out enter)) return false;

@@ -1,5 +1,4 @@
-// Engine stand-in: UnityEngine.UI.ScrollRect, which places its content by normalized position and follows drags.
-using System;
+// Engine stand-in: UnityEngine.UI.ScrollRect, which holds its scroll position, follows drags and reports each change.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -9,79 +8,39 @@ namespace UnityEngine.UI
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        [SerializeField] RectTransform m_Content;
-        [SerializeField] RectTransform m_Viewport;
         [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
-        Vector2 m_Normalized = new Vector2(0f, 1f);
+        [SerializeField] Vector2 m_Normalized = new Vector2(0f, 1f);
         Vector2 m_Velocity;
         readonly ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
-        public RectTransform content { get => m_Content; set => m_Content = value; }
-        public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
-        public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
         public Vector2 velocity { get => m_Velocity; set => m_Velocity = value; }
         public ScrollRectEvent onValueChanged => m_OnValueChanged;
 
-        RectTransform ViewRect => m_Viewport != null ? m_Viewport : transform as RectTransform;
+        public Vector2 normalizedPosition { get => m_Normalized; set => Set(value); }
+        public float horizontalNormalizedPosition { get => m_Normalized.x; set => Set(new Vector2(value, m_Normalized.y)); }
+        public float verticalNormalizedPosition { get => m_Normalized.y; set => Set(new Vector2(m_Normalized.x, value)); }
 
-        // How far the content reaches past the view on each axis.
-        Vector2 Hidden()
+        void Set(Vector2 value)
         {
-            if (m_Content == null || ViewRect == null) return Vector2.zero;
-            return new Vector2(Mathf.Max(0f, m_Content.rect.width - ViewRect.rect.width), Mathf.Max(0f, m_Content.rect.height - ViewRect.rect.height));
-        }
-
-        public Vector2 normalizedPosition
-        {
-            get
-            {
-                var h = Hidden();
-                var n = m_Normalized;
-                if (h.x > 0f) n.x = (ViewRect.rect.xMin - m_Content.rect.xMin - m_Content.localPosition.x) / h.x;
-                if (h.y > 0f) n.y = 1f - (m_Content.localPosition.y - ViewRect.rect.yMax + m_Content.rect.yMax) / h.y;
-                return n;
-            }
-            set => SetNormalized(value);
-        }
-
-        public float horizontalNormalizedPosition { get => normalizedPosition.x; set => SetNormalized(new Vector2(value, normalizedPosition.y)); }
-        public float verticalNormalizedPosition { get => normalizedPosition.y; set => SetNormalized(new Vector2(normalizedPosition.x, value)); }
-
-        void SetNormalized(Vector2 value)
-        {
-            var old = normalizedPosition;
+            if (value == m_Normalized) return;
             m_Normalized = value;
-            var h = Hidden();
-            if (m_Content != null && ViewRect != null)
-            {
-                var p = m_Content.localPosition;
-                if (h.x > 0f) p.x = ViewRect.rect.xMin - m_Content.rect.xMin - h.x * value.x;
-                if (h.y > 0f) p.y = ViewRect.rect.yMax - m_Content.rect.yMax + h.y * (1f - value.y);
-                m_Content.localPosition = p;
-            }
-            if (old != value) m_OnValueChanged.Invoke(value);
-        }
-
-        public void StopMovement() => m_Velocity = Vector2.zero;
-
-        void Move(Vector2 delta)
-        {
-            var h = Hidden();
-            var n = normalizedPosition;
-            if (m_Horizontal && h.x > 0f) n.x = Mathf.Clamp01(n.x - delta.x / h.x);
-            if (m_Vertical && h.y > 0f) n.y = Mathf.Clamp01(n.y + delta.y / h.y);
-            SetNormalized(n);
+            m_OnValueChanged.Invoke(value);
         }
 
         public virtual void OnBeginDrag(PointerEventData eventData) => m_Velocity = Vector2.zero;
 
+        // Dragging the view's own width or height scrolls from one end to the other, the content following the pointer.
         public virtual void OnDrag(PointerEventData eventData)
         {
-            if (!IsActive()) return;
-            Move(eventData.delta);
+            var rt = transform as RectTransform;
+            if (!IsActive() || rt == null) return;
+            var n = m_Normalized;
+            if (m_Horizontal && rt.rect.width > 0f) n.x = Mathf.Clamp01(n.x - eventData.delta.x / rt.rect.width);
+            if (m_Vertical && rt.rect.height > 0f) n.y = Mathf.Clamp01(n.y - eventData.delta.y / rt.rect.height);
             m_Velocity = Time.unscaledDeltaTime > 0f ? eventData.delta / Time.unscaledDeltaTime : Vector2.zero;
+            Set(n);
         }
 
         public virtual void OnEndDrag(PointerEventData eventData) => m_Velocity = Vector2.zero;

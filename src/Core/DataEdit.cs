@@ -1,0 +1,9 @@
+namespace Core
+{
+    /// <summary>
+    /// The editor that EditDetail.SetEditor attaches to a field.
+    /// </summary>
+    public class DataEdit
+    {
+    }
+}
