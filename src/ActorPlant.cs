@@ -13,8 +13,24 @@ public class ActorPlant<T> : ActorParent<T> where T : PlantEntity
 }
 
 /// <summary>
-/// Binds the generic ActorPlant to the plant entity type.
+/// Binds the generic ActorPlant to the plant entity type and offers the plant's name tip while it
+/// is near the player and in view.
 /// </summary>
 public class ActorPlant : ActorPlant<PlantEntity>
 {
+    protected override void Update()
+    {
+        if (theEntity == null || theEntity.IsDontCanPlay()) return;
+        MyselfEntity entity = OceanWorldManager.GetInstance().MyselfEntity;
+        if (entity == null || !ActorVehicle.CanShowTips(entity)) return;
+        CreatureEntityManager manager = Core.TSingleton<CreatureEntityManager>.GetInstance();
+        if (theEntity.IsNearMyselfPlayer() && theEntity.IsInView())
+        {
+            manager.AddShowTimePlant(theEntity.ModelName, theEntity.UUID);
+        }
+        else
+        {
+            manager.RemoveShowTimePlant(theEntity.ModelName, theEntity.UUID);
+        }
+    }
 }

@@ -9,12 +9,11 @@ public class CameraFSMMotion
 
     public CameraFSMMotion()
     {
-        WatchLearningFishForCamera watchLearningFish = new WatchLearningFishForCamera();
+        theFSM.Add(CameraStates.EnterGame, new EnterGameForCamera());
         theFSM.Add(CameraStates.WatchMyselfEntity, new WatchMyselfForCamera());
         theFSM.Add(CameraStates.WatchAndRotateAroundMyself, new WatchAndRotateAroundMyselfForCamera());
-        // 移向目标鱼与观察学习的鱼是同一个镜头，进入后状态记为 WatchTargetLearningFish
-        theFSM.Add(CameraStates.MoveToTargetFish, watchLearningFish);
-        theFSM.Add(CameraStates.WatchTargetLearningFish, watchLearningFish);
+        theFSM.Add(CameraStates.MoveToTargetFish, new MoveToTargetFishForCamera());
+        theFSM.Add(CameraStates.WatchTargetLearningFish, new WatchLearningFishForCamera());
         theFSM.Add(CameraStates.Transform, new TransformForCamera());
         theFSM.Add(CameraStates.TransformToFishTransition, new TransformToFishTransitionForCamera());
         theFSM.Add(CameraStates.TransformToHumanTransition, new TransformToHumanTransitionForCamera());

@@ -1,16 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Finds a descendant by name at any depth (depth first) and the components on it.
+/// Finds a descendant by name at any depth (depth first) and the components on it; also callable
+/// as extension methods of Transform and GameObject.
 /// </summary>
 public static class ExtenComponent
 {
-    public static GameObject FindGo(GameObject root, string name)
+    public static GameObject FindGo(this GameObject root, string name)
     {
         return root == null ? null : FindGo(root.transform, name);
     }
 
-    public static GameObject FindGo(Transform root, string name)
+    public static GameObject FindGo(this Transform root, string name)
     {
         if (root == null)
         {
@@ -35,12 +36,12 @@ public static class ExtenComponent
     /// <summary>
     /// The T on the named descendant, or on root itself when name is null.
     /// </summary>
-    public static T FindComponent<T>(GameObject root, string name) where T : Component
+    public static T FindComponent<T>(this GameObject root, string name = null) where T : Component
     {
         return root == null ? null : FindComponent<T>(root.transform, name);
     }
 
-    public static T FindComponent<T>(Transform root, string name) where T : Component
+    public static T FindComponent<T>(this Transform root, string name = null) where T : Component
     {
         if (name == null)
         {

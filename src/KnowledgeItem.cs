@@ -42,7 +42,7 @@ public class KnowledgeItem : MonoBehaviour
         var nextKnowledgeID = Core.TSingleton<ProxyManager>.GetInstance().GetProxyByType<KnowledgeProxy>().GetCurKnowledgeID();
         // Knowledge IDs above 5 need Gold VIP or higher. Otherwise the parent-check panel opens
         // with argument 82 and a callback that opens the shop.
-        if (nextKnowledgeID > 5 && purchaseProxy.CurVipType < Proto.Data.VipType.Gold)
+        if (nextKnowledgeID > 5 && purchaseProxy.CurVipType < VipType.Vip)
         {
             UnityAction cb = delegate
             {

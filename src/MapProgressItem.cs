@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using UI;
 using proxy;
 using ExcelParser;

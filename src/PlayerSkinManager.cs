@@ -81,10 +81,10 @@ public class PlayerSkinManager
                         if (initCount >= 5)
                         {
                             tool.Generate(combine);
-                            MecanimBehaviour.MecanimBehaviour mecanim = go.GetComponent<MecanimBehaviour.MecanimBehaviour>();
+                            MecanimBehaviour mecanim = go.GetComponent<MecanimBehaviour>();
                             if (mecanim == null)
                             {
-                                mecanim = go.AddComponent<MecanimBehaviour.MecanimBehaviour>();
+                                mecanim = go.AddComponent<MecanimBehaviour>();
                             }
                             mecanim.PlayAnimation(animationKey, true, 1, false);
                             if (callback != null)

@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Networking;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using UnityEngine.Video;
 
 /// <summary>

@@ -9,4 +9,6 @@ public enum VehicleAnimType
     Swimming,
     Idle,
     Forward,
+    BackSpeed,
+    RunBackSpeed,
 }

@@ -51,6 +51,22 @@ namespace Core
         {
             var p = new TimerData();
             p.Action = handler;
+            return __Add(p, start, interval);
+        }
+
+        /// <summary>
+        /// As AddTimer, the handler getting arg1 on each run.
+        /// </summary>
+        public static uint AddTimer<T>(uint start, int interval, Action<T> handler, T arg1)
+        {
+            var p = new TimerData<T>();
+            p.Action = handler;
+            p.Arg1 = arg1;
+            return __Add(p, start, interval);
+        }
+
+        private static uint __Add(AbsTimerData p, uint start, int interval)
+        {
             p.NTimerId = ++m_nNextTimerId;
             p.NInterval = interval;
             p.UnNextTick = __Now() + start;

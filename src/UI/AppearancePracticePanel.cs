@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using UnityEngine;
 using DG.Tweening;
 using Core;

@@ -13,7 +13,7 @@ namespace UI
         private static List<uint> timeList = new List<uint>();
         private static AudioSource curAudioSource = null;
 
-        public static void PlayMulAudio(List<AudioPlayData> dList, AudioSource audioSource, Action<float> loadCompleteCb)
+        public static void PlayMulAudio(List<AudioPlayData> dList, AudioSource audioSource, Action<float> loadCompleteCb = null)
         {
             string tlog = string.Empty;
             foreach (var item in dList)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using UnityEngine.EventSystems;
 using System.Collections;
 using System.Collections.Generic;

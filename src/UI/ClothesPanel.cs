@@ -512,23 +512,23 @@ namespace UI
             // Only hair, face, cloth, trousers and shoes are written into the working surface.
             // Other types still change the selection highlight and the model but are not stored in
             // the surface.
-            if (type == (int)EquipType.ET_Hair)
+            if (type == (int)EquipType.Hair)
             {
                 m_roleData.surface.Hair = id;
             }
-            else if (type == (int)EquipType.ET_Face)
+            else if (type == (int)EquipType.Face)
             {
                 m_roleData.surface.Face = id;
             }
-            else if (type == (int)EquipType.ET_Cloth)
+            else if (type == (int)EquipType.Chest)
             {
                 m_roleData.surface.Cloth = id;
             }
-            else if (type == (int)EquipType.ET_Trousers)
+            else if (type == (int)EquipType.Pants)
             {
                 m_roleData.surface.Trousers = id;
             }
-            else if (type == (int)EquipType.ET_Shoes)
+            else if (type == (int)EquipType.Feet)
             {
                 m_roleData.surface.Shoes = id;
             }

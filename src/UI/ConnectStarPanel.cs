@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using Core;
 using ResourceLoader;
 using DG.Tweening;

@@ -10,6 +10,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.Networking;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using UnityEngine.Video;
 
 namespace UI

@@ -1273,7 +1273,7 @@ namespace UI
             string audioName = Utils.GetAssetName(info.RubbishVoice, AssetSuffixEnum.ogg);
             string abName = info.AbName;
 
-            if (m_LanguageDefine == LanguageDefine.English)
+            if (m_LanguageDefine == LanguageDefine.EN)
             {
                 Rubbish_ENBean info1 = ExcelParser.DataMgrBase<Rubbish_ENMgr>.instance.GetDataById(id);
                 audioName = info1.RubbishVoice;
@@ -1377,7 +1377,7 @@ namespace UI
             // Shows the English name above the Chinese one. In English mode, only the English name
             // is shown.
             string vaule = nameEn + "\n" +nameCh;
-            if (m_LanguageDefine == LanguageDefine.English)
+            if (m_LanguageDefine == LanguageDefine.EN)
             {
                 vaule = nameEn;
             }

@@ -504,7 +504,7 @@ namespace UI
                 text.fontSize = fontSize;
                 text.fontStyle = FontStyle.Bold;
             }
-            else if (LocalizationConfig.GetInstance().GetCurLanguage() == LanguageDefine.LANGUAGE_EN)
+            else if (LocalizationConfig.GetInstance().GetCurLanguage() == LanguageDefine.EN)
             {
                 text.fontSize = fontSize;
                 text.fontStyle = FontStyle.Bold;

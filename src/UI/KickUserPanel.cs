@@ -169,7 +169,7 @@ namespace UI
             else
             {
                 data.data[0] = true;
-                EventDispatcher.TriggerEvent(EventsType.ShowUIPanel, PanelType.CreateRolePanel, new UIData());
+                EventDispatcher.TriggerEvent(UIEventsType.ShowUIPanel, PanelType.CreateRolePanel, new UIData());
             }
         }
 
@@ -196,15 +196,15 @@ namespace UI
         public override void AddNotify()
         {
             base.AddNotify();
-            EventDispatcher.AddEventListener<int>(EventsType.TvInputKeyDown, TvInputKeyDown);
-            EventDispatcher.AddEventListener<int>(EventsType.TvInputKeyUp, TvInputKeyUp);
+            EventDispatcher.AddEventListener<int>(TvInputEventType.TvInputKeyDown, TvInputKeyDown);
+            EventDispatcher.AddEventListener<int>(TvInputEventType.TvInputKeyUp, TvInputKeyUp);
         }
 
         public override void RemoveNotify()
         {
             base.RemoveNotify();
-            EventDispatcher.RemoveEventListener<int>(EventsType.TvInputKeyDown, TvInputKeyDown);
-            EventDispatcher.RemoveEventListener<int>(EventsType.TvInputKeyUp, TvInputKeyUp);
+            EventDispatcher.RemoveEventListener<int>(TvInputEventType.TvInputKeyDown, TvInputKeyDown);
+            EventDispatcher.RemoveEventListener<int>(TvInputEventType.TvInputKeyUp, TvInputKeyUp);
         }
 
 

@@ -57,7 +57,7 @@ namespace UI
                 return;
             }
 
-            if (keyCode == (int)TvKeyCode.KEYCODE_DPAD_CENTER || keyCode == (int)TvKeyCode.KEYCODE_ENTER || keyCode == (int)TvKeyCode.KEYCODE_BACK)
+            if (keyCode == (int)TvKeyCode.keyCenter || keyCode == (int)TvKeyCode.keyEnter || keyCode == (int)TvKeyCode.keyBack)
             {
                 OnClickClose();
             }

@@ -414,7 +414,7 @@ namespace UI
                 return;
             }
 
-            ScenesEnum curScene = CustomScenesManager.GetInstance().CurGameScene;
+            GameSceneType curScene = CustomScenesManager.GetInstance().CurGameScene;
             PurchaseProxy purchaseProxy = ProxyManager.GetInstance().GetProxyByType<PurchaseProxy>();
 
             // When racing is not unlocked for the current scene, the player is sent through the
@@ -473,7 +473,7 @@ namespace UI
                 return;
             }
 
-            ScenesEnum curScene = CustomScenesManager.GetInstance().CurGameScene;
+            GameSceneType curScene = CustomScenesManager.GetInstance().CurGameScene;
             PurchaseProxy purchaseProxy = ProxyManager.GetInstance().GetProxyByType<PurchaseProxy>();
             if(purchaseProxy.IsUnlockRace((int)curScene) == false)
             {

@@ -342,7 +342,7 @@ namespace UI
             {
                 return;
             }
-            Destroy(area);
+            GameObject.Destroy(area);
         }
 
         private void SetJoysticActive(bool isActive)

@@ -54,7 +54,7 @@ namespace UI
                 m_inputController.SetValidity(false);
                 TSingleton<ResourceManagerNew>.GetInstance().LoadAssetAsync<GameObject>(Common.Utils.GetAssetName("GuideMoveForward", AssetSuffixEnum.prefab), "maps_tropic01_ui_guidemoveforward", (prefab) =>
                 {
-                    GameObject obj = Instantiate(prefab);
+                    GameObject obj = GameObject.Instantiate(prefab);
                     obj.name = GuideEventType.GUIDE_MOVE_FORWARD.ToString();
                     obj.transform.SetParent(Transform, false);
                     // The prompt is placed over the move button by world position after it is
@@ -110,7 +110,7 @@ namespace UI
                     if (prefab == null)
                         return;
 
-                    GameObject obj = Instantiate(prefab);
+                    GameObject obj = GameObject.Instantiate(prefab);
                     obj.name = GuideEventType.GUIDE_MOVE_ROTATE.ToString();
                     // The object name is the lookup key that OnHandleFinishGuideFlow and the
                     // GUIDE_SHOW_MAPBUTTON branch use to find and hide this overlay.
@@ -137,7 +137,7 @@ namespace UI
                     if (prefab == null)
                         return;
 
-                    GameObject topicMask = Instantiate(prefab);
+                    GameObject topicMask = GameObject.Instantiate(prefab);
                     topicMask.name = GuideEventType.GUIDE_TOPIC_CLOSETO.ToString();
                     topicMask.transform.SetParent(Transform, false);
                     topicMask.transform.localPosition = Vector3.zero;
@@ -207,7 +207,7 @@ namespace UI
                     EventDispatcher.TriggerEvent<string, string>("SettingEvent.PlaySpeakSound", 
                         TSingleton<LocalizationConfig>.GetInstance().GetVoiceNameWithLanguage(260800), TSingleton<LocalizationConfig>.GetInstance().GetVoiceAssetBundelWithLanguage(260800));
 
-                    GameObject obj = Instantiate(prefab);
+                    GameObject obj = GameObject.Instantiate(prefab);
                     obj.name = GuideEventType.GUIDE_SHOW_MAPBUTTON.ToString();
                     // The finger is parented under the map button, so GUIDE_SHOW_MAPBUTTON
                     // finishing looks it up under m_mapBtn, not under this panel.
@@ -242,7 +242,7 @@ namespace UI
                     if (prefab == null)
                         return;
 
-                    GameObject guideObj = Instantiate(prefab);
+                    GameObject guideObj = GameObject.Instantiate(prefab);
                     guideObj.name = GuideEventType.GUIDE_OCEAN_LEARNVIEW.ToString();
                     guideObj.transform.SetParent(Transform, false);
 
@@ -319,7 +319,7 @@ namespace UI
                     if (prefab == null)
                         return;
 
-                    GameObject topicMask = Instantiate(prefab);
+                    GameObject topicMask = GameObject.Instantiate(prefab);
                     topicMask.name = GuideEventType.GUIDE_GARBAGE_CLOSETO.ToString();
                     topicMask.transform.SetParent(Transform, false);
                     topicMask.transform.localPosition = Vector3.zero;
@@ -367,7 +367,7 @@ namespace UI
                     if (prefab == null)
                         return;
 
-                    GameObject obj = Instantiate(prefab);
+                    GameObject obj = GameObject.Instantiate(prefab);
                     obj.name = GuideEventType.GUIDE_RACE_ENTRANCE.ToString();
                     obj.transform.SetParent(m_RaceBtn.transform, false);
                     obj.transform.localPosition = Vector3.zero;

@@ -101,8 +101,8 @@ namespace UI
 
             // In movement mode, Enter/Center starts forward movement at once. The long-press
             // handler then keeps pushing the same 1f forward amount.
-            if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_enter == keyCode ||
-                (int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_center == keyCode)
+            if ((int)TvKeyCode.keyEnter == keyCode ||
+                (int)TvKeyCode.keyCenter == keyCode)
             {
                 if (!m_bIsControlUI)
                 {
@@ -111,12 +111,12 @@ namespace UI
                     __OnMove(1f);
                 }
             }
-            else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_up <= keyCode &&
-                     (int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right >= keyCode)
+            else if ((int)TvKeyCode.keyUp <= keyCode &&
+                     (int)TvKeyCode.keyRight >= keyCode)
             {
                 if (!m_bIsControlUI)
                 {
-                    if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_up == keyCode)
+                    if ((int)TvKeyCode.keyUp == keyCode)
                     {
                         // Up and down turn with 0.6 while left and right use 1, so pitch turns
                         // slower than yaw. The sword-select index 1–4 marks which direction arrow
@@ -124,17 +124,17 @@ namespace UI
                         m_tvInputVct.Set(0, 0.6f);
                         _SetUISwordSelect(1);
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_down == keyCode)
+                    else if ((int)TvKeyCode.keyDown == keyCode)
                     {
                         m_tvInputVct.Set(0, -0.6f);
                         _SetUISwordSelect(2);
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_left == keyCode)
+                    else if ((int)TvKeyCode.keyLeft == keyCode)
                     {
                         m_tvInputVct.Set(-1f, 0);
                         _SetUISwordSelect(3);
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right == keyCode)
+                    else if ((int)TvKeyCode.keyRight == keyCode)
                     {
                         m_tvInputVct.Set(1f, 0);
                         _SetUISwordSelect(4);
@@ -170,8 +170,8 @@ namespace UI
 
             if (!m_bIsControlUI)
             {
-                if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_enter == keyCode ||
-                    (int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_center == keyCode)
+                if ((int)TvKeyCode.keyEnter == keyCode ||
+                    (int)TvKeyCode.keyCenter == keyCode)
                 {
                     __OnMove(1f);
                 }
@@ -192,8 +192,8 @@ namespace UI
             {
                 // Releasing a direction key while the knowledge-system panel is on top stops the
                 // character immediately, so it does not keep moving when control returns here.
-                if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_up <= keyCode &&
-                      (int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right >= keyCode)
+                if ((int)TvKeyCode.keyUp <= keyCode &&
+                      (int)TvKeyCode.keyRight >= keyCode)
                 {
                     if (UIManager.GetInstance().TvNeedTopPanel == PanelType.KnowledgeSystemPanel)
                     {
@@ -208,7 +208,7 @@ namespace UI
                 }
 
                 // The second Back press within the 3-second window set below quits the app.
-                if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_back == keyCode &&
+                if ((int)TvKeyCode.keyBack == keyCode &&
                   m_fQuitDelay > 0)
                 {
                     if (ChannelConst.IsOpenChannel())
@@ -228,8 +228,8 @@ namespace UI
                 return;  // 电视遥控狗牙bug
             }
 
-            if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_enter == keyCode ||
-                (int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_center == keyCode)
+            if ((int)TvKeyCode.keyEnter == keyCode ||
+                (int)TvKeyCode.keyCenter == keyCode)
             {
                 if (confirmView.gameObject.activeSelf)
                 {
@@ -265,16 +265,16 @@ namespace UI
                     m_tvButtonActionList[m_iSelectUIidx]();
                 }
             }
-            else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_up <= keyCode &&
-                (int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right >= keyCode)
+            else if ((int)TvKeyCode.keyUp <= keyCode &&
+                (int)TvKeyCode.keyRight >= keyCode)
             {
                 if (confirmView.gameObject.activeSelf)
                 {
-                    if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_left == keyCode)
+                    if ((int)TvKeyCode.keyLeft == keyCode)
                     {
                         m_iSelectConfirmIdx = 0;
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right == keyCode)
+                    else if ((int)TvKeyCode.keyRight == keyCode)
                     {
                         m_iSelectConfirmIdx = 1;
                     }
@@ -285,11 +285,11 @@ namespace UI
 
                 if (m_taskAvailable.gameObject.activeSelf)
                 {
-                    if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_left == keyCode)
+                    if ((int)TvKeyCode.keyLeft == keyCode)
                     {
                         m_iSelectTaskIdx = 0;
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right == keyCode)
+                    else if ((int)TvKeyCode.keyRight == keyCode)
                     {
                         m_iSelectTaskIdx = 1;
                     }
@@ -321,21 +321,21 @@ namespace UI
 
                     // Left and right step through the list and clamp at both ends without
                     // wrapping.
-                    if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_left == keyCode)
+                    if ((int)TvKeyCode.keyLeft == keyCode)
                     {
                         if (0 < m_iSelectUIidx)
                         {
                             m_iSelectUIidx -= 1;
                         }
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_right == keyCode)
+                    else if ((int)TvKeyCode.keyRight == keyCode)
                     {
                         if (m_tvButtonSelectList.Count - 1 > m_iSelectUIidx)
                         {
                             m_iSelectUIidx += 1;
                         }
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_up == keyCode)
+                    else if ((int)TvKeyCode.keyUp == keyCode)
                     {
                         // The up/down jumps hard-code a button layout. Index 0 is above 3; indices
                         // 1–2 sit above the device button (4) when it is shown; the last index is
@@ -369,7 +369,7 @@ namespace UI
                             }
                         }
                     }
-                    else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_dpad_down == keyCode)
+                    else if ((int)TvKeyCode.keyDown == keyCode)
                     {
                         // Down from the last index or from unmatched indices leaves the selection
                         // unchanged.
@@ -412,7 +412,7 @@ namespace UI
                     _SetUIButtonSelect(m_iSelectUIidx);
                 }
             }
-            else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.keycode_back == keyCode)
+            else if ((int)TvKeyCode.keyBack == keyCode)
             {
                 if (confirmView.gameObject.activeSelf)
                 {
@@ -431,7 +431,7 @@ namespace UI
                     TSingleton<DialogSystem>.GetInstance().ShowNoticePanel("再按一次退出海洋世界");
                 }
             }
-            else if ((int)CROSS_PLATFORM_INPUT_KEYCODE.KEYCODE_MENU == keyCode)
+            else if ((int)TvKeyCode.keyMenu == keyCode)
             {
                 __HandleMenuKey();
             }

@@ -65,15 +65,15 @@ namespace UI
                 return;
             }
 
-            if (keyCode == (int)(EnumKeyEventCode.KEYCODE_DPAD_CENTER))
+            if (keyCode == (int)(TvKeyCode.keyCenter))
             {
                 OnClickClose();
             }
-            else if (keyCode == (int)(EnumKeyEventCode.KEYCODE_ENTER))
+            else if (keyCode == (int)(TvKeyCode.keyEnter))
             {
                 OnClickClose();
             }
-            else if (keyCode == (int)(EnumKeyEventCode.KEYCODE_BACK))
+            else if (keyCode == (int)(TvKeyCode.keyBack))
             {
                 OnClickClose();
             }

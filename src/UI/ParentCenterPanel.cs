@@ -4,6 +4,7 @@ using Core;
 using proxy;
 using UnityEngine;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 
 namespace UI
 {

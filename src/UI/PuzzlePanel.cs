@@ -6,6 +6,7 @@ using ResourceLoader;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using Core;
 using Newtonsoft.Json;
 using proxy;

@@ -2,6 +2,7 @@ using DG.Tweening;
 using proxy;
 using UnityEngine;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using Core;
 using ResourceLoader;
 using System.Collections.Generic;

@@ -194,7 +194,7 @@ namespace UI
             // TV input.
             if (UIManager.GetInstance().TvNeedTopPanel != PanelType.SceneCoursesPanel)
                 return;
-            if (keyCode == (int)KeyNum.KEYCODE_ENTER || keyCode == (int)KeyNum.KEYCODE_DPAD_CENTER)
+            if (keyCode == (int)TvKeyCode.keyEnter || keyCode == (int)TvKeyCode.keyCenter)
             {
                 if (m_bSelectSkip)
                 {
@@ -211,11 +211,11 @@ namespace UI
                     NextWord();
                 }
             }
-            else if (keyCode == (int)KeyNum.KEYCODE_BACK)
+            else if (keyCode == (int)TvKeyCode.keyBack)
             {
                 OnClickBack();
             }
-            else if (keyCode == (int)KeyNum.KEYCODE_DPAD_LEFT)//left
+            else if (keyCode == (int)TvKeyCode.keyLeft)//left
             {
                 // While skip is focused, Left and Right are ignored; Down must be pressed first.
                 if (m_bSelectSkip)
@@ -226,7 +226,7 @@ namespace UI
                     _SetButtonSelect(0);
                 }
             }
-            else if (keyCode == (int)KeyNum.KEYCODE_DPAD_RIGHT)//right
+            else if (keyCode == (int)TvKeyCode.keyRight)//right
             {
                 if (m_bSelectSkip)
                     return;
@@ -236,7 +236,7 @@ namespace UI
                     _SetButtonSelect(1);
                 }
             }
-            else if (keyCode == (int)KeyNum.KEYCODE_DPAD_UP)//Up
+            else if (keyCode == (int)TvKeyCode.keyUp)//Up
             {
                 if (m_skipBtn.gameObject.activeSelf && !m_bSelectSkip)
                 {
@@ -247,7 +247,7 @@ namespace UI
                     m_tvSkipImageSelect.SetActive(true);
                 }
             }
-            else if (keyCode == (int)KeyNum.KEYCODE_DPAD_DOWN)//Down
+            else if (keyCode == (int)TvKeyCode.keyDown)//Down
             {
                 if (m_skipBtn.gameObject.activeSelf && m_bSelectSkip)
                 {

@@ -672,7 +672,7 @@ namespace UI
             {
                 // Image_i loads the asset named i+1, with "_en" added for English.
                 var id = (index + 1) + string.Empty;
-                if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == SystemLanguage.English)
+                if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == LanguageDefine.EN)
                 {
                     id += "_en";
                 }

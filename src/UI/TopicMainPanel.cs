@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using ROLE;
 using UnityEngine;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 using Core;
 using ExcelParser;
 using Common;
@@ -384,7 +385,7 @@ namespace UI
                 return;
             // Input is ignored while the title intro is showing.
             if (m_TopicTitle.activeSelf) return;
-            if (keyCode == (int)TvInputKeyCode.TV_KEY_BACK)
+            if (keyCode == (int)TvKeyCode.keyBack)
             {
                 m_bIsBiliBack = false;
             }
@@ -400,7 +401,7 @@ namespace UI
             if (TSingletonM<UIManager>.GetInstance().TvNeedTopPanel != PanelType.TopicMainPanel)
                 return;
             if (m_TopicTitle.activeSelf) return;
-            bool bClickOk = keyCode == (int)TvInputKeyCode.TV_KEY_OK || keyCode == (int)TvInputKeyCode.TV_KEY_ENTER;
+            bool bClickOk = keyCode == (int)TvKeyCode.keyCenter || keyCode == (int)TvKeyCode.keyEnter;
             if (bClickOk)
             {
                 List<GameWarp> list = PracticeMainProxy.GetGameData();
@@ -441,7 +442,7 @@ namespace UI
                     OnClickGames(list[2].GameId);
                 }
             }
-            else if (keyCode == (int)TvInputKeyCode.TV_KEY_BACK)
+            else if (keyCode == (int)TvKeyCode.keyBack)
             {
                 if(m_bIsBiliBack)
                 {
@@ -450,7 +451,7 @@ namespace UI
                 }
                 BackBtnClick();
             }
-            else if (keyCode == (int)TvInputKeyCode.TV_KEY_UP)
+            else if (keyCode == (int)TvKeyCode.keyUp)
             {
                 if (m_iSelectUIidx == 2 || m_iSelectUIidx == 3)
                 {
@@ -462,7 +463,7 @@ namespace UI
                 }
                 _SetUIButtonSelect(m_iSelectUIidx);
             }
-            else if (keyCode == (int)TvInputKeyCode.TV_KEY_DOWN)
+            else if (keyCode == (int)TvKeyCode.keyDown)
             {
                 if (m_iSelectUIidx == 0)
                 {
@@ -474,7 +475,7 @@ namespace UI
                 }
                 _SetUIButtonSelect(m_iSelectUIidx);
             }
-            else if (keyCode == (int)TvInputKeyCode.TV_KEY_LEFT)
+            else if (keyCode == (int)TvKeyCode.keyLeft)
             {
                 if (m_iSelectUIidx > 0)
                 {
@@ -482,7 +483,7 @@ namespace UI
                 }
                 _SetUIButtonSelect(m_iSelectUIidx);
             }
-            else if (keyCode == (int)TvInputKeyCode.TV_KEY_RIGHT)
+            else if (keyCode == (int)TvKeyCode.keyRight)
             {
                 if (m_iSelectUIidx < m_tvButtonSelectList.Count-1)
                 {

@@ -28,7 +28,7 @@ namespace UI
 
         private GameObject gameObject = null;
 
-        private Transform transform = null;
+        public Transform transform = null;
         
         private int curLayerValue;
 

@@ -124,7 +124,7 @@ namespace UI
             // underneath.
             if (TSingletonM<UIManager>.GetInstance().TvNeedTopPanel != PanelType.UnlockWordPanel)
                 return;
-            if (keyCode == (int)TvKeyCode.VK_TVCANCEL)
+            if (keyCode == (int)TvKeyCode.keyBack)
             {
                 OnClickBack();
             }

@@ -8,6 +8,7 @@ using ExcelParser;
 using proxy;
 using UnityEngine;
 using UnityEngine.UI;
+using Slider = UnityEngine.UI.Slider;
 
 // 打地鼠
 namespace UI {

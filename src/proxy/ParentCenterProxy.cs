@@ -14,6 +14,18 @@ namespace proxy
     /// </summary>
     public class ParentCenterProxy : ProxyBase
     {
+        // Sent to ParentCheckPanel as data[0] (the calling panel) and data[1] (its AntiAddictionPanelEvent).
+        public enum ParentCenterSetType
+        {
+            ParentCenter = 11,
+        }
+
+        public enum ParentCheckResult
+        {
+            Setting = 0,
+            Success = 1,
+        }
+
         private const string ParentCenterDataConfigFileName = "ParentCenterProxyLocalData.json";
 
         [JsonProperty("StudyTime")]

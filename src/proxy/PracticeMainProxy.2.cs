@@ -17,6 +17,12 @@ namespace proxy
 {
     public class PracticeMainProxy : ProxyBase
     {
+        // Step ids sent with SendCompleteTopicStep, as TOPIC_STEP numbers them.
+        public enum ID_BaseStep
+        {
+            TOPIC_ID_BaseStep_WordReadlist = TOPIC_STEP.Word,
+        }
+
         private int m_curID;
         public int CurID
         {

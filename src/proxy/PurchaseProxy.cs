@@ -738,6 +738,17 @@ namespace proxy
         }
 
  
+        /// <summary>
+        /// The web shop of this account: the recharge URL the login gave, with the account, role,
+        /// server and channel.
+        /// </summary>
+        public string GetPurchaseWebUrl()
+        {
+            RoleDataProxy roleDataProxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>();
+            LoginProxy loginProxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<LoginProxy>();
+            return string.Format("{0}?accountid={1}&roleid={2}&sid={3}&channel={4}", loginProxy.rechargeCheckUrl, roleDataProxy.PlayerID, roleDataProxy.GetCurRoleDataID(), AppConst.RouteServerSid, AppConst.GetCurChannel());
+        }
+
         public void RequestRechargeId(bool isPause)
         {
             UnityEngine.Debug.Log("切换为前台：" + isPause);

@@ -214,7 +214,10 @@ namespace OceanPlayer
             if (!ok) m_Out.WriteLine("nothing to do at " + path);
         }
 
-        /// <summary>The active hierarchy, one object a line by path; Text shows its text, a clickable object is marked.</summary>
+        /// <summary>
+        /// The active hierarchy, one object a line by path; Text shows its text, a clickable object is
+        /// marked. It only looks (GetComponents), so that blank objects do not grow components.
+        /// </summary>
         public string Tree()
         {
             var sb = new StringBuilder();
@@ -233,8 +236,8 @@ namespace OceanPlayer
                 var p = g.GetType().GetProperty("text", typeof(string));
                 if (p != null) sb.Append(" \"").Append(((string)p.GetValue(g) ?? "").Replace("\n", "\\n")).Append('"');
             }
-            if (t.GetComponent<InputField>() != null) sb.Append(" [input]");
-            else if (t.GetComponent<IPointerClickHandler>() != null || t.GetComponent<IPointerDownHandler>() != null) sb.Append(" [click]");
+            if (t.GetComponents<InputField>().Length > 0) sb.Append(" [input]");
+            else if (t.GetComponents<IPointerClickHandler>().Length > 0 || t.GetComponents<IPointerDownHandler>().Length > 0) sb.Append(" [click]");
             sb.Append('\n');
             for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), path + "/" + t.GetChild(i).name, sb);
         }
@@ -256,8 +259,9 @@ namespace OceanPlayer
         /// <summary>Types text into the input field at the path and ends the edit.</summary>
         public bool Type(string path, string text)
         {
-            var input = GameObject.Find(path)?.GetComponent<InputField>();
-            if (input == null) return false;
+            var found = GameObject.Find(path)?.GetComponents<InputField>();
+            if (found == null || found.Length == 0) return false;
+            var input = found[0];
             input.text = text;
             input.onEndEdit.Invoke(input.text);
             RunFrame();

@@ -38,10 +38,12 @@ namespace ServerStandIn
         public const int ErrAlreadyOwned = 10008;
 
         private readonly Func<int> m_gamePort;
+        private readonly Func<int> m_httpPort;
 
-        public CommonServer(World world, Func<int> gamePort) : base(world)
+        public CommonServer(World world, Func<int> gamePort, Func<int> httpPort) : base(world)
         {
             m_gamePort = gamePort;
+            m_httpPort = httpPort;
         }
 
         private class Session
@@ -191,6 +193,7 @@ namespace ServerStandIn
             res.BindingEmail = account.BindingEmail;
             res.BindingWechat = account.BindingWeChat;
             res.BindingFacebook = account.BindingFacebook;
+            res.RechargeUrl = "http://127.0.0.1:" + m_httpPort() + "/recharge";
             connection.Send((ushort)COMMON_MSG_ID.ResLoginAccount, res);
         }
 

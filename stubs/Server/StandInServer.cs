@@ -60,7 +60,7 @@ namespace ServerStandIn
         {
             m_options = options;
             Game = new GameServer(World);
-            Common = new CommonServer(World, () => Game.Port);
+            Common = new CommonServer(World, () => Game.Port, () => Http.Port);
             Route = new RouteServer(World, () => Common.Port);
             Http = new HttpStandIn(World, options.WwwRoot, () => Route.Port);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,6 +8,8 @@ using Core;
 using Core.Network;
 using Google.Protobuf;
 using proxy;
+using UI;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -14,11 +17,19 @@ namespace Game.Tests
     public class NetworkTests : IDisposable
     {
         private readonly List<IDisposable> m_disposables = new List<IDisposable>();
+        private readonly List<DialogAction> m_dialogs = new List<DialogAction>();
+        private string m_dataDir;
+        private readonly int m_heartInterval = TCPClientWorker.HeartInterval;
+        private readonly int m_maxMissConnectCount = TCPClientWorker.MaxMissConnectCount;
 
         public void Dispose()
         {
             TSingleton<ProxyManager>.GetInstance().OnDestory();
+            EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, OnShowPanel);
             foreach (var d in m_disposables) d.Dispose();
+            TCPClientWorker.HeartInterval = m_heartInterval;
+            TCPClientWorker.MaxMissConnectCount = m_maxMissConnectCount;
+            if (m_dataDir != null) Directory.Delete(m_dataDir, true);
         }
 
         private TcpListener Listen()
@@ -70,6 +81,33 @@ namespace Game.Tests
                 Assert.True(DateTime.UtcNow < until, "timed out");
                 step();
                 Thread.Sleep(5);
+            }
+        }
+
+        // Drives the game until the peer has received a frame with this command; other frames are skipped.
+        private static MessagePackage ReadUntil(Socket peer, ushort command, Action step)
+        {
+            while (true)
+            {
+                Pump(() => peer.Available >= 4, step);
+                var frame = ReadFrame(peer);
+                if (frame.command == command) return frame;
+            }
+        }
+
+        // True once the game has closed its end (an orderly close or a reset).
+        private static bool PeerClosed(Socket peer)
+        {
+            peer.ReceiveTimeout = 5000;
+            var rest = new byte[256];
+            try
+            {
+                while (peer.Receive(rest) > 0) { }
+                return true;
+            }
+            catch (SocketException e)
+            {
+                return e.SocketErrorCode == SocketError.ConnectionReset;
             }
         }
 
@@ -151,25 +189,19 @@ namespace Game.Tests
             Assert.False(worker.Connected());
         }
 
-        [Fact]
-        public void RouteReplyReachesRouteProxyAndHeartConfigReachesNetworkProxy()
+        // Runs the route request through RouteProxy and NetworkProxy up to the common server's
+        // heartbeat config; returns the common server's end of the connection.
+        private Socket ConnectCommonServer(Action step, ProxyManager proxies, int heartInterval)
         {
             var route = Listen();
             var common = Listen();
             AppConst.RouteServerIP = "127.0.0.1";
             AppConst.RouteServerPort = PortOf(route);
-            AppConst.ConsoleGameMode = false;
-            var proxies = TSingleton<ProxyManager>.GetInstance();
-            proxies.InitProxy();
-            Action step = () => { TimerHeap.Tick(); proxies.OnUpdate(0.02f); };
 
             EventDispatcher.TriggerEvent(RouteEventType.GetCommonServerRequest);
             var routePeer = Accept(route, step);
             m_disposables.Add(routePeer);
-            MessagePackage request = null;
-            Pump(() => routePeer.Available >= 4, step);
-            request = ReadFrame(routePeer);
-            Assert.Equal((ushort)CLIENT.COMMON_MSG_ID.ReqGaemIpPort, request.command);
+            var request = ReadUntil(routePeer, (ushort)CLIENT.COMMON_MSG_ID.ReqGaemIpPort, step);
             Assert.Empty(request.body);
 
             routePeer.Send(Frame((ushort)CLIENT.COMMON_MSG_ID.ResGaemIpPort,
@@ -181,18 +213,92 @@ namespace Game.Tests
             var routeProxy = proxies.GetProxyByType<RouteProxy>();
             Assert.Equal("127.0.0.1", routeProxy.CommonServerIp);
             Assert.Equal(PortOf(common), routeProxy.CommonServerPort);
-            Pump(() => commonPeer.Available >= 4, step);
-            Assert.Equal((ushort)CLIENT.COMMON_MSG_ID.ReqClientHeartConfig, ReadFrame(commonPeer).command);
+            ReadUntil(commonPeer, (ushort)CLIENT.COMMON_MSG_ID.ReqClientHeartConfig, step);
 
             commonPeer.Send(Frame((ushort)CLIENT.COMMON_MSG_ID.ResClientHeartConfig,
-                new COMMON.ResClientHeartConfig { Open = 1, Frequency = 200, Timeout = 5 }));
-            Pump(() => TCPClientWorker.HeartInterval == 200, step);
+                new COMMON.ResClientHeartConfig { Open = 1, Frequency = heartInterval, Timeout = 5 }));
+            Pump(() => TCPClientWorker.HeartInterval == heartInterval, step);
             Assert.True(TCPClientWorker.isOpenHeartBeat);
             Assert.Equal(5, TCPClientWorker.MaxMissConnectCount);
+            return commonPeer;
+        }
 
-            // The common heartbeat starts once the config has arrived.
-            Pump(() => commonPeer.Available >= 4, step);
-            Assert.Equal((ushort)CLIENT.COMMON_MSG_ID.ReqCommonHeartBeat, ReadFrame(commonPeer).command);
+        private ProxyManager StartProxies(out Action step)
+        {
+            m_dataDir = Path.Combine(Path.GetTempPath(), "network-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_dataDir);
+            Application.persistentDataPath = m_dataDir;
+            AppConst.ConsoleGameMode = false;
+            // The scene's Main, kept inactive so that it does not start the game.
+            if (TSingletonM<Main>.m_instance == null)
+            {
+                var go = new GameObject("Main");
+                go.SetActive(false);
+                TSingletonM<Main>.m_instance = go.AddComponent<Main>();
+            }
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, OnShowPanel);
+            var proxies = TSingleton<ProxyManager>.GetInstance();
+            proxies.InitProxy();
+            step = () => { TimerHeap.Tick(); proxies.OnUpdate(0.02f); };
+            return proxies;
+        }
+
+        private void OnShowPanel(PanelType type, UIData data)
+        {
+            if (type == PanelType.DialogPanel) m_dialogs.Add((DialogAction)data.data[2]);
+        }
+
+        [Fact]
+        public void RouteReplyReachesRouteProxyAndHeartbeatRuns()
+        {
+            Action step;
+            var proxies = StartProxies(out step);
+            var commonPeer = ConnectCommonServer(step, proxies, 200);
+
+            // The common heartbeat starts once the config has arrived, and each reply keeps it alive.
+            for (int i = 0; i < 8; i++)
+            {
+                ReadUntil(commonPeer, (ushort)CLIENT.COMMON_MSG_ID.ReqCommonHeartBeat, step);
+                commonPeer.Send(Frame((ushort)CLIENT.COMMON_MSG_ID.ResCommonHeartBeat, null));
+            }
+            Assert.Empty(m_dialogs);
+        }
+
+        [Fact]
+        public void SceneAddressLeadsToGameLoginAndGameHeartbeat()
+        {
+            Action step;
+            var proxies = StartProxies(out step);
+            var commonPeer = ConnectCommonServer(step, proxies, 200);
+            var game = Listen();
+
+            commonPeer.Send(Frame((ushort)CLIENT.COMMON_MSG_ID.NotifySceneServerAddr, new Account.SceneAddress
+            {
+                ConnId = 42, Session = "s-42", Ip = "127.0.0.1", Port = (uint)PortOf(game)
+            }));
+            var gamePeer = Accept(game, step);
+            m_disposables.Add(gamePeer);
+            var login = ReadUntil(gamePeer, (ushort)CLIENT.GAME_MSG_ID.ReqLoginSceneServer, step);
+            var req = Account.ReqLoginScene.Parser.ParseFrom(login.body);
+            Assert.Equal(42ul, req.ConnId);
+            Assert.Equal("s-42", req.Session);
+
+            ReadUntil(gamePeer, (ushort)CLIENT.GAME_MSG_ID.ReqGameHeartBeat, step);
+        }
+
+        [Fact]
+        public void SilentServerEndsInReconnectDialog()
+        {
+            Action step;
+            var proxies = StartProxies(out step);
+            var commonPeer = ConnectCommonServer(step, proxies, 100);
+            ReadUntil(commonPeer, (ushort)CLIENT.COMMON_MSG_ID.ReqCommonHeartBeat, step);
+
+            // No replies: after MaxMissConnectCount beats NetworkHeart closes the connection and
+            // offers reconnect (100004) or back to login (100002).
+            Pump(() => m_dialogs.Count > 0, step);
+            Assert.Equal(new[] { "100004", "100002" }, m_dialogs[0].ButtonIds);
+            Assert.True(PeerClosed(commonPeer));
         }
 
         private class Disposer : IDisposable

@@ -244,33 +244,29 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             if (name == null) return null;
-            if (name.Contains("/"))
-            {
-                var path = name.TrimStart('/');
-                int i = path.IndexOf('/');
-                string first = i < 0 ? path : path.Substring(0, i);
-                foreach (var r in s_Roots.ToArray())
-                {
-                    if (r.name != first || !r.activeInHierarchy) continue;
-                    var t = i < 0 ? r.transform : r.transform.FindNoCreate(path.Substring(i + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
+            bool rootOnly = name.StartsWith("/");
+            var path = name.TrimStart('/');
+            int i = path.IndexOf('/');
+            string first = i < 0 ? path : path.Substring(0, i), rest = i < 0 ? null : path.Substring(i + 1);
             foreach (var r in s_Roots.ToArray())
             {
-                var g = FindActive(r, name);
+                var g = FindActive(r, first, rest, rootOnly);
                 if (g != null) return g;
             }
             return null;
         }
-        static GameObject FindActive(GameObject g, string name)
+        static GameObject FindActive(GameObject g, string first, string rest, bool rootOnly)
         {
             if (!g.activeInHierarchy) return null;
-            if (g.name == name) return g;
+            if (g.name == first)
+            {
+                var t = rest == null ? g.m_Transform : g.m_Transform.FindNoCreate(rest);
+                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+            }
+            if (rootOnly) return null;
             foreach (var t in g.m_Transform.m_Children)
             {
-                var r = FindActive(t.gameObject, name);
+                var r = FindActive(t.gameObject, first, rest, false);
                 if (r != null) return r;
             }
             return null;

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using PathCreation;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class PathFinderTests
+    {
+        // A wall at x = 2 from y = 0 to 3; only (2, 4) lets a walker through.
+        static bool[,] WalledMap(bool leaveGap)
+        {
+            var map = new bool[5, 5];
+            for (int x = 0; x < 5; x++)
+                for (int y = 0; y < 5; y++)
+                    map[x, y] = x != 2 || (leaveGap && y == 4);
+            return map;
+        }
+
+        [Fact]
+        public void PathGoesAroundTheWallThroughTheGap()
+        {
+            var map = WalledMap(true);
+            List<Vector2> path = new AStarPathFinder().FindPath(map, new Vector2(0, 0), new Vector2(4, 0));
+
+            Assert.NotEmpty(path);
+            Assert.Equal(new Vector2(4, 0), path[path.Count - 1]);
+            Assert.Contains(new Vector2(2, 4), path);
+            Vector2 prev = new Vector2(0, 0);
+            foreach (Vector2 step in path)
+            {
+                Assert.True(map[(int)step.x, (int)step.y], "stepped on the wall at " + step);
+                Assert.True(Mathf.Abs(step.x - prev.x) <= 1 && Mathf.Abs(step.y - prev.y) <= 1, "jumped from " + prev + " to " + step);
+                prev = step;
+            }
+        }
+
+        [Fact]
+        public void NoPathWhenTheWallIsClosed()
+        {
+            List<Vector2> path = new AStarPathFinder().FindPath(WalledMap(false), new Vector2(0, 0), new Vector2(4, 0));
+            Assert.Empty(path);
+        }
+    }
+
+    public class PathFollowerTests
+    {
+        [Fact]
+        public void FollowerWithStopReachesTheEndOfThePathAndStaysThere()
+        {
+            PlayerLoop.Reset();
+            var pathGo = new GameObject("path");
+            var creator = pathGo.AddComponent<PathCreator>();
+            new GameObject("a").transform.SetParent(pathGo.transform);
+            new GameObject("b").transform.SetParent(pathGo.transform);
+            pathGo.transform.GetChild(0).localPosition = new Vector3(0, 0, 0);
+            pathGo.transform.GetChild(1).localPosition = new Vector3(0, 0, 8);
+            float length = creator.path.length;
+
+            var follower = new GameObject("follower").AddComponent<PlayerFollower>();
+            follower.pathCreator = creator;
+            follower.endOfPathInstruction = EndOfPathInstruction.Stop;
+            follower.speed = 4;
+            PlayerLoop.RunFrame();
+
+            PlayerLoop.Advance(1);
+            PlayerLoop.RunFrame();
+            Assert.InRange(follower.transform.position.z, 3.5f, 4.5f);
+
+            PlayerLoop.Advance(3);
+            PlayerLoop.RunFrame();
+            PlayerLoop.RunFrame();
+            Assert.True(follower.distanceTravelled >= length);
+            Assert.True(Vector3.Distance(new Vector3(0, 0, 8), follower.transform.position) < 0.01f, "ended at " + follower.transform.position);
+            PlayerLoop.Reset();
+        }
+    }
+}
