@@ -75,4 +75,56 @@ namespace Game.Tests
             PlayerLoop.Reset();
         }
     }
+
+    public class FishStateTests
+    {
+        class PointFlock : FishFlockEntity
+        {
+            public void AddPoint(Vector3 p) { m_localPointList.Add(p); }
+        }
+
+        static void SwimUntilIdle(FishElementEntity fish)
+        {
+            for (int i = 0; i < 100 && fish.CurrentMotionState != "IDLE"; i++)
+            {
+                PlayerLoop.Advance(0.05f);
+                PlayerLoop.RunFrame();
+                fish.OnUpdate(Time.deltaTime);
+            }
+        }
+
+        [Fact]
+        public void FishRestsThenSwimsToANewSpotInItsSchoolThenRestsThere()
+        {
+            PlayerLoop.Reset();
+            var flock = new PointFlock();
+            flock.fishSchoolConfig = new FishSchoolBean
+            {
+                LocalIdleMinTime = 0.5f, LocalIdleMaxTime = 0.5f, LocalMoveSpeedMin = 2, LocalMoveSpeedMax = 2
+            };
+            flock.AddPoint(new Vector3(1, 0, 0));
+            flock.AddPoint(new Vector3(0, 1, 0));
+            var fish = new FishElementEntity();
+            fish.Init(new GameObject("fish").transform, flock);
+
+            // Init starts the fish either resting or already swimming to its first spot.
+            if (fish.CurrentMotionState == "LOCALMOVE")
+            {
+                SwimUntilIdle(fish);
+                Assert.Equal("IDLE", fish.CurrentMotionState);
+            }
+            Assert.Equal("IDLE", fish.CurrentMotionState);
+
+            fish.OnUpdate(0.1f);
+            Assert.Equal("IDLE", fish.CurrentMotionState);
+            fish.OnUpdate(1f);
+            Assert.Equal("LOCALMOVE", fish.CurrentMotionState);
+
+            SwimUntilIdle(fish);
+            Assert.Equal("IDLE", fish.CurrentMotionState);
+            Vector3 pos = fish.Transform.localPosition;
+            Assert.True(Vector3.Distance(pos, new Vector3(1, 0, 0)) < 0.2f || Vector3.Distance(pos, new Vector3(0, 1, 0)) < 0.2f, "rests at " + pos);
+            PlayerLoop.Reset();
+        }
+    }
 }
