@@ -127,4 +127,40 @@ namespace Game.Tests
             PlayerLoop.Reset();
         }
     }
+
+    public class FishSchoolPathTests
+    {
+        [Fact]
+        public void FishSchoolSwimsAlongItsRouteAtItsSpeed()
+        {
+            PlayerLoop.Reset();
+            var pathGo = new GameObject("Path1");
+            var creator = pathGo.AddComponent<PathCreator>();
+            new GameObject("a").transform.SetParent(pathGo.transform);
+            new GameObject("b").transform.SetParent(pathGo.transform);
+            pathGo.transform.GetChild(1).localPosition = new Vector3(0, 0, 20);
+
+            var flock = new FishFlockEntity();
+            flock.config = new OceanCreatureBean { ID = 1001, PlayMode = 0 };
+            flock.fishSchoolConfig = new FishSchoolBean { Speed = 2, AroundMoveSpeed = 0.01f, AroundMoveRadius = 0.01f };
+            flock.Path = creator.path;
+            var go = new GameObject("school");
+            flock.Transform = go.transform;
+            flock.GameObject = go;
+            var actor = go.AddComponent<ActorFishFlock>();
+            actor.theEntity = flock;
+            actor.Init(0, Vector3.zero);
+            PlayerLoop.RunFrame();
+
+            for (int i = 0; i < 5; i++)
+            {
+                PlayerLoop.Advance(1);
+                PlayerLoop.RunFrame();
+            }
+            Vector3 pos = go.transform.position;
+            Assert.InRange(pos.z, 9.8f, 10.5f);
+            Assert.True(Mathf.Abs(pos.x) < 0.05f && Mathf.Abs(pos.y) < 0.05f, "left the route at " + pos);
+            PlayerLoop.Reset();
+        }
+    }
 }

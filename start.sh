@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Starts the server stand-in on 127.0.0.1, then the Player against it; typed commands go to the Player.
+# Options after the script's name go to the Player (--persistent DIR, --streaming-assets DIR).
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build stubs/Server/Server.csproj -v q -nologo >&2
+dotnet build stubs/Player/Player.csproj -v q -nologo >&2
+dotnet run --no-build --project stubs/Server -- ${SERVER_ARGS:-} >"${SERVER_LOG:-/tmp/ocean-server.log}" 2>&1 &
+server=$!
+trap 'kill $server 2>/dev/null' EXIT
+for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/9990) 2>/dev/null && break; sleep 0.2; done
+http_proxy=http://127.0.0.1:9990 dotnet run --no-build --project stubs/Player -- "$@"

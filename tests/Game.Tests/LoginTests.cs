@@ -1,0 +1,304 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Account;
+using Core;
+using proxy;
+using ServerStandIn;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The login rules through LoginProxy and the rest of the game's proxies, against the
+    /// server stand-in started in-process.
+    /// </summary>
+    public class LoginTests : IDisposable
+    {
+        readonly string m_dir;
+        readonly StandInServer m_server;
+        readonly List<PanelType> m_shown = new List<PanelType>();
+        readonly List<UIData> m_shownData = new List<UIData>();
+        readonly Action<PanelType, UIData> m_onShow;
+        int m_loginFailed;
+        readonly Action m_onLoginFail;
+
+        public LoginTests()
+        {
+            m_dir = Path.Combine(Path.GetTempPath(), "login-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_dir);
+            Application.persistentDataPath = m_dir;
+            File.WriteAllText(Path.Combine(m_dir, "ParentCenter.txt"), "Id\tType\tTimes\tCount\n5\t1\t1200\t0\n6\t2\t600\t0\n");
+            ParentCenterMgr.instance.LoadDataFile(m_dir + "/", (name, ok) => { });
+
+            m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
+            m_server.Start();
+            AppConst.RouteServerIP = "127.0.0.1";
+            AppConst.RouteServerPort = m_server.Route.Port;
+            AppConst.ConsoleGameMode = false;
+            LoginProxy.IsServerDown = false;
+
+            // The scene's Main, kept inactive so that it does not start the game.
+            if (TSingletonM<Main>.m_instance == null)
+            {
+                GameObject go = new GameObject("Main");
+                go.SetActive(false);
+                TSingletonM<Main>.m_instance = go.AddComponent<Main>();
+            }
+            TSingletonM<Main>.m_instance.CurGameState = GameState.Login;
+
+            m_onShow = (type, data) => { m_shown.Add(type); m_shownData.Add(data); };
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
+            m_onLoginFail = () => m_loginFailed++;
+            EventDispatcher.AddEventListener("LoginEventType.LoginFailMsg", m_onLoginFail);
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+        }
+
+        public void Dispose()
+        {
+            TSingleton<ProxyManager>.GetInstance().OnDestory();
+            EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
+            EventDispatcher.RemoveEventListener("LoginEventType.LoginFailMsg", m_onLoginFail);
+            ParentCenterMgr.instance.Release();
+            LoginProxy.IsServerDown = false;
+            LoginProxy.WSStartTime = 0;
+            m_server.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        static T Proxy<T>() where T : ProxyBase
+        {
+            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
+        }
+
+        /// <summary>
+        /// Runs the game's frame work (timers and proxies) until done or the time is up.
+        /// </summary>
+        static bool Pump(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (DateTime.UtcNow < end)
+            {
+                TimerHeap.Tick();
+                TSingleton<ProxyManager>.GetInstance().OnUpdate(0.02f);
+                if (done())
+                {
+                    return true;
+                }
+                Thread.Sleep(10);
+            }
+            return false;
+        }
+
+        static bool RoleLogined()
+        {
+            return Proxy<LoginProxy>().CurLoginSucState == LoginProxy.LoginSucState.RoleLogined;
+        }
+
+        [Fact]
+        public void GuestWithoutRoleGetsANewAccountAndARoleWithARandomName()
+        {
+            LoginProxy login = Proxy<LoginProxy>();
+            RoleDataProxy roleData = Proxy<RoleDataProxy>();
+            bool mainPage = false;
+            Action onMainPage = () => mainPage = true;
+            EventDispatcher.AddEventListener("LoginEventType.ShowMainPagePanel", onMainPage);
+            try
+            {
+                login.IsGuest(true);
+                login.LoginRequest(roleData.AccountType);
+                Assert.True(Pump(RoleLogined), "the guest login did not reach a logged-in role");
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener("LoginEventType.ShowMainPagePanel", onMainPage);
+            }
+
+            Assert.Equal(ACCOUNT_TYPE.Temp, roleData.AccountType);
+            StandInAccount account = m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, roleData.TempAccount);
+            Assert.NotNull(account);
+            Assert.Equal(account.Id, roleData.PlayerID);
+            StandInRole role = Assert.Single(account.Roles);
+            Assert.False(string.IsNullOrEmpty(role.Surface.Name));
+            Assert.Equal(role.Surface.Name, roleData.CurRoleData().name);
+            Assert.Equal(role.Surface.RoleId, roleData.GetCurRoleDataID());
+            Assert.True(mainPage);
+            Assert.Contains(PanelType.MainPagePanel, m_shown);
+        }
+
+        [Fact]
+        public void SavedGuestLogsInAgainWithoutANewAccountOrRole()
+        {
+            LoginProxy login = Proxy<LoginProxy>();
+            login.IsGuest(true);
+            login.LoginRequest(ACCOUNT_TYPE.NoUse);
+            Assert.True(Pump(RoleLogined));
+            string tempAccount = Proxy<RoleDataProxy>().TempAccount;
+            string name = Proxy<RoleDataProxy>().CurRoleData().name;
+
+            // A restart: the proxies are built again from the saved file.
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+            Assert.Equal(tempAccount, Proxy<RoleDataProxy>().TempAccount);
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
+            Assert.True(Pump(RoleLogined));
+
+            Assert.Equal(tempAccount, Proxy<RoleDataProxy>().TempAccount);
+            Assert.Equal(name, Proxy<RoleDataProxy>().CurRoleData().name);
+            Assert.Single(m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, tempAccount).Roles);
+        }
+
+        [Fact]
+        public void AccountLoginUsesTheAccountsExistingRole()
+        {
+            StandInAccount account = m_server.World.AddAccount((int)ACCOUNT_TYPE.Phone, "13800000001", "sea-secret");
+            COMMON.Surface surface = new COMMON.Surface();
+            surface.Name = "Captain Kelp";
+            surface.Job = 2;
+            StandInRole role;
+            Assert.Equal(0, m_server.World.CreateRole(account, surface, out role));
+
+            Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.Phone, true, "13800000001", "sea-secret");
+            Assert.True(Pump(RoleLogined));
+
+            RoleDataProxy roleData = Proxy<RoleDataProxy>();
+            Assert.Equal(ACCOUNT_TYPE.Phone, roleData.AccountType);
+            Assert.Equal("13800000001", roleData.Phone);
+            Assert.Equal(account.Id, roleData.PlayerID);
+            Assert.Equal("Captain Kelp", roleData.CurRoleData().name);
+            Assert.Equal(SexEnum.Girl, roleData.CurRoleData().sex);
+            Assert.Single(account.Roles);
+        }
+
+        [Fact]
+        public void AccountWithoutRoleOpensRoleCreationAndTheCreatedRoleLogsIn()
+        {
+            m_server.World.AddAccount((int)ACCOUNT_TYPE.Email, "diver@example.org", "pw1");
+            LoginProxy login = Proxy<LoginProxy>();
+            login.LoginRequest(ACCOUNT_TYPE.Email, true, "diver@example.org", "pw1");
+            Assert.True(Pump(() => m_shown.Contains(PanelType.CreateRolePanel)));
+            Assert.False(Proxy<RoleDataProxy>().IsExistRole());
+
+            string randomName = null;
+            Action<string> onName = n => randomName = n;
+            EventDispatcher.AddEventListener<string>("LoginEventType.RandomNameResponse", onName);
+            try
+            {
+                login.RandomNameRequest((int)LanguageDefine.EN, (int)SexEnum.Girl);
+                Assert.True(Pump(() => randomName != null));
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener<string>("LoginEventType.RandomNameResponse", onName);
+            }
+            RoleData data = RoleData.New();
+            data.sex = SexEnum.Girl;
+            data.name = randomName;
+            login.CreatRoleRequest(data);
+            Assert.True(Pump(RoleLogined));
+
+            Assert.Equal(randomName, Proxy<RoleDataProxy>().CurRoleData().name);
+            Assert.Equal(randomName, m_server.World.FindAccount((int)ACCOUNT_TYPE.Email, "diver@example.org").Roles[0].Surface.Name);
+        }
+
+        [Fact]
+        public void RegisteredPhoneAccountLogsInAndGoesToRoleCreation()
+        {
+            Proxy<LoginProxy>().CreatePhoneRequest("13900000002", "reef");
+            Assert.True(Pump(() => m_shown.Contains(PanelType.CreateRolePanel)));
+
+            StandInAccount account = m_server.World.FindAccount((int)ACCOUNT_TYPE.Phone, "13900000002");
+            Assert.NotNull(account);
+            Assert.Equal("reef", account.Password);
+            Assert.True(Proxy<LoginProxy>().IsLoginedServer());
+            Assert.Equal(ACCOUNT_TYPE.Phone, Proxy<RoleDataProxy>().AccountType);
+            Assert.Equal(account.Id, Proxy<RoleDataProxy>().PlayerID);
+        }
+
+        [Fact]
+        public void WrongPasswordShowsTheErrorDialogAndStaysLoggedOut()
+        {
+            m_server.World.AddAccount((int)ACCOUNT_TYPE.Phone, "13800000003", "right");
+            Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.Phone, true, "13800000003", "wrong");
+            Assert.True(Pump(() => m_loginFailed > 0));
+
+            Assert.Contains(PanelType.DialogPanel, m_shown);
+            Assert.False(Proxy<LoginProxy>().IsLoginedServer());
+            Assert.Equal((int)LOGIN_ACCOUNT_RESULT_TYPE.Password, Proxy<LoginProxy>().LoginCode);
+            Assert.NotEqual(ACCOUNT_TYPE.Phone, Proxy<RoleDataProxy>().AccountType);
+        }
+
+        /// <summary>
+        /// Runs a coroutine of the game to its end, waiting on the web requests it yields.
+        /// </summary>
+        static void RunCoroutine(IEnumerator routine)
+        {
+            Stack<IEnumerator> stack = new Stack<IEnumerator>();
+            stack.Push(routine);
+            DateTime end = DateTime.UtcNow.AddSeconds(20);
+            while (stack.Count > 0 && DateTime.UtcNow < end)
+            {
+                IEnumerator top = stack.Peek();
+                if (!top.MoveNext())
+                {
+                    stack.Pop();
+                    continue;
+                }
+                if (top.Current is IEnumerator inner)
+                {
+                    stack.Push(inner);
+                }
+                else if (top.Current is AsyncOperation operation)
+                {
+                    while (!operation.isDone && DateTime.UtcNow < end)
+                    {
+                        Thread.Sleep(5);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void ServerDownShowsTheNoticeAndNoLoginStarts()
+        {
+            m_server.World.SetServerDown(120);
+            m_server.World.Notice = "Back soon";
+            AppConst.VersionServerUrl = m_server.VersionUrl;
+            bool loginStarted = false;
+            RunCoroutine(new LoginPanel().ConnectVerWebServer(() => loginStarted = true));
+
+            Assert.True(LoginProxy.IsServerDown);
+            Assert.InRange(LoginProxy.WSStartTime, 1, 120);
+            int index = m_shown.IndexOf(PanelType.NoticeServerDownPanel);
+            Assert.True(index >= 0);
+            Assert.Equal("Back soon", m_shownData[index].data[0]);
+            Assert.False(loginStarted);
+
+            // A login asked for anyway only repeats the notice.
+            m_shown.Clear();
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.NoUse);
+            Pump(() => false, 1);
+            Assert.Equal(new[] { PanelType.NoticeServerDownPanel }, m_shown);
+            Assert.False(Proxy<LoginProxy>().IsLoginedServer());
+            Assert.Null(Proxy<RoleDataProxy>().TempAccount);
+        }
+
+        [Fact]
+        public void OpenServerLetsTheVersionCheckStartTheLogin()
+        {
+            AppConst.VersionServerUrl = m_server.VersionUrl;
+            bool loginStarted = false;
+            RunCoroutine(new LoginPanel().ConnectVerWebServer(() => loginStarted = true));
+
+            Assert.True(loginStarted);
+            Assert.False(LoginProxy.IsServerDown);
+            Assert.DoesNotContain(PanelType.NoticeServerDownPanel, m_shown);
+            Assert.Equal("http://127.0.0.1:" + m_server.Http.Port + "/notice", AppConst.NoticeUrl);
+        }
+    }
+}
