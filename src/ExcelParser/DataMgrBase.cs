@@ -27,8 +27,8 @@ namespace ExcelParser
         protected abstract Type GetBeanType();
 
         /// <summary>
-        /// Reads the table afresh and always calls back with its file name; a missing file leaves
-        /// the table empty and reports false.
+        /// Reads the table afresh and always calls back with its file name; a file missing from
+        /// both prePath and the launcher path leaves the table empty and reports false.
         /// </summary>
         public void LoadDataFile(string prePath, Action<string, bool> callback)
         {
@@ -36,6 +36,9 @@ namespace ExcelParser
             string path = (prePath ?? string.Empty) + fileName;
             if (path.StartsWith("file://"))
                 path = path.Substring("file://".Length);
+            // No copy under persistentDataPath yet: the launcher copy shipped in StreamingAssets.
+            if (!File.Exists(path))
+                path = ExcelConfig.GetPath(true) + fileName;
             idDataDic.Clear();
             bool loaded = File.Exists(path);
             m_keyType = loaded ? ReadTable.ReadRows(File.ReadAllText(path), GetBeanType(), idDataDic) : null;
