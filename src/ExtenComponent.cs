@@ -17,6 +17,13 @@ public static class ExtenComponent
         {
             return null;
         }
+        // Find makes a placeholder prefab's child that the depth-first search cannot see.
+        GameObject found = Search(root, name);
+        return found != null ? found : root.Find(name)?.gameObject;
+    }
+
+    static GameObject Search(Transform root, string name)
+    {
         for (int i = 0; i < root.childCount; i++)
         {
             Transform child = root.GetChild(i);
@@ -24,7 +31,7 @@ public static class ExtenComponent
             {
                 return child.gameObject;
             }
-            GameObject found = FindGo(child, name);
+            GameObject found = Search(child, name);
             if (found != null)
             {
                 return found;

@@ -56,7 +56,7 @@ namespace UI
                 EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ShopPanel, shopData);
             };
             UIData data = new UIData();
-            data.data = new object[] { PanelType.ActivityPanel, openShop };
+            data.data = new object[] { PanelType.ActivityPanel, openShop, true };
             EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ParentCheckPanel, data);
         }
 

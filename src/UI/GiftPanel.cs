@@ -50,7 +50,7 @@ namespace UI
                 EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ShopPanel, shopData);
             };
             UIData data = new UIData();
-            data.data = new object[] { PanelType.ShopPanel, openShop };
+            data.data = new object[] { PanelType.ShopPanel, openShop, true };
             EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ParentCheckPanel, data);
         }
 

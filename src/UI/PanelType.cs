@@ -1,9 +1,9 @@
 namespace UI
 {
     /// <summary>
-    /// Every screen UIManager can show. Callers pass some values as raw ints (82 the shop, 14 the
-    /// ocean screen that opens the settings) and ParentCheckPanel casts them back, so those keep
-    /// their numbers; None is 0.
+    /// Every screen UIManager can show. Callers pass some values as raw ints (82 the shop, 78 the
+    /// main page and 14 the ocean screen that open the settings) and ParentCheckPanel casts them
+    /// back, so those keep their numbers; None is 0.
     /// </summary>
     public enum PanelType
     {
@@ -80,12 +80,12 @@ namespace UI
         WhacAMolePanel = 70,
         ClassPanel = 71,
         OceanAnimalsPanel = 72,
-        MainPagePanel = 73,
+        MainPagePanel = 78,
         ReadingPanel = 74,
         KickUserPanel = 75,
         EncyclopePanel = 76,
         PlaneGamePanel = 77,
-        SceneCoursesPanel = 78,
+        SceneCoursesPanel = 73,
         UnlockWordPanel = 79,
         MoreAppPanel = 80,
         HandbookInteractivePanel = 81,

@@ -59,7 +59,7 @@ namespace UI
                 EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ShopPanel, shopData);
             };
             UIData data = new UIData();
-            data.data = new object[] { PanelType.PopupPanel, openShop };
+            data.data = new object[] { PanelType.PopupPanel, openShop, true };
             EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ParentCheckPanel, data);
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the game's route server (route request -> common server address) and common (account) server: heart config, account/guest login, register, role list, random name, create and login role, scene address.
+// Stand-in for the game's route server (route request -> common server address) and common (account) server: heart config, account/guest login, register, role list, random name, create and login role, scene address, WeChat prepay orders (paid only through the billing stand-in).
 using System;
 using Account;
 using CLIENT;
@@ -141,6 +141,16 @@ namespace ServerStandIn
                     break;
                 case COMMON_MSG_ID.ReqLoginRole:
                     LoginRole(connection, session, ReqLoginRole.Parser.ParseFrom(body).RoleId);
+                    break;
+                case COMMON_MSG_ID.ReqWechatPrpay:
+                    if (session.Account != null)
+                    {
+                        RECHARGE.ReqWeixinPay pay = RECHARGE.ReqWeixinPay.Parser.ParseFrom(body);
+                        RECHARGE.ResWeixinPay prepay = new RECHARGE.ResWeixinPay();
+                        prepay.SdkType = pay.SdkType;
+                        prepay.Xml = "<xml><appid>" + pay.Channel + "</appid><account>" + session.Account.Id + "</account><product>" + pay.ProductId + "</product><device>" + pay.Device + "</device></xml>";
+                        connection.Send((ushort)COMMON_MSG_ID.ResWechatPrpay, prepay);
+                    }
                     break;
                 case COMMON_MSG_ID.ReqReconnectCommon:
                     Reconnect(connection, session, ReqReconnectCommon.Parser.ParseFrom(body));

@@ -1,4 +1,4 @@
-// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), entering scenes and moving.
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), topics' stars, entering scenes and moving.
 using System;
 using Account;
 using Activity;
@@ -133,6 +133,15 @@ namespace ServerStandIn
                     report.LearnDay = 1;
                     connection.Send((ushort)GAME_MSG_ID.ResGetStudyReportV2, report);
                     break;
+                case GAME_MSG_ID.ReqEnterTopic:
+                    EnterTopic(connection, role, (uint)ResTopicMainData.Parser.ParseFrom(body).TopicId);
+                    break;
+                case GAME_MSG_ID.ReqSettlementTopic:
+                    SettleTopic(connection, role, TopicSettlement.Parser.ParseFrom(body));
+                    break;
+                case GAME_MSG_ID.ReqCompleteTopicStep:
+                    connection.Send((ushort)GAME_MSG_ID.ResCompleteTopicStep, TopicStar.Parser.ParseFrom(body));
+                    break;
                 default:
                     Console.Error.WriteLine("game server stand-in: no reply for " + id);
                     break;
@@ -167,6 +176,32 @@ namespace ServerStandIn
         private void SendRecharge(FrameConnection connection)
         {
             connection.Send((ushort)GAME_MSG_ID.NotifyRechargeId, new RechargeInfo());
+        }
+
+        /// <summary>
+        /// A topic's games with the best stars the role has settled in them.
+        /// </summary>
+        private void EnterTopic(FrameConnection connection, StandInRole role, uint topicId)
+        {
+            RspTopicMainData res = new RspTopicMainData();
+            foreach (var pair in role.TopicStars)
+            {
+                string[] key = pair.Key.Split('/');
+                if (key[0] == topicId.ToString())
+                {
+                    res.StarData.Add(new TopicStar { TopicId = topicId, GameId = uint.Parse(key[1]), Star = pair.Value });
+                }
+            }
+            connection.Send((ushort)GAME_MSG_ID.NotifyEnterTopic, res);
+        }
+
+        private void SettleTopic(FrameConnection connection, StandInRole role, TopicSettlement req)
+        {
+            string key = req.TopicId + "/" + req.GameId;
+            role.TopicStars.TryGetValue(key, out uint best);
+            role.TopicStars[key] = Math.Max(best, req.Star);
+            role.Star += (int)req.Star;
+            connection.Send((ushort)GAME_MSG_ID.ResSettlementTopic, req);
         }
 
         private void EnterScene(FrameConnection connection, StandInRole role, ReqEnterScene req)

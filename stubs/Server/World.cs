@@ -36,6 +36,7 @@ namespace ServerStandIn
         public int Star;
         public List<int> GuideSteps = new List<int>();
         public List<int> Goods = new List<int>();
+        public Dictionary<string, uint> TopicStars = new Dictionary<string, uint>();
     }
 
     /// <summary>

@@ -38,7 +38,9 @@ public class ETCJoystick : ETCBase, IPointerDownHandler, IDragHandler, IPointerU
     public JoystickArea joystickArea;
     public RectTransform userArea;
     public bool allowJoystickOverTouchPad;
-    public RectTransform thumb;
+    RectTransform m_Thumb;
+    // The stick's knob: set on the control, else its child "Thumb".
+    public RectTransform thumb { get => m_Thumb != null ? m_Thumb : m_Thumb = transform.Find("Thumb") as RectTransform; set => m_Thumb = value; }
 
     readonly OnMoveHandler m_OnMove = new OnMoveHandler();
     readonly OnMoveEndHandler m_OnMoveEnd = new OnMoveEndHandler();
@@ -46,12 +48,6 @@ public class ETCJoystick : ETCBase, IPointerDownHandler, IDragHandler, IPointerU
     public OnMoveEndHandler onMoveEnd => m_OnMoveEnd;
 
     Vector2 m_Press;
-
-    protected override void Awake()
-    {
-        base.Awake();
-        if (thumb == null) thumb = transform.Find("Thumb") as RectTransform;
-    }
 
     public void OnPointerDown(PointerEventData eventData) => m_Press = eventData.position;
 
@@ -119,6 +115,7 @@ public static class ETCInput
     static ETCBase Get(string name)
     {
         if (s_Controls.TryGetValue(name, out var c) && c != null) return c;
+        foreach (var o in Object.FindObjectsOfType<ETCBase>(true)) if (o.name == name) return o;
         Debug.LogWarning("ETCInput: no control named " + name);
         return null;
     }

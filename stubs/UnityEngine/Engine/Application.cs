@@ -27,7 +27,7 @@ namespace UnityEngine
             set => s_Persistent = value.Replace('\\', '/').TrimEnd('/');
         }
         public static string dataPath => Path.GetDirectoryName(s_Streaming).Replace('\\', '/');
-        public static RuntimePlatform platform => RuntimePlatform.WindowsPlayer;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
         public static bool isPlaying => true;
         public static string identifier => "com.ocean.learning";

@@ -13,7 +13,7 @@ namespace UnityEngine
             get
             {
                 foreach (var c in allCameras) if (c.CompareTag("MainCamera")) return c;
-                return null;
+                return SceneManagement.SceneManager.GetActiveScene().isBlank ? GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>() : null;
             }
         }
         public static Camera current => main;
@@ -68,7 +68,9 @@ namespace UnityEngine
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
+        Camera m_WorldCamera;
+        /// <summary>A placeholder prefab's canvas renders with the camera it holds.</summary>
+        public Camera worldCamera { get => m_WorldCamera != null || !gameObject.m_Blank ? m_WorldCamera : gameObject.GetComponentInChildren<Camera>(); set => m_WorldCamera = value; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";

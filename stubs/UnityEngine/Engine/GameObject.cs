@@ -182,6 +182,11 @@ namespace UnityEngine
         public void GetComponentsInChildren<T>(List<T> results) => GetComponentsInChildren(false, results);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
+            var r = FindComponentsInChildren(type, includeInactive);
+            return r.Length == 0 && m_Blank && GetComponent(type, true) is Component c ? new[] { c } : r;
+        }
+        internal Component[] FindComponentsInChildren(Type type, bool includeInactive)
+        {
             var r = new List<Component>();
             CollectChildren(type, includeInactive, r);
             return r.ToArray();
@@ -253,7 +258,12 @@ namespace UnityEngine
                 var g = FindActive(r, first, rest, rootOnly);
                 if (g != null) return g;
             }
-            return null;
+            return first.Length > 0 && SceneManagement.SceneManager.GetActiveScene().isBlank ? SceneBlank(first, rest) : null;
+        }
+        static GameObject SceneBlank(string first, string rest)
+        {
+            var root = s_Roots.Find(r => r.name == first && r.m_Blank && r.activeInHierarchy) ?? Blank(first, false);
+            return rest == null ? root : root.m_Transform.Find(rest)?.gameObject;
         }
         static GameObject FindActive(GameObject g, string first, string rest, bool rootOnly)
         {
@@ -274,7 +284,10 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             var all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
+            if (all.Length > 0 || !SceneManagement.SceneManager.GetActiveScene().isBlank) return all.Length > 0 ? all[0] : null;
+            var g = SceneBlank(tag, null);
+            g.tag = tag;
+            return g;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {

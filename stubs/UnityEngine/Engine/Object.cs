@@ -67,11 +67,13 @@ namespace UnityEngine
             Array.Copy(all, r, all.Length);
             return r;
         }
-        public static Object[] FindObjectsOfType(Type type)
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T), includeInactive), o => (T)o);
+        public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive)
         {
             var r = new List<Object>();
             foreach (var go in GameObject.s_Roots.ToArray())
-                foreach (var c in go.GetComponentsInChildren(type, false)) r.Add(c);
+                foreach (var c in go.FindComponentsInChildren(type, includeInactive)) r.Add(c);
             return r.ToArray();
         }
 

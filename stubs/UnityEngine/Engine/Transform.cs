@@ -136,7 +136,7 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             if (gameObject.m_Blank)
-                while (m_Children.Count <= index) MakeBlankChild("GameObject");
+                while (m_Children.Count <= index) MakeBlankChild(m_Children.Count.ToString());
             if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
             return m_Children[index];
         }

@@ -34,7 +34,9 @@ namespace UnityEngine
     }
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh { get; set; }
+        Mesh m_Mesh;
+        // A blank object's renderer holds a blank mesh, as the placeholder's model would have.
+        public Mesh sharedMesh { get => m_Mesh ?? (gameObject != null && gameObject.m_Blank ? m_Mesh = new Mesh() : null); set => m_Mesh = value; }
         public Transform[] bones { get; set; } = new Transform[0];
         public bool updateWhenOffscreen { get; set; }
         public void BakeMesh(Mesh mesh)
@@ -147,8 +149,18 @@ namespace UnityEngine
         public int value { get => m_Mask; set => m_Mask = value; }
         public static implicit operator int(LayerMask m) => m.m_Mask;
         public static implicit operator LayerMask(int i) => new LayerMask { m_Mask = i };
-        static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public static int NameToLayer(string layerName) { int i = Array.IndexOf(s_Names, layerName); return i < 0 || layerName == "" ? -1 : i; }
+        // The project's layer settings have no file here: a name that is not built in takes the next free user layer (8-31) on first look-up.
+        static readonly System.Collections.Generic.List<string> s_Names = new System.Collections.Generic.List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            lock (s_Names)
+            {
+                int i = s_Names.IndexOf(layerName);
+                if (i < 0 && s_Names.Count < 32) { s_Names.Add(layerName); i = s_Names.Count - 1; }
+                return i;
+            }
+        }
         public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 

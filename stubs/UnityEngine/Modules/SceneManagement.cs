@@ -10,6 +10,8 @@ namespace UnityEngine.SceneManagement
     {
         internal Scene(string name, int handle) { this.name = name; this.handle = handle; }
         public string name { get; }
+        /// <summary>A scene loaded from a (placeholder) bundle is blank: look-ups by name make what it would have held.</summary>
+        internal bool isBlank => handle > 1 && name != SceneManager.firstSceneName;
         public int handle { get; }
         public string path => "Assets/Scenes/" + name + ".unity";
         public GameObject[] GetRootGameObjects() => GameObject.s_Roots.ToArray();
@@ -21,7 +23,8 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        static Scene s_Active = new Scene("Main", 1);
+        internal const string firstSceneName = "Main";
+        static Scene s_Active = new Scene(firstSceneName, 1);
         static int s_Next = 2;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
