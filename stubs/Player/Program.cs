@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -236,7 +237,7 @@ namespace OceanPlayer
                 var p = g.GetType().GetProperty("text", typeof(string));
                 if (p != null) sb.Append(" \"").Append(((string)p.GetValue(g) ?? "").Replace("\n", "\\n")).Append('"');
             }
-            if (t.GetComponents<InputField>().Length > 0) sb.Append(" [input]");
+            if (Array.Exists(t.GetComponents<Component>(), c => c is InputField)) sb.Append(" [input]");
             else if (t.GetComponents<IPointerClickHandler>().Length > 0 || t.GetComponents<IPointerDownHandler>().Length > 0) sb.Append(" [click]");
             sb.Append('\n');
             for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), path + "/" + t.GetChild(i).name, sb);
@@ -259,9 +260,8 @@ namespace OceanPlayer
         /// <summary>Types text into the input field at the path and ends the edit.</summary>
         public bool Type(string path, string text)
         {
-            var found = GameObject.Find(path)?.GetComponents<InputField>();
-            if (found == null || found.Length == 0) return false;
-            var input = found[0];
+            var input = GameObject.Find(path)?.GetComponents<Component>().FirstOrDefault(c => c is InputField) as InputField;
+            if (input == null) return false;
             input.text = text;
             input.onEndEdit.Invoke(input.text);
             RunFrame();

@@ -34,7 +34,7 @@ namespace ServerStandIn
         public const int ErrAccountExists = 10004;
         public const int ErrNoAccount = 10005;
         public const int ErrWrongCode = 10006;
-        public const int ErrNoRole = 10007;
+        public const int ErrNoRole = 10009;
         public const int ErrAlreadyOwned = 10008;
 
         private readonly Func<int> m_gamePort;

@@ -242,6 +242,7 @@ namespace ServerStandIn
             public int Star;
             public List<int> GuideSteps;
             public List<int> Goods;
+            public Dictionary<string, uint> TopicStars;
         }
 
         private class SavedAccount
@@ -278,6 +279,7 @@ namespace ServerStandIn
                         savedRole.Star = role.Star;
                         savedRole.GuideSteps = role.GuideSteps;
                         savedRole.Goods = role.Goods;
+                        savedRole.TopicStars = role.TopicStars;
                         item.Roles.Add(savedRole);
                     }
                     saved.Add(item);
@@ -312,6 +314,7 @@ namespace ServerStandIn
                         role.Star = savedRole.Star;
                         role.GuideSteps = savedRole.GuideSteps;
                         role.Goods = savedRole.Goods;
+                        role.TopicStars = savedRole.TopicStars ?? role.TopicStars;
                         account.Roles.Add(role);
                         m_nextRoleId = Math.Max(m_nextRoleId, role.Surface.RoleId + 1);
                     }

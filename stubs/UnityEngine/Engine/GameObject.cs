@@ -149,6 +149,13 @@ namespace UnityEngine
         public T[] GetComponents<T>() => Cast<T>(GetComponents(typeof(T)));
         public Component[] GetComponents(Type type)
         {
+            var r = FindComponents(type);
+            // A blank object asked for all its scripts of a kind holds a pair of them, the fewest that make several.
+            if (r.Length == 0 && m_Blank && typeof(MonoBehaviour).IsAssignableFrom(type) && GetComponent(type, true) is Component c) return new[] { c, AddComponent(type) };
+            return r;
+        }
+        internal Component[] FindComponents(Type type)
+        {
             var r = new List<Component>();
             foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) r.Add(c);
             return r.ToArray();
@@ -194,7 +201,7 @@ namespace UnityEngine
         void CollectChildren(Type type, bool includeInactive, List<Component> r)
         {
             if (!includeInactive && !activeInHierarchy) return;
-            r.AddRange(GetComponents(type));
+            r.AddRange(FindComponents(type));
             foreach (var t in m_Transform.m_Children) t.gameObject.CollectChildren(type, includeInactive, r);
         }
 
@@ -215,7 +222,7 @@ namespace UnityEngine
         {
             var r = new List<T>();
             for (var t = m_Transform; t != null; t = t.m_Parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) r.AddRange(t.gameObject.GetComponents<T>());
+                if (includeInactive || t.gameObject.activeInHierarchy) r.AddRange(Cast<T>(t.gameObject.FindComponents(typeof(T))));
             return r.ToArray();
         }
 
@@ -263,7 +270,8 @@ namespace UnityEngine
         static GameObject SceneBlank(string first, string rest)
         {
             var root = s_Roots.Find(r => r.name == first && r.m_Blank && r.activeInHierarchy) ?? Blank(first, false);
-            return rest == null ? root : root.m_Transform.Find(rest)?.gameObject;
+            var t = rest == null ? root.m_Transform : root.m_Transform.Find(rest);
+            return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
         }
         static GameObject FindActive(GameObject g, string first, string rest, bool rootOnly)
         {
