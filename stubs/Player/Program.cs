@@ -197,6 +197,14 @@ namespace OceanPlayer
                 case "click":
                     Report(Click(rest), rest);
                     break;
+                case "send":
+                    // What the device's host sends the player (UnitySendMessage), e.g. the TV remote's keys.
+                    string[] msg = rest.Split(' ', 3);
+                    GameObject target = GameObject.Find(msg[0]);
+                    if (target != null && msg.Length > 1) target.SendMessage(msg[1], msg.Length > 2 ? msg[2] : null);
+                    Report(target != null && msg.Length > 1, msg[0]);
+                    RunFrame();
+                    break;
                 case "type":
                     int s = rest.IndexOf(' ');
                     string path = s < 0 ? rest : rest.Substring(0, s);
