@@ -28,7 +28,7 @@ namespace ServerStandIn
         }
     }
 
-    public class CommonServer : FrameServer
+    public partial class CommonServer : FrameServer
     {
         public const int KickLoginElsewhere = 1;
         public const int ErrAccountExists = 10004;

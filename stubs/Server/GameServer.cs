@@ -9,7 +9,7 @@ using Scene;
 
 namespace ServerStandIn
 {
-    public class GameServer : FrameServer
+    public partial class GameServer : FrameServer
     {
         public GameServer(World world) : base(world)
         {

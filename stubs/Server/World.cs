@@ -9,7 +9,7 @@ using Google.Protobuf;
 
 namespace ServerStandIn
 {
-    public class StandInAccount
+    public partial class StandInAccount
     {
         public ulong Id;
         public int Type;
@@ -24,7 +24,7 @@ namespace ServerStandIn
         public List<StandInRole> Roles = new List<StandInRole>();
     }
 
-    public class StandInRole
+    public partial class StandInRole
     {
         public Surface Surface;
         public int Scene = 10001;
@@ -42,7 +42,7 @@ namespace ServerStandIn
     /// <summary>
     /// Everything the servers remember. All members lock on the world itself.
     /// </summary>
-    public class World
+    public partial class World
     {
         public const int MaxRoles = 5;
 
