@@ -50,7 +50,22 @@ namespace ServerStandIn
                     connection.Send((ushort)GAME_MSG_ID.ResFinishSaveOffline, null);
                     break;
                 case GAME_MSG_ID.ReqSaveNewGuid:
-                    role.GuideSteps = new System.Collections.Generic.List<int>(NewGuidData.Parser.ParseFrom(body).Step);
+                    SaveGuide(connection, role, NewGuidData.Parser.ParseFrom(body));
+                    break;
+                case GAME_MSG_ID.ReqSaveBottle:
+                    SaveBottleCard(connection, role, SaveBottle.Parser.ParseFrom(body));
+                    break;
+                case GAME_MSG_ID.ReqSaveBottleProgress:
+                    SaveBottleProgress(connection, role, BottleProgress.Parser.ParseFrom(body));
+                    break;
+                case GAME_MSG_ID.ReqGetEveryDayReward:
+                    TaskReward(connection, role, TASK.ReqTaskReward.Parser.ParseFrom(body).TaskId);
+                    break;
+                case GAME_MSG_ID.ReqWatchVideo:
+                    AddTaskProgress(connection, role, ConditionTopic);
+                    break;
+                case GAME_MSG_ID.ReqVisitBiology:
+                    AddTaskProgress(connection, role, ConditionCreature);
                     break;
                 case GAME_MSG_ID.ReqWardrobe:
                     WARDROBE.ResWardrobe wardrobe = new WARDROBE.ResWardrobe();
@@ -168,6 +183,7 @@ namespace ServerStandIn
             init.Mount = new MountInfo();
             connection.Send((ushort)GAME_MSG_ID.NotifyRoleInitInfo, init);
             SendRecharge(connection);
+            SendRoleProgress(connection, role);
         }
 
         /// <summary>
@@ -215,6 +231,7 @@ namespace ServerStandIn
             change.Pos = role.Pos;
             change.Direction = role.Direction;
             connection.Send((ushort)GAME_MSG_ID.NotifyEnterScene, change);
+            EnterOcean(connection, role, req.SceneId);
         }
 
         /// <summary>

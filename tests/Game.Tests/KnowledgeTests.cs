@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Core;
+using proxy;
+using OceanPlayer;
+using ServerStandIn;
+using UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Knowledge bottles and daily tasks through KnowledgeProxy and TaskProxy, logged in as a
+    /// guest against the server stand-in started in-process.
+    /// </summary>
+    public class KnowledgeTests : IDisposable
+    {
+        static readonly string DataConfig = Path.Combine(Player.FindRepoRoot(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "knowledge-" + Guid.NewGuid().ToString("N"));
+        readonly StandInServer m_server;
+        readonly List<PanelType> m_shown = new List<PanelType>();
+        readonly Action<PanelType, UIData> m_onShow;
+
+        public KnowledgeTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            Application.persistentDataPath = m_dir;
+            Knowledge_CNMgr.instance.LoadDataFile(DataConfig, null);
+            ParentCenterMgr.instance.LoadDataFile(DataConfig, null);
+            m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
+            m_server.Start();
+            AppConst.RouteServerIP = "127.0.0.1";
+            AppConst.RouteServerPort = m_server.Route.Port;
+            AppConst.ConsoleGameMode = false;
+            if (TSingletonM<Main>.m_instance == null)
+            {
+                GameObject go = new GameObject("Main");
+                go.SetActive(false);
+                TSingletonM<Main>.m_instance = go.AddComponent<Main>();
+            }
+            TSingletonM<Main>.m_instance.CurGameState = GameState.Login;
+            m_onShow = (type, data) => m_shown.Add(type);
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
+        }
+
+        public void Dispose()
+        {
+            TSingleton<ProxyManager>.GetInstance().OnDestory();
+            EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
+            Knowledge_CNMgr.instance.Release();
+            ParentCenterMgr.instance.Release();
+            PlayerLoop.Reset();
+            m_server.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        static T Proxy<T>() where T : ProxyBase
+        {
+            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
+        }
+
+        static bool Pump(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (DateTime.UtcNow < end)
+            {
+                TimerHeap.Tick();
+                TSingleton<ProxyManager>.GetInstance().OnUpdate(0.02f);
+                if (done())
+                {
+                    return true;
+                }
+                Thread.Sleep(10);
+            }
+            return false;
+        }
+
+        /// <summary>Starts the game's proxies from the saved file and logs the guest into the game server.</summary>
+        StandInRole LogIn()
+        {
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
+            Assert.True(Pump(() => Proxy<GameProxy>().IsFinishSave), "the game server login did not finish");
+            return m_server.World.FindAccount((int)Account.ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Roles[0];
+        }
+
+        [Fact]
+        public void ReadBottleGivesItsStarsOnceAndIsCompleteAtTheNextLogin()
+        {
+            StandInRole role = LogIn();
+            RoleData data = Proxy<RoleDataProxy>().CurRoleData();
+            KnowledgeProxy knowledge = Proxy<KnowledgeProxy>();
+            var rewards = new List<int>();
+            Action<int, int, int> onReward = (type, id, star) => rewards.Add(type);
+            EventDispatcher.AddEventListener(KnowledgeProxy.MsgRewardStarTweenOver, onReward);
+            try
+            {
+                knowledge.OnSaveBottleRequest(1);
+                Assert.True(Pump(() => m_shown.Contains(PanelType.RewardPanel) && data.star == GameServer.BottleStars));
+                Assert.Equal(GameServer.BottleStars, knowledge.GetRewardStarTweenData.endNum);
+
+                // The same card again: no stars, the card closes straight away.
+                knowledge.OnSaveBottleRequest(1);
+                Assert.True(Pump(() => rewards.Count == 1));
+                Assert.Equal(GameServer.AwardNone, rewards[0]);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener(KnowledgeProxy.MsgRewardStarTweenOver, onReward);
+            }
+            Assert.Equal(new List<int> { 1 }, role.Bottles);
+            Assert.Equal(GameServer.BottleStars, role.Star);
+            Assert.Equal(2, role.BottleProgress[1]);
+
+            LogIn();
+            Assert.Equal(new List<int> { 1 }, Proxy<RoleDataProxy>().CurRoleData().knowledgeList);
+            Assert.True(Proxy<KnowledgeProxy>().IsKnowledgeComplete(1));
+            Assert.Equal(1, Proxy<KnowledgeProxy>().MaxDailyTime);
+        }
+
+        /// <summary>
+        /// The book finds a paper's region from the first papers of the four regions, so each
+        /// region needs topics and words.
+        /// </summary>
+        [Fact]
+        public void KnowledgeBookOpensOnEachRegionsPageWithItsWords()
+        {
+            IDataMgrBase[] tables = { TopicMgr.instance, WordMgr.instance, MapMgr.instance, TopiceName_zh_CNMgr.instance, AudioFilesMgr.instance, Msg_zh_CNMgr.instance };
+            foreach (IDataMgrBase table in tables)
+            {
+                table.LoadDataFile(DataConfig, null);
+            }
+            try
+            {
+                LogIn();
+
+                var panel = new KnowledgeSystemPanel();
+                File.WriteAllText(Path.Combine(m_dir, panel.AssetBundleName), string.Empty);
+                AssetBundle bundle = AssetBundle.LoadFromFile(Path.Combine(m_dir, panel.AssetBundleName));
+                GameObject go = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>(panel.AssetName));
+                bundle.Unload(false);
+                panel.Init(go);
+                panel.Show(new UIData(), null);
+
+                for (int region = 0; region < 4; region++)
+                {
+                    ExecuteEvents.Execute(go.transform.Find("Rect/content/mapbtns/" + region).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                    Assert.Equal(LocalizationConfig.GetInstance().GetStringByName(MapMgr.instance.GetDataById(10001 + region).MsgID), go.transform.Find("Rect/content/title").GetComponent<Text>().text);
+                }
+                ExecuteEvents.Execute(go.transform.Find("Rect/btns/1").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                ExecuteEvents.Execute(go.transform.Find("Rect/word/wordbtns/1").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                Transform word = go.transform.Find("Rect/word/words/content/0/Page3/page1(Clone)/words/0");
+                Assert.Equal(WordMgr.instance.GetDataById(20101).WordText, word.GetChild(1).GetComponent<Text>().text);
+                Assert.Equal(LocalizationConfig.GetInstance().GetStringByName(MapMgr.instance.GetDataById(10002).MsgID), go.transform.Find("Rect/word/title").GetComponent<Text>().text);
+            }
+            finally
+            {
+                TopicMgr.instance.Release();
+                WordMgr.instance.Release();
+                MapMgr.instance.Release();
+                TopiceName_zh_CNMgr.instance.Release();
+                AudioFilesMgr.instance.Release();
+                Msg_zh_CNMgr.instance.Release();
+            }
+        }
+
+        [Fact]
+        public void FinishedTaskRewardRaisesTheStarsOnce()
+        {
+            StandInRole role = LogIn();
+            RoleData data = Proxy<RoleDataProxy>().CurRoleData();
+            TaskProxy tasks = Proxy<TaskProxy>();
+            int rewarded = 0;
+            Action<int> onReward = id => rewarded = id;
+            EventDispatcher.AddEventListener(TaskEventType.TaskReward, onReward);
+            try
+            {
+                Proxy<GameProxy>().OnRequestLoginGameScene(10001);
+                Assert.True(Pump(() => tasks.GetTaskGroupNum() == 3));
+                Assert.Equal(TaskState.Underway, tasks.TaskStateDic1[2]);
+
+                // Not done yet: no reward.
+                tasks.ReqGetEveryDayReward(2);
+                Proxy<KnowledgeProxy>().OnSaveBottleRequest(1);
+                Assert.True(Pump(() => tasks.TaskStateDic1[2] == TaskState.Complete));
+                Assert.Equal(0, rewarded);
+                Assert.Equal(GameServer.BottleStars, data.star);
+
+                tasks.ReqGetEveryDayReward(2);
+                Assert.True(Pump(() => rewarded == 2));
+                Assert.Equal(TaskState.ReceivedAward, tasks.TaskStateDic1[2]);
+                Assert.Equal(GameServer.BottleStars + 10, data.star);
+
+                rewarded = 0;
+                tasks.ReqGetEveryDayReward(2);
+                Pump(() => false, 1);
+                Assert.Equal(0, rewarded);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener(TaskEventType.TaskReward, onReward);
+            }
+            Assert.Equal(GameServer.BottleStars + 10, role.Star);
+            Assert.Equal(GameServer.TaskRewarded, role.Tasks.Find(t => t.TaskId == 2).State);
+        }
+    }
+}
