@@ -181,6 +181,7 @@ namespace UI
             // Leaving the notice starts a guest login request with the stored account type, so the
             // role list can be refreshed.
             proxy.IsGuest(true);
+            proxy.CurLoginRoleType = LoginProxy.LoginRoleType.ChangeRole;
             proxy.LoginRequest(ProxyManager.GetInstance().GetProxyByType<RoleDataProxy>().AccountType);
         }
 
@@ -297,6 +298,7 @@ namespace UI
                 chooseView.gameObject.SetActive(true);
                 LoginProxy proxy = ProxyManager.GetInstance().GetProxyByType<LoginProxy>(); ;
                 proxy.IsGuest(true);
+                proxy.CurLoginRoleType = LoginProxy.LoginRoleType.ChangeRole;
                 proxy.LoginRequest(ProxyManager.GetInstance().GetProxyByType<RoleDataProxy>().AccountType);
             }
             // The first slot is highlighted and selected on every show, so confirming right away

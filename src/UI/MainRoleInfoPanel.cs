@@ -337,8 +337,8 @@ namespace UI
 
         public override void Show(UIData data, Action showCallback)
         {
-            // Requests a fresh study report. The fields below are filled from the data already
-            // cached, not from that reply.
+            // Requests a fresh study report; its figures are filled in when it arrives
+            // (OnStudyDataRefresh).
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<CommonProxy>().OnReqGetStudyReport();
             base.Show(data, showCallback);
             m_roleData = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().CurRoleData();
@@ -687,6 +687,13 @@ namespace UI
 
         void OnStudyDataRefresh()
         {
+            m_studyTime.text = m_roleData.learn_day.ToString();
+            m_studyTopic.text = m_roleData.topic_practice.ToString();
+            m_practice.text = m_roleData.words.ToString();
+            m_getStar.text = m_roleData.star.ToString();
+            m_days.text = m_roleData.learn_day.ToString();
+            m_raceCount.text = m_roleData.race_num.ToString();
+            m_practiceCount.text = m_roleData.words.ToString();
         }
 
         void OnRoleDataRefresh()

@@ -708,6 +708,12 @@ namespace proxy
                 EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.CreateRolePanel, new UIData());
                 return;
             }
+            if (CurLoginRoleType == LoginRoleType.ChangeRole)
+            {
+                // The kick screen lists the roles; the one chosen there logs in.
+                CurLoginRoleType = LoginRoleType.Normal;
+                return;
+            }
             if (roleDataProxy.IsExistRole())
             {
                 if (ChangeRoleID != 0)
@@ -796,6 +802,7 @@ namespace proxy
                 UIData data = new UIData();
                 data.needHidePanelList.Add(PanelType.LoginPanel);
                 data.needHidePanelList.Add(PanelType.CreateRolePanel);
+                data.needHidePanelList.Add(PanelType.KickUserPanel);
                 EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.MainPagePanel, data);
             }
             EventDispatcher.TriggerEvent("RoleDataEventType.RoleDataRefreshMsg");
@@ -827,15 +834,18 @@ namespace proxy
         }
 
         /// <summary>
-        /// Drops both connections and the login, then goes back to the login scene through the
-        /// version check.
+        /// Drops both connections and the login, then goes back to the login scene and its main
+        /// page, which checks the version and logs in again.
         /// </summary>
         public void ReloginApp()
         {
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<NetworkProxy>().Disconnect();
             ResetLoginedServer();
             m_afterConnect = null;
-            TSingletonM<CustomScenesManager>.GetInstance().GoBackLoginSceneAndReCheckVersion(null);
+            TSingletonM<CustomScenesManager>.GetInstance().GoBackLoginSceneAndReCheckVersion(() =>
+            {
+                TSingletonM<CustomScenesManager>.GetInstance().ReLoadMainSceneFromLogin(null, true);
+            });
         }
 
         public static string GetMacAddress()

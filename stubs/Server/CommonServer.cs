@@ -1,4 +1,4 @@
-// Stand-in for the game's route server (route request -> common server address) and common (account) server: heart config, account/guest login, register, role list, random name, create and login role, scene address, WeChat prepay orders (paid only through the billing stand-in).
+// Stand-in for the game's route server (route request -> common server address) and common (account) server: heart config, account/guest login, register, role list, random name, create and login role, scene address, account online time, delete and take back, reconnect, WeChat prepay orders (paid only through the billing stand-in).
 using System;
 using Account;
 using CLIENT;
@@ -49,6 +49,44 @@ namespace ServerStandIn
         private class Session
         {
             public StandInAccount Account;
+            public DateTime Since;
+        }
+
+        /// <summary>
+        /// The logged-in account is online: today counts as one of its days, and the time since
+        /// the last count is added to its seconds.
+        /// </summary>
+        private static void CountOnline(Session session)
+        {
+            if (session.Account == null)
+            {
+                return;
+            }
+            DateTime now = DateTime.UtcNow;
+            ulong seconds = (ulong)(now - session.Since).TotalSeconds;
+            session.Account.OnlineSeconds += seconds;
+            session.Since = session.Since.AddSeconds(seconds);
+            if (!session.Account.OnlineDays.Contains(World.Today()))
+            {
+                session.Account.OnlineDays.Add(World.Today());
+            }
+        }
+
+        private static void StartOnline(Session session, StandInAccount account)
+        {
+            session.Account = account;
+            session.Since = DateTime.UtcNow;
+            CountOnline(session);
+        }
+
+        protected override void Closed(FrameConnection connection)
+        {
+            Session session = connection.Tag as Session;
+            if (session != null)
+            {
+                CountOnline(session);
+                session.Account = null;
+            }
         }
 
         protected override void Handle(FrameConnection connection, ushort command, byte[] body)
@@ -59,6 +97,7 @@ namespace ServerStandIn
                 session = new Session();
                 connection.Tag = session;
             }
+            CountOnline(session);
             switch ((COMMON_MSG_ID)command)
             {
                 case COMMON_MSG_ID.ReqClientHeartConfig:
@@ -108,6 +147,9 @@ namespace ServerStandIn
                     break;
                 case COMMON_MSG_ID.ReqDeleteAccount:
                     DeleteAccount(connection, session, ReqAccountCode.Parser.ParseFrom(body));
+                    break;
+                case COMMON_MSG_ID.ReqTakeBackAccount:
+                    TakeBackAccount(connection, session, ReqAccountCode.Parser.ParseFrom(body));
                     break;
                 case COMMON_MSG_ID.ReqRoleList:
                 case COMMON_MSG_ID.ReqRetureToRoleList:
@@ -191,10 +233,11 @@ namespace ServerStandIn
                     KickReason kick = new KickReason();
                     kick.Reason = KickLoginElsewhere;
                     other.Send((ushort)COMMON_MSG_ID.NotifyKickUser, kick);
+                    CountOnline(otherSession);
                     otherSession.Account = null;
                 }
             }
-            session.Account = account;
+            StartOnline(session, account);
             res.AccountId = account.Id;
             res.Type = account.Type;
             res.Account = account.Name;
@@ -295,10 +338,37 @@ namespace ServerStandIn
             }
             else
             {
+                account.DeletedRoles.AddRange(account.Roles);
                 account.Roles.Clear();
                 account.Code = null;
             }
             connection.Send((ushort)COMMON_MSG_ID.ResDeleteAccount, res);
+        }
+
+        /// <summary>
+        /// With the code sent to it, a deleted account (the named one, else the logged-in one)
+        /// gets its roles back.
+        /// </summary>
+        private void TakeBackAccount(FrameConnection connection, Session session, ReqAccountCode req)
+        {
+            ResAccountCode res = new ResAccountCode();
+            res.Account = req.Account;
+            StandInAccount account = m_world.FindAccount((int)ACCOUNT_TYPE.Phone, req.Account) ?? m_world.FindAccount((int)ACCOUNT_TYPE.Email, req.Account) ?? session.Account;
+            if (account == null)
+            {
+                res.Result = ErrNoAccount;
+            }
+            else if (account.Code == null || account.Code != req.Code)
+            {
+                res.Result = ErrWrongCode;
+            }
+            else
+            {
+                account.Roles.AddRange(account.DeletedRoles);
+                account.DeletedRoles.Clear();
+                account.Code = null;
+            }
+            connection.Send((ushort)COMMON_MSG_ID.ResTakeBackAccount, res);
         }
 
         /// <summary>
@@ -327,6 +397,14 @@ namespace ServerStandIn
             res.Race.Star = role.Star;
             connection.Send((ushort)COMMON_MSG_ID.ResLoginRole, res);
             connection.Send((ushort)COMMON_MSG_ID.NotifySceneServerAddr, SceneAddressFor(connection, role));
+            if (!role.LoginDays.Contains(World.Today()))
+            {
+                role.LoginDays.Add(World.Today());
+            }
+            AccountDay online = new AccountDay();
+            online.AccountDay_ = (ulong)session.Account.OnlineDays.Count;
+            online.AccountTime = session.Account.OnlineSeconds;
+            connection.Send((ushort)COMMON_MSG_ID.NotifyAccountOnlineInfo, online);
         }
 
         private SceneAddress SceneAddressFor(FrameConnection connection, StandInRole role)
@@ -349,6 +427,7 @@ namespace ServerStandIn
             }
             else
             {
+                StartOnline(session, m_world.AccountOf(role));
                 res.Game = SceneAddressFor(connection, role);
             }
             connection.Send((ushort)COMMON_MSG_ID.ResReconnectCommon, res);

@@ -171,13 +171,18 @@ namespace ServerStandIn
             byte[] body;
             while (connection.Read(out command, out body))
             {
-                try
+                // One request at a time changes the world; what it changed is saved at once.
+                lock (m_world)
                 {
-                    Handle(connection, command, body);
-                }
-                catch (InvalidProtocolBufferException e)
-                {
-                    Console.Error.WriteLine(GetType().Name + ": bad body for " + command + ": " + e.Message);
+                    try
+                    {
+                        Handle(connection, command, body);
+                    }
+                    catch (InvalidProtocolBufferException e)
+                    {
+                        Console.Error.WriteLine(GetType().Name + ": bad body for " + command + ": " + e.Message);
+                    }
+                    m_world.Save();
                 }
             }
             lock (m_connections)
@@ -185,7 +190,11 @@ namespace ServerStandIn
                 m_connections.Remove(connection);
             }
             connection.Close();
-            Closed(connection);
+            lock (m_world)
+            {
+                Closed(connection);
+                m_world.Save();
+            }
         }
 
         protected abstract void Handle(FrameConnection connection, ushort command, byte[] body);

@@ -1,4 +1,4 @@
-// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), topics' stars, entering scenes and moving.
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), sex, age, name, study report, topics' stars, entering scenes and moving.
 using System;
 using Account;
 using Activity;
@@ -118,7 +118,7 @@ namespace ServerStandIn
                     connection.Send((ushort)GAME_MSG_ID.ResMoveAtPath, new CommonResult());
                     break;
                 case GAME_MSG_ID.ReqChangeSex:
-                    role.Surface.Job = role.Surface.Job == 1 ? 2 : 1;
+                    role.Surface.Job = Surface.Parser.ParseFrom(body).Job;
                     connection.Send((ushort)GAME_MSG_ID.ResChangeSex, new CommonResult());
                     break;
                 case GAME_MSG_ID.ReqChangeAge:
@@ -129,9 +129,7 @@ namespace ServerStandIn
                     ChangeName(connection, role, ROLE.ChangeName.Parser.ParseFrom(body).Name);
                     break;
                 case GAME_MSG_ID.ReqGetStudyReportV2:
-                    StudyReportV2 report = new StudyReportV2();
-                    report.LearnDay = 1;
-                    connection.Send((ushort)GAME_MSG_ID.ResGetStudyReportV2, report);
+                    connection.Send((ushort)GAME_MSG_ID.ResGetStudyReportV2, StudyReport(role));
                     break;
                 case GAME_MSG_ID.ReqEnterTopic:
                     EnterTopic(connection, role, (uint)ResTopicMainData.Parser.ParseFrom(body).TopicId);
@@ -176,6 +174,22 @@ namespace ServerStandIn
         private void SendRecharge(FrameConnection connection)
         {
             connection.Send((ushort)GAME_MSG_ID.NotifyRechargeId, new RechargeInfo());
+        }
+
+        /// <summary>
+        /// The role's study report: the days it logged in and the topics it has settled games in.
+        /// </summary>
+        private static StudyReportV2 StudyReport(StandInRole role)
+        {
+            StudyReportV2 report = new StudyReportV2();
+            report.LearnDay = (ulong)role.LoginDays.Count;
+            System.Collections.Generic.HashSet<string> topics = new System.Collections.Generic.HashSet<string>();
+            foreach (string key in role.TopicStars.Keys)
+            {
+                topics.Add(key.Split('/')[0]);
+            }
+            report.TopicPractice = (ulong)topics.Count;
+            return report;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: starts them all (accounts kept in a state file) and runs until Ctrl+C or SIGTERM.
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using ServerStandIn;
 
@@ -18,6 +19,7 @@ class Program
         Console.WriteLine("http 127.0.0.1:" + server.Http.Port + " route " + server.Route.Port + " common " + server.Common.Port + " game " + server.Game.Port);
         ManualResetEvent quit = new ManualResetEvent(false);
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; quit.Set(); };
+        using PosixSignalRegistration term = PosixSignalRegistration.Create(PosixSignal.SIGTERM, context => { context.Cancel = true; quit.Set(); });
         quit.WaitOne();
         server.Stop();
     }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using COMMON;
@@ -20,8 +21,16 @@ namespace ServerStandIn
         public bool BindingWeChat;
         public bool BindingFacebook;
         public string Code;
-        [JsonIgnore]
         public List<StandInRole> Roles = new List<StandInRole>();
+        /// <summary>
+        /// Roles of a deleted account, until the account is taken back.
+        /// </summary>
+        public List<StandInRole> DeletedRoles = new List<StandInRole>();
+        /// <summary>
+        /// The days (yyyy-MM-dd) the account was online and its seconds online in all.
+        /// </summary>
+        public List<string> OnlineDays = new List<string>();
+        public ulong OnlineSeconds;
     }
 
     public partial class StandInRole
@@ -37,10 +46,16 @@ namespace ServerStandIn
         public List<int> GuideSteps = new List<int>();
         public List<int> Goods = new List<int>();
         public Dictionary<string, uint> TopicStars = new Dictionary<string, uint>();
+        /// <summary>
+        /// The days (yyyy-MM-dd) the role logged in.
+        /// </summary>
+        public List<string> LoginDays = new List<string>();
     }
 
     /// <summary>
-    /// Everything the servers remember. All members lock on the world itself.
+    /// Everything the servers remember. All members lock on the world itself. Every public field
+    /// of the accounts and their roles is saved (protobuf messages as base64); what is not state
+    /// is marked [JsonIgnore].
     /// </summary>
     public partial class World
     {
@@ -220,6 +235,29 @@ namespace ServerStandIn
             }
         }
 
+        /// <summary>
+        /// The account a role belongs to; null when none holds it.
+        /// </summary>
+        public StandInAccount AccountOf(StandInRole role)
+        {
+            lock (this)
+            {
+                foreach (StandInAccount account in m_accounts.Values)
+                {
+                    if (account.Roles.Contains(role))
+                    {
+                        return account;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public static string Today()
+        {
+            return DateTime.Now.ToString("yyyy-MM-dd");
+        }
+
         public StandInRole FindSession(string session)
         {
             lock (this)
@@ -230,29 +268,43 @@ namespace ServerStandIn
             }
         }
 
-        private class SavedRole
+        /// <summary>
+        /// Writes protobuf messages as the base64 of their bytes.
+        /// </summary>
+        private class MessageConverter<T> : JsonConverter<T> where T : IMessage<T>, new()
         {
-            public string Surface;
-            public int Scene;
-            public string Pos;
-            public string Direction;
-            public uint Level;
-            public ulong Exp;
-            public ulong Coin;
-            public int Star;
-            public List<int> GuideSteps;
-            public List<int> Goods;
-            public Dictionary<string, uint> TopicStars;
+            public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+            {
+                T message = new T();
+                message.MergeFrom(Convert.FromBase64String(reader.GetString()));
+                return message;
+            }
+
+            public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
+            {
+                writer.WriteStringValue(Convert.ToBase64String(value.ToByteArray()));
+            }
         }
 
-        private class SavedAccount
+        private class MessageConverterFactory : JsonConverterFactory
         {
-            public StandInAccount Account;
-            public List<SavedRole> Roles = new List<SavedRole>();
+            public override bool CanConvert(Type typeToConvert)
+            {
+                return typeof(IMessage).IsAssignableFrom(typeToConvert);
+            }
+
+            public override JsonConverter CreateConverter(Type typeToConvert, JsonSerializerOptions options)
+            {
+                return (JsonConverter)Activator.CreateInstance(typeof(MessageConverter<>).MakeGenericType(typeToConvert));
+            }
         }
 
-        private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true };
+        private static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true, Converters = { new MessageConverterFactory() } };
+        private string m_saved;
 
+        /// <summary>
+        /// Writes the state file when the state differs from what was last written.
+        /// </summary>
         public void Save()
         {
             lock (this)
@@ -261,31 +313,14 @@ namespace ServerStandIn
                 {
                     return;
                 }
-                List<SavedAccount> saved = new List<SavedAccount>();
-                foreach (StandInAccount account in m_accounts.Values)
+                string text = JsonSerializer.Serialize(new List<StandInAccount>(m_accounts.Values), s_json);
+                if (text == m_saved)
                 {
-                    SavedAccount item = new SavedAccount();
-                    item.Account = account;
-                    foreach (StandInRole role in account.Roles)
-                    {
-                        SavedRole savedRole = new SavedRole();
-                        savedRole.Surface = role.Surface.ToByteString().ToBase64();
-                        savedRole.Scene = role.Scene;
-                        savedRole.Pos = role.Pos.ToByteString().ToBase64();
-                        savedRole.Direction = role.Direction.ToByteString().ToBase64();
-                        savedRole.Level = role.Level;
-                        savedRole.Exp = role.Exp;
-                        savedRole.Coin = role.Coin;
-                        savedRole.Star = role.Star;
-                        savedRole.GuideSteps = role.GuideSteps;
-                        savedRole.Goods = role.Goods;
-                        savedRole.TopicStars = role.TopicStars;
-                        item.Roles.Add(savedRole);
-                    }
-                    saved.Add(item);
+                    return;
                 }
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(StatePath)));
-                File.WriteAllText(StatePath, JsonSerializer.Serialize(saved, s_json));
+                File.WriteAllText(StatePath, text);
+                m_saved = text;
             }
         }
 
@@ -297,25 +332,11 @@ namespace ServerStandIn
                 {
                     return;
                 }
-                foreach (SavedAccount item in JsonSerializer.Deserialize<List<SavedAccount>>(File.ReadAllText(StatePath), s_json))
+                m_saved = File.ReadAllText(StatePath);
+                foreach (StandInAccount account in JsonSerializer.Deserialize<List<StandInAccount>>(m_saved, s_json))
                 {
-                    StandInAccount account = item.Account;
-                    account.Roles = new List<StandInRole>();
-                    foreach (SavedRole savedRole in item.Roles)
+                    foreach (StandInRole role in account.Roles.Concat(account.DeletedRoles))
                     {
-                        StandInRole role = new StandInRole();
-                        role.Surface = Surface.Parser.ParseFrom(ByteString.FromBase64(savedRole.Surface));
-                        role.Scene = savedRole.Scene;
-                        role.Pos = Vector3.Parser.ParseFrom(ByteString.FromBase64(savedRole.Pos));
-                        role.Direction = Vector3.Parser.ParseFrom(ByteString.FromBase64(savedRole.Direction));
-                        role.Level = savedRole.Level;
-                        role.Exp = savedRole.Exp;
-                        role.Coin = savedRole.Coin;
-                        role.Star = savedRole.Star;
-                        role.GuideSteps = savedRole.GuideSteps;
-                        role.Goods = savedRole.Goods;
-                        role.TopicStars = savedRole.TopicStars ?? role.TopicStars;
-                        account.Roles.Add(role);
                         m_nextRoleId = Math.Max(m_nextRoleId, role.Surface.RoleId + 1);
                     }
                     m_accounts[Key(account.Type, account.Name)] = account;

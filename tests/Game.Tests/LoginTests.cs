@@ -2,13 +2,19 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Sockets;
 using System.Threading;
 using Account;
+using CLIENT;
 using Core;
+using Core.Network;
+using Google.Protobuf;
 using proxy;
 using ServerStandIn;
 using UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -34,6 +40,9 @@ namespace Game.Tests
             Application.persistentDataPath = m_dir;
             File.WriteAllText(Path.Combine(m_dir, "ParentCenter.txt"), "Id\tType\tTimes\tCount\n5\t1\t1200\t0\n6\t2\t600\t0\n");
             ParentCenterMgr.instance.LoadDataFile(m_dir + "/", (name, ok) => { });
+            // The trial figures that follow a role login read the global config; a timer of the
+            // last test may still read it, so it stays loaded.
+            GlobalconfigMgr.instance.LoadDataFile(DataConfig, null);
 
             m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
             m_server.Start();
@@ -299,6 +308,175 @@ namespace Game.Tests
             Assert.False(LoginProxy.IsServerDown);
             Assert.DoesNotContain(PanelType.NoticeServerDownPanel, m_shown);
             Assert.Equal("http://127.0.0.1:" + m_server.Http.Port + "/notice", AppConst.NoticeUrl);
+        }
+
+        static readonly string DataConfig = Path.Combine(FindRepo(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
+
+        static string FindRepo()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+
+        void GuestLogsIn()
+        {
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
+            Assert.True(Pump(RoleLogined));
+        }
+
+        /// <summary>
+        /// Opens a panel the way UIManager does: its prefab from a blank bundle, Init, then Show.
+        /// </summary>
+        GameObject Open(UIBase panel, UIData data)
+        {
+            string bundlePath = Path.Combine(m_dir, panel.AssetBundleName);
+            File.WriteAllText(bundlePath, string.Empty);
+            AssetBundle bundle = AssetBundle.LoadFromFile(bundlePath);
+            GameObject go = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>(panel.AssetName));
+            bundle.Unload(false);
+            panel.Init(go);
+            panel.Show(data, null);
+            return go;
+        }
+
+        static void Click(GameObject root, string path)
+        {
+            ExecuteEvents.Execute(root.transform.Find(path).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+        }
+
+        [Fact]
+        public void KickedDeviceReadsTheNoticeChoosesItsRoleAndTheKickScreenCloses()
+        {
+            ErrorCode_zh_CNMgr.instance.LoadDataFile(DataConfig, null);
+            ErrorCode_enMgr.instance.LoadDataFile(DataConfig, null);
+            AudioFilesMgr.instance.LoadDataFile(DataConfig, null);
+            Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
+            int roleLogins = 0, roleLists = 0;
+            Action<MessagePackage> onRoleLogin = mp => roleLogins++;
+            Action onRoleList = () => roleLists++;
+            try
+            {
+                GuestLogsIn();
+                RoleDataProxy roleData = Proxy<RoleDataProxy>();
+                ulong roleId = roleData.GetCurRoleDataID();
+
+                // A second device logs in to the same account.
+                using (TcpClient other = new TcpClient("127.0.0.1", m_server.Common.Port))
+                {
+                    ReqLoginAccount req = new ReqLoginAccount();
+                    req.Type = (int)ACCOUNT_TYPE.Temp;
+                    req.Account = roleData.TempAccount;
+                    req.Token = roleData.TempToken;
+                    byte[] frame = new MessagePackage { command = (ushort)COMMON_MSG_ID.ReqLoginAccount, body = req.ToByteArray() }.OnEncode();
+                    other.GetStream().Write(frame, 0, frame.Length);
+                    Assert.True(Pump(() => m_shown.Contains(PanelType.KickUserPanel)));
+                }
+                EventDispatcher.AddEventListener<MessagePackage>(((ushort)COMMON_MSG_ID.ResLoginRole).ToString(), onRoleLogin);
+                EventDispatcher.AddEventListener("LoginEventType.LoginSuccessMsg", onRoleList);
+
+                GameObject go = Open(new KickUserPanel(), m_shownData[m_shown.LastIndexOf(PanelType.KickUserPanel)]);
+                string notice = go.transform.Find("noticeView/content").GetComponent<Text>().text;
+                Assert.NotEqual("1", notice);
+                Assert.Equal(ErrorMsgParse.GetContent(CommonServer.KickLoginElsewhere), notice);
+
+                // Leaving the notice logs the account in again and waits for the choice.
+                m_shown.Clear();
+                Click(go, "noticeView/confirm");
+                Assert.True(Pump(() => roleLists > 0));
+                Assert.False(Pump(() => roleLogins > 0, 1));
+                Assert.False(go.transform.Find("noticeView").gameObject.activeSelf);
+
+                Click(go, "chooseRole/roles/0");
+                Click(go, "chooseRole/confirm");
+                Assert.True(Pump(() => roleLogins > 0));
+                Assert.Equal(roleId, roleData.GetCurRoleDataID());
+                int mainPage = m_shown.IndexOf(PanelType.MainPagePanel);
+                Assert.True(mainPage >= 0);
+                Assert.Contains(PanelType.KickUserPanel, m_shownData[mainPage].needHidePanelList);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener<MessagePackage>(((ushort)COMMON_MSG_ID.ResLoginRole).ToString(), onRoleLogin);
+                EventDispatcher.RemoveEventListener("LoginEventType.LoginSuccessMsg", onRoleList);
+                ErrorCode_zh_CNMgr.instance.Release();
+                ErrorCode_enMgr.instance.Release();
+                AudioFilesMgr.instance.Release();
+                PlayerLoop.Reset();
+            }
+        }
+
+        [Fact]
+        public void AfterAReconnectTheAccountServiceStillKnowsTheAccount()
+        {
+            GuestLogsIn();
+            NetworkProxy network = Proxy<NetworkProxy>();
+            Assert.True(Pump(() => !string.IsNullOrEmpty(network.GameSession)));
+
+            // The connection drops; the game connects again and reconnects with its session.
+            bool reconnected = false;
+            Action<MessagePackage> onReconnect = mp => reconnected = ROLE.ResReconnect.Parser.ParseFrom(mp.body).Ret == 0;
+            bool codeSent = false;
+            Action onCode = () => codeSent = true;
+            EventDispatcher.AddEventListener<MessagePackage>(((ushort)COMMON_MSG_ID.ResReconnectCommon).ToString(), onReconnect);
+            EventDispatcher.AddEventListener("LoginEventType.LoginEventTypeSendCode", onCode);
+            try
+            {
+                network.Disconnect();
+                network.OnReconnectCommonServerRequest();
+                Assert.True(Pump(() => reconnected));
+
+                Proxy<LoginProxy>().GetCodeRequest_LogOff("13800000009");
+                Assert.True(Pump(() => codeSent));
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener<MessagePackage>(((ushort)COMMON_MSG_ID.ResReconnectCommon).ToString(), onReconnect);
+                EventDispatcher.RemoveEventListener("LoginEventType.LoginEventTypeSendCode", onCode);
+            }
+            Assert.DoesNotContain(PanelType.DialogPanel, m_shown);
+            Assert.NotNull(m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Code);
+        }
+
+        [Fact]
+        public void ARenameAndTheOnlineDaysSurviveAServerRestart()
+        {
+            m_server.World.StatePath = Path.Combine(m_dir, "world.json");
+            bool inScene = false;
+            Action<MessagePackage> onScene = mp => inScene = true;
+            EventDispatcher.AddEventListener<MessagePackage>(((ushort)GAME_MSG_ID.ResLoginSceneServer).ToString(), onScene);
+            try
+            {
+                GuestLogsIn();
+                Assert.True(Pump(() => inScene));
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener<MessagePackage>(((ushort)GAME_MSG_ID.ResLoginSceneServer).ToString(), onScene);
+            }
+            Assert.Equal(1ul, Proxy<PurchaseProxy>().accountDay);
+            Proxy<CommonProxy>().ChangeNameRequest("Nemo");
+            Assert.True(Pump(() => Proxy<RoleDataProxy>().CurRoleData().name == "Nemo"));
+
+            // A second server reads what the first one has written so far.
+            StandInServer restarted = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir, StatePath = m_server.World.StatePath });
+            restarted.Start();
+            try
+            {
+                AppConst.RouteServerPort = restarted.Route.Port;
+                TSingleton<ProxyManager>.GetInstance().InitProxy();
+                GuestLogsIn();
+                Assert.Equal("Nemo", Proxy<RoleDataProxy>().CurRoleData().name);
+                Assert.True(Pump(() => Proxy<PurchaseProxy>().accountDay == 1));
+            }
+            finally
+            {
+                restarted.Stop();
+            }
         }
     }
 }
