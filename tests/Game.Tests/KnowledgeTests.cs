@@ -54,7 +54,6 @@ namespace Game.Tests
             EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
             Knowledge_CNMgr.instance.Release();
             ParentCenterMgr.instance.Release();
-            PlayerLoop.Reset();
             m_server.Stop();
             Directory.Delete(m_dir, true);
         }
@@ -136,6 +135,7 @@ namespace Game.Tests
             {
                 table.LoadDataFile(DataConfig, null);
             }
+            GameObject go = null;
             try
             {
                 LogIn();
@@ -143,7 +143,7 @@ namespace Game.Tests
                 var panel = new KnowledgeSystemPanel();
                 File.WriteAllText(Path.Combine(m_dir, panel.AssetBundleName), string.Empty);
                 AssetBundle bundle = AssetBundle.LoadFromFile(Path.Combine(m_dir, panel.AssetBundleName));
-                GameObject go = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>(panel.AssetName));
+                go = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>(panel.AssetName));
                 bundle.Unload(false);
                 panel.Init(go);
                 panel.Show(new UIData(), null);
@@ -161,6 +161,7 @@ namespace Game.Tests
             }
             finally
             {
+                UnityEngine.Object.DestroyImmediate(go);
                 TopicMgr.instance.Release();
                 WordMgr.instance.Release();
                 MapMgr.instance.Release();
