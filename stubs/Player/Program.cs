@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -197,12 +198,21 @@ namespace OceanPlayer
                 case "click":
                     Report(Click(rest), rest);
                     break;
+                case "tap":
+                    Report(Tap(rest), rest);
+                    break;
+                case "drag":
+                    string[] ends = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                    if (ends.Length < 2) throw new FormatException("drag needs two paths");
+                    Report(Drag(ends[0], ends[1]), rest);
+                    break;
                 case "send":
                     // What the device's host sends the player (UnitySendMessage), e.g. the TV remote's keys.
                     string[] msg = rest.Split(' ', 3);
-                    GameObject target = GameObject.Find(msg[0]);
+                    GameObject target = Find(msg[0]);
                     if (target != null && msg.Length > 1) target.SendMessage(msg[1], msg.Length > 2 ? msg[2] : null);
-                    Report(target != null && msg.Length > 1, msg[0]);
+                    if (target != null) Report(msg.Length > 1, msg[0]);
+                    else NotFound(msg[0]);
                     RunFrame();
                     break;
                 case "type":
@@ -223,6 +233,47 @@ namespace OceanPlayer
             if (!ok) m_Out.WriteLine("nothing to do at " + path);
         }
 
+        void NotFound(string path) => m_Out.WriteLine("no object at " + path);
+
+        /// <summary>
+        /// The active object at a path as <see cref="Tree"/> prints it, making nothing on the way (a
+        /// blank scene's look-ups are the game's, not the user's). Steps are names split by '/';
+        /// <c>name[n]</c> is the n-th active sibling of that name (from 1, plain name = [1]). Like
+        /// GameObject.Find, the first step may be an object at any depth.
+        /// </summary>
+        public static GameObject Find(string path)
+        {
+            var steps = path.Split('/');
+            foreach (var t in Active(SceneRoots().Select(r => r.transform)))
+            {
+                var found = t;
+                for (int i = 0; i < steps.Length && found != null; i++)
+                    found = i == 0 ? (Is(t, steps[0]) ? t : null) : Children(found).FirstOrDefault(c => Is(c, steps[i]));
+                if (found != null) return found.gameObject;
+            }
+            return null;
+        }
+
+        static IEnumerable<Transform> Children(Transform t) => Enumerable.Range(0, t.childCount).Select(t.GetChild).Where(c => c.gameObject.activeInHierarchy);
+
+        static IEnumerable<Transform> Active(IEnumerable<Transform> level) => level.Where(t => t.gameObject.activeInHierarchy).SelectMany(t => new[] { t }.Concat(Active(Children(t))));
+
+        static IEnumerable<Transform> Siblings(Transform t) => t.parent != null ? Children(t.parent) : SceneRoots().Select(r => r.transform).Where(r => r.gameObject.activeInHierarchy);
+
+        static bool Is(Transform t, string step)
+        {
+            var m = Regex.Match(step, @"^(.*)\[(\d+)\]$");
+            string name = m.Success ? m.Groups[1].Value : step;
+            return t.name == name && Siblings(t).Where(s => s.name == name).ToList().IndexOf(t) + 1 == (m.Success ? int.Parse(m.Groups[2].Value) : 1);
+        }
+
+        /// <summary>The step that names t in a path: its name, with [n] from the second same-named sibling on.</summary>
+        static string Step(Transform t)
+        {
+            int n = Siblings(t).Where(s => s.name == t.name).ToList().IndexOf(t) + 1;
+            return n > 1 ? t.name + "[" + n + "]" : t.name;
+        }
+
         /// <summary>
         /// The active hierarchy, one object a line by path; Text shows its text, a clickable object is
         /// marked. It only looks (GetComponents), so that blank objects do not grow components.
@@ -230,7 +281,7 @@ namespace OceanPlayer
         public string Tree()
         {
             var sb = new StringBuilder();
-            foreach (var root in SceneRoots()) Walk(root.transform, root.name, sb);
+            foreach (var root in SceneRoots()) Walk(root.transform, Step(root.transform), sb);
             return sb.ToString();
         }
 
@@ -248,14 +299,14 @@ namespace OceanPlayer
             if (Array.Exists(t.GetComponents<Component>(), c => c is InputField)) sb.Append(" [input]");
             else if (t.GetComponents<IPointerClickHandler>().Length > 0 || t.GetComponents<IPointerDownHandler>().Length > 0) sb.Append(" [click]");
             sb.Append('\n');
-            for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), path + "/" + t.GetChild(i).name, sb);
+            foreach (var c in Children(t)) Walk(c, path + "/" + Step(c), sb);
         }
 
         /// <summary>Presses and releases the pointer on the object at the path, the way a tap does.</summary>
         public bool Click(string path)
         {
-            var go = GameObject.Find(path);
-            if (go == null) return false;
+            var go = Find(path);
+            if (go == null) { NotFound(path); return true; }
             var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left, clickCount = 1 };
             bool any = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) != null;
             any |= ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler) != null;
@@ -268,12 +319,102 @@ namespace OceanPlayer
         /// <summary>Types text into the input field at the path and ends the edit.</summary>
         public bool Type(string path, string text)
         {
-            var input = GameObject.Find(path)?.GetComponents<Component>().FirstOrDefault(c => c is InputField) as InputField;
+            var go = Find(path);
+            if (go == null) { NotFound(path); return true; }
+            var input = go.GetComponents<Component>().FirstOrDefault(c => c is InputField) as InputField;
             if (input == null) return false;
             input.text = text;
             input.onEndEdit.Invoke(input.text);
             RunFrame();
             return true;
+        }
+
+        /// <summary>
+        /// Where the object is on screen: a UI object's rectangle centre through its canvas's camera, a
+        /// 3D object's collider centre (else its position) through Camera.main; null when it is behind
+        /// the camera or off the screen.
+        /// </summary>
+        static Vector2? ScreenPoint(GameObject go, out Camera camera)
+        {
+            var canvas = go.transform is RectTransform ? go.GetComponentInParent<Canvas>() : null;
+            Vector3 p;
+            if (canvas != null)
+            {
+                var root = canvas.rootCanvas;
+                camera = root.renderMode == RenderMode.ScreenSpaceOverlay ? null : root.worldCamera;
+                var rt = (RectTransform)go.transform;
+                var world = rt.TransformPoint(rt.rect.center);
+                // Without a camera the root canvas covers the screen, centred on it (as RectTransformUtility maps it back).
+                if (camera == null) p = root.transform.InverseTransformPoint(world) + new Vector3(Screen.width / 2f, Screen.height / 2f, 1f);
+                else p = camera.WorldToScreenPoint(world);
+            }
+            else
+            {
+                camera = Camera.main;
+                if (camera == null) return null;
+                var collider = Active(new[] { go.transform }).SelectMany(t => t.GetComponents<Collider>()).FirstOrDefault(c => c.enabled);
+                p = camera.WorldToScreenPoint(collider != null ? collider.bounds.center : go.transform.position);
+            }
+            return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height ? (Vector2)p : (Vector2?)null;
+        }
+
+        static void Touch(TouchPhase phase, Vector2 position, Vector2 delta = default) =>
+            Input.SetTouches(new Touch { fingerId = 0, phase = phase, position = position, deltaPosition = delta });
+
+        /// <summary>A finger down and up again on the object's screen point, one frame each, as the game's code reads touches (and the mouse).</summary>
+        public bool Tap(string path)
+        {
+            var go = Find(path);
+            if (go == null) { NotFound(path); return true; }
+            var p = ScreenPoint(go, out _);
+            if (p == null) { m_Out.WriteLine(path + " is not on the screen"); return true; }
+            Touch(TouchPhase.Began, p.Value);
+            RunFrame();
+            Touch(TouchPhase.Ended, p.Value);
+            RunFrame();
+            return true;
+        }
+
+        public const int DragSteps = 10;
+
+        /// <summary>
+        /// A finger down on the first object, moved in steps (a frame each) to the second and lifted
+        /// there: the pointer and drag handlers get the events in the order Unity's input module sends
+        /// them, and the game's code reads the same touches.
+        /// </summary>
+        public bool Drag(string fromPath, string toPath)
+        {
+            GameObject from = Find(fromPath), to = Find(toPath);
+            if (from == null || to == null) { NotFound(from == null ? fromPath : toPath); return true; }
+            var a = ScreenPoint(from, out var camera);
+            var b = ScreenPoint(to, out _);
+            if (a == null || b == null) { m_Out.WriteLine((a == null ? fromPath : toPath) + " is not on the screen"); return true; }
+            var data = new PointerEventData(EventSystem.current) { pointerId = 0, button = PointerEventData.InputButton.Left, position = a.Value, pressEventCamera = camera };
+            data.pointerPress = ExecuteEvents.ExecuteHierarchy(from, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(from);
+            var dragged = ExecuteEvents.GetEventHandler<IDragHandler>(from);
+            bool any = dragged != null || data.pointerPress != null;
+            Touch(TouchPhase.Began, a.Value);
+            RunFrame();
+            for (int i = 1; i <= DragSteps; i++)
+            {
+                var p = Vector2.Lerp(a.Value, b.Value, i / (float)DragSteps);
+                data.delta = p - data.position;
+                data.position = p;
+                if (i == 1 && dragged != null)
+                {
+                    // Once the drag begins, a press on another object than the dragged one is let go.
+                    if (data.pointerPress != dragged) { ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler); data.pointerPress = null; }
+                    ExecuteEvents.Execute(dragged, data, ExecuteEvents.beginDragHandler);
+                }
+                if (dragged != null) ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
+                Touch(TouchPhase.Moved, p, data.delta);
+                RunFrame();
+            }
+            ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+            if (dragged != null) ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
+            Touch(TouchPhase.Ended, b.Value);
+            RunFrame();
+            return any;
         }
     }
 }

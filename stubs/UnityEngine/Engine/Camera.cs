@@ -13,7 +13,20 @@ namespace UnityEngine
             get
             {
                 foreach (var c in allCameras) if (c.CompareTag("MainCamera")) return c;
-                return SceneManagement.SceneManager.GetActiveScene().isBlank ? GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>() : null;
+                if (!SceneManagement.SceneManager.GetActiveScene().isBlank) return null;
+                // A blank scene's file would have tagged one of its own cameras MainCamera: the first
+                // untagged one (not one kept across loads or drawing into a texture), e.g. the
+                // CameraFar under OceanCamera; a new blank one only while the scene has none.
+                Camera first = null;
+                foreach (var c in FindObjectsOfType<Camera>(true))
+                {
+                    if (c.transform.root.gameObject.m_DontDestroy || c.targetTexture != null) continue;
+                    if (c.CompareTag("MainCamera")) return null;
+                    if (first == null && c.CompareTag("Untagged")) first = c;
+                }
+                if (first == null) return GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+                first.tag = "MainCamera";
+                return first.isActiveAndEnabled ? first : null;
             }
         }
         public static Camera current => main;

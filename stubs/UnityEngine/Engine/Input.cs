@@ -28,8 +28,10 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
         static Touch[] s_Touches = new Touch[0];
+        static Vector3 s_MousePosition;
 
-        public static Vector3 mousePosition => Vector3.zero;
+        // As on a phone, the first touch also stands for the mouse (its position and button 0).
+        public static Vector3 mousePosition => s_MousePosition;
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 acceleration => Vector3.zero;
         public static Touch[] touches => s_Touches;
@@ -39,9 +41,9 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) => s_Held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
+        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button) || button == 0 && s_Touches.Length > 0 && s_Touches[0].phase != TouchPhase.Ended && s_Touches[0].phase != TouchPhase.Canceled;
+        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button) || button == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began;
+        public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button) || button == 0 && s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Ended;
         public static float GetAxis(string axisName)
         {
             switch (axisName)
@@ -61,7 +63,11 @@ namespace UnityEngine
         }
 
         /// <summary>Sets the touches that the next frame reports.</summary>
-        public static void SetTouches(params Touch[] touches) => s_Touches = touches;
+        public static void SetTouches(params Touch[] touches)
+        {
+            s_Touches = touches;
+            if (touches.Length > 0) s_MousePosition = touches[0].position;
+        }
 
         internal static void EndFrame()
         {
