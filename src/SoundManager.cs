@@ -252,7 +252,7 @@ public class SoundManager : Core.TSingletonM<SoundManager> {
     }
     
     /// <summary>
-    /// This applies to the UI sound and effect sources.
+    /// This applies to the UI sound, effect and speech sources, as the start does.
     /// </summary>
     private void __OnOpenUISound(bool isOn)
     {
@@ -266,6 +266,7 @@ public class SoundManager : Core.TSingletonM<SoundManager> {
             m_bSoundSourceMute = !isOn;
             m_defaultSoundSource.mute = m_bSoundSourceMute;
             m_defaultEffectSource.mute = m_bSoundSourceMute;
+            m_defaultSpeakSource.mute = m_bSoundSourceMute;
         }
         
     }

@@ -132,10 +132,10 @@ namespace UI {
     public override void Show(UIData data, Action showCallback) {
       base.Show(data, showCallback);
       ParentCenterProxy proxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<ParentCenterProxy>();
-      // passedTime is unused here. The countdown starts from the full configured rest time, and
-      // the elapsed time is subtracted only after the app regains focus.
+      // The countdown shows what remains of the rest that began at m_beginRestTime, so a rest
+      // resumed after a restart keeps counting where it was.
       float passedTime = proxy.GetCurrentUnixTime() - proxy.m_beginRestTime;
-      this.m_remainTime = ExcelParser.DataMgrBase < ParentCenterMgr >.instance.GetDataById(proxy.m_restTimeResID).Times;
+      this.m_remainTime = ExcelParser.DataMgrBase < ParentCenterMgr >.instance.GetDataById(proxy.m_restTimeResID).Times - passedTime;
       this.m_zeffect.SetActive(true);
       this.m_bBegin = true;
       EventDispatcher.TriggerEvent<string, string>("SettingEvent.PlaySpeakSound",LocalizationConfig.GetInstance().GetVoiceNameWithLanguage(299000), LocalizationConfig.GetInstance().GetVoiceAssetBundelWithLanguage(299000));

@@ -110,6 +110,7 @@ namespace UI
             EventDispatcher.AddEventListener<ParentCenterBean>("AntiAddictionChangeMsg", OnAntiAddictionChange);
             EventDispatcher.AddEventListener<ulong>("ChangeRoleMsg", OnChangeRole);
             EventDispatcher.AddEventListener("ShowChangeInfoContent", OnShowChangeInfoContent);
+            EventDispatcher.AddEventListener<int>("TvInputKeyUp", TvInputKeyUp);
         }
 
         public override void RemoveNotify()
@@ -118,6 +119,22 @@ namespace UI
             EventDispatcher.RemoveEventListener<ParentCenterBean>("AntiAddictionChangeMsg", OnAntiAddictionChange);
             EventDispatcher.RemoveEventListener<ulong>("ChangeRoleMsg", OnChangeRole);
             EventDispatcher.RemoveEventListener("ShowChangeInfoContent", OnShowChangeInfoContent);
+            EventDispatcher.RemoveEventListener<int>("TvInputKeyUp", TvInputKeyUp);
+        }
+
+        /// <summary>
+        /// Like the other panels: only while this is the top TV panel; BACK (4) closes it.
+        /// </summary>
+        private void TvInputKeyUp(int keyCode)
+        {
+            if (TSingletonM<UIManager>.GetInstance().TvNeedTopPanel != PanelType.ParentCenterPanel)
+            {
+                return;
+            }
+            if (keyCode == 4)
+            {
+                OnClickClose();
+            }
         }
 
         public override void Show(UIData data, Action showCallback)

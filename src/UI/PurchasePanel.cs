@@ -45,12 +45,14 @@ namespace UI
         {
             base.AddNotify();
             EventDispatcher.AddEventListener("PurchaseCompelete", OnPurchaseComplete);
+            EventDispatcher.AddEventListener("PurchaseFail", OnPurchaseFail);
         }
 
         public override void RemoveNotify()
         {
             base.RemoveNotify();
             EventDispatcher.RemoveEventListener("PurchaseCompelete", OnPurchaseComplete);
+            EventDispatcher.RemoveEventListener("PurchaseFail", OnPurchaseFail);
         }
 
         public override void Show(UIData data, Action showCallback)
@@ -96,6 +98,15 @@ namespace UI
         private void OnPurchaseComplete()
         {
             EventDispatcher.TriggerEvent<PanelType>("HideUIPanel", PanelType.PurchasePanel);
+        }
+
+        /// <summary>
+        /// The store or the channel SDK ended the payment unpaid: said the way a failed payment is
+        /// said elsewhere (error 10007); the panel stays open and nothing is unlocked.
+        /// </summary>
+        private void OnPurchaseFail()
+        {
+            TSingleton<DialogSystem>.GetInstance().ShowErrorDialogPanel(10007, null, null, null);
         }
 
         private void PlayBtnAudio()

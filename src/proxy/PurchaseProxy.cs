@@ -412,12 +412,12 @@ namespace proxy
         }
 
         /// <summary>
-        /// Only TimeoutVip and NothingType count as normal. A player with Normal from server type 0
-        /// is not counted as normal here.
+        /// Every tier below Vip counts as normal: NothingType, Normal (server type 0, never paid)
+        /// and TimeoutVip.
         /// </summary>
         private bool IsNormalUser()
         {
-            if (curVipType == VipType.TimeoutVip || curVipType == VipType.NothingType)
+            if (curVipType == VipType.TimeoutVip || curVipType == VipType.NothingType || curVipType == VipType.Normal)
             {
                 return true;
             }
@@ -1053,7 +1053,7 @@ namespace proxy
                     tryoutTime = DataMgrBase<GlobalconfigMgr>.instance.GetDataById(13001).Value1;
                 }
                 int duratio = tryoutTime - (int)accountTime;
-                // If no time remains, the flag stays set and no timer is started.
+                // If no time remains, the trial is over and no timer is started.
                 if (duratio > 0)
                 {
                     m_expireTimer = TimerHeap.AddTimer((uint)duratio*1000, 0, delegate () {
@@ -1062,7 +1062,7 @@ namespace proxy
                 }
                 else
                 {
-                    isInTrail = true;
+                    isInTrail = false;
                     m_expireTimer = 0;
                 }
 

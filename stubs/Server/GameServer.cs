@@ -1,4 +1,4 @@
-// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), topics' stars, entering scenes and moving.
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info and stars, recharge state (unpaid), topics' stars, entering scenes and moving.
 using System;
 using Account;
 using Activity;
@@ -167,6 +167,7 @@ namespace ServerStandIn
             RoleInitInfo init = new RoleInitInfo();
             init.Mount = new MountInfo();
             connection.Send((ushort)GAME_MSG_ID.NotifyRoleInitInfo, init);
+            SendStar(connection, role);
             SendRecharge(connection);
         }
 
@@ -218,7 +219,8 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// Unlocking a piece of clothing: it stays the role's; asking twice is an error.
+        /// Buying a piece of clothing at its shop price: it stays the role's; asking twice or
+        /// without the price is an error.
         /// </summary>
         private void BuyGoods(FrameConnection connection, StandInRole role, int goodsId)
         {
@@ -232,7 +234,12 @@ namespace ServerStandIn
             }
             else
             {
+                res.Result = Pay(role, ShopRow(goodsId));
+            }
+            if (res.Result == 0)
+            {
                 role.Goods.Add(goodsId);
+                SendStar(connection, role);
             }
             connection.Send((ushort)GAME_MSG_ID.ResBuyGoods, res);
         }

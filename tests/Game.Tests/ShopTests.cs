@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Core;
+using proxy;
+using ServerStandIn;
+using UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The trial, real-money purchases and the wardrobe through the game's proxies and panels, a
+    /// guest's never-paid role logged in to the server stand-in started in-process.
+    /// </summary>
+    public class ShopTests : IDisposable
+    {
+        static readonly string DataConfig = Path.Combine(FindRepo(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
+        readonly string m_dir;
+        readonly StandInServer m_server;
+        readonly List<KeyValuePair<PanelType, UIData>> m_shown = new List<KeyValuePair<PanelType, UIData>>();
+        readonly Action<PanelType, UIData> m_onShow;
+        static readonly IDataMgrBase[] Tables = { ParentCenterMgr.instance, Trail_NewMgr.instance, TopicMgr.instance, WareMgr.instance, Ware_androidMgr.instance,
+            ErrorCode_zh_CNMgr.instance, Msg_zh_CNMgr.instance, shopMgr.instance, ClothesMgr.instance, AudioFilesMgr.instance };
+
+        public ShopTests()
+        {
+            m_dir = Path.Combine(Path.GetTempPath(), "shop-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(m_dir);
+            Application.persistentDataPath = m_dir;
+            // The trial lasts 1 s for a new account here (13001), 900 s for an older one (13002).
+            File.WriteAllText(m_dir + "Globalconfig.txt", "ID\tValue1\n13001\t1\n13002\t900\n");
+            GlobalconfigMgr.instance.LoadDataFile(m_dir, null);
+            foreach (IDataMgrBase table in Tables)
+            {
+                table.LoadDataFile(DataConfig, null);
+            }
+
+            m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
+            m_server.Start();
+            AppConst.RouteServerIP = "127.0.0.1";
+            AppConst.RouteServerPort = m_server.Route.Port;
+            AppConst.ConsoleGameMode = false;
+            if (TSingletonM<Main>.m_instance == null)
+            {
+                GameObject go = new GameObject("Main");
+                go.SetActive(false);
+                TSingletonM<Main>.m_instance = go.AddComponent<Main>();
+            }
+            TSingletonM<Main>.m_instance.CurGameState = GameState.Login;
+            m_onShow = (type, data) => m_shown.Add(new KeyValuePair<PanelType, UIData>(type, data));
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
+            Assert.True(Pump(() => Proxy<PurchaseProxy>().CurVipType == VipType.Normal), "the guest's role did not log in unpaid");
+        }
+
+        public void Dispose()
+        {
+            TSingleton<ProxyManager>.GetInstance().OnDestory();
+            EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
+            GlobalconfigMgr.instance.Release();
+            foreach (IDataMgrBase table in Tables)
+            {
+                table.GetType().GetMethod("Release").Invoke(table, null);
+            }
+            PlayerLoop.Reset();
+            m_server.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        static string FindRepo()
+        {
+            var dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        static T Proxy<T>() where T : ProxyBase
+        {
+            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
+        }
+
+        /// <summary>
+        /// Runs the game's frames, timers and proxies until done or the time is up.
+        /// </summary>
+        static bool Pump(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (DateTime.UtcNow < end)
+            {
+                PlayerLoop.RunFrame();
+                TimerHeap.Tick();
+                TSingleton<ProxyManager>.GetInstance().OnUpdate(0.02f);
+                if (done())
+                {
+                    return true;
+                }
+                Thread.Sleep(10);
+            }
+            return false;
+        }
+
+        bool Shown(PanelType type)
+        {
+            return m_shown.Exists(pair => pair.Key == type);
+        }
+
+        /// <summary>
+        /// The panel the way UIManager opens it: its prefab from a blank bundle, Init, Show.
+        /// </summary>
+        GameObject Open(UIBase panel, UIData data)
+        {
+            string bundlePath = m_dir + panel.AssetBundleName;
+            File.WriteAllText(bundlePath, string.Empty);
+            AssetBundle bundle = AssetBundle.LoadFromFile(bundlePath);
+            GameObject go = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>(panel.AssetName));
+            bundle.Unload(false);
+            panel.Init(go);
+            panel.AddNotify();
+            panel.Show(data, null);
+            return go;
+        }
+
+        static void Click(GameObject root, string path)
+        {
+            ExecuteEvents.Execute(root.transform.Find(path).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+        }
+
+        [Fact]
+        public void UnpaidPurchaseSaysSoAndUnlocksNothing()
+        {
+            PurchasePanel panel = new PurchasePanel();
+            GameObject go = Open(panel, new UIData { data = new object[] { PanelToPurchase.Shop, 6 } });
+            try
+            {
+                Click(go, "Wares/Ware0/BuyBtn");
+                Assert.True(Pump(() => Shown(PanelType.DialogPanel)), "the unpaid purchase said nothing");
+            }
+            finally
+            {
+                panel.RemoveNotify();
+            }
+
+            UIData dialog = m_shown.Find(pair => pair.Key == PanelType.DialogPanel).Value;
+            Assert.Equal(ErrorMsgParse.GetContent(10007), dialog.data[1]);
+            Assert.Equal(VipType.Normal, Proxy<PurchaseProxy>().CurVipType);
+            Assert.False(Proxy<PurchaseProxy>().HaveBuyGoods(6));
+            Assert.True(go.activeSelf);
+        }
+    }
+}
