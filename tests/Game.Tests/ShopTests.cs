@@ -135,6 +135,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NeverPaidRoleHasTheTrialUntilItsTimeIsUsed()
+        {
+            PurchaseProxy purchase = Proxy<PurchaseProxy>();
+            Assert.True(Pump(() => purchase.isInTrail), "the never-paid role got no trial");
+            Assert.True(purchase.IsUnlockTopic(101));
+            Assert.True(Pump(() => Shown(PanelType.TrailNoticePanel)), "the trial's end showed no notice");
+
+            // The next start, the trial's second used up: its topic stays locked.
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
+            Assert.True(Pump(() => Proxy<PurchaseProxy>().accountTime >= 1), "the next start got no online time");
+            Pump(() => false, 1);
+            Assert.False(Proxy<PurchaseProxy>().isInTrail);
+            Assert.False(Proxy<PurchaseProxy>().IsUnlockTopic(101));
+        }
+
+        [Fact]
         public void UnpaidPurchaseSaysSoAndUnlocksNothing()
         {
             PurchasePanel panel = new PurchasePanel();
