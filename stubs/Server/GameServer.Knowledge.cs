@@ -1,9 +1,11 @@
 // Stand-in for the game server's knowledge bottles, daily tasks and guide steps: each role's read cards, bottle progress, the day's tasks and the guide steps it has done.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using CLIENT;
 using ROLE;
 using TASK;
+using UnityEngine;
 
 namespace ServerStandIn
 {
@@ -41,14 +43,6 @@ namespace ServerStandIn
         public const int ConditionTopic = 1;
         public const int ConditionCreature = 3;
         public const int ConditionBottle = 6;
-
-        /// <summary>The day's task group: task id, condition, times needed, stars (as in Task.txt).</summary>
-        private static readonly int[][] s_dayTasks =
-        {
-            new[] { 1, ConditionTopic, 1, 5 },
-            new[] { 2, ConditionBottle, 1, 10 },
-            new[] { 3, ConditionCreature, 1, 5 },
-        };
 
         private static string Today()
         {
@@ -104,7 +98,7 @@ namespace ServerStandIn
             connection.Send((ushort)GAME_MSG_ID.ResSaveBottle, res);
             if (res.AwardType == AwardStars)
             {
-                connection.Send((ushort)GAME_MSG_ID.NotifyRaceStar, new RaceStar { Star = (ulong)role.Star });
+                SendStar(connection, role);
                 AddTaskProgress(connection, role, ConditionBottle);
             }
         }
@@ -131,7 +125,32 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// The role's tasks of today; a new day starts the group again.
+        /// The game's Task table, in its own order (loaded on first use).
+        /// </summary>
+        private static List<TaskBean> TaskRows()
+        {
+            lock (TaskMgr.instance)
+            {
+                if (TaskMgr.instance.idDataDic.Count == 0)
+                {
+                    TaskMgr.instance.LoadDataFile(Path.Combine(Application.streamingAssetsPath, "OceanGame", "CopyFiles", "DataConfig") + "/", null);
+                }
+                List<TaskBean> rows = new List<TaskBean>();
+                foreach (object row in TaskMgr.instance.idDataDic.Values)
+                {
+                    rows.Add((TaskBean)row);
+                }
+                return rows;
+            }
+        }
+
+        private static TaskBean TaskRow(int taskId)
+        {
+            return TaskRows().Find(row => row.TaskId == taskId);
+        }
+
+        /// <summary>
+        /// The role's tasks of today, the table's tasks in id order; a new day starts them again.
         /// </summary>
         private static List<StandInTask> DayTasks(StandInRole role)
         {
@@ -139,17 +158,12 @@ namespace ServerStandIn
             {
                 role.TaskDay = Today();
                 role.Tasks = new List<StandInTask>();
-                foreach (int[] task in s_dayTasks)
+                foreach (TaskBean row in TaskRows())
                 {
-                    role.Tasks.Add(new StandInTask { TaskId = task[0], State = TaskUnderway });
+                    role.Tasks.Add(new StandInTask { TaskId = row.TaskId, State = TaskUnderway });
                 }
             }
             return role.Tasks;
-        }
-
-        private static int[] TaskDef(int taskId)
-        {
-            return Array.Find(s_dayTasks, task => task[0] == taskId);
         }
 
         private static TaskInfo Info(StandInTask task)
@@ -178,13 +192,13 @@ namespace ServerStandIn
         {
             foreach (StandInTask task in DayTasks(role))
             {
-                int[] def = TaskDef(task.TaskId);
-                if (def[1] != condition || task.State != TaskUnderway)
+                TaskBean row = TaskRow(task.TaskId);
+                if (row.Taskcondition != condition || task.State != TaskUnderway)
                 {
                     continue;
                 }
                 task.Num++;
-                if (task.Num >= def[2])
+                if (task.Num >= row.FinishNum)
                 {
                     task.State = TaskComplete;
                 }
@@ -207,8 +221,8 @@ namespace ServerStandIn
             else
             {
                 task.State = TaskRewarded;
-                role.Star += TaskDef(taskId)[3];
-                connection.Send((ushort)GAME_MSG_ID.NotifyRaceStar, new RaceStar { Star = (ulong)role.Star });
+                role.Star += TaskRow(taskId).RewardNum;
+                SendStar(connection, role);
             }
             connection.Send((ushort)GAME_MSG_ID.ResGetEveryDayReward, res);
         }

@@ -30,6 +30,7 @@ namespace Game.Tests
         {
             Directory.CreateDirectory(m_dir);
             Application.persistentDataPath = m_dir;
+            Application.streamingAssetsPath = Path.Combine(Player.FindRepoRoot(), "StreamingAssets");
             Knowledge_CNMgr.instance.LoadDataFile(DataConfig, null);
             ParentCenterMgr.instance.LoadDataFile(DataConfig, null);
             m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
@@ -54,6 +55,7 @@ namespace Game.Tests
             EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
             Knowledge_CNMgr.instance.Release();
             ParentCenterMgr.instance.Release();
+            TaskMgr.instance.Release();
             m_server.Stop();
             Directory.Delete(m_dir, true);
         }
@@ -183,7 +185,7 @@ namespace Game.Tests
             try
             {
                 Proxy<GameProxy>().OnRequestLoginGameScene(10001);
-                Assert.True(Pump(() => tasks.GetTaskGroupNum() == 3));
+                Assert.True(Pump(() => tasks.GetTaskGroupNum() == TaskMgr.instance.idDataDic.Count && tasks.GetTaskGroupNum() > 0));
                 Assert.Equal(TaskState.Underway, tasks.TaskStateDic1[2]);
 
                 // Not done yet: no reward.
@@ -196,7 +198,7 @@ namespace Game.Tests
                 tasks.ReqGetEveryDayReward(2);
                 Assert.True(Pump(() => rewarded == 2));
                 Assert.Equal(TaskState.ReceivedAward, tasks.TaskStateDic1[2]);
-                Assert.Equal(GameServer.BottleStars + 10, data.star);
+                Assert.Equal(GameServer.BottleStars + TaskMgr.instance.GetDataById(2).RewardNum, data.star);
 
                 rewarded = 0;
                 tasks.ReqGetEveryDayReward(2);
@@ -207,7 +209,7 @@ namespace Game.Tests
             {
                 EventDispatcher.RemoveEventListener(TaskEventType.TaskReward, onReward);
             }
-            Assert.Equal(GameServer.BottleStars + 10, role.Star);
+            Assert.Equal(GameServer.BottleStars + TaskMgr.instance.GetDataById(2).RewardNum, role.Star);
             Assert.Equal(GameServer.TaskRewarded, role.Tasks.Find(t => t.TaskId == 2).State);
         }
     }
