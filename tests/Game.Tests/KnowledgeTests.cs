@@ -23,6 +23,7 @@ namespace Game.Tests
         static readonly string DataConfig = Path.Combine(Player.FindRepoRoot(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "knowledge-" + Guid.NewGuid().ToString("N"));
         readonly StandInServer m_server;
+        readonly string m_streamingAssets = Application.streamingAssetsPath;
         readonly List<PanelType> m_shown = new List<PanelType>();
         readonly Action<PanelType, UIData> m_onShow;
 
@@ -33,6 +34,7 @@ namespace Game.Tests
             Application.streamingAssetsPath = Path.Combine(Player.FindRepoRoot(), "StreamingAssets");
             Knowledge_CNMgr.instance.LoadDataFile(DataConfig, null);
             ParentCenterMgr.instance.LoadDataFile(DataConfig, null);
+            GlobalconfigMgr.instance.LoadDataFile(DataConfig, null);
             m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
             m_server.Start();
             AppConst.RouteServerIP = "127.0.0.1";
@@ -55,7 +57,9 @@ namespace Game.Tests
             EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
             Knowledge_CNMgr.instance.Release();
             ParentCenterMgr.instance.Release();
+            GlobalconfigMgr.instance.Release();
             TaskMgr.instance.Release();
+            Application.streamingAssetsPath = m_streamingAssets;
             m_server.Stop();
             Directory.Delete(m_dir, true);
         }
