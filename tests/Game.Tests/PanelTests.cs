@@ -167,6 +167,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WhacAMoleShowsSixOfItsTwelveHolesEachWithASeal()
+        {
+            WordMgr.instance.LoadDataFile(DataConfig, null);
+            Word_WhacAMoleMgr.instance.LoadDataFile(DataConfig, null);
+            var panel = new WhacAMolePanel();
+            try
+            {
+                GameObject go = Open(panel, new UIData { data = new object[] { 101, false } });
+                Transform holes = go.transform.Find("MidPanel/holes");
+                Assert.Equal(12, holes.childCount);
+
+                var shown = new List<Transform>();
+                RunUntil(() => { shown.Clear(); foreach (Transform h in holes) if (h.gameObject.activeSelf) shown.Add(h); return shown.Count > 0; });
+                Assert.Equal(6, shown.Count);
+                foreach (var hole in shown)
+                {
+                    Assert.Equal(hole.GetSiblingIndex().ToString(), hole.name);
+                    Assert.True(hole.Find("node/seal(Clone)").gameObject.activeSelf);
+                    Assert.NotNull(hole.Find("node/effect(Clone)"));
+                }
+            }
+            finally
+            {
+                panel.Destroy();
+                WordMgr.instance.Release();
+                Word_WhacAMoleMgr.instance.Release();
+            }
+        }
+
+        [Fact]
         public void TopicInterludeMovesTheTopicOnThenLifts()
         {
             int next = 0;

@@ -1,4 +1,4 @@
-// Engine stand-in: AssetBundle (placeholder files; assets come out blank), AssetBundleManifest (a text list of bundle paths) and Resources.
+// Engine stand-in: AssetBundle (placeholder files; assets come out blank, prefabs from their layouts), AssetBundleManifest (a text list of bundle paths) and Resources.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,8 +14,8 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
-            var full = Path.GetFullPath(path);
-            if (!File.Exists(full)) { Debug.LogError("Unable to open archive file: " + path); return null; }
+            var full = string.IsNullOrEmpty(path) ? null : Path.GetFullPath(path);
+            if (full == null || !File.Exists(full)) { Debug.LogError("Unable to open archive file: " + path); return null; }
             lock (s_Loaded)
             {
                 if (s_Loaded.ContainsKey(full))
@@ -115,7 +115,9 @@ namespace UnityEngine
 
         public static GameObject Prefab(string name)
         {
-            var g = GameObject.Blank(name, true);
+            var g = PrefabLayout.Build(name);
+            if (g != null) return g;
+            g = GameObject.Blank(name, true);
             g.MakeAsset();
             return g;
         }
