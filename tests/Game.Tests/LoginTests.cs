@@ -379,6 +379,7 @@ namespace Game.Tests
                 EventDispatcher.AddEventListener<MessagePackage>(((ushort)COMMON_MSG_ID.ResLoginRole).ToString(), onRoleLogin);
                 EventDispatcher.AddEventListener("LoginEventType.LoginSuccessMsg", onRoleList);
 
+                TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance().CreateAgent(); // as Main does at start
                 GameObject go = Open(new KickUserPanel(), m_shownData[m_shown.LastIndexOf(PanelType.KickUserPanel)]);
                 string notice = go.transform.Find("noticeView/content").GetComponent<Text>().text;
                 Assert.NotEqual("1", notice);
@@ -463,6 +464,7 @@ namespace Game.Tests
             Assert.True(Pump(() => Proxy<RoleDataProxy>().CurRoleData().name == "Nemo"));
 
             // A second server reads what the first one has written so far.
+            lock (m_server.World) { } // the reply goes out before the request's save ends
             StandInServer restarted = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir, StatePath = m_server.World.StatePath });
             restarted.Start();
             try
