@@ -131,12 +131,12 @@ namespace Game.Tests
 
         /// <summary>
         /// The book finds a paper's region from the first papers of the four regions, so each
-        /// region needs topics and words.
+        /// region needs topics and words; a word card gets its click when it is first shown.
         /// </summary>
         [Fact]
-        public void KnowledgeBookOpensOnEachRegionsPageWithItsWords()
+        public void KnowledgeBookOpensOnEachRegionsPageAndALockedWordTellsSo()
         {
-            IDataMgrBase[] tables = { TopicMgr.instance, WordMgr.instance, MapMgr.instance, TopiceName_zh_CNMgr.instance, AudioFilesMgr.instance, Msg_zh_CNMgr.instance };
+            IDataMgrBase[] tables = { TopicMgr.instance, WordMgr.instance, MapMgr.instance, TopiceName_zh_CNMgr.instance, AudioFilesMgr.instance, Msg_zh_CNMgr.instance, OceanCreatureMgr.instance };
             foreach (IDataMgrBase table in tables)
             {
                 table.LoadDataFile(DataConfig, null);
@@ -156,12 +156,17 @@ namespace Game.Tests
 
                 for (int region = 0; region < 4; region++)
                 {
-                    ExecuteEvents.Execute(go.transform.Find("Rect/content/mapbtns/" + region).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                    ExecuteEvents.Execute(go.transform.Find("Rect/content/mapbtns").GetChild(region).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
                     Assert.Equal(LocalizationConfig.GetInstance().GetStringByName(MapMgr.instance.GetDataById(10001 + region).MsgID), go.transform.Find("Rect/content/title").GetComponent<Text>().text);
                 }
-                ExecuteEvents.Execute(go.transform.Find("Rect/btns/1").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
-                ExecuteEvents.Execute(go.transform.Find("Rect/word/wordbtns/1").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
-                Transform word = go.transform.Find("Rect/word/words/content/0/Page3/page1(Clone)/words/0");
+                ExecuteEvents.Execute(go.transform.Find("Rect/btns").GetChild(1).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                // A word whose topic's word game is not done yet is locked: it tells so.
+                Transform locked = go.transform.Find("Rect/word/words/content").GetChild(0).Find("Page1").GetChild(0).Find("words").GetChild(0);
+                m_shown.Clear();
+                ExecuteEvents.Execute(locked.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                Assert.Equal(new[] { PanelType.NoticePanel }, m_shown);
+                ExecuteEvents.Execute(go.transform.Find("Rect/word/wordbtns").GetChild(1).gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                Transform word = go.transform.Find("Rect/word/words/content").GetChild(0).Find("Page3").GetChild(0).Find("words").GetChild(0);
                 Assert.Equal(WordMgr.instance.GetDataById(20101).WordText, word.GetChild(1).GetComponent<Text>().text);
                 Assert.Equal(LocalizationConfig.GetInstance().GetStringByName(MapMgr.instance.GetDataById(10002).MsgID), go.transform.Find("Rect/word/title").GetComponent<Text>().text);
             }
@@ -174,6 +179,7 @@ namespace Game.Tests
                 TopiceName_zh_CNMgr.instance.Release();
                 AudioFilesMgr.instance.Release();
                 Msg_zh_CNMgr.instance.Release();
+                OceanCreatureMgr.instance.Release();
             }
         }
 
