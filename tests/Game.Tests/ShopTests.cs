@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using Common.SecurityUtil.Pool;
 using Core;
 using proxy;
 using ServerStandIn;
@@ -56,9 +57,18 @@ namespace Game.Tests
             EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
             TSingleton<ProxyManager>.GetInstance().InitProxy();
 
+            Login();
+            Assert.Equal(VipType.Normal, Proxy<PurchaseProxy>().CurVipType);
+        }
+
+        /// <summary>
+        /// The guest's login (a new guest first, the saved one after), up to the recharge state.
+        /// </summary>
+        void Login()
+        {
             Proxy<LoginProxy>().IsGuest(true);
             Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
-            Assert.True(Pump(() => Proxy<PurchaseProxy>().CurVipType == VipType.Normal), "the guest's role did not log in unpaid");
+            Assert.True(Pump(() => Proxy<PurchaseProxy>().CurVipType != VipType.NothingType), "the guest's role did not log in");
         }
 
         public void Dispose()
@@ -144,8 +154,7 @@ namespace Game.Tests
 
             // The next start, the trial's second used up: its topic stays locked.
             TSingleton<ProxyManager>.GetInstance().InitProxy();
-            Proxy<LoginProxy>().IsGuest(true);
-            Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
+            Login();
             Assert.True(Pump(() => Proxy<PurchaseProxy>().accountTime >= 1), "the next start got no online time");
             Pump(() => false, 1);
             Assert.False(Proxy<PurchaseProxy>().isInTrail);
@@ -172,6 +181,71 @@ namespace Game.Tests
             Assert.Equal(VipType.Normal, Proxy<PurchaseProxy>().CurVipType);
             Assert.False(Proxy<PurchaseProxy>().HaveBuyGoods(6));
             Assert.True(go.activeSelf);
+        }
+
+        [Fact]
+        public void WardrobeSellsForStarsAndRefusesWithTooFew()
+        {
+            // The role has 25 stars from its games; the next start reads them from the server.
+            StandInRole role = m_server.World.FindAccount((int)Account.ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Roles[0];
+            role.Star = 25;
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+            Login();
+            Assert.True(Pump(() => Proxy<ClothesProxy>().RoleClothesDic.Count > 0), "the wardrobe did not load");
+
+            // No 3D ocean here: the panel opens over the main scene, where it leaves the ocean camera alone.
+            CustomScenesManager scenes = TSingletonM<CustomScenesManager>.GetInstance();
+            GameSceneType scene = scenes.CurGameScene;
+            scenes.CurGameScene = GameSceneType.Main;
+            Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
+            TSingletonM<GameObjPool>.GetInstance().Init(); // as Main does at start
+            TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance().CreateAgent();
+            ClothesPanel panel = new ClothesPanel();
+            GameObject go = Open(panel, new UIData());
+            try
+            {
+                Text stars = go.transform.Find("centerNode/leftPart/shell/Text").GetComponent<Text>();
+                Assert.Equal("25", stars.text);
+
+                // Hair for 10 stars: bought, worn, 15 left.
+                ClothesItem hair = Item(go, 11010002);
+                hair.GetComponent<Button>().onClick.Invoke();
+                go.transform.Find("buyView/confirmBtn").GetComponent<Button>().onClick.Invoke();
+                Assert.True(Pump(() => hair.select.activeSelf), "the hair was not bought");
+                Assert.Equal("15", stars.text);
+                Assert.False(hair.cost.activeSelf);
+                Assert.Equal(15, role.Star);
+                Assert.Contains(11010002, role.Goods);
+
+                // A face for 20 stars: too few.
+                go.transform.Find("centerNode/rightPart/suits/suit (1)").GetComponent<Button>().onClick.Invoke();
+                ClothesItem face = Item(go, 11020002);
+                face.GetComponent<Button>().onClick.Invoke();
+                go.transform.Find("buyView/confirmBtn").GetComponent<Button>().onClick.Invoke();
+                Pump(() => false, 1);
+                UIData dialog = m_shown.FindLast(pair => pair.Key == PanelType.DialogPanel).Value;
+                Assert.Equal(ErrorMsgParse.GetContent(10007), dialog.data[1]);
+                Assert.True(face.cost.activeSelf);
+                Assert.Equal(15, role.Star);
+                Assert.DoesNotContain(11020002, role.Goods);
+            }
+            finally
+            {
+                panel.RemoveNotify();
+                scenes.CurGameScene = scene;
+            }
+        }
+
+        static ClothesItem Item(GameObject panel, int shopId)
+        {
+            foreach (ClothesItem item in panel.GetComponentsInChildren<ClothesItem>(true))
+            {
+                if (item.data != null && item.data.ShopId == shopId)
+                {
+                    return item;
+                }
+            }
+            return null;
         }
     }
 }
