@@ -184,34 +184,50 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AccountWithoutRoleOpensRoleCreationAndTheCreatedRoleLogsIn()
+        public void AccountWithoutRoleCreatesTheRoleOfTheChosenAgeOnTheCreationPanelAndItLogsIn()
         {
-            m_server.World.AddAccount((int)ACCOUNT_TYPE.Email, "diver@example.org", "pw1");
-            LoginProxy login = Proxy<LoginProxy>();
-            login.LoginRequest(ACCOUNT_TYPE.Email, true, "diver@example.org", "pw1");
-            Assert.True(Pump(() => m_shown.Contains(PanelType.CreateRolePanel)));
-            Assert.False(Proxy<RoleDataProxy>().IsExistRole());
-
-            string randomName = null;
-            Action<string> onName = n => randomName = n;
-            EventDispatcher.AddEventListener<string>("LoginEventType.RandomNameResponse", onName);
+            CreateRoleMgr.instance.LoadDataFile(DataConfig, null);
+            ClothesMgr.instance.LoadDataFile(DataConfig, null);
+            CommonVoice_zh_CNMgr.instance.LoadDataFile(DataConfig, null);
+            CommonVoice_ENMgr.instance.LoadDataFile(DataConfig, null);
+            AudioFilesMgr.instance.LoadDataFile(DataConfig, null);
+            Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
+            var panel = new CreateRolePanelNew();
             try
             {
-                login.RandomNameRequest((int)LanguageDefine.EN, (int)SexEnum.Girl);
-                Assert.True(Pump(() => randomName != null));
+                m_server.World.AddAccount((int)ACCOUNT_TYPE.Email, "diver@example.org", "pw1");
+                Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.Email, true, "diver@example.org", "pw1");
+                Assert.True(Pump(() => m_shown.Contains(PanelType.CreateRolePanel)));
+                Assert.False(Proxy<RoleDataProxy>().IsExistRole());
+
+                TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance().CreateAgent(); // as Main does at start
+                GameObject go = Open(panel, m_shownData[m_shown.IndexOf(PanelType.CreateRolePanel)]);
+                Click(go, "SelectSexPanel/GrilButton");
+                Click(go, "SelectSexPanel/NextBtn");
+                // The child taps one age, then another: only the last looks chosen, and is.
+                Click(go, "SelectAgePanel/AgeToggleGroup/age3");
+                Click(go, "SelectAgePanel/AgeToggleGroup/age9");
+                Assert.False(go.transform.Find("SelectAgePanel/AgeToggleGroup/age3/2").gameObject.activeSelf);
+                Assert.True(go.transform.Find("SelectAgePanel/AgeToggleGroup/age9/2").gameObject.activeSelf);
+                Click(go, "SelectAgePanel/NextBtn");
+                Assert.True(Pump(RoleLogined));
+
+                StandInRole role = Assert.Single(m_server.World.FindAccount((int)ACCOUNT_TYPE.Email, "diver@example.org").Roles);
+                Assert.Equal(9u, role.Surface.Age);
+                Assert.Equal((int)SexEnum.Girl, role.Surface.Job);
+                Assert.Equal(role.Surface.Name, Proxy<RoleDataProxy>().CurRoleData().name);
+                Assert.Equal(9u, Proxy<RoleDataProxy>().CurRoleData().age);
             }
             finally
             {
-                EventDispatcher.RemoveEventListener<string>("LoginEventType.RandomNameResponse", onName);
+                panel.Destroy();
+                CreateRoleMgr.instance.Release();
+                ClothesMgr.instance.Release();
+                CommonVoice_zh_CNMgr.instance.Release();
+                CommonVoice_ENMgr.instance.Release();
+                AudioFilesMgr.instance.Release();
+                PlayerLoop.Reset();
             }
-            RoleData data = RoleData.New();
-            data.sex = SexEnum.Girl;
-            data.name = randomName;
-            login.CreatRoleRequest(data);
-            Assert.True(Pump(RoleLogined));
-
-            Assert.Equal(randomName, Proxy<RoleDataProxy>().CurRoleData().name);
-            Assert.Equal(randomName, m_server.World.FindAccount((int)ACCOUNT_TYPE.Email, "diver@example.org").Roles[0].Surface.Name);
         }
 
         [Fact]

@@ -39,9 +39,20 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         [SerializeField] bool m_IsOn = true;
+        [SerializeField] ToggleGroup m_Group;
         readonly ToggleEvent m_OnValueChanged = new ToggleEvent();
         public ToggleEvent onValueChanged => m_OnValueChanged;
 
+        protected override void OnEnable()
+        {
+            if (m_Group == null) return;
+            if (!m_Group.m_Toggles.Contains(this)) m_Group.m_Toggles.Add(this);
+            if (m_IsOn) m_Group.NotifyToggleOn(this);
+        }
+
+        protected override void OnDisable() => m_Group?.m_Toggles.Remove(this);
+
+        // In an active group, turning on turns the group's others off; the last one on stays on unless the group allows switch-off.
         public bool isOn
         {
             get => m_IsOn;
@@ -49,13 +60,33 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 m_IsOn = value;
-                m_OnValueChanged.Invoke(value);
+                if (m_Group != null && m_Group.isActiveAndEnabled && IsActive() && (m_IsOn || !m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                {
+                    m_IsOn = true;
+                    m_Group.NotifyToggleOn(this);
+                }
+                m_OnValueChanged.Invoke(m_IsOn);
             }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable()) isOn = !isOn;
+        }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        [SerializeField] bool m_AllowSwitchOff;
+        internal readonly List<Toggle> m_Toggles = new List<Toggle>();
+
+        public bool allowSwitchOff { get => m_AllowSwitchOff; set => m_AllowSwitchOff = value; }
+
+        public bool AnyTogglesOn() => m_Toggles.Exists(t => t.isOn);
+
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (var t in m_Toggles.ToArray()) if (t != toggle) t.isOn = false;
         }
     }
 
