@@ -145,6 +145,8 @@ namespace Game.Tests
             try
             {
                 LogIn();
+                // The load agent, as Main makes it at its start.
+                TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance().CreateAgent();
 
                 var panel = new KnowledgeSystemPanel();
                 File.WriteAllText(Path.Combine(m_dir, panel.AssetBundleName), string.Empty);
