@@ -17,6 +17,11 @@ public class CameraFSMMotion
         theFSM.Add(CameraStates.Transform, new TransformForCamera());
         theFSM.Add(CameraStates.TransformToFishTransition, new TransformToFishTransitionForCamera());
         theFSM.Add(CameraStates.TransformToHumanTransition, new TransformToHumanTransitionForCamera());
+        theFSM.Add(CameraStates.Drive, new DriveForCamera());
+        theFSM.Add(CameraStates.DriveTransition, new DriveTransitionForCamera());
+        theFSM.Add(CameraStates.DriveCancleTransition, new DriveCancleTransitionForCamera());
+        theFSM.Add(CameraStates.GuideMoveToTargetTopic, new GuideMoveToTargetTopicForCamera());
+        theFSM.Add(CameraStates.RotateWatchTarget, new RotateWatchTargetForCamera());
     }
 
     public void ChangeStatus(OceanCameraController cameraCtrl, CameraStates newState, params object[] args)

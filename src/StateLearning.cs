@@ -3,7 +3,8 @@ using UnityEngine;
 using UI;
 
 /// <summary>
-/// Learning about a creature: the camera moves to the target entity passed in args[0].
+/// Learning about a creature: the camera moves to the target entity passed in args[0], and
+/// OceanLearnPanel shows it in place of the ocean panel.
 /// </summary>
 public class StateLearning : IEntityState
 {
@@ -35,6 +36,10 @@ public class StateLearning : IEntityState
 			{
 				cam.ChangeMotionState(CameraStates.MoveToTargetFish, targetEntity);
 			}
+			UIData uiData = new UIData();
+			uiData.needHidePanelList.Add(PanelType.OceanPanel);
+			uiData.data = new object[] { targetEntity };
+			Core.EventDispatcher.TriggerEvent("ShowUIPanel", PanelType.OceanLearnPanel, uiData);
 		}
     }
 

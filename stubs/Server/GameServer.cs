@@ -1,4 +1,4 @@
-// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), topics' stars, entering scenes and moving.
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), topics' stars, entering scenes and moving (the scene's other players, chat, mounts and garbage in GameServer.Scene.cs).
 using System;
 using Account;
 using Activity;
@@ -102,12 +102,14 @@ namespace ServerStandIn
                     role.Pos = stop.Pos ?? role.Pos;
                     role.Direction = stop.Direction ?? role.Direction;
                     connection.Send((ushort)GAME_MSG_ID.ResStopMove, null);
+                    RelayStop(connection, role);
                     break;
                 case GAME_MSG_ID.ReqJumpToPos:
                     JumpToPos jump = JumpToPos.Parser.ParseFrom(body);
                     role.Pos = jump.Pos ?? role.Pos;
                     role.Direction = jump.Direction ?? role.Direction;
                     connection.Send((ushort)GAME_MSG_ID.ResJumpToPos, jump);
+                    RelayJump(connection, role);
                     break;
                 case GAME_MSG_ID.ReqMoveAtPath:
                     MovePath path = MovePath.Parser.ParseFrom(body);
@@ -116,6 +118,7 @@ namespace ServerStandIn
                         role.Pos = path.Pos[path.Pos.Count - 1];
                     }
                     connection.Send((ushort)GAME_MSG_ID.ResMoveAtPath, new CommonResult());
+                    RelayMove(connection, role, path);
                     break;
                 case GAME_MSG_ID.ReqChangeSex:
                     role.Surface.Job = role.Surface.Job == 1 ? 2 : 1;
@@ -142,6 +145,36 @@ namespace ServerStandIn
                 case GAME_MSG_ID.ReqCompleteTopicStep:
                     connection.Send((ushort)GAME_MSG_ID.ResCompleteTopicStep, TopicStar.Parser.ParseFrom(body));
                     break;
+                case GAME_MSG_ID.ReqSceneLoadingFinish:
+                    SceneLoaded(connection, role);
+                    break;
+                case GAME_MSG_ID.NotifyBackToMainPage:
+                    LeaveScene(connection);
+                    break;
+                case GAME_MSG_ID.ReqChangeBody:
+                    ChangeBody(connection, role, ReqChangeBody.Parser.ParseFrom(body).Fish, GAME_MSG_ID.NotifyChangeBody);
+                    break;
+                case GAME_MSG_ID.ReqRemoveChangeBody:
+                    ChangeBody(connection, role, 0, GAME_MSG_ID.NotifyRemoveChangeBody);
+                    break;
+                case GAME_MSG_ID.ReqChat:
+                    Chat(connection, role, RELATION.ReqChat.Parser.ParseFrom(body).Content);
+                    break;
+                case GAME_MSG_ID.ReqBuyMount:
+                    BuyMount(connection, role, MountAction.Parser.ParseFrom(body).Mountid);
+                    break;
+                case GAME_MSG_ID.ReqMountUp:
+                    MountUp(connection, role, MountAction.Parser.ParseFrom(body).Mountid);
+                    break;
+                case GAME_MSG_ID.ReqMountDown:
+                    MountDown(connection, role);
+                    break;
+                case GAME_MSG_ID.ReqAddGarbage:
+                    AddGarbage(connection, role, BACKPACK.ReqAddGarbage.Parser.ParseFrom(body));
+                    break;
+                case GAME_MSG_ID.ReqClearGarbage:
+                    ClearGarbage(connection, role);
+                    break;
                 default:
                     Console.Error.WriteLine("game server stand-in: no reply for " + id);
                     break;
@@ -165,7 +198,7 @@ namespace ServerStandIn
             connection.Tag = role;
             connection.Send((ushort)GAME_MSG_ID.ResLoginSceneServer, new CommonResult());
             RoleInitInfo init = new RoleInitInfo();
-            init.Mount = new MountInfo();
+            init.Mount = RentedMount(role);
             connection.Send((ushort)GAME_MSG_ID.NotifyRoleInitInfo, init);
             SendRecharge(connection);
         }
@@ -209,7 +242,9 @@ namespace ServerStandIn
             ResEnterScene res = new ResEnterScene();
             res.Fish = req.Fish;
             connection.Send((ushort)GAME_MSG_ID.ResEnterScene, res);
+            LeaveScene(connection);
             role.Scene = req.SceneId;
+            role.Fish = req.Fish;
             ChangeScene change = new ChangeScene();
             change.SceneId = req.SceneId;
             change.Pos = role.Pos;
