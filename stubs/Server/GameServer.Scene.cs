@@ -281,25 +281,29 @@ namespace ServerStandIn
         /// </summary>
         private void MountTimeout(StandInRole role, long end)
         {
-            if (role.MountEnd != end)
+            lock (m_world)
             {
-                return;
-            }
-            bool wasUp = role.MountUp;
-            MountAction down = new MountAction { Pid = role.Surface.RoleId, Mountid = role.MountId };
-            role.MountId = 0;
-            role.MountEnd = 0;
-            role.MountUp = false;
-            foreach (FrameConnection connection in Connections())
-            {
-                if (connection.Tag == role)
+                if (role.MountEnd != end)
                 {
-                    connection.Send((ushort)GAME_MSG_ID.NotifyMountTimeout, null);
-                    if (wasUp)
+                    return;
+                }
+                bool wasUp = role.MountUp;
+                MountAction down = new MountAction { Pid = role.Surface.RoleId, Mountid = role.MountId };
+                role.MountId = 0;
+                role.MountEnd = 0;
+                role.MountUp = false;
+                foreach (FrameConnection connection in Connections())
+                {
+                    if (connection.Tag == role)
                     {
-                        SendOthers(connection, GAME_MSG_ID.NotifyMountDown, down);
+                        connection.Send((ushort)GAME_MSG_ID.NotifyMountTimeout, null);
+                        if (wasUp)
+                        {
+                            SendOthers(connection, GAME_MSG_ID.NotifyMountDown, down);
+                        }
                     }
                 }
+                m_world.Save();
             }
         }
 
