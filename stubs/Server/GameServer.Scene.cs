@@ -1,7 +1,6 @@
 // Stand-in for the game server's scene: players into and out of each other's view, their moves, stops, jumps and changes of body, chat in the scene, rented mounts and picked-up garbage.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Threading;
 using BACKPACK;
@@ -11,6 +10,7 @@ using Google.Protobuf;
 using RELATION;
 using ROLE;
 using Scene;
+using UnityEngine;
 
 namespace ServerStandIn
 {
@@ -26,47 +26,29 @@ namespace ServerStandIn
         public List<uint> Garbage = new List<uint>();
     }
 
-    public partial class World
-    {
-        /// <summary>
-        /// Folder of the game's own tables, for the prices and times the server keeps.
-        /// </summary>
-        public string TablesPath;
-
-        /// <summary>
-        /// A number in the game's table (tab-separated, first line the column names, first column
-        /// the key); 0 when the table, the row or the column is missing.
-        /// </summary>
-        public int TableValue(string table, int id, string column)
-        {
-            string path = Path.Combine(TablesPath ?? string.Empty, table + ".txt");
-            if (!File.Exists(path))
-            {
-                return 0;
-            }
-            string[] lines = File.ReadAllLines(path);
-            int index = Array.IndexOf(lines[0].Split('\t'), column);
-            foreach (string line in lines)
-            {
-                string[] cells = line.Split('\t');
-                if (index > 0 && cells.Length > index && cells[0] == id.ToString())
-                {
-                    return (int)double.Parse(cells[index], CultureInfo.InvariantCulture);
-                }
-            }
-            return 0;
-        }
-    }
-
     public partial class GameServer
     {
-        public const int ErrNotEnough = 10007;
-
         /// <summary>
         /// Connections whose role has loaded its scene: the others in that scene see them.
         /// </summary>
         private readonly List<FrameConnection> m_inScene = new List<FrameConnection>();
         private readonly Dictionary<StandInRole, Timer> m_mountTimers = new Dictionary<StandInRole, Timer>();
+
+        /// <summary>
+        /// The game's table for a mount's price and time and the garbage reward, from the files the
+        /// game ships (loaded on first use, as the shop's).
+        /// </summary>
+        private static T Table<T>(T mgr) where T : ExcelParser.DataMgrBase<T>, new()
+        {
+            lock (mgr)
+            {
+                if (mgr.idDataDic.Count == 0)
+                {
+                    mgr.LoadDataFile(Path.Combine(Application.streamingAssetsPath, "OceanGame", "CopyFiles", "DataConfig") + "/", null);
+                }
+                return mgr;
+            }
+        }
 
         private static long Now()
         {
@@ -205,19 +187,19 @@ namespace ServerStandIn
         private void BuyMount(FrameConnection connection, StandInRole role, int mountId)
         {
             CommonResult res = new CommonResult();
-            int cost = m_world.TableValue("VehicleBase", mountId, "StarCost");
-            if (role.Star < cost)
+            VehicleBaseBean row = Table(VehicleBaseMgr.instance).GetDataById(mountId);
+            if (row == null || role.Star < row.StarCost)
             {
                 res.Result = ErrNotEnough;
             }
             else
             {
-                role.Star -= cost;
+                role.Star -= row.StarCost;
                 role.MountId = mountId;
-                role.MountEnd = Now() + m_world.TableValue("VehicleBase", mountId, "HireTime");
+                role.MountEnd = Now() + row.HireTime;
                 role.MountUp = false;
                 ArmMountTimer(role);
-                connection.Send((ushort)GAME_MSG_ID.NotifyRaceStar, new RaceStar { Star = (ulong)role.Star });
+                SendStar(connection, role);
             }
             connection.Send((ushort)GAME_MSG_ID.ResBuyMount, res);
         }
@@ -323,8 +305,8 @@ namespace ServerStandIn
             if (role.Garbage.Count > 0)
             {
                 role.Garbage.Clear();
-                role.Star += m_world.TableValue("Globalconfig", 103, "Value1");
-                connection.Send((ushort)GAME_MSG_ID.NotifyRaceStar, new RaceStar { Star = (ulong)role.Star });
+                role.Star += Table(GlobalconfigMgr.instance).GetDataById(103).Value1;
+                SendStar(connection, role);
             }
             connection.Send((ushort)GAME_MSG_ID.ResClearGarbage, null);
         }

@@ -1,4 +1,4 @@
-// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info, recharge state (unpaid), sex, age, name, study report, topics' stars, entering scenes and moving (the scene's other players, chat, mounts and garbage in GameServer.Scene.cs).
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info and stars, recharge state (unpaid), sex, age, name, study report, topics' stars, entering scenes and moving (the scene's other players, chat, mounts and garbage in GameServer.Scene.cs).
 using System;
 using Account;
 using Activity;
@@ -198,6 +198,7 @@ namespace ServerStandIn
             RoleInitInfo init = new RoleInitInfo();
             init.Mount = RentedMount(role);
             connection.Send((ushort)GAME_MSG_ID.NotifyRoleInitInfo, init);
+            SendStar(connection, role);
             SendRecharge(connection);
         }
 
@@ -267,7 +268,8 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// Unlocking a piece of clothing: it stays the role's; asking twice is an error.
+        /// Buying a piece of clothing at its shop price: it stays the role's; asking twice or
+        /// without the price is an error.
         /// </summary>
         private void BuyGoods(FrameConnection connection, StandInRole role, int goodsId)
         {
@@ -281,7 +283,12 @@ namespace ServerStandIn
             }
             else
             {
+                res.Result = Pay(role, ShopRow(goodsId));
+            }
+            if (res.Result == 0)
+            {
                 role.Goods.Add(goodsId);
+                SendStar(connection, role);
             }
             connection.Send((ushort)GAME_MSG_ID.ResBuyGoods, res);
         }

@@ -21,7 +21,6 @@ namespace Game.Tests
 
         public OceanCameraTests()
         {
-            PlayerLoop.Reset();
             TSingleton<ProxyManager>.GetInstance().InitProxy();
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().AddRoleData(new COMMON.Surface { RoleId = 1, Name = "me", Job = 1 });
             m_me.GameObject = new GameObject("MyselfPlayer");
@@ -48,8 +47,10 @@ namespace Game.Tests
             EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, OnShow);
             typeof(OceanCameraController).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(OceanWorldManager).GetField("m_myselfEntity", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(OceanWorldManager.GetInstance(), null);
+            UnityEngine.Object.DestroyImmediate(m_me.GameObject);
+            UnityEngine.Object.DestroyImmediate(m_camera.gameObject);
+            UnityEngine.Object.DestroyImmediate(OceanWorldManager.GetInstance().gameObject);
             TSingleton<ProxyManager>.GetInstance().OnDestory();
-            PlayerLoop.Reset();
         }
 
         void OnShow(PanelType type, UIData data) => m_shown.Add(new KeyValuePair<PanelType, UIData>(type, data));

@@ -26,6 +26,7 @@ namespace Game.Tests
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "ocean-" + Guid.NewGuid().ToString("N"));
         readonly StandInServer m_server;
         readonly List<Socket> m_peers = new List<Socket>();
+        readonly string m_streaming = Application.streamingAssetsPath;
 
         public OceanSceneTests()
         {
@@ -38,16 +39,22 @@ namespace Game.Tests
             {
                 root = Path.GetDirectoryName(root);
             }
-            m_server = new StandInServer(new StandInOptions
-            {
-                HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir,
-                Tables = Path.Combine(root, "StreamingAssets", "OceanGame", "CopyFiles", "DataConfig"),
-            });
+            Application.streamingAssetsPath = Path.Combine(root, "StreamingAssets");
+            // The trial figures after a role login read the global config (kept loaded, as LoginTests does).
+            GlobalconfigMgr.instance.LoadDataFile(Path.Combine(root, "StreamingAssets", "OceanGame", "CopyFiles", "DataConfig") + "/", null);
+            m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
             m_server.Start();
             AppConst.RouteServerIP = "127.0.0.1";
             AppConst.RouteServerPort = m_server.Route.Port;
             AppConst.ConsoleGameMode = false;
             LoginProxy.IsServerDown = false;
+            // The scene's Main, kept inactive so that it does not start the game.
+            if (TSingletonM<Main>.m_instance == null)
+            {
+                GameObject go = new GameObject("Main");
+                go.SetActive(false);
+                TSingletonM<Main>.m_instance = go.AddComponent<Main>();
+            }
             TSingleton<ProxyManager>.GetInstance().InitProxy();
 
             bool inGame = false;
@@ -58,6 +65,9 @@ namespace Game.Tests
             Proxy<LoginProxy>().LoginRequest(Proxy<RoleDataProxy>().AccountType);
             Assert.True(Pump(() => inGame), "the guest never reached the game server");
             EventDispatcher.RemoveEventListener(initId, onInit);
+            // The trial check the role login sets off (500 ms later) runs while the proxies are up.
+            DateTime settled = DateTime.UtcNow.AddSeconds(1);
+            Pump(() => DateTime.UtcNow > settled);
         }
 
         public void Dispose()
@@ -68,6 +78,8 @@ namespace Game.Tests
             }
             TSingleton<ProxyManager>.GetInstance().OnDestory();
             ParentCenterMgr.instance.Release();
+            VehicleBaseMgr.instance.Release();
+            Application.streamingAssetsPath = m_streaming;
             m_server.Stop();
             Directory.Delete(m_dir, true);
         }
