@@ -46,6 +46,8 @@ namespace UnityEngine
         public SceneManagement.Scene scene => SceneManagement.SceneManager.GetActiveScene();
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => !m_Destroyed && !m_Asset && m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy);
+        // An active part of a prefab asset: its components are found as those of active scene objects are.
+        bool activeInAsset => m_ActiveSelf && (m_Transform.m_Parent == null ? m_Asset : m_Transform.m_Parent.gameObject.activeInAsset);
         public bool active { get => activeInHierarchy; set => SetActive(value); }
 
         public bool CompareTag(string t) => tag == t;
@@ -200,7 +202,7 @@ namespace UnityEngine
         }
         void CollectChildren(Type type, bool includeInactive, List<Component> r)
         {
-            if (!includeInactive && !activeInHierarchy) return;
+            if (!includeInactive && !activeInHierarchy && !activeInAsset) return;
             r.AddRange(FindComponents(type));
             foreach (var t in m_Transform.m_Children) t.gameObject.CollectChildren(type, includeInactive, r);
         }
