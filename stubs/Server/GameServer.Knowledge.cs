@@ -1,5 +1,4 @@
 // Stand-in for the game server's knowledge bottles, daily tasks and guide steps: each role's read cards, bottle progress, the day's tasks and the guide steps it has done.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using CLIENT;
@@ -44,11 +43,6 @@ namespace ServerStandIn
         public const int ConditionCreature = 3;
         public const int ConditionBottle = 6;
 
-        private static string Today()
-        {
-            return DateTime.Now.ToString("yyyy-MM-dd");
-        }
-
         /// <summary>
         /// What the role has done that the client keeps only from the server: read cards, bottle
         /// progress and today's count, and the guide steps.
@@ -66,7 +60,7 @@ namespace ServerStandIn
             {
                 progress.Progress.Add(new BottleProgress { Type = pair.Key, Index = pair.Value });
             }
-            progress.DayNum = role.BottleDay == Today() ? role.BottleDayNum : 0;
+            progress.DayNum = role.BottleDay == World.Today() ? role.BottleDayNum : 0;
             connection.Send((ushort)GAME_MSG_ID.NotifyBottleProgress, progress);
             NewGuidData guide = new NewGuidData();
             guide.Step.AddRange(role.GuideSteps);
@@ -85,9 +79,9 @@ namespace ServerStandIn
             if (!role.Bottles.Contains((int)req.BottleId))
             {
                 role.Bottles.Add((int)req.BottleId);
-                if (role.BottleDay != Today())
+                if (role.BottleDay != World.Today())
                 {
-                    role.BottleDay = Today();
+                    role.BottleDay = World.Today();
                     role.BottleDayNum = 0;
                 }
                 role.BottleDayNum++;
@@ -154,9 +148,9 @@ namespace ServerStandIn
         /// </summary>
         private static List<StandInTask> DayTasks(StandInRole role)
         {
-            if (role.TaskDay != Today())
+            if (role.TaskDay != World.Today())
             {
-                role.TaskDay = Today();
+                role.TaskDay = World.Today();
                 role.Tasks = new List<StandInTask>();
                 foreach (TaskBean row in TaskRows())
                 {

@@ -185,6 +185,22 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A saved guide step leaves nothing to sync and comes back from the server at the next login.</summary>
+        [Fact]
+        public void GuideStepIsKeptForTheNextLogin()
+        {
+            StandInRole role = LogIn();
+            RoleData data = Proxy<RoleDataProxy>().CurRoleData();
+            Proxy<GuideContentProxy>().NewGuideStepRequest((int)GuideEventType.GUIDE_MOVE_FORWARD);
+            Assert.True(Pump(() => data.guideStepList.Count == 0), "the step was not answered");
+            Assert.Contains((int)GuideEventType.GUIDE_MOVE_FORWARD, role.GuideSteps);
+
+            LogIn();
+            data = Proxy<RoleDataProxy>().CurRoleData();
+            Assert.True(Pump(() => data.guideEventDic.TryGetValue(GuideEventType.GUIDE_MOVE_FORWARD, out GuideEventState state) && state == GuideEventState.Over));
+            Assert.Empty(data.guideStepList);
+        }
+
         [Fact]
         public void FinishedTaskRewardRaisesTheStarsOnce()
         {
