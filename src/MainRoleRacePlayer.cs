@@ -8,6 +8,7 @@ public class MainRoleRacePlayer : RacePlayer
     public void Init(RACE.RacePlayer racePlayer, int pos, bool isRobot = false)
     {
         isMainRole = true;
+        RaceMgr.GetInstance().mainRoleIndex = pos;
         base.Init(racePlayer, pos, false);
 
         //镜头

@@ -1,3 +1,4 @@
+using Core;
 using UnityEngine;
 
 namespace OceanLand
@@ -29,6 +30,15 @@ namespace OceanLand
             UpdateFrameMgr.Init();
             m_entityMgr = new OceanLandEntityMgr();
             m_entityMgr.Init();
+            EventDispatcher.AddEventListener<ActorAnswerEffectNotify>(TriggerMsg.OnActorAnswer, OnActorAnswer);
+        }
+
+        /// <summary>
+        /// An answer reaches the cannons; the player's own fires.
+        /// </summary>
+        private void OnActorAnswer(ActorAnswerEffectNotify notify)
+        {
+            m_entityMgr.NotifyGroup(TriggerMsg.OnActorAnswer, "PaoTai", notify);
         }
 
         private void Update()
@@ -44,6 +54,7 @@ namespace OceanLand
 
         private void OnDestroy()
         {
+            EventDispatcher.RemoveEventListener<ActorAnswerEffectNotify>(TriggerMsg.OnActorAnswer, OnActorAnswer);
             m_entityMgr.Destroy();
             UpdateFrameMgr.Destroy();
             SceneObjMgr.Destroy();

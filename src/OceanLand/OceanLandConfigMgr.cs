@@ -1,10 +1,6 @@
-using System;
 using Abs;
 using Core;
-using Core.Network;
-using CLIENT;
 using proxy;
-using QUESTION;
 
 namespace OceanLand
 {
@@ -13,26 +9,17 @@ namespace OceanLand
     /// </summary>
     public class OceanLandConfigMgr : AbsConfigMgr
     {
-        private int m_curQuestionId;
-
         public override void Init()
         {
-            EventDispatcher.AddEventListener<MessagePackage>(Convert.ToUInt16(GAME_MSG_ID.NotifySendQuestionB).ToString(), OnSendQuestion);
         }
 
         public override void Destroy()
         {
-            EventDispatcher.RemoveEventListener<MessagePackage>(Convert.ToUInt16(GAME_MSG_ID.NotifySendQuestionB).ToString(), OnSendQuestion);
-        }
-
-        private void OnSendQuestion(MessagePackage mp)
-        {
-            m_curQuestionId = SendQuestion.Parser.ParseFrom(mp.body).Question;
         }
 
         public ExcelParser.DeepseaQuestionsBean GetCurQuestionConf()
         {
-            return DeepseaQuestionsMgr.instance.GetDataById(m_curQuestionId);
+            return DeepseaQuestionsMgr.instance.GetDataById(TSingleton<ProxyManager>.GetInstance().GetProxyByType<OceanLandProxy>().GetCurQuestion());
         }
 
         public OceanCreatureBean GetCreatureBean(int id)

@@ -39,7 +39,8 @@ namespace OceanLand
     }
 
     /// <summary>
-    /// 炮台：跟踪的是座位节点，炮台模型在它的第0个子节点下，模型节点转向boss，炮弹从这里发出
+    /// 炮台：跟踪的是座位节点，炮台模型在它的第0个子节点下，模型节点转向boss，炮弹从这里发出；
+    /// 座位（1到4）上的角色答题时开炮，答对的炮弹击中boss
     /// </summary>
     public class PaoTaiEntity : AbsEntity
     {
@@ -58,6 +59,7 @@ namespace OceanLand
         public override void RegisterMsgHandler()
         {
             RegisterMessage("LookAtBoss", LookAtBoss);
+            RegisterMessage(TriggerMsg.OnActorAnswer, OnActorAnswer);
         }
 
         private void LookAtBoss(IBody body)
@@ -66,6 +68,15 @@ namespace OceanLand
             if (target != null)
             {
                 FirePointTrans.LookAt(target);
+            }
+        }
+
+        private void OnActorAnswer(IBody body)
+        {
+            ActorAnswerEffectNotify notify = body as ActorAnswerEffectNotify;
+            if (notify.Index + 1 == (EntityData as PaoTaiEntityData).Index)
+            {
+                EventDispatcher.TriggerEvent<bool, PaoTaiEntity>(TriggerMsg.CreatBulletGo, notify.IsRight, this);
             }
         }
     }
@@ -141,11 +152,8 @@ namespace OceanLand
             trans.position = Vector3.MoveTowards(trans.position, m_targetPos, Speed * deltaTime);
             if (trans.position == m_targetPos)
             {
-                if ((EntityData as BulletEntityData).IsRight)
-                {
-                    EventDispatcher.TriggerEvent("CreatPaoJiZhongParticleGo");
-                }
-                // 设为不再刷新后由管理器移除并销毁，销毁时回收炮弹
+                // 设为不再刷新后由管理器移除并销毁，销毁时回收炮弹；击中特效也在销毁时创建，
+                // 因为管理器刷新实体时不能添加新实体
                 IsUpdate = false;
             }
         }
@@ -153,11 +161,16 @@ namespace OceanLand
         public override void Destroy()
         {
             BulletWarp warp = m_bulletWarp;
+            bool hit = warp != null && warp.Trans.position == m_targetPos && (EntityData as BulletEntityData).IsRight;
             m_bulletWarp = null;
             base.Destroy();
             if (warp != null)
             {
                 EventDispatcher.TriggerEvent<BulletWarp>("RecycleBullet", warp);
+            }
+            if (hit)
+            {
+                EventDispatcher.TriggerEvent(TriggerMsg.CreatPaoJiZhongParticleGo);
             }
         }
     }

@@ -8,8 +8,9 @@ using UnityEngine;
 namespace proxy
 {
     /// <summary>
-    /// The race: its state from the game server (100 init, 116 info, 104 settle, 105 rank) and
-    /// the player's moves (101 road, 107 collide, 111 speed gap).
+    /// The race: its state from the game server (100 init, 116 info, 110 countdown, 106 start,
+    /// 102 a racer's lane, 108 a racer at a question, 104 settle, 105 rank) and the player's moves
+    /// (101 road, 107 collide, 111 speed gap).
     /// </summary>
     public class RaceProxy : ProxyBase
     {
@@ -25,6 +26,10 @@ namespace proxy
             __Listen(GAME_MSG_ID.NotifyRaceSettle, OnRaceSettle, true);
             __Listen(GAME_MSG_ID.NotifyRaceRank, OnRaceRank, true);
             __Listen(GAME_MSG_ID.ResCommendedRace, OnCommendedResponse, true);
+            __Listen(GAME_MSG_ID.NotifyRaceCd, OnRaceCd, true);
+            __Listen(GAME_MSG_ID.NotifyRaceStart, OnRaceStart, true);
+            __Listen(GAME_MSG_ID.NotifyRaceChangeRoad, OnRaceChangeRoad, true);
+            __Listen(GAME_MSG_ID.NotifyRaceCollide, OnRaceCollide, true);
         }
 
         public override void RemoveNotify()
@@ -35,6 +40,10 @@ namespace proxy
             __Listen(GAME_MSG_ID.NotifyRaceSettle, OnRaceSettle, false);
             __Listen(GAME_MSG_ID.NotifyRaceRank, OnRaceRank, false);
             __Listen(GAME_MSG_ID.ResCommendedRace, OnCommendedResponse, false);
+            __Listen(GAME_MSG_ID.NotifyRaceCd, OnRaceCd, false);
+            __Listen(GAME_MSG_ID.NotifyRaceStart, OnRaceStart, false);
+            __Listen(GAME_MSG_ID.NotifyRaceChangeRoad, OnRaceChangeRoad, false);
+            __Listen(GAME_MSG_ID.NotifyRaceCollide, OnRaceCollide, false);
         }
 
         /// <summary>
@@ -126,6 +135,66 @@ namespace proxy
         private void OnRaceRank(MessagePackage mp)
         {
             EventDispatcher.TriggerEvent<RaceRank>("RankUpdate", RaceRank.Parser.ParseFrom(mp.body));
+        }
+
+        private void OnRaceCd(MessagePackage mp)
+        {
+            raceInfo.Step = (int)RACE_STATE.RunCd;
+            EventDispatcher.TriggerEvent("StartCountDown");
+        }
+
+        /// <summary>
+        /// Every racer sets off with the rush its start earned (ms, by racer id), and the race
+        /// clock starts.
+        /// </summary>
+        private void OnRaceStart(MessagePackage mp)
+        {
+            RaceStart start = RaceStart.Parser.ParseFrom(mp.body);
+            raceInfo.Step = (int)RACE_STATE.Run;
+            raceInfo.StartTime = start.StartTime;
+            raceInfo.CurTime = start.StartTime;
+            m_infoTime = Time.realtimeSinceStartup;
+            foreach (var pair in RaceMgr.GetInstance().GetPlayerController().playerDic)
+            {
+                pair.Value.StartRun(start.SpeedTime[pair.Key]);
+            }
+            EventDispatcher.TriggerEvent<float>("StartGame", 0f);
+        }
+
+        /// <summary>
+        /// Another racer's lane; the player's own lane is its own move.
+        /// </summary>
+        private void OnRaceChangeRoad(MessagePackage mp)
+        {
+            NotifyChangeRoad change = NotifyChangeRoad.Parser.ParseFrom(mp.body);
+            RacePlayerController controller = RaceMgr.GetInstance().GetPlayerController();
+            RacePlayer player;
+            if (controller.playerDic.TryGetValue(change.Pid, out player) && player != controller.mainRole)
+            {
+                player.ChangeRoad(change.Road);
+            }
+        }
+
+        /// <summary>
+        /// A racer at a question (type 1) changes into its creature when right and is slowed when
+        /// wrong; at an obstacle it is stunned.
+        /// </summary>
+        private void OnRaceCollide(MessagePackage mp)
+        {
+            NotifyRaceCollide collide = NotifyRaceCollide.Parser.ParseFrom(mp.body);
+            RacePlayer player = RaceMgr.GetInstance().GetPlayerController().playerDic[collide.Pid];
+            if (collide.Type != 1)
+            {
+                player.CollideObstacle();
+            }
+            else if (collide.Right)
+            {
+                player.Transform();
+            }
+            else
+            {
+                player.SlowDown();
+            }
         }
 
         private void OnCommendedResponse(MessagePackage mp)

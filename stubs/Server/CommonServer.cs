@@ -46,7 +46,7 @@ namespace ServerStandIn
             m_httpPort = httpPort;
         }
 
-        private class Session
+        private partial class Session
         {
             public StandInAccount Account;
         }
@@ -151,6 +151,9 @@ namespace ServerStandIn
                         prepay.Xml = "<xml><appid>" + pay.Channel + "</appid><account>" + session.Account.Id + "</account><product>" + pay.ProductId + "</product><device>" + pay.Device + "</device></xml>";
                         connection.Send((ushort)COMMON_MSG_ID.ResWechatPrpay, prepay);
                     }
+                    break;
+                case COMMON_MSG_ID.ReqJoinMatch:
+                    JoinMatch(connection, session, QUESTION.ReqJoinMatch.Parser.ParseFrom(body).Id);
                     break;
                 case COMMON_MSG_ID.ReqReconnectCommon:
                     Reconnect(connection, session, ReqReconnectCommon.Parser.ParseFrom(body));
@@ -314,6 +317,7 @@ namespace ServerStandIn
                 connection.Send((ushort)COMMON_MSG_ID.ResLoginRole, res);
                 return;
             }
+            session.Role = role;
             res.Role = new RoleBaseInfo();
             res.Role.RoleId = roleId;
             res.Role.Scene = role.Scene;

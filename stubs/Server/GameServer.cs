@@ -139,6 +139,28 @@ namespace ServerStandIn
                 case GAME_MSG_ID.ReqSettlementTopic:
                     SettleTopic(connection, role, TopicSettlement.Parser.ParseFrom(body));
                     break;
+                case GAME_MSG_ID.ReqSceneLoadingFinish:
+                    SceneLoaded(connection, role);
+                    break;
+                case GAME_MSG_ID.ReqExitFb:
+                    ExitMatch(connection, role);
+                    break;
+                case GAME_MSG_ID.ReqRaceChangeRoad:
+                    ChangeLane(role, RACE.ChangeRoad.Parser.ParseFrom(body).Road);
+                    break;
+                case GAME_MSG_ID.ReqRaceChoseSpeed:
+                    ChoseGap(role, RACE.ChoseGap.Parser.ParseFrom(body).Range);
+                    break;
+                case GAME_MSG_ID.ReqGetRaceInfo:
+                    SendRaceInfo(connection, role);
+                    break;
+                case GAME_MSG_ID.ReqCommendedRace:
+                    connection.Send((ushort)GAME_MSG_ID.ResCommendedRace, null);
+                    break;
+                case GAME_MSG_ID.ReqAnswerQuestion:
+                case GAME_MSG_ID.ReqAnswerQuestionB:
+                    PlayerAnswer(role, QUESTION.ReqAnswer.Parser.ParseFrom(body).Answer);
+                    break;
                 case GAME_MSG_ID.ReqCompleteTopicStep:
                     connection.Send((ushort)GAME_MSG_ID.ResCompleteTopicStep, TopicStar.Parser.ParseFrom(body));
                     break;

@@ -1,0 +1,478 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Text.RegularExpressions;
+using Core;
+using OceanPlayer;
+using ServerStandIn;
+using UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The game started in this process the way the Player starts it, logged in as a guest and
+    /// swimming in the first ocean, against the server stand-in hosted here.
+    /// </summary>
+    public sealed class OceanGame : IDisposable
+    {
+        /// <summary>
+        /// The http_proxy setting of this process, the way the Player gets it from its
+        /// environment: the stand-in while a game runs here, none otherwise.
+        /// </summary>
+        static readonly WebProxy HttpProxy = new WebProxy();
+
+        [ModuleInitializer]
+        internal static void SetProxy()
+        {
+            HttpClient.DefaultProxy = HttpProxy;
+        }
+
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "matches-" + Guid.NewGuid().ToString("N"));
+        public readonly StandInServer Server;
+        public readonly Player Player;
+        public readonly StringWriter Output = new StringWriter();
+
+        const string Privacy = "UICanvas(Clone)/Root/PopupRoot/PrivacyPolicyPanel(Clone)/Bg/RightBtn";
+
+        public OceanGame()
+        {
+            string root = Player.FindRepoRoot();
+            string sa = Path.Combine(Dir, "sa");
+            CopyDir(Path.Combine(root, "StreamingAssets"), sa);
+            Server = new StandInServer(new StandInOptions
+            {
+                HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0,
+                WwwRoot = Path.Combine(root, "stubs", "Server", "www"),
+                StatePath = Path.Combine(Dir, "world.json"),
+                TablesPath = Path.Combine(sa, "OceanGame", "CopyFiles", "DataConfig"),
+            });
+            Server.Start();
+            HttpProxy.Address = new Uri("http://127.0.0.1:" + Server.Http.Port);
+            string server = File.ReadAllText(Path.Combine(sa, "SERVER.txt"));
+            server = server.Replace("127.0.0.1:9990", "127.0.0.1:" + Server.Http.Port);
+            server = Regex.Replace(server, "\"RouteServerPort\": \\d+", "\"RouteServerPort\": " + Server.Route.Port);
+            File.WriteAllText(Path.Combine(sa, "SERVER.txt"), server);
+            Player = new Player(sa, Path.Combine(Dir, "persistent"), Output);
+            Player.BuildFirstScene();
+            Assert.True(RunUntil(() => Find(Privacy) != null, 180), "no privacy notice");
+            Player.Click(Privacy);
+            Assert.True(RunUntil(() => TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<proxy.GameProxy>().IsFinishSave, 120), "no role logged in");
+            Player.RunFor(3);
+            Player.Click("UICanvas(Clone)/Root/NormalRoot/MainPagePanel(Clone)/Left/3DGame");
+            Assert.True(RunUntil(() => Find("UICanvas(Clone)/Root/NormalRoot/OceanPanel(Clone)") != null && InOcean(), 60), "no ocean\n" + Player.Tree());
+        }
+
+        /// <summary>The player is swimming in an ocean scene.</summary>
+        public static bool InOcean()
+        {
+            MyselfEntity me = OceanWorldManager.GetInstance().MyselfEntity;
+            return me != null && me.CharacterCtrl != null && Find("UICanvas(Clone)/Root/LoadingRoot/LoadingPanel(Clone)") == null;
+        }
+
+        static void CopyDir(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+            foreach (string dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
+        }
+
+        /// <summary>
+        /// The active object at the path, without making blank objects for a path that is not
+        /// there (GameObject.Find would).
+        /// </summary>
+        public static GameObject Find(string path)
+        {
+            string[] parts = path.Split('/');
+            foreach (GameObject root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects())
+            {
+                if (root.name != parts[0] || !root.activeInHierarchy) continue;
+                Transform at = root.transform;
+                for (int i = 1; i < parts.Length && at != null; i++)
+                {
+                    Transform next = null;
+                    for (int c = 0; c < at.childCount && next == null; c++)
+                    {
+                        if (at.GetChild(c).name == parts[i] && at.GetChild(c).gameObject.activeInHierarchy) next = at.GetChild(c);
+                    }
+                    at = next;
+                }
+                if (at != null) return at.gameObject;
+            }
+            return null;
+        }
+
+        /// <summary>Runs the game's frames until done or the time is up.</summary>
+        public bool RunUntil(Func<bool> done, int seconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.Elapsed.TotalSeconds < seconds)
+            {
+                if (done()) return true;
+                Player.RunFor(0.1f);
+            }
+            return done();
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Quit();
+            PlayerLoop.Reset();
+            Server.Stop();
+            HttpProxy.Address = null;
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// Another player of the match, on a connection of its own to the stand-in, speaking the
+    /// game's protocol: logs in its role, then takes its part message by message.
+    /// </summary>
+    sealed class OtherPlayer : IDisposable
+    {
+        readonly FrameConnection m_common;
+        FrameConnection m_game;
+        readonly BlockingCollection<KeyValuePair<ushort, byte[]>> m_fromCommon = new BlockingCollection<KeyValuePair<ushort, byte[]>>();
+        readonly BlockingCollection<KeyValuePair<ushort, byte[]>> m_fromGame = new BlockingCollection<KeyValuePair<ushort, byte[]>>();
+        public readonly StandInRole Role;
+
+        public OtherPlayer(StandInServer server, string name, int stars)
+        {
+            StandInAccount account = server.World.AddAccount((int)Account.ACCOUNT_TYPE.Phone, name, "reef");
+            COMMON.Surface surface = new COMMON.Surface { Name = name, Job = 1 };
+            server.World.CreateRole(account, surface, out Role);
+            Role.Star = stars;
+            m_common = Connect(server.Common.Port, m_fromCommon);
+            m_common.Send((ushort)CLIENT.COMMON_MSG_ID.ReqLoginAccount, new Account.ReqLoginAccount { Type = (int)Account.ACCOUNT_TYPE.Phone, Account = name, Token = "reef" });
+            Common(CLIENT.COMMON_MSG_ID.ResLoginAccount);
+            m_common.Send((ushort)CLIENT.COMMON_MSG_ID.ReqLoginRole, new ROLE.ReqLoginRole { RoleId = Role.Surface.RoleId });
+            Account.SceneAddress address = Account.SceneAddress.Parser.ParseFrom(Common(CLIENT.COMMON_MSG_ID.NotifySceneServerAddr));
+            m_game = Connect((int)address.Port, m_fromGame);
+            m_game.Send((ushort)CLIENT.GAME_MSG_ID.ReqLoginSceneServer, new Account.ReqLoginScene { Session = address.Session });
+            Game(CLIENT.GAME_MSG_ID.ResLoginSceneServer);
+        }
+
+        static FrameConnection Connect(int port, BlockingCollection<KeyValuePair<ushort, byte[]>> into)
+        {
+            FrameConnection connection = new FrameConnection(new TcpClient("127.0.0.1", port));
+            Thread reader = new Thread(() =>
+            {
+                while (connection.Read(out ushort command, out byte[] body))
+                {
+                    into.Add(new KeyValuePair<ushort, byte[]>(command, body));
+                }
+            }) { IsBackground = true };
+            reader.Start();
+            return connection;
+        }
+
+        static byte[] Next(BlockingCollection<KeyValuePair<ushort, byte[]>> from, ushort command)
+        {
+            while (from.TryTake(out var message, 60000))
+            {
+                if (message.Key == command) return message.Value;
+            }
+            throw new TimeoutException("no " + command);
+        }
+
+        public byte[] Common(CLIENT.COMMON_MSG_ID id) => Next(m_fromCommon, (ushort)id);
+        public byte[] Game(CLIENT.GAME_MSG_ID id) => Next(m_fromGame, (ushort)id);
+        public void SendCommon(CLIENT.COMMON_MSG_ID id, Google.Protobuf.IMessage message) => m_common.Send((ushort)id, message);
+        public void SendGame(CLIENT.GAME_MSG_ID id, Google.Protobuf.IMessage message) => m_game.Send((ushort)id, message);
+
+        public void Dispose()
+        {
+            m_common.Close();
+            m_game?.Close();
+        }
+    }
+
+    public class MatchTests : IClassFixture<OceanGame>
+    {
+        const string Normal = "UICanvas(Clone)/Root/NormalRoot/";
+        const string Top = "UICanvas(Clone)/Root/GuideRoot/";
+        readonly OceanGame m_game;
+        readonly ITestOutputHelper m_log;
+
+        public MatchTests(OceanGame game, ITestOutputHelper log)
+        {
+            m_game = game;
+            m_log = log;
+        }
+
+        static T Proxy<T>() where T : proxy.ProxyBase => TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<T>();
+
+        /// <summary>The game's own role, as the server stand-in keeps it.</summary>
+        StandInRole MyRole()
+        {
+            ulong id = Proxy<proxy.RoleDataProxy>().GetCurRoleDataID();
+            StandInAccount account = m_game.Server.World.FindAccount((int)Account.ACCOUNT_TYPE.Temp, Proxy<proxy.RoleDataProxy>().TempAccount);
+            return account.Roles.Find(r => r.Surface.RoleId == id);
+        }
+
+        void Run(Func<bool> done, int seconds, string what)
+        {
+            Assert.True(m_game.RunUntil(done, seconds), what + "\n" + m_game.Player.Tree());
+        }
+
+        void Click(string path)
+        {
+            Assert.True(m_game.Player.Click(path), "nothing to click at " + path);
+        }
+
+        /// <summary>
+        /// The player swims into the race door. The door is scene content, which is not written:
+        /// the test gives the scene's door its collider on the OceanRace layer.
+        /// </summary>
+        void HitTheDoor()
+        {
+            MyselfEntity me = OceanWorldManager.GetInstance().MyselfEntity;
+            GameObject door = OceanWorldManager.GetInstance().RaceDoor;
+            door.layer = Common.Utils.GetLayerByName(LayerEnum.OceanRace);
+            BoxCollider box = door.GetComponent<BoxCollider>() ?? door.AddComponent<BoxCollider>();
+            box.size = UnityEngine.Vector3.one * 2;
+            ControllerColliderHit hit = new ControllerColliderHit();
+            typeof(ControllerColliderHit).GetProperty("collider").SetValue(hit, box);
+            typeof(ControllerColliderHit).GetProperty("controller").SetValue(hit, me.CharacterCtrl);
+            me.GameObject.SendMessage("OnControllerColliderHit", hit);
+        }
+
+        /// <summary>
+        /// Through the door to the join panel; the first time the race's content downloads first,
+        /// and the door is swum into again.
+        /// </summary>
+        void EnterTheDoor()
+        {
+            HitTheDoor();
+            Run(() => OceanGame.Find(Normal + "JoinRacePanel(Clone)") != null || OceanGame.Find(Top + "DownLoadPanel(Clone)") != null, 10, "the door opened nothing");
+            if (OceanGame.Find(Top + "DownLoadPanel(Clone)") != null)
+            {
+                Run(() => OceanGame.Find(Top + "DownLoadPanel(Clone)") == null, 60, "the race did not download");
+                m_game.Player.RunFor(3.5f);
+                HitTheDoor();
+            }
+            Run(() => OceanGame.Find(Normal + "JoinRacePanel(Clone)/Map/start_btn") != null, 10, "no join panel");
+        }
+
+        /// <summary>
+        /// To another ocean the way the map panel goes there; its content downloads the first
+        /// time.
+        /// </summary>
+        void GoTo(GameSceneType scene)
+        {
+            if (CustomScenesManager.GetInstance().CurGameScene != scene)
+            {
+                EventDispatcher.TriggerEvent("DestoryUIPanel", PanelType.OceanPanel);
+                Proxy<proxy.GameProxy>().OnRequestLoginGameScene((int)scene, 0);
+            }
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == scene && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 90, "not in " + scene);
+        }
+
+        /// <summary>A swipe on the race panel's drag area, one lane to the right or left.</summary>
+        void Swipe(bool right)
+        {
+            GameObject mask = OceanGame.Find(Normal + "RacePanel(Clone)/Mask");
+            PointerEventData data = new PointerEventData(EventSystem.current) { position = new UnityEngine.Vector2(500, 300) };
+            ExecuteEvents.Execute(mask, data, ExecuteEvents.beginDragHandler);
+            data.position = new UnityEngine.Vector2(right ? 700 : 300, 300);
+            ExecuteEvents.Execute(mask, data, ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(mask, data, ExecuteEvents.endDragHandler);
+            m_game.Player.RunFor(0.5f);
+        }
+
+        [Fact]
+        public void TwoRacersFromTheDoorFinishInTheOrderOfTheirAnswersAndGetTheirStars()
+        {
+            StandInRole me = MyRole();
+            me.Star = 3;
+            using OtherPlayer other = new OtherPlayer(m_game.Server, "Reef Runner", 3);
+            other.SendCommon(CLIENT.COMMON_MSG_ID.ReqJoinMatch, new QUESTION.ReqJoinMatch { Id = 2 });
+            QUESTION.ResJoinMatch joined = QUESTION.ResJoinMatch.Parser.ParseFrom(other.Common(CLIENT.COMMON_MSG_ID.ResJoinMatch));
+            Assert.Equal(0, joined.Ret);
+
+            EnterTheDoor();
+            Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
+            Run(() => Proxy<proxy.JoinMatchProxy>().GetMatchPlayerList().Count == 2, 10, "not matched with the other racer");
+            Assert.Equal(2, me.Star);
+
+            // The other racer: into the scene, a start, and each question in a lane that is not its own.
+            Task otherRace = Task.Run(() =>
+            {
+                other.Game(CLIENT.GAME_MSG_ID.NotifyEnterScene);
+                other.SendGame(CLIENT.GAME_MSG_ID.ReqSceneLoadingFinish, null);
+                RACE.RaceInfo info = RACE.RaceInfo.Parser.ParseFrom(other.Game(CLIENT.GAME_MSG_ID.NotifyRaceInitInfo));
+                other.Game(CLIENT.GAME_MSG_ID.NotifyRaceCd);
+                other.SendGame(CLIENT.GAME_MSG_ID.ReqRaceChoseSpeed, new RACE.ChoseGap { Range = 4 });
+                other.SendGame(CLIENT.GAME_MSG_ID.ReqRaceChangeRoad, new RACE.ChangeRoad { Road = (GameServer.RightLane(info.Path[0], 0, 0) + 1) % 4 });
+                for (int passed = 1; passed < info.Path.Count * GameServer.QuestionsPerRound;)
+                {
+                    RACE.NotifyRaceCollide collide = RACE.NotifyRaceCollide.Parser.ParseFrom(other.Game(CLIENT.GAME_MSG_ID.NotifyRaceCollide));
+                    if (collide.Pid != 0) continue;
+                    RACE.RacePath path = info.Path[passed / GameServer.QuestionsPerRound];
+                    other.SendGame(CLIENT.GAME_MSG_ID.ReqRaceChangeRoad, new RACE.ChangeRoad { Road = (GameServer.RightLane(path, passed % GameServer.QuestionsPerRound, 0) + 1) % 4 });
+                    passed++;
+                }
+                other.Game(CLIENT.GAME_MSG_ID.NotifyRaceSettle);
+                other.SendGame(CLIENT.GAME_MSG_ID.ReqExitFb, null);
+            });
+
+            // The player: a start as soon as the button shows, then into its creature's lane before each question.
+            Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Start/race_chongci") != null, 60, "no race start");
+            Click(Normal + "RacePanel(Clone)/Start/race_chongci");
+            int mine = 0;
+            Action<Core.Network.MessagePackage> onCollide = mp =>
+            {
+                if (RACE.NotifyRaceCollide.Parser.ParseFrom(mp.body).Pid == RaceMgr.GetInstance().mainRoleIndex) mine++;
+            };
+            EventDispatcher.AddEventListener(((ushort)CLIENT.GAME_MSG_ID.NotifyRaceCollide).ToString(), onCollide);
+            try
+            {
+                Run(() => Proxy<proxy.RaceProxy>().raceInfo.Step == (int)RACE.RACE_STATE.Run, 10, "the race did not start");
+                RACE.RaceInfo info = RaceMgr.GetInstance().raceInfo;
+                Stopwatch watch = Stopwatch.StartNew();
+                while (mine < info.Path.Count * GameServer.QuestionsPerRound)
+                {
+                    Assert.True(watch.Elapsed.TotalSeconds < 60, "the player did not pass all questions");
+                    int lane = GameServer.RightLane(info.Path[mine / GameServer.QuestionsPerRound], mine % GameServer.QuestionsPerRound, RaceMgr.GetInstance().mainRoleIndex);
+                    int at = RaceMgr.GetInstance().GetPlayerController().mainRole.playerPos;
+                    if (at != lane) Swipe(lane > at);
+                    else m_game.Player.RunFor(0.1f);
+                }
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener(((ushort)CLIENT.GAME_MSG_ID.NotifyRaceCollide).ToString(), onCollide);
+            }
+            Assert.True(otherRace.Wait(60000), "the other racer did not finish");
+
+            // The result: the player ahead of the other racer, each with its stars.
+            Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Result/Award") != null, 30, "no result");
+            RACE.RaceSettle settle = Proxy<proxy.RaceProxy>().raceSettle;
+            List<int> order = new List<int>();
+            foreach (RACE.RaceSettleData data in settle.Data) order.Add(data.Pid);
+            int myPlace = order.IndexOf(RaceMgr.GetInstance().mainRoleIndex), otherPlace = order.IndexOf(0);
+            Assert.True(myPlace < otherPlace, "the player finished behind the other racer");
+            string award = Normal + "RacePanel(Clone)/Result/Award/No";
+            Assert.Equal(me.Surface.Name, GameObject.Find(award + (myPlace + 1)).transform.GetChild(0).GetComponent<Text>().text);
+            Assert.Equal("Reef Runner", GameObject.Find(award + (otherPlace + 1)).transform.GetChild(0).GetComponent<Text>().text);
+            Assert.Equal(2 + 4 - myPlace, me.Star);
+            Assert.Equal(2 + 4 - otherPlace, other.Role.Star);
+            Assert.Equal(me.Star, Proxy<proxy.RoleDataProxy>().CurRoleData().star);
+
+            // Back: the score board, then the ocean.
+            Click(Normal + "RacePanel(Clone)/Result/back_btn");
+            Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Result/Score") != null, 5, "no score board");
+            Click(Normal + "RacePanel(Clone)/Result/back_btn");
+            Run(() => OceanGame.Find(Normal + "OceanPanel(Clone)") != null && CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean001, 60, "not back in the ocean");
+        }
+
+        /// <summary>The creature of a question's card (DeepseaQuestions Creature1..4).</summary>
+        static int Creature(int question, int card)
+        {
+            ExcelParser.DeepseaQuestionsBean bean = DeepseaQuestionsMgr.instance.GetDataById(question);
+            return (int)bean.GetType().GetProperty("Creature" + (card + 1)).GetValue(bean, null);
+        }
+
+        [Fact]
+        public void DeepSeaBossFromTheDoorCountsAWrongAndARightAnswerInItsResult()
+        {
+            GoTo(GameSceneType.Ocean003);
+            MyRole().Star = 1;
+            EnterTheDoor();
+            Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.DeepSeaBoss && OceanGame.Find(Normal + "DeepSeaBossPanel(Clone)") != null, 60, "no boss");
+            Assert.Equal(0, MyRole().Star);
+
+            // The first question answered wrong, the second right, the rest left to the time.
+            string panel = Normal + "DeepSeaBossPanel(Clone)/";
+            proxy.DeepSeaBossProxy boss = Proxy<proxy.DeepSeaBossProxy>();
+            Run(() => boss.gameStatus == 0 || boss.gameStatus == 1, 30, "the fight did not begin");
+            int seat = boss.questionInfo.Player.IndexOf(boss.questionInfo.Player.First(p => p.Player.RoleId == MyRole().Surface.RoleId));
+            int shown = 0;
+            bool ended = false;
+            Action onQuestion = () => shown++;
+            Action onEnd = () => ended = true;
+            EventDispatcher.AddEventListener(proxy.DeepSeaBossEventsType.ShowBossQuestion, onQuestion);
+            EventDispatcher.AddEventListener(proxy.DeepSeaBossEventsType.GameEnd, onEnd);
+            try
+            {
+                for (int asked = 1; asked <= 2; asked++)
+                {
+                    int n = asked;
+                    Run(() => shown == n && OceanGame.Find(panel + "Normal/qipao/0/0") != null, 60, "no question " + asked);
+                    int card = Enumerable.Range(0, 4).First(c => (Creature(boss.question.Question, c) == boss.question.Answer) == (n == 2));
+                    Click(panel + "Normal/qipao/" + card);
+                    Run(() => boss.answerList[seat] != null, 10, "the answer was not taken");
+                    Assert.Equal(n == 2, boss.answerList[seat].Right);
+                }
+                Run(() => ended, 90, "no result");
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener(proxy.DeepSeaBossEventsType.ShowBossQuestion, onQuestion);
+                EventDispatcher.RemoveEventListener(proxy.DeepSeaBossEventsType.GameEnd, onEnd);
+            }
+            Run(() => OceanGame.Find(panel + "Result/back_btn") != null, 10, "no way back");
+            QUESTION.SettleData mine = boss.settle.Data.First(d => d.Id == seat);
+            Assert.True(mine.Right >= 1 && mine.Wrong >= 1);
+            Text points = GameObject.Find(panel + "Result/Score/Content/" + seat + "/right_mask/move/up").GetComponent<Text>();
+            Text wrong = GameObject.Find(panel + "Result/Score/Content/" + seat + "/wrong_mask/move/up").GetComponent<Text>();
+            Run(() => points.text == mine.Score.ToString() && wrong.text == mine.Wrong.ToString(), 10, "the result does not show the player's points and wrong answers");
+
+            Click(panel + "Result/back_btn");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean003 && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 60, "not back in the ocean");
+        }
+
+        [Fact]
+        public void OceanLandBattleFromTheDoorEndsOnItsSettlementPanel()
+        {
+            GoTo(GameSceneType.Ocean004);
+            MyRole().Star = 1;
+            EnterTheDoor();
+            Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
+            string battle = Normal + "OceanLandBattlePanel(Clone)/";
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.OceanLandBoss && OceanGame.Find(battle + "CirclePanel") != null, 60, "no battle");
+            Assert.NotNull(OceanLand.OceanLandBehaviour.SceneObjMgr);
+
+            // Each question answered with its first bubble; the player's own answer ends its round.
+            proxy.OceanLandProxy land = Proxy<proxy.OceanLandProxy>();
+            int answered = 0;
+            Action<OceanLand.ActorAnswerEffectNotify> onMine = n => answered++;
+            EventDispatcher.AddEventListener(TriggerMsg.ShowSelfAnswerInfo, onMine);
+            try
+            {
+                for (int asked = 1; asked <= GameServer.QuizQuestions && land.GetSettlementData() == null; asked++)
+                {
+                    int n = asked;
+                    Run(() => land.GetCurQuestion() != 0 && answered < n && OceanGame.Find(battle + "CirclePanel/1") != null && GameObject.Find(battle + "CirclePanel/1").GetComponent<Button>().interactable || land.GetSettlementData() != null, 60, "no question " + asked);
+                    if (land.GetSettlementData() != null) break;
+                    Click(battle + "CirclePanel/1");
+                    Run(() => answered == n, 10, "the answer was not taken");
+                }
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener(TriggerMsg.ShowSelfAnswerInfo, onMine);
+            }
+            string settlement = "UICanvas(Clone)/Root/TopRoot/OceanLandSettlementPanel(Clone)/";
+            Run(() => OceanGame.Find(settlement + "BackBtn") != null, 90, "no settlement");
+            Assert.Null(OceanGame.Find(Normal + "OceanLandBattlePanel(Clone)"));
+
+            Click(settlement + "BackBtn");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004 && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 60, "not back in the ocean");
+        }
+    }
+}
