@@ -58,10 +58,30 @@ namespace ServerStandIn
                 connection.Send((ushort)COMMON_MSG_ID.ResJoinMatch, res);
                 return;
             }
+            MatchRoom room = role.Match;
+            if (room != null && !room.Full)
+            {
+                // The join again after a reconnect (JoinRacePanel.OnReConnectGameServerSuccess):
+                // the same place, not paid twice.
+                lock (room)
+                {
+                    room.Seats.Find(s => s.Role == role).Common = connection;
+                    AnswerJoin(connection, room, res);
+                }
+                return;
+            }
+            if (room != null)
+            {
+                lock (room)
+                {
+                    room.Seats.Find(s => s.Role == role).Left = true;
+                    role.Match = null;
+                }
+            }
             int cost = m_world.TableInt("OceanGameConfig", 110, "IntValue");
             lock (m_world)
             {
-                if (role.Match != null || role.Star < cost)
+                if (role.Star < cost)
                 {
                     res.Ret = ErrNoStars;
                 }
@@ -78,36 +98,58 @@ namespace ServerStandIn
             m_world.Save();
             Game.SendStars(role);
 
-            MatchRoom room = m_world.OpenRoom(type, scene, MatchWaitSeconds);
-            lock (room)
+            while (true)
             {
-                MatchSeat seat = new MatchSeat();
-                seat.Id = room.Seats.Count;
-                seat.Surface = role.Surface;
-                seat.Role = role;
-                seat.Common = connection;
-                seat.Lane = seat.Id;
-                foreach (MatchSeat other in room.Players())
+                room = m_world.OpenRoom(type, scene, MatchWaitSeconds);
+                lock (room)
                 {
-                    other.Common.Send((ushort)COMMON_MSG_ID.NotifyAddNewMatcher, role.Surface);
-                }
-                room.Seats.Add(seat);
-                role.Match = room;
-                foreach (MatchSeat each in room.Seats)
-                {
-                    res.Role.Add(each.Surface);
-                }
-                res.End = (uint)Math.Max(0, Math.Ceiling((room.Deadline - DateTime.UtcNow).TotalSeconds));
-                connection.Send((ushort)COMMON_MSG_ID.ResJoinMatch, res);
-                if (room.Seats.Count == MatchRoom.Places)
-                {
-                    FinishMatching(room);
-                }
-                else if (room.Timer == null)
-                {
-                    room.Timer = new Timer(_ => FinishMatching(room), null, TimeSpan.FromSeconds(res.End), Timeout.InfiniteTimeSpan);
+                    // Closed by its wait's end meanwhile: the next room.
+                    if (room.Full)
+                    {
+                        continue;
+                    }
+                    TakePlace(connection, room, role, res);
+                    return;
                 }
             }
+        }
+
+        private void TakePlace(FrameConnection connection, MatchRoom room, StandInRole role, ResJoinMatch res)
+        {
+            MatchSeat seat = new MatchSeat();
+            seat.Id = room.Seats.Count;
+            seat.Surface = role.Surface;
+            seat.Role = role;
+            seat.Common = connection;
+            seat.Lane = seat.Id;
+            foreach (MatchSeat other in room.Players())
+            {
+                other.Common.Send((ushort)COMMON_MSG_ID.NotifyAddNewMatcher, role.Surface);
+            }
+            room.Seats.Add(seat);
+            role.Match = room;
+            AnswerJoin(connection, room, res);
+            if (room.Seats.Count == MatchRoom.Places)
+            {
+                FinishMatching(room);
+            }
+            else if (room.Timer == null)
+            {
+                room.Timer = new Timer(_ => FinishMatching(room), null, room.Deadline - DateTime.UtcNow, Timeout.InfiniteTimeSpan);
+            }
+        }
+
+        /// <summary>
+        /// The room's players so far and the seconds left of its wait.
+        /// </summary>
+        private static void AnswerJoin(FrameConnection connection, MatchRoom room, ResJoinMatch res)
+        {
+            foreach (MatchSeat each in room.Seats)
+            {
+                res.Role.Add(each.Surface);
+            }
+            res.End = (uint)Math.Max(0, Math.Ceiling((room.Deadline - DateTime.UtcNow).TotalSeconds));
+            connection.Send((ushort)COMMON_MSG_ID.ResJoinMatch, res);
         }
 
         /// <summary>

@@ -432,6 +432,7 @@ namespace ServerStandIn
             else
             {
                 StartOnline(session, m_world.AccountOf(role));
+                session.Role = role;
                 res.Game = SceneAddressFor(connection, role);
             }
             connection.Send((ushort)COMMON_MSG_ID.ResReconnectCommon, res);

@@ -19,14 +19,11 @@ namespace ServerStandIn
         public string Notice = string.Empty;
         public int DownSeconds;
         public string StatePath;
-        public string TablesPath;
 
         /// <summary>
         /// --http-port N --route-port N --common-port N --game-port N --www DIR (0: any free port;
         /// the www folder defaults to stubs/Server/www under the working directory), --notice TEXT,
-        /// --down SECONDS (maintenance from the start), --state FILE (accounts and roles kept there),
-        /// --tables DIR (the game's tables that the matches read; StreamingAssets' DataConfig under
-        /// the working directory by default).
+        /// --down SECONDS (maintenance from the start), --state FILE (accounts and roles kept there).
         /// </summary>
         public static StandInOptions Parse(string[] args)
         {
@@ -43,7 +40,6 @@ namespace ServerStandIn
                     case "--notice": options.Notice = args[i + 1]; break;
                     case "--down": options.DownSeconds = int.Parse(args[i + 1]); break;
                     case "--state": options.StatePath = args[i + 1]; break;
-                    case "--tables": options.TablesPath = args[i + 1]; break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
@@ -73,7 +69,6 @@ namespace ServerStandIn
         public void Start()
         {
             World.StatePath = m_options.StatePath;
-            World.TablesPath = m_options.TablesPath ?? World.TablesPath;
             World.Load();
             World.Notice = m_options.Notice;
             World.SetServerDown(m_options.DownSeconds);

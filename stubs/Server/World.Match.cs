@@ -92,11 +92,6 @@ namespace ServerStandIn
         private readonly List<MatchRoom> m_rooms = new List<MatchRoom>();
 
         /// <summary>
-        /// Folder of the game's tables (the DataConfig .txt files) that the matches read.
-        /// </summary>
-        public string TablesPath = Path.Combine("StreamingAssets", "OceanGame", "CopyFiles", "DataConfig");
-
-        /// <summary>
         /// The open room of that match type, a new one if none is open.
         /// </summary>
         public MatchRoom OpenRoom(int type, int sceneId, int waitSeconds)
@@ -129,13 +124,13 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// Rows of a table as the client reads it: the first line names the columns, the first
-        /// column is the key.
+        /// Rows of one of the game's tables (StreamingAssets' DataConfig) as the client reads them:
+        /// the first line names the columns, the first column is the key.
         /// </summary>
         public List<Dictionary<string, string>> Table(string name)
         {
             List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-            string path = Path.Combine(TablesPath, name + ".txt");
+            string path = Path.Combine(UnityEngine.Application.streamingAssetsPath, "OceanGame", "CopyFiles", "DataConfig", name + ".txt");
             if (!File.Exists(path))
             {
                 return rows;

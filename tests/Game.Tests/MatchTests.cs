@@ -58,7 +58,6 @@ namespace Game.Tests
                 HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0,
                 WwwRoot = Path.Combine(root, "stubs", "Server", "www"),
                 StatePath = Path.Combine(Dir, "world.json"),
-                TablesPath = Path.Combine(sa, "OceanGame", "CopyFiles", "DataConfig"),
             });
             Server.Start();
             HttpProxy.Address = new Uri("http://127.0.0.1:" + Server.Http.Port);
@@ -244,10 +243,9 @@ namespace Game.Tests
             door.layer = Common.Utils.GetLayerByName(LayerEnum.OceanRace);
             BoxCollider box = door.GetComponent<BoxCollider>() ?? door.AddComponent<BoxCollider>();
             box.size = UnityEngine.Vector3.one * 2;
-            ControllerColliderHit hit = new ControllerColliderHit();
-            typeof(ControllerColliderHit).GetProperty("collider").SetValue(hit, box);
-            typeof(ControllerColliderHit).GetProperty("controller").SetValue(hit, me.CharacterCtrl);
-            me.GameObject.SendMessage("OnControllerColliderHit", hit);
+            UnityEngine.Vector3 way = new UnityEngine.Vector3(0, 0, 3);
+            door.transform.position = me.CharacterCtrl.transform.position + way;
+            me.CharacterCtrl.Move(way);
         }
 
         /// <summary>
@@ -296,6 +294,7 @@ namespace Game.Tests
         [Fact]
         public void TwoRacersFromTheDoorFinishInTheOrderOfTheirAnswersAndGetTheirStars()
         {
+            GoTo(GameSceneType.Ocean001);
             StandInRole me = MyRole();
             me.Star = 3;
             using OtherPlayer other = new OtherPlayer(m_game.Server, "Reef Runner", 3);
@@ -356,7 +355,8 @@ namespace Game.Tests
             {
                 EventDispatcher.RemoveEventListener(((ushort)CLIENT.GAME_MSG_ID.NotifyRaceCollide).ToString(), onCollide);
             }
-            Assert.True(otherRace.Wait(60000), "the other racer did not finish");
+            Run(() => otherRace.IsCompleted, 60, "the other racer did not finish");
+            otherRace.Wait();
 
             // The result: the player ahead of the other racer, each with its stars.
             Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Result/Award") != null, 30, "no result");
@@ -377,6 +377,24 @@ namespace Game.Tests
             Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Result/Score") != null, 5, "no score board");
             Click(Normal + "RacePanel(Clone)/Result/back_btn");
             Run(() => OceanGame.Find(Normal + "OceanPanel(Clone)") != null && CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean001, 60, "not back in the ocean");
+        }
+
+        [Fact]
+        public void WithoutTheStarsToPayTheJoinShowsTheServersErrorAndTheDoorCanBeLeft()
+        {
+            StandInRole me = MyRole();
+            me.Star = 0;
+            EnterTheDoor();
+            Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
+            string notice = ErrorMsgParse.GetContent(CommonServer.ErrNoStars);
+            Run(() => Array.Exists(new[] { "PopupRoot", "TopRoot", "NormalRoot" }, root => OceanGame.Find("UICanvas(Clone)/Root/" + root + "/NoticePanel(Clone)/Content/Text")?.GetComponent<Text>().text == notice), 10, "no notice of the missing stars");
+            Assert.False(JoinRacePanel.isSend);
+            Assert.Null(me.Match);
+            Assert.Equal(0, me.Star);
+            Assert.NotNull(OceanGame.Find(Normal + "JoinRacePanel(Clone)/Map/start_btn"));
+
+            Click(Normal + "JoinRacePanel(Clone)/Map/back_btn");
+            Run(() => OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.Find(Normal + "JoinRacePanel(Clone)") == null, 10, "not back in the ocean");
         }
 
         /// <summary>The creature of a question's card (DeepseaQuestions Creature1..4).</summary>
@@ -412,9 +430,9 @@ namespace Game.Tests
                 for (int asked = 1; asked <= 2; asked++)
                 {
                     int n = asked;
-                    Run(() => shown == n && OceanGame.Find(panel + "Normal/qipao/0/0") != null, 60, "no question " + asked);
+                    Run(() => shown == n && OceanGame.Find(panel + "Normal/qipao/Card1/Creature") != null, 60, "no question " + asked);
                     int card = Enumerable.Range(0, 4).First(c => (Creature(boss.question.Question, c) == boss.question.Answer) == (n == 2));
-                    Click(panel + "Normal/qipao/" + card);
+                    Click(panel + "Normal/qipao/Card" + (card + 1));
                     Run(() => boss.answerList[seat] != null, 10, "the answer was not taken");
                     Assert.Equal(n == 2, boss.answerList[seat].Right);
                 }
@@ -428,8 +446,8 @@ namespace Game.Tests
             Run(() => OceanGame.Find(panel + "Result/back_btn") != null, 10, "no way back");
             QUESTION.SettleData mine = boss.settle.Data.First(d => d.Id == seat);
             Assert.True(mine.Right >= 1 && mine.Wrong >= 1);
-            Text points = GameObject.Find(panel + "Result/Score/Content/" + seat + "/right_mask/move/up").GetComponent<Text>();
-            Text wrong = GameObject.Find(panel + "Result/Score/Content/" + seat + "/wrong_mask/move/up").GetComponent<Text>();
+            Text points = GameObject.Find(panel + "Result/Score/Content/Row" + (seat + 1) + "/right_mask/move/up").GetComponent<Text>();
+            Text wrong = GameObject.Find(panel + "Result/Score/Content/Row" + (seat + 1) + "/wrong_mask/move/up").GetComponent<Text>();
             Run(() => points.text == mine.Score.ToString() && wrong.text == mine.Wrong.ToString(), 10, "the result does not show the player's points and wrong answers");
 
             Click(panel + "Result/back_btn");
@@ -470,6 +488,8 @@ namespace Game.Tests
             string settlement = "UICanvas(Clone)/Root/TopRoot/OceanLandSettlementPanel(Clone)/";
             Run(() => OceanGame.Find(settlement + "BackBtn") != null, 90, "no settlement");
             Assert.Null(OceanGame.Find(Normal + "OceanLandBattlePanel(Clone)"));
+            int seat = land.GetSettlementData().Data.First(d => { land.GetQuestionPlayer(d.Id + 1, out bool mine); return mine; }).Id;
+            Assert.Equal(MyRole().Surface.Name, GameObject.Find(settlement + "Content/Card" + (seat + 1) + "/NameTex").GetComponent<Text>().text);
 
             Click(settlement + "BackBtn");
             Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004 && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 60, "not back in the ocean");
