@@ -58,8 +58,8 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// The room's players go to the match scene a second after the matching ends, once the
-        /// join panel has shown the end of the wait.
+        /// The room's players leave their ocean for the match scene a second after the matching
+        /// ends, once the join panel has shown the end of the wait.
         /// </summary>
         public void EnterMatch(MatchRoom room)
         {
@@ -74,6 +74,7 @@ namespace ServerStandIn
                         change.SceneId = room.SceneId;
                         if (seat.Game != null)
                         {
+                            LeaveScene(seat.Game);
                             seat.Game.Send((ushort)GAME_MSG_ID.NotifyEnterScene, change);
                         }
                     }
@@ -82,16 +83,11 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// A player's match scene has loaded: the race or the quiz takes it from there. Outside
-        /// a match there is nothing to answer.
+        /// A player's match scene has loaded: the race or the quiz takes it from there.
         /// </summary>
-        private void SceneLoaded(FrameConnection connection, StandInRole role)
+        private void MatchLoaded(FrameConnection connection, StandInRole role)
         {
             MatchRoom room = role.Match;
-            if (room == null)
-            {
-                return;
-            }
             lock (room)
             {
                 MatchSeat seat = room.Seats.Find(s => s.Role == role);

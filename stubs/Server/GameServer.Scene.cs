@@ -100,9 +100,15 @@ namespace ServerStandIn
 
         /// <summary>
         /// The newcomer sees the others in its scene and they see it; then the garbage it holds.
+        /// A match scene is the match's.
         /// </summary>
         private void SceneLoaded(FrameConnection connection, StandInRole role)
         {
+            if (role.Match != null)
+            {
+                MatchLoaded(connection, role);
+                return;
+            }
             List<FrameConnection> others;
             lock (m_inScene)
             {

@@ -165,9 +165,6 @@ namespace ServerStandIn
                 case GAME_MSG_ID.ReqCompleteTopicStep:
                     connection.Send((ushort)GAME_MSG_ID.ResCompleteTopicStep, TopicStar.Parser.ParseFrom(body));
                     break;
-                case GAME_MSG_ID.ReqSceneLoadingFinish:
-                    SceneLoaded(connection, role);
-                    break;
                 case GAME_MSG_ID.NotifyBackToMainPage:
                     LeaveScene(connection);
                     break;

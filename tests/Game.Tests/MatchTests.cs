@@ -7,10 +7,11 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Text.RegularExpressions;
 using Core;
 using OceanPlayer;
 using ServerStandIn;
@@ -19,40 +20,27 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The game started in this process the way the Player starts it, logged in as a guest and
-    /// swimming in the first ocean, against the server stand-in hosted here.
+    /// The game started the way the Player starts it (StartJobTests' way: the built-in
+    /// StreamingAssets, whose addresses reach the stand-in as the http proxy), logged in as a
+    /// guest and swimming in the first ocean, against the server stand-in hosted here. It runs in
+    /// a load context of its own (OceanGame), as in a process of its own.
     /// </summary>
-    public sealed class OceanGame : IDisposable
+    public sealed class OceanWorld : IDisposable
     {
-        /// <summary>
-        /// The http_proxy setting of this process, the way the Player gets it from its
-        /// environment: the stand-in while a game runs here, none otherwise.
-        /// </summary>
-        static readonly WebProxy HttpProxy = new WebProxy();
-
-        [ModuleInitializer]
-        internal static void SetProxy()
-        {
-            HttpClient.DefaultProxy = HttpProxy;
-        }
-
+        readonly IWebProxy m_formerProxy = HttpClient.DefaultProxy;
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "matches-" + Guid.NewGuid().ToString("N"));
         public readonly StandInServer Server;
         public readonly Player Player;
-        public readonly StringWriter Output = new StringWriter();
 
         const string Privacy = "UICanvas(Clone)/Root/PopupRoot/PrivacyPolicyPanel(Clone)/Bg/RightBtn";
 
-        public OceanGame()
+        public OceanWorld()
         {
             string root = Player.FindRepoRoot();
-            string sa = Path.Combine(Dir, "sa");
-            CopyDir(Path.Combine(root, "StreamingAssets"), sa);
             Server = new StandInServer(new StandInOptions
             {
                 HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0,
@@ -60,12 +48,8 @@ namespace Game.Tests
                 StatePath = Path.Combine(Dir, "world.json"),
             });
             Server.Start();
-            HttpProxy.Address = new Uri("http://127.0.0.1:" + Server.Http.Port);
-            string server = File.ReadAllText(Path.Combine(sa, "SERVER.txt"));
-            server = server.Replace("127.0.0.1:9990", "127.0.0.1:" + Server.Http.Port);
-            server = Regex.Replace(server, "\"RouteServerPort\": \\d+", "\"RouteServerPort\": " + Server.Route.Port);
-            File.WriteAllText(Path.Combine(sa, "SERVER.txt"), server);
-            Player = new Player(sa, Path.Combine(Dir, "persistent"), Output);
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Server.Http.Port);
+            Player = new Player(Path.Combine(root, "StreamingAssets"), Path.Combine(Dir, "persistent"), TextWriter.Null);
             Player.BuildFirstScene();
             Assert.True(RunUntil(() => Find(Privacy) != null, 180), "no privacy notice");
             Player.Click(Privacy);
@@ -80,13 +64,6 @@ namespace Game.Tests
         {
             MyselfEntity me = OceanWorldManager.GetInstance().MyselfEntity;
             return me != null && me.CharacterCtrl != null && Find("UICanvas(Clone)/Root/LoadingRoot/LoadingPanel(Clone)") == null;
-        }
-
-        static void CopyDir(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            foreach (string dir in Directory.GetDirectories(from)) CopyDir(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
 
         /// <summary>
@@ -131,8 +108,60 @@ namespace Game.Tests
             PlayerLoop.Quit();
             PlayerLoop.Reset();
             Server.Stop();
-            HttpProxy.Address = null;
+            HttpClient.DefaultProxy = m_formerProxy;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// A load context of the game's own assemblies (and of these tests, which drive it): their
+    /// statics start afresh, as in a new process, and what the game leaves there stays there.
+    /// xunit and the framework are shared.
+    /// </summary>
+    public sealed class OceanGame : IDisposable
+    {
+        readonly Type m_type;
+        readonly object m_run;
+
+        public OceanGame()
+        {
+            Assembly tests = new GameContext().LoadFromAssemblyPath(typeof(OceanGame).Assembly.Location);
+            m_type = tests.GetType(typeof(MatchRun).FullName);
+            m_run = Call(() => Activator.CreateInstance(m_type));
+        }
+
+        /// <summary>Runs one of MatchRun's scenarios in the context.</summary>
+        public void Play(string scenario)
+        {
+            Call(() => m_type.GetMethod(scenario).Invoke(m_run, null));
+        }
+
+        public void Dispose()
+        {
+            Call(() => m_type.GetMethod("Dispose").Invoke(m_run, null));
+        }
+
+        static object Call(Func<object> call)
+        {
+            try
+            {
+                return call();
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        sealed class GameContext : AssemblyLoadContext
+        {
+            protected override Assembly Load(AssemblyName name)
+            {
+                string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+                bool shared = name.Name.StartsWith("xunit") || name.Name.StartsWith("Microsoft.") || name.Name.StartsWith("System.") || name.Name == "testhost";
+                return shared || !File.Exists(path) ? null : LoadFromAssemblyPath(path);
+            }
         }
     }
 
@@ -199,17 +228,44 @@ namespace Game.Tests
         }
     }
 
+    /// <summary>
+    /// The matches behind the race door, each from the door's hit through the match to the ocean
+    /// again, in the game that OceanGame runs in its own context.
+    /// </summary>
     public class MatchTests : IClassFixture<OceanGame>
     {
-        const string Normal = "UICanvas(Clone)/Root/NormalRoot/";
-        const string Top = "UICanvas(Clone)/Root/GuideRoot/";
         readonly OceanGame m_game;
-        readonly ITestOutputHelper m_log;
 
-        public MatchTests(OceanGame game, ITestOutputHelper log)
+        public MatchTests(OceanGame game)
         {
             m_game = game;
-            m_log = log;
+        }
+
+        [Fact]
+        public void TwoRacersFromTheDoorFinishInTheOrderOfTheirAnswersAndGetTheirStars() => m_game.Play(nameof(MatchRun.TwoRacersFromTheDoorFinishInTheOrderOfTheirAnswersAndGetTheirStars));
+
+        [Fact]
+        public void WithoutTheStarsToPayTheJoinShowsTheServersErrorAndTheDoorCanBeLeft() => m_game.Play(nameof(MatchRun.WithoutTheStarsToPayTheJoinShowsTheServersErrorAndTheDoorCanBeLeft));
+
+        [Fact]
+        public void DeepSeaBossFromTheDoorCountsAWrongAndARightAnswerInItsResult() => m_game.Play(nameof(MatchRun.DeepSeaBossFromTheDoorCountsAWrongAndARightAnswerInItsResult));
+
+        [Fact]
+        public void OceanLandBattleFromTheDoorEndsOnItsSettlementPanel() => m_game.Play(nameof(MatchRun.OceanLandBattleFromTheDoorEndsOnItsSettlementPanel));
+    }
+
+    /// <summary>
+    /// The scenarios of MatchTests, run in OceanGame's context against the game there.
+    /// </summary>
+    public sealed class MatchRun : IDisposable
+    {
+        const string Normal = "UICanvas(Clone)/Root/NormalRoot/";
+        const string Guide = "UICanvas(Clone)/Root/GuideRoot/";
+        readonly OceanWorld m_game = new OceanWorld();
+
+        public void Dispose()
+        {
+            m_game.Dispose();
         }
 
         static T Proxy<T>() where T : proxy.ProxyBase => TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<T>();
@@ -255,14 +311,14 @@ namespace Game.Tests
         void EnterTheDoor()
         {
             HitTheDoor();
-            Run(() => OceanGame.Find(Normal + "JoinRacePanel(Clone)") != null || OceanGame.Find(Top + "DownLoadPanel(Clone)") != null, 10, "the door opened nothing");
-            if (OceanGame.Find(Top + "DownLoadPanel(Clone)") != null)
+            Run(() => OceanWorld.Find(Normal + "JoinRacePanel(Clone)") != null || OceanWorld.Find(Guide + "DownLoadPanel(Clone)") != null, 10, "the door opened nothing");
+            if (OceanWorld.Find(Guide + "DownLoadPanel(Clone)") != null)
             {
-                Run(() => OceanGame.Find(Top + "DownLoadPanel(Clone)") == null, 60, "the race did not download");
+                Run(() => OceanWorld.Find(Guide + "DownLoadPanel(Clone)") == null, 60, "the race did not download");
                 m_game.Player.RunFor(3.5f);
                 HitTheDoor();
             }
-            Run(() => OceanGame.Find(Normal + "JoinRacePanel(Clone)/Map/start_btn") != null, 10, "no join panel");
+            Run(() => OceanWorld.Find(Normal + "JoinRacePanel(Clone)/Map/start_btn") != null, 10, "no join panel");
         }
 
         /// <summary>
@@ -276,13 +332,13 @@ namespace Game.Tests
                 EventDispatcher.TriggerEvent("DestoryUIPanel", PanelType.OceanPanel);
                 Proxy<proxy.GameProxy>().OnRequestLoginGameScene((int)scene, 0);
             }
-            Run(() => CustomScenesManager.GetInstance().CurGameScene == scene && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 90, "not in " + scene);
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == scene && OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && OceanWorld.InOcean(), 90, "not in " + scene);
         }
 
         /// <summary>A swipe on the race panel's drag area, one lane to the right or left.</summary>
         void Swipe(bool right)
         {
-            GameObject mask = OceanGame.Find(Normal + "RacePanel(Clone)/Mask");
+            GameObject mask = OceanWorld.Find(Normal + "RacePanel(Clone)/Mask");
             PointerEventData data = new PointerEventData(EventSystem.current) { position = new UnityEngine.Vector2(500, 300) };
             ExecuteEvents.Execute(mask, data, ExecuteEvents.beginDragHandler);
             data.position = new UnityEngine.Vector2(right ? 700 : 300, 300);
@@ -291,7 +347,6 @@ namespace Game.Tests
             m_game.Player.RunFor(0.5f);
         }
 
-        [Fact]
         public void TwoRacersFromTheDoorFinishInTheOrderOfTheirAnswersAndGetTheirStars()
         {
             GoTo(GameSceneType.Ocean001);
@@ -329,7 +384,7 @@ namespace Game.Tests
             });
 
             // The player: a start as soon as the button shows, then into its creature's lane before each question.
-            Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Start/race_chongci") != null, 60, "no race start");
+            Run(() => OceanWorld.Find(Normal + "RacePanel(Clone)/Start/race_chongci") != null, 60, "no race start");
             Click(Normal + "RacePanel(Clone)/Start/race_chongci");
             int mine = 0;
             Action<Core.Network.MessagePackage> onCollide = mp =>
@@ -359,7 +414,7 @@ namespace Game.Tests
             otherRace.Wait();
 
             // The result: the player ahead of the other racer, each with its stars.
-            Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Result/Award") != null, 30, "no result");
+            Run(() => OceanWorld.Find(Normal + "RacePanel(Clone)/Result/Award") != null, 30, "no result");
             RACE.RaceSettle settle = Proxy<proxy.RaceProxy>().raceSettle;
             List<int> order = new List<int>();
             foreach (RACE.RaceSettleData data in settle.Data) order.Add(data.Pid);
@@ -374,12 +429,11 @@ namespace Game.Tests
 
             // Back: the score board, then the ocean.
             Click(Normal + "RacePanel(Clone)/Result/back_btn");
-            Run(() => OceanGame.Find(Normal + "RacePanel(Clone)/Result/Score") != null, 5, "no score board");
+            Run(() => OceanWorld.Find(Normal + "RacePanel(Clone)/Result/Score") != null, 5, "no score board");
             Click(Normal + "RacePanel(Clone)/Result/back_btn");
-            Run(() => OceanGame.Find(Normal + "OceanPanel(Clone)") != null && CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean001, 60, "not back in the ocean");
+            Run(() => OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean001, 60, "not back in the ocean");
         }
 
-        [Fact]
         public void WithoutTheStarsToPayTheJoinShowsTheServersErrorAndTheDoorCanBeLeft()
         {
             StandInRole me = MyRole();
@@ -387,14 +441,14 @@ namespace Game.Tests
             EnterTheDoor();
             Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
             string notice = ErrorMsgParse.GetContent(CommonServer.ErrNoStars);
-            Run(() => Array.Exists(new[] { "PopupRoot", "TopRoot", "NormalRoot" }, root => OceanGame.Find("UICanvas(Clone)/Root/" + root + "/NoticePanel(Clone)/Content/Text")?.GetComponent<Text>().text == notice), 10, "no notice of the missing stars");
+            Run(() => Array.Exists(new[] { "PopupRoot", "TopRoot", "NormalRoot" }, root => OceanWorld.Find("UICanvas(Clone)/Root/" + root + "/NoticePanel(Clone)/Content/Text")?.GetComponent<Text>().text == notice), 10, "no notice of the missing stars");
             Assert.False(JoinRacePanel.isSend);
             Assert.Null(me.Match);
             Assert.Equal(0, me.Star);
-            Assert.NotNull(OceanGame.Find(Normal + "JoinRacePanel(Clone)/Map/start_btn"));
+            Assert.NotNull(OceanWorld.Find(Normal + "JoinRacePanel(Clone)/Map/start_btn"));
 
             Click(Normal + "JoinRacePanel(Clone)/Map/back_btn");
-            Run(() => OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.Find(Normal + "JoinRacePanel(Clone)") == null, 10, "not back in the ocean");
+            Run(() => OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && OceanWorld.Find(Normal + "JoinRacePanel(Clone)") == null, 10, "not back in the ocean");
         }
 
         /// <summary>The creature of a question's card (DeepseaQuestions Creature1..4).</summary>
@@ -404,14 +458,13 @@ namespace Game.Tests
             return (int)bean.GetType().GetProperty("Creature" + (card + 1)).GetValue(bean, null);
         }
 
-        [Fact]
         public void DeepSeaBossFromTheDoorCountsAWrongAndARightAnswerInItsResult()
         {
             GoTo(GameSceneType.Ocean003);
             MyRole().Star = 1;
             EnterTheDoor();
             Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
-            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.DeepSeaBoss && OceanGame.Find(Normal + "DeepSeaBossPanel(Clone)") != null, 60, "no boss");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.DeepSeaBoss && OceanWorld.Find(Normal + "DeepSeaBossPanel(Clone)") != null, 60, "no boss");
             Assert.Equal(0, MyRole().Star);
 
             // The first question answered wrong, the second right, the rest left to the time.
@@ -430,7 +483,7 @@ namespace Game.Tests
                 for (int asked = 1; asked <= 2; asked++)
                 {
                     int n = asked;
-                    Run(() => shown == n && OceanGame.Find(panel + "Normal/qipao/Card1/Creature") != null, 60, "no question " + asked);
+                    Run(() => shown == n && OceanWorld.Find(panel + "Normal/qipao/Card1/Creature") != null, 60, "no question " + asked);
                     int card = Enumerable.Range(0, 4).First(c => (Creature(boss.question.Question, c) == boss.question.Answer) == (n == 2));
                     Click(panel + "Normal/qipao/Card" + (card + 1));
                     Run(() => boss.answerList[seat] != null, 10, "the answer was not taken");
@@ -443,7 +496,7 @@ namespace Game.Tests
                 EventDispatcher.RemoveEventListener(proxy.DeepSeaBossEventsType.ShowBossQuestion, onQuestion);
                 EventDispatcher.RemoveEventListener(proxy.DeepSeaBossEventsType.GameEnd, onEnd);
             }
-            Run(() => OceanGame.Find(panel + "Result/back_btn") != null, 10, "no way back");
+            Run(() => OceanWorld.Find(panel + "Result/back_btn") != null, 10, "no way back");
             QUESTION.SettleData mine = boss.settle.Data.First(d => d.Id == seat);
             Assert.True(mine.Right >= 1 && mine.Wrong >= 1);
             Text points = GameObject.Find(panel + "Result/Score/Content/Row" + (seat + 1) + "/right_mask/move/up").GetComponent<Text>();
@@ -451,10 +504,9 @@ namespace Game.Tests
             Run(() => points.text == mine.Score.ToString() && wrong.text == mine.Wrong.ToString(), 10, "the result does not show the player's points and wrong answers");
 
             Click(panel + "Result/back_btn");
-            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean003 && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 60, "not back in the ocean");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean003 && OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && OceanWorld.InOcean(), 60, "not back in the ocean");
         }
 
-        [Fact]
         public void OceanLandBattleFromTheDoorEndsOnItsSettlementPanel()
         {
             GoTo(GameSceneType.Ocean004);
@@ -462,7 +514,7 @@ namespace Game.Tests
             EnterTheDoor();
             Click(Normal + "JoinRacePanel(Clone)/Map/start_btn");
             string battle = Normal + "OceanLandBattlePanel(Clone)/";
-            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.OceanLandBoss && OceanGame.Find(battle + "CirclePanel") != null, 60, "no battle");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.OceanLandBoss && OceanWorld.Find(battle + "CirclePanel") != null, 60, "no battle");
             Assert.NotNull(OceanLand.OceanLandBehaviour.SceneObjMgr);
 
             // Each question answered with its first bubble; the player's own answer ends its round.
@@ -475,7 +527,7 @@ namespace Game.Tests
                 for (int asked = 1; asked <= GameServer.QuizQuestions && land.GetSettlementData() == null; asked++)
                 {
                     int n = asked;
-                    Run(() => land.GetCurQuestion() != 0 && answered < n && OceanGame.Find(battle + "CirclePanel/1") != null && GameObject.Find(battle + "CirclePanel/1").GetComponent<Button>().interactable || land.GetSettlementData() != null, 60, "no question " + asked);
+                    Run(() => land.GetCurQuestion() != 0 && answered < n && OceanWorld.Find(battle + "CirclePanel/1") != null && GameObject.Find(battle + "CirclePanel/1").GetComponent<Button>().interactable || land.GetSettlementData() != null, 60, "no question " + asked);
                     if (land.GetSettlementData() != null) break;
                     Click(battle + "CirclePanel/1");
                     Run(() => answered == n, 10, "the answer was not taken");
@@ -486,13 +538,13 @@ namespace Game.Tests
                 EventDispatcher.RemoveEventListener(TriggerMsg.ShowSelfAnswerInfo, onMine);
             }
             string settlement = "UICanvas(Clone)/Root/TopRoot/OceanLandSettlementPanel(Clone)/";
-            Run(() => OceanGame.Find(settlement + "BackBtn") != null, 90, "no settlement");
-            Assert.Null(OceanGame.Find(Normal + "OceanLandBattlePanel(Clone)"));
+            Run(() => OceanWorld.Find(settlement + "BackBtn") != null, 90, "no settlement");
+            Assert.Null(OceanWorld.Find(Normal + "OceanLandBattlePanel(Clone)"));
             int seat = land.GetSettlementData().Data.First(d => { land.GetQuestionPlayer(d.Id + 1, out bool mine); return mine; }).Id;
             Assert.Equal(MyRole().Surface.Name, GameObject.Find(settlement + "Content/Card" + (seat + 1) + "/NameTex").GetComponent<Text>().text);
 
             Click(settlement + "BackBtn");
-            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004 && OceanGame.Find(Normal + "OceanPanel(Clone)") != null && OceanGame.InOcean(), 60, "not back in the ocean");
+            Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004 && OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && OceanWorld.InOcean(), 60, "not back in the ocean");
         }
     }
 }
