@@ -32,14 +32,15 @@ namespace Game.Tests
     public sealed class OceanWorld : IDisposable
     {
         readonly IWebProxy m_formerProxy = HttpClient.DefaultProxy;
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "matches-" + Guid.NewGuid().ToString("N"));
+        public readonly string Dir;
         public readonly StandInServer Server;
         public readonly Player Player;
 
         const string Privacy = "UICanvas(Clone)/Root/PopupRoot/PrivacyPolicyPanel(Clone)/Bg/RightBtn";
 
-        public OceanWorld()
+        public OceanWorld(string dir)
         {
+            Dir = dir;
             string root = Player.FindRepoRoot();
             Server = new StandInServer(new StandInOptions
             {
@@ -125,9 +126,16 @@ namespace Game.Tests
 
         public OceanGame()
         {
-            Assembly tests = new GameContext().LoadFromAssemblyPath(typeof(OceanGame).Assembly.Location);
+            string dir = Path.Combine(Path.GetTempPath(), "matches-" + Guid.NewGuid().ToString("N"));
+            GameContext context = new GameContext();
+            // The game's AppConst keeps the paths it first sees (FreshStart has it take them as
+            // these tests load): the Player's, set there before anything runs, as in its process.
+            Type application = context.LoadFromAssemblyName(typeof(Application).Assembly.GetName()).GetType(typeof(Application).FullName);
+            application.GetProperty(nameof(Application.streamingAssetsPath)).SetValue(null, Path.Combine(Player.FindRepoRoot(), "StreamingAssets"));
+            application.GetProperty(nameof(Application.persistentDataPath)).SetValue(null, Path.Combine(dir, "persistent"));
+            Assembly tests = context.LoadFromAssemblyPath(typeof(OceanGame).Assembly.Location);
             m_type = tests.GetType(typeof(MatchRun).FullName);
-            m_run = Call(() => Activator.CreateInstance(m_type));
+            m_run = Call(() => Activator.CreateInstance(m_type, dir));
         }
 
         /// <summary>Runs one of MatchRun's scenarios in the context.</summary>
@@ -261,7 +269,12 @@ namespace Game.Tests
     {
         const string Normal = "UICanvas(Clone)/Root/NormalRoot/";
         const string Guide = "UICanvas(Clone)/Root/GuideRoot/";
-        readonly OceanWorld m_game = new OceanWorld();
+        readonly OceanWorld m_game;
+
+        public MatchRun(string dir)
+        {
+            m_game = new OceanWorld(dir);
+        }
 
         public void Dispose()
         {
