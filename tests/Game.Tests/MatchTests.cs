@@ -32,6 +32,7 @@ namespace Game.Tests
     public sealed class OceanWorld : IDisposable
     {
         readonly IWebProxy m_formerProxy = HttpClient.DefaultProxy;
+        readonly IWebProxy m_formerWebProxy = WebRequest.DefaultWebProxy;
         public readonly string Dir;
         public readonly StandInServer Server;
         public readonly Player Player;
@@ -49,7 +50,7 @@ namespace Game.Tests
                 StatePath = Path.Combine(Dir, "world.json"),
             });
             Server.Start();
-            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Server.Http.Port);
+            HttpClient.DefaultProxy = WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Server.Http.Port);
             Player = new Player(Path.Combine(root, "StreamingAssets"), Path.Combine(Dir, "persistent"), TextWriter.Null);
             Player.BuildFirstScene();
             Assert.True(RunUntil(() => Find(Privacy) != null, 180), "no privacy notice");
@@ -106,10 +107,12 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            // The proxies are the process's (the game's downloads read WebRequest's): the tests after these go direct again.
+            HttpClient.DefaultProxy = m_formerProxy;
+            WebRequest.DefaultWebProxy = m_formerWebProxy;
             PlayerLoop.Quit();
             PlayerLoop.Reset();
             Server.Stop();
-            HttpClient.DefaultProxy = m_formerProxy;
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
     }
