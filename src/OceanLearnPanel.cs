@@ -758,7 +758,7 @@ public class OceanLearnPanel : UIBase
         var para = new UIData();
         para.data = new object[]
         {
-            m_fishEn.config.ID
+            m_fishEn.config.ID, true
         };
         para.needHidePanelList.Add(PanelType.OceanLearnPanel);
         EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.HandbookPuzzlePanel, para);

@@ -1203,11 +1203,10 @@ namespace proxy
            
             EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.RewardPanel, roarPanel);
             int count = allCount;
-            // For the question game (id 0), the error count is what gets sent for settlement, not
-            // a star count.
+            // The question game (id 0) settles with the stars its wrong count gave.
             if (m_CurrentGamePoint == 0)
             {
-                count = questionErrorNum;
+                count = trueCount;
             }
 
             SendSelttlementReq(count);
