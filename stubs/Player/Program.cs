@@ -384,35 +384,40 @@ namespace OceanPlayer
         /// </summary>
         public bool Drag(string fromPath, string toPath)
         {
-            GameObject from = Find(fromPath), to = Find(toPath);
-            if (from == null || to == null) { NotFound(from == null ? fromPath : toPath); return true; }
+            GameObject from = Find(fromPath);
+            if (from == null) { NotFound(fromPath); return true; }
             var a = ScreenPoint(from, out var camera);
-            var b = ScreenPoint(to, out _);
-            if (a == null || b == null) { m_Out.WriteLine((a == null ? fromPath : toPath) + " is not on the screen"); return true; }
+            if (a == null) { m_Out.WriteLine(fromPath + " is not on the screen"); return true; }
             var data = new PointerEventData(EventSystem.current) { pointerId = 0, button = PointerEventData.InputButton.Left, position = a.Value, pressEventCamera = camera };
             data.pointerPress = ExecuteEvents.ExecuteHierarchy(from, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(from);
             var dragged = ExecuteEvents.GetEventHandler<IDragHandler>(from);
             bool any = dragged != null || data.pointerPress != null;
             Touch(TouchPhase.Began, a.Value);
             RunFrame();
+            if (dragged != null)
+            {
+                // Once the drag begins, a press on another object than the dragged one is let go.
+                if (data.pointerPress != dragged) { ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler); data.pointerPress = null; }
+                ExecuteEvents.Execute(dragged, data, ExecuteEvents.beginDragHandler);
+            }
+            // The aim is looked up once the drag has begun, so it may be what the drag shows (a
+            // puzzle piece's place); without it the finger is lifted where it went down.
+            GameObject to = Find(toPath);
+            var b = to == null ? null : ScreenPoint(to, out _);
+            if (to == null) NotFound(toPath);
+            else if (b == null) m_Out.WriteLine(toPath + " is not on the screen");
             for (int i = 1; i <= DragSteps; i++)
             {
-                var p = Vector2.Lerp(a.Value, b.Value, i / (float)DragSteps);
+                var p = Vector2.Lerp(a.Value, (b ?? a).Value, i / (float)DragSteps);
                 data.delta = p - data.position;
                 data.position = p;
-                if (i == 1 && dragged != null)
-                {
-                    // Once the drag begins, a press on another object than the dragged one is let go.
-                    if (data.pointerPress != dragged) { ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler); data.pointerPress = null; }
-                    ExecuteEvents.Execute(dragged, data, ExecuteEvents.beginDragHandler);
-                }
                 if (dragged != null) ExecuteEvents.Execute(dragged, data, ExecuteEvents.dragHandler);
                 Touch(TouchPhase.Moved, p, data.delta);
                 RunFrame();
             }
             ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
             if (dragged != null) ExecuteEvents.Execute(dragged, data, ExecuteEvents.endDragHandler);
-            Touch(TouchPhase.Ended, b.Value);
+            Touch(TouchPhase.Ended, (b ?? a).Value);
             RunFrame();
             return any;
         }

@@ -53,9 +53,10 @@ namespace UnityEngine
 
         float HalfHeight(float z) => orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 
+        // As in Unity, the view follows the camera's position and rotation, not its scale (a camera under a scaled canvas).
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
-            var l = transform.InverseTransformPoint(p);
+            var l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
             float h = HalfHeight(l.z);
             if (h == 0) return new Vector3(0.5f, 0.5f, l.z);
             return new Vector3(l.x / (h * aspect) * 0.5f + 0.5f, l.y / h * 0.5f + 0.5f, l.z);
@@ -63,7 +64,7 @@ namespace UnityEngine
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
             float h = HalfHeight(v.z);
-            return transform.TransformPoint(new Vector3((v.x - 0.5f) * 2f * h * aspect, (v.y - 0.5f) * 2f * h, v.z));
+            return transform.position + transform.rotation * new Vector3((v.x - 0.5f) * 2f * h * aspect, (v.y - 0.5f) * 2f * h, v.z);
         }
         public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
         public Vector3 ScreenToWorldPoint(Vector3 s) { var r = pixelRect; return ViewportToWorldPoint(new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z)); }
