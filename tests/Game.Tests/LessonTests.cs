@@ -1,0 +1,376 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Account;
+using Core;
+using proxy;
+using ServerStandIn;
+using UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Topic lessons, their games and handbook lessons the way the game runs them: the tables
+    /// loaded as the game loads them, a guest role logged in to the server stand-in, the panels
+    /// opened by the game's UIManager from blank bundles and their layouts. A topic is entered
+    /// through PracticeMainProxy, as the topic list does past the purchase check.
+    /// </summary>
+    public class LessonTests : IDisposable
+    {
+        static readonly string DataConfig = Path.Combine(FindRepo(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "topics-" + Guid.NewGuid().ToString("N")) + "/";
+        readonly StandInServer m_server;
+
+        public LessonTests()
+        {
+            PlayerLoop.Reset();
+            Directory.CreateDirectory(m_dir);
+            _ = AppConst.streamingAssetsPath;
+            Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
+            Application.persistentDataPath = m_dir;
+            ResourceLoader.ResourceManagerNew.GetInstance().CreateAgent();
+
+            m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
+            m_server.Start();
+            AppConst.RouteServerIP = "127.0.0.1";
+            AppConst.RouteServerPort = m_server.Route.Port;
+            AppConst.videoURL = "http://127.0.0.1:" + m_server.Http.Port + "/video/sdk/playe.php?vid=";
+            // The scene's Main without its start-up: it runs the frame work, the coroutines and the
+            // pause messages.
+            TSingletonM<Main>.m_instance = new GameObject("Main").AddComponent<Main>();
+            TSingletonM<Main>.m_instance.StopAllCoroutines();
+            bool loaded = false;
+            DataSetMgr.prePath = DataConfig;
+            DataSetMgr.InitDataTab(() => loaded = true);
+            RunUntil(() => loaded);
+            TSingletonM<Main>.m_instance.CurGameState = GameState.Login;
+            TSingletonM<CustomScenesManager>.GetInstance().CurGameScene = GameSceneType.Main;
+            TSingleton<ProxyManager>.GetInstance().InitProxy();
+            BuildUI();
+
+            Proxy<LoginProxy>().IsGuest(true);
+            Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.NoUse);
+            // In the game once the scene server has the role: it tells the role's purchases.
+            RunUntil(() => Proxy<PurchaseProxy>().CurVipType != VipType.NothingType);
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Reset();
+            DataSetMgr.Release();
+            m_server.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        static T Proxy<T>() where T : ProxyBase => TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
+
+        static string FindRepo()
+        {
+            var dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        static void RunUntil(Func<bool> done, int seconds = 20)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(seconds), "timed out");
+                PlayerLoop.RunFrame();
+                Thread.Sleep(10);
+            }
+        }
+
+        static void RunFor(float seconds)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.Elapsed < TimeSpan.FromSeconds(seconds))
+            {
+                PlayerLoop.RunFrame();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>The UI the way Main builds it: the canvas with its UIManager, which opens the panels the game asks for.</summary>
+        static void BuildUI()
+        {
+            ResourceLoader.ResourceManagerNew.GetInstance().LoadGameObjectAsync("UICanvas.prefab", "maps_tropic01_ui_uicanvas", go => go.AddComponent<UIManager>());
+            new GameObject().AddComponent<SdkChanelUnityManager>();
+            RunUntil(() => TSingletonM<UIManager>.m_instance != null);
+        }
+
+        /// <summary>The shown panel of that name under a layer (looked up without making it, as Find would on a blank canvas).</summary>
+        static GameObject Panel(Transform root, string name)
+        {
+            for (int i = 0; i < root.childCount; i++)
+                if (root.GetChild(i).name == name + "(Clone)" && root.GetChild(i).gameObject.activeInHierarchy)
+                    return root.GetChild(i).gameObject;
+            return null;
+        }
+
+        /// <summary>The shown panel of that name in any layer.</summary>
+        static GameObject Shown(string name)
+        {
+            UIManager ui = TSingletonM<UIManager>.m_instance;
+            foreach (Transform root in new[] { ui.NormalRoot, ui.TopRoot, ui.PopupRoot, ui.GuideRoot, ui.LoadingRoot })
+                if (Panel(root, name) != null)
+                    return Panel(root, name);
+            return null;
+        }
+
+        /// <summary>A game of topic 101 opened the way the topic page opens it.</summary>
+        GameObject OpenGame(PanelType panel, int gameId)
+        {
+            Proxy<PracticeMainProxy>().CurID = 101;
+            Proxy<PracticeMainProxy>().SetGamePoint(gameId);
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", panel, new UIData { data = new object[] { 101, true } });
+            RunUntil(() => Shown(panel.ToString()) != null);
+            return Shown(panel.ToString());
+        }
+
+        /// <summary>What the Player prints for a command (nothing when it went well).</summary>
+        string Player(string command)
+        {
+            var output = new StringWriter();
+            new OceanPlayer.Player(Application.streamingAssetsPath, m_dir, output).Execute(command);
+            return output.ToString();
+        }
+
+        static void Click(GameObject go)
+        {
+            ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>
+        /// Topic 101 entered from the topic list: the video plays on the device's player and,
+        /// once it has run its length, the game is back, the loading panel goes, step 0 reaches
+        /// the server and the quiz comes next.
+        /// </summary>
+        [Fact]
+        public void TopicVideoEndsByItselfAndItsStepIsSent()
+        {
+            Proxy<PracticeMainProxy>().EnterPractice(101);
+            RunUntil(() => Shown("TopicMainPanel") != null);
+            GameObject topic = Shown("TopicMainPanel");
+
+            RunUntil(() => Shown("QuestionPartPanel") != null);
+            RunUntil(() => Proxy<PracticeMainProxy>().GetPracticeData(101).isFinishVideo);
+            Assert.False(topic.transform.Find("LoadingPanel").gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// The topic's quiz with one wrong answer: the server settles the quiz (game 0) with 2
+        /// stars, where a quiz without a miss gives 3.
+        /// </summary>
+        [Fact]
+        public void QuizWithOneWrongAnswerSettlesFewerStars()
+        {
+            Proxy<PracticeMainProxy>().EnterPractice(101);
+            RunUntil(() => Shown("QuestionPartPanel") != null);
+            GameObject quiz = Shown("QuestionPartPanel");
+            Questions_cnBean question = Questions_cnMgr.instance.GetDataById(101);
+
+            Answer(quiz, question.Q1_PlanB);
+            Answer(quiz, question.Q1_PlanA);
+            RunUntil(() => quiz.transform.Find("QuestionContainer/QuestionText").GetComponent<Text>().text == question.Question2);
+            Answer(quiz, question.Q2_PlanA);
+
+            StandInRole role = m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Roles[0];
+            RunUntil(() => role.TopicStars.ContainsKey("101/0"));
+            Assert.Equal(2u, role.TopicStars["101/0"]);
+            Assert.Equal(2, role.Star);
+        }
+
+        /// <summary>
+        /// A creature's handbook lesson as OceanLearnPanel's Learn opens it: the puzzle put together
+        /// by dragging each piece to the place it shows, the food lesson, then feeding, where a
+        /// wrong food is given back and leaves the bar empty and the right one is eaten, and the
+        /// lesson ends in its reward, settled with the server.
+        /// </summary>
+        [Fact]
+        public void HandbookLessonRunsThroughPuzzleFoodAndEatToItsReward()
+        {
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.HandbookPuzzlePanel, new UIData { data = new object[] { 1001, true } });
+            RunUntil(() =>
+            {
+                string piece = OceanPlayer.Player.Find("HandbookPuzzlePanel(Clone)/puzzleBg/puzzle") != null ? "HandbookPuzzlePanel(Clone)/puzzleBg/puzzle" : "HandbookPuzzlePanel(Clone)/puzzle";
+                for (int i = 1; i <= 6 && OceanPlayer.Player.Find(piece) != null && OceanPlayer.Player.Find("fish_obj/model_clownfish") != null; i++)
+                    if (OceanPlayer.Player.Find("fish_obj/model_clownfish/piece" + i) == null)
+                        Player("drag " + piece + " fish_obj/model_clownfish/piece" + i);
+                return Shown("HandbookEatPanel") != null;
+            }, 60);
+
+            string slots = "HandbookEatPanel(Clone)/foodview/bottom/LayoutGroup/food_";
+            Func<string, int> slotOf = name =>
+            {
+                for (int i = 0; i < 5; i++)
+                    if (OceanPlayer.Player.Find(slots + i + "/Text")?.GetComponent<Text>().text == name)
+                        return i;
+                return -1;
+            };
+            string kelp = CreatureParse.GetName(2001), turtle = CreatureParse.GetName(1002);
+            RunUntil(() => slotOf(kelp) >= 0 && slotOf(turtle) >= 0);
+            Image bar = OceanPlayer.Player.Find("HandbookEatPanel(Clone)/foodview/Slider/Image").GetComponent<Image>();
+            int wrong = slotOf(turtle);
+            Vector3 home = OceanPlayer.Player.Find(slots + wrong).transform.localPosition;
+            Assert.Equal("", Player("drag " + slots + wrong + " HandbookEatPanel(Clone)/modelRawImg"));
+            RunUntil(() => OceanPlayer.Player.Find(slots + wrong).transform.localPosition == home);
+            Assert.Equal(0f, bar.fillAmount);
+
+            Assert.Equal("", Player("drag " + slots + slotOf(kelp) + " HandbookEatPanel(Clone)/modelRawImg"));
+            RunUntil(() => Shown("RewardPanel") != null, 60);
+            Assert.Equal(1f, bar.fillAmount);
+            StandInRole role = m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Roles[0];
+            RunUntil(() => role.Star == 3);
+        }
+
+        /// <summary>
+        /// The plane game: a throw at another creature than the one named is a miss, which leaves
+        /// it standing and the bar empty; a throw at the named one hits it.
+        /// </summary>
+        [Fact]
+        public void PlaneThrowAtTheWrongCreatureIsAMiss()
+        {
+            OpenGame(PanelType.PlaneGamePanel, 8);
+            string panel = "PlaneGamePanel(Clone)";
+            RunUntil(() => OceanPlayer.Player.Find(panel + "/leftBottom/che/Text").GetComponent<Text>().text.Length > 0);
+            string named = OceanPlayer.Player.Find(panel + "/leftBottom/che/Text").GetComponent<Text>().text.Split('\n')[1];
+            int answer = -1;
+            RunUntil(() =>
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    Sprite picture = OceanPlayer.Player.Find(panel + "/creatures/" + i + "/1").GetComponent<Image>().sprite;
+                    foreach (OceanCreatureDes_zh_CNBean des in OceanCreatureDes_zh_CNMgr.instance.idDataDic.Values)
+                        if (picture != null && des.Name == named && picture.name == CreatureParse.GetCard(des.ID))
+                            answer = i;
+                }
+                return answer >= 0;
+            });
+            UnityEngine.UI.Slider slider = OceanPlayer.Player.Find(panel + "/Slider").GetComponent<UnityEngine.UI.Slider>();
+
+            Assert.Equal("", Player("drag " + panel + "/dragBtn " + panel + "/creatures/" + (answer + 1) % 3));
+            RunFor(2);
+            Assert.NotNull(OceanPlayer.Player.Find(panel + "/creatures/" + (answer + 1) % 3));
+            Assert.Equal(0f, slider.value);
+
+            Assert.Equal("", Player("drag " + panel + "/dragBtn " + panel + "/creatures/" + answer));
+            RunUntil(() => OceanPlayer.Player.Find(panel + "/creatures/" + answer) == null);
+            RunUntil(() => slider.value > 0.3f);
+        }
+
+        /// <summary>
+        /// Whack-a-mole: hitting a seal that holds up another word than the title's is wrong and
+        /// leaves the bar where it was; hitting one with the title's word moves it on.
+        /// </summary>
+        [Fact]
+        public void WhacAMoleSealWithAnotherWordIsNotCounted()
+        {
+            GameObject game = OpenGame(PanelType.WhacAMolePanel, 7);
+            string word = WordMgr.instance.GetDataById(Word_WhacAMoleMgr.instance.GetDataById(101).QuestionWord1).WordText;
+            Func<bool, GameObject> sealUp = right =>
+            {
+                foreach (Transform seal in game.GetComponentsInChildren<Transform>())
+                    if (seal.name == "seal(Clone)" && Mathf.Abs(seal.localPosition.y) < 0.01f && (seal.Find("hands/Text").GetComponent<Text>().text == word) == right)
+                        return seal.gameObject;
+                return null;
+            };
+            UnityEngine.UI.Slider bar = OceanPlayer.Player.Find("WhacAMolePanel(Clone)/slider").GetComponent<UnityEngine.UI.Slider>();
+
+            GameObject wrong = null, right = null;
+            RunUntil(() => (wrong = sealUp(false)) != null, 30);
+            Click(wrong);
+            RunFor(1);
+            Assert.Equal(0f, bar.value);
+
+            RunUntil(() => (right = sealUp(true)) != null, 30);
+            Click(right);
+            RunUntil(() => bar.value > 0.2f);
+        }
+
+        /// <summary>
+        /// Connect the stars: a point taken out of its turn is not joined, so the picture is only
+        /// finished once the points are taken in their order.
+        /// </summary>
+        [Fact]
+        public void ConnectStarsPointOutOfTurnIsNotJoined()
+        {
+            GameObject game = OpenGame(PanelType.ConnectStarPanel, 4);
+            Transform star = null;
+            RunUntil(() => (star = FirstStar()) != null);
+            RunFor(1);
+            GameObject picture = star.Find("Source/Image").gameObject;
+            foreach (int point in new[] { 1, 2, 4, 5 })
+                Assert.Equal("", Player("click " + star.name + "/PointContainer/Number_" + point + "_" + point));
+            RunFor(1);
+            Assert.False(picture.activeSelf);
+
+            foreach (int point in new[] { 3, 4, 5 })
+                Assert.Equal("", Player("click " + star.name + "/PointContainer/Number_" + point + "_" + point));
+            Assert.True(picture.activeSelf);
+        }
+
+        static Transform FirstStar()
+        {
+            GameObject stars = OceanPlayer.Player.Find("ConnectStarPanel(Clone)/Middle/ConnectCotainer");
+            for (int i = 0; stars != null && i < stars.transform.childCount; i++)
+                if (stars.transform.GetChild(i).name.StartsWith("Star_"))
+                    return stars.transform.GetChild(i);
+            return null;
+        }
+
+        /// <summary>
+        /// The puzzle: a piece let go away from its place goes back to the list; let go at its
+        /// place, it stays there.
+        /// </summary>
+        [Fact]
+        public void PuzzlePieceLetGoAwayFromItsPlaceGoesBack()
+        {
+            GameObject game = OpenGame(PanelType.PuzzlePanel, 6);
+            Transform card = null;
+            RunUntil(() => (card = OceanPlayer.Player.Find("PuzzlePanel(Clone)/PuzzleAnimal/prefabNode")?.transform) != null && card.childCount > 0);
+            string model = card.GetChild(0).name;
+            Transform list = game.transform.Find("PuzzleFrame/Scroll View/Viewport/Content");
+            string item = null;
+            for (int i = 0; item == null; i++)
+                if (list.GetChild(i).gameObject.activeSelf)
+                    item = list.GetChild(i).name;
+            string place = "prefabNode/" + model + "/piece" + item.Substring(item.LastIndexOf("piece") + 5);
+
+            Assert.Equal("", Player("drag " + item + "/GameObject/Image PuzzlePanel(Clone)/backBtn"));
+            RunFor(1);
+            Assert.Same(list, OceanPlayer.Player.Find(item).transform.parent);
+            Assert.Null(OceanPlayer.Player.Find(place));
+
+            Assert.Equal("", Player("drag " + item + "/GameObject/Image " + place));
+            RunFor(1);
+            Assert.NotNull(OceanPlayer.Player.Find(place));
+            Assert.Null(OceanPlayer.Player.Find(item));
+        }
+
+        /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
+        static void Answer(GameObject quiz, string text)
+        {
+            Transform answer = null;
+            RunUntil(() =>
+            {
+                foreach (string side in new[] { "LeftContainer", "RightContainer" })
+                {
+                    Transform container = quiz.transform.Find("AnswerContainer/" + side);
+                    if (container.Find("AnswerText").GetComponent<Text>().text.EndsWith(text) && container.Find("ChooseBtn").GetComponent<Button>().enabled)
+                        answer = container.Find("ChooseBtn");
+                }
+                return answer != null;
+            });
+            ExecuteEvents.Execute(answer.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+        }
+    }
+}
