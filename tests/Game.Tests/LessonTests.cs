@@ -24,7 +24,7 @@ namespace Game.Tests
     public class LessonTests : IDisposable
     {
         static readonly string DataConfig = Path.Combine(FindRepo(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "topics-" + Guid.NewGuid().ToString("N")) + "/";
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "lessons-" + Guid.NewGuid().ToString("N")) + "/";
         readonly StandInServer m_server;
 
         public LessonTests()
