@@ -34,6 +34,9 @@ namespace Game.Tests
             _ = AppConst.streamingAssetsPath;
             Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
             Application.persistentDataPath = m_dir;
+            // A load agent on these folders, made as Main makes it at start (Reset, then CreateAgent).
+            ResourceLoader.ResourceManagerNew.GetInstance().CreateAgent();
+            ResourceLoader.ResourceManagerNew.GetInstance().Reset();
             ResourceLoader.ResourceManagerNew.GetInstance().CreateAgent();
 
             m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
