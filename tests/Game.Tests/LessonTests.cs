@@ -359,6 +359,65 @@ namespace Game.Tests
             Assert.Null(OceanPlayer.Player.Find(item));
         }
 
+        /// <summary>
+        /// Pair: two shells hiding different creatures close again and stay in play; two hiding
+        /// the same creature are a match and stay open.
+        /// </summary>
+        [Fact]
+        public void PairOfDifferentCreaturesClosesAgain()
+        {
+            GameObject game = OpenGame(PanelType.PairGamePanel, 5);
+            string shells = "PairGamePanel(Clone)/shells/";
+            Func<int, string> creature = i => game.transform.Find("shells/" + i + "/0/0").GetComponent<Image>().sprite?.name;
+            RunUntil(() => creature(5) != null);
+            int other = 1, same = 1;
+            while (creature(other) == creature(0)) other++;
+            while (creature(same) != creature(0)) same++;
+            RunFor(1.5f);
+
+            Assert.Equal("", Player("click " + shells + "0/1"));
+            Assert.Equal("", Player("click " + shells + other + "/1"));
+            RunFor(3);
+            Assert.True(game.transform.Find("shells/0/1").gameObject.activeSelf);
+            Assert.True(game.transform.Find("shells/" + other + "/1").gameObject.activeSelf);
+
+            Assert.Equal("", Player("click " + shells + "0/1"));
+            Assert.Equal("", Player("click " + shells + same + "/1"));
+            RunFor(3);
+            Assert.False(game.transform.Find("shells/0/1").gameObject.activeSelf);
+            Assert.False(game.transform.Find("shells/" + same + "/1").gameObject.activeSelf);
+        }
+
+        /// <summary>
+        /// Balloons: a shot at a balloon holding another word than the one asked leaves the bar
+        /// where it was; a shot at one holding the asked word moves it on.
+        /// </summary>
+        [Fact]
+        public void BalloonWithAnotherWordIsNotCounted()
+        {
+            GameObject game = OpenGame(PanelType.BalloonPanel, 3);
+            int word = Word_balloonMgr.instance.GetDataById(101).QuestionWord1;
+            // As the topic page opens it: the asked word's title first.
+            PracticeTitleAppearPanel.PlayTitleAppear(word);
+            RunUntil(() => Shown("PracticeTitleAppearPanel") != null);
+            BalloonItem right = null, wrong = null;
+            RunUntil(() =>
+            {
+                foreach (BalloonItem balloon in game.GetComponentsInChildren<BalloonItem>())
+                    if (balloon.FishID == word) right = balloon; else wrong = balloon;
+                return right != null && wrong != null && Shown("PracticeTitleAppearPanel") == null;
+            }, 30);
+            RunFor(1);
+            UnityEngine.UI.Slider bar = game.transform.Find("AttackProgressSlider").GetComponent<UnityEngine.UI.Slider>();
+
+            Click(wrong.transform.Find("BalloonIcon").gameObject);
+            RunFor(3);
+            Assert.Equal(0f, bar.value);
+
+            Click(right.transform.Find("BalloonIcon").gameObject);
+            RunUntil(() => bar.value > 0.2f);
+        }
+
         /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
         static void Answer(GameObject quiz, string text)
         {
