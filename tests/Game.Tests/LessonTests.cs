@@ -418,6 +418,35 @@ namespace Game.Tests
             RunUntil(() => bar.value > 0.2f);
         }
 
+        /// <summary>
+        /// Food practice: a card with another word than the page's is wrong and the game stays on
+        /// the page; the word's own card sends the ball on to the next page.
+        /// </summary>
+        [Fact]
+        public void FoodPracticeWrongCardStaysOnThePage()
+        {
+            // The sound sources, as Main makes them at start: a card takes no press while a voice plays.
+            TSingletonM<SoundManager>.GetInstance().Init();
+            GameObject game = OpenGame(PanelType.FoodPracticePanel, 1);
+            PracticeTitleAppearPanel.PlayTitleAppear(word_ballMgr.instance.GetDataById(101).WordAnswer1);
+            RunUntil(() => Shown("PracticeTitleAppearPanel") != null);
+            RunUntil(() => Shown("PracticeTitleAppearPanel") == null, 30);
+            RunFor(3);
+            PracticeItem page = null;
+            foreach (PracticeItem item in game.GetComponentsInChildren<PracticeItem>())
+                if (page == null && item.cards[item.answerNum].Find("mask").gameObject.activeSelf)
+                    page = item;
+            Text current = game.transform.Find("current").GetComponent<Text>();
+
+            Click(page.cards[(page.answerNum + 1) % 3].gameObject);
+            // The ball bounces back from the wrong card and rolls in again before the next press.
+            RunFor(6);
+            Assert.Equal("1", current.text);
+
+            Click(page.cards[page.answerNum].gameObject);
+            RunUntil(() => current.text == "2");
+        }
+
         /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
         static void Answer(GameObject quiz, string text)
         {
