@@ -447,6 +447,40 @@ namespace Game.Tests
             RunUntil(() => current.text == "2");
         }
 
+        /// <summary>
+        /// Picture and word (the train): a picture of another word put on the train is not
+        /// counted and leaves the bar; the asked word's picture moves it on.
+        /// </summary>
+        [Fact]
+        public void TrainPictureOfAnotherWordIsNotCounted()
+        {
+            GameObject game = OpenGame(PanelType.AppearancePracticePanel, 2);
+            word_trainBean round = word_trainMgr.instance.GetDataById(101);
+            PracticeTitleAppearPanel.PlayTitleAppear(round.Option1);
+            RunUntil(() => Shown("PracticeTitleAppearPanel") != null);
+            RunUntil(() => Shown("PracticeTitleAppearPanel") == null, 30);
+            string picture = WordMgr.instance.GetDataById(round.Option1).WordPicture;
+            Func<bool, string> card = right =>
+            {
+                for (int i = 0; i < 6; i++)
+                {
+                    Sprite shown = game.transform.Find("appearances/" + i + "/shelf/Icon").GetComponent<Image>().sprite;
+                    if (shown != null && (shown.name == picture) == right)
+                        return "AppearancePracticePanel(Clone)/appearances/" + i;
+                }
+                return null;
+            };
+            UnityEngine.UI.Slider bar = game.transform.Find("Slider").GetComponent<UnityEngine.UI.Slider>();
+            string train = " AppearancePracticePanel(Clone)/appearancepractice_train0";
+
+            Assert.Equal("", Player("drag " + card(false) + train));
+            RunFor(2);
+            Assert.Equal(0f, bar.value);
+
+            Assert.Equal("", Player("drag " + card(true) + train));
+            RunUntil(() => bar.value > 0.2f);
+        }
+
         /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
         static void Answer(GameObject quiz, string text)
         {
