@@ -481,6 +481,35 @@ namespace Game.Tests
             RunUntil(() => bar.value > 0.2f);
         }
 
+        /// <summary>
+        /// Garbage sorting with five pieces picked up: a bottle dropped on another type's bin goes
+        /// back to its place; dropped on its own bin it is sorted away.
+        /// </summary>
+        [Fact]
+        public void GarbageOnAnotherTypesBinGoesBack()
+        {
+            Proxy<GarbageProxy>().AddGarbageRequest(new List<int> { 1, 1, 1, 1, 1 });
+            RunUntil(() => Proxy<GarbageProxy>().garbageList.Count == 5);
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.GarbageCollectPanel, new UIData());
+            GameObject slot = null;
+            RunUntil(() =>
+            {
+                Transform slots = OceanPlayer.Player.Find("GarbageCollectPanel(Clone)/GarbageRoot")?.transform;
+                for (int i = 0; slots != null && i < slots.childCount; i++)
+                    if (slots.GetChild(i).name.StartsWith("slot") && slots.GetChild(i).gameObject.activeSelf)
+                        slot = slots.GetChild(i).gameObject;
+                return slot != null;
+            });
+            string bottle = "GarbageCollectPanel(Clone)/GarbageRoot/" + slot.name;
+
+            Assert.Equal("", Player("drag " + bottle + " GarbageCollectPanel(Clone)/garbage2"));
+            RunFor(1);
+            Assert.True(slot.activeSelf);
+
+            Assert.Equal("", Player("drag " + bottle + " GarbageCollectPanel(Clone)/garbage1"));
+            RunUntil(() => !slot.activeSelf);
+        }
+
         /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
         static void Answer(GameObject quiz, string text)
         {
