@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -62,27 +63,6 @@ namespace Game.Tests
             Application.streamingAssetsPath = m_streamingAssets;
             m_server.Stop();
             Directory.Delete(m_dir, true);
-        }
-
-        static T Proxy<T>() where T : ProxyBase
-        {
-            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
-        }
-
-        static bool Pump(Func<bool> done, int seconds = 10)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (DateTime.UtcNow < end)
-            {
-                TimerHeap.Tick();
-                TSingleton<ProxyManager>.GetInstance().OnUpdate(0.02f);
-                if (done())
-                {
-                    return true;
-                }
-                Thread.Sleep(10);
-            }
-            return false;
         }
 
         /// <summary>Starts the game's proxies from the saved file and logs the guest into the game server.</summary>

@@ -12,6 +12,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -69,16 +70,6 @@ namespace Game.Tests
             DataSetMgr.Release();
             m_server.Stop();
             Directory.Delete(m_dir, true);
-        }
-
-        static T Proxy<T>() where T : ProxyBase => TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
-
-        static string FindRepo()
-        {
-            var dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
         }
 
         static void RunUntil(Func<bool> done, int seconds = 20)

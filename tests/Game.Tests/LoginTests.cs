@@ -16,6 +16,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -77,30 +78,6 @@ namespace Game.Tests
             LoginProxy.WSStartTime = 0;
             m_server.Stop();
             Directory.Delete(m_dir, true);
-        }
-
-        static T Proxy<T>() where T : ProxyBase
-        {
-            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
-        }
-
-        /// <summary>
-        /// Runs the game's frame work (timers and proxies) until done or the time is up.
-        /// </summary>
-        static bool Pump(Func<bool> done, int seconds = 10)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-            while (DateTime.UtcNow < end)
-            {
-                TimerHeap.Tick();
-                TSingleton<ProxyManager>.GetInstance().OnUpdate(0.02f);
-                if (done())
-                {
-                    return true;
-                }
-                Thread.Sleep(10);
-            }
-            return false;
         }
 
         static bool RoleLogined()
@@ -327,16 +304,6 @@ namespace Game.Tests
         }
 
         static readonly string DataConfig = Path.Combine(FindRepo(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/";
-
-        static string FindRepo()
-        {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            return dir;
-        }
 
         void GuestLogsIn()
         {

@@ -9,6 +9,7 @@ using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -38,14 +39,6 @@ namespace Game.Tests
             TopicMgr.instance.Release();
             PlayerLoop.Reset();
             Directory.Delete(m_dir, true);
-        }
-
-        static string FindRepo()
-        {
-            var dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
         }
 
         GameObject Load(string bundleName, string assetName, Transform parent)

@@ -13,6 +13,7 @@ using Scene;
 using ServerStandIn;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -82,27 +83,6 @@ namespace Game.Tests
             Application.streamingAssetsPath = m_streaming;
             m_server.Stop();
             Directory.Delete(m_dir, true);
-        }
-
-        static T Proxy<T>() where T : ProxyBase
-        {
-            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
-        }
-
-        static bool Pump(Func<bool> done)
-        {
-            DateTime end = DateTime.UtcNow.AddSeconds(10);
-            while (DateTime.UtcNow < end)
-            {
-                TimerHeap.Tick();
-                TSingleton<ProxyManager>.GetInstance().OnUpdate(0.02f);
-                if (done())
-                {
-                    return true;
-                }
-                Thread.Sleep(10);
-            }
-            return false;
         }
 
         StandInRole GameRole()

@@ -9,6 +9,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -45,14 +46,6 @@ namespace Game.Tests
 
         void OnShow(PanelType type, UIData data) => m_shown.Add(new KeyValuePair<PanelType, UIData>(type, data));
         void OnHide(PanelType type) => m_hidden.Add(type);
-
-        static string FindRepo()
-        {
-            var dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
 
         GameObject Open(UIBase panel, UIData data)
         {

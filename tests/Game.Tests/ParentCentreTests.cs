@@ -6,6 +6,7 @@ using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -34,14 +35,6 @@ namespace Game.Tests
             AudioFilesMgr.instance.Release();
             PlayerLoop.Reset();
             Directory.Delete(m_dir, true);
-        }
-
-        static string FindRepo()
-        {
-            var dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
         }
 
         GameObject Open(UIBase panel, UIData data)

@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameWork;
 
 namespace Game.Tests
 {
@@ -83,19 +84,6 @@ namespace Game.Tests
             PlayerLoop.Reset();
             m_server.Stop();
             Directory.Delete(m_dir, true);
-        }
-
-        static string FindRepo()
-        {
-            var dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
-        static T Proxy<T>() where T : ProxyBase
-        {
-            return TSingleton<ProxyManager>.GetInstance().GetProxyByType<T>();
         }
 
         /// <summary>
