@@ -285,9 +285,14 @@ namespace Game.Tests
             RunFor(1);
             Assert.Equal(0f, bar.value);
 
-            RunUntil(() => (right = sealUp(true)) != null, 30);
-            Click(right);
-            RunUntil(() => bar.value > 0.2f);
+            // A seal at the top may be just leaving (its stay is over) and takes no tap then: the
+            // tap goes to a seal of the asked word until one counts.
+            RunUntil(() =>
+            {
+                if (bar.value == 0f && (right = sealUp(true)) != null)
+                    Click(right);
+                return bar.value > 0.2f;
+            }, 30);
         }
 
         /// <summary>
