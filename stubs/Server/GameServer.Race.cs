@@ -10,10 +10,11 @@ namespace ServerStandIn
     public partial class GameServer
     {
         /// <summary>
-        /// Track units of one round, and the questions on it, spread evenly; the racers' speeds are
-        /// the game's (OceanGameConfig 101-109), in the same units per second.
+        /// Track units of one round, and the questions on it, spread evenly: where the track's
+        /// layout (stubs/UnityEngine/Layouts/map1.txt) has its path and its Question boxes. The
+        /// racers' speeds are the game's (OceanGameConfig 101-109), in the same units per second.
         /// </summary>
-        public const float RoundLength = 150f;
+        public const float RoundLength = 240f;
         public const int QuestionsPerRound = 3;
         public const string TrackName = "map1";
 

@@ -399,32 +399,52 @@ namespace Game.Tests
                 other.SendGame(CLIENT.GAME_MSG_ID.ReqExitFb, null);
             });
 
-            // The player: a start as soon as the button shows, then into its creature's lane before each question.
+            // The player: a start as soon as the button shows; at each question's front the panel shows the
+            // player's creature and the four lanes' pictures, then the player takes a lane: a wrong one at the
+            // first question (the red glow), its creature's at the others (the green glow). Past the end of
+            // the first round the label reads 2/2, at the end of the second the finish shows.
             Run(() => OceanWorld.Find(Normal + "RacePanel(Clone)/Start/race_chongci") != null, 60, "no race start");
             Click(Normal + "RacePanel(Clone)/Start/race_chongci");
-            int mine = 0;
+            int mine = 0, shown = 0;
             Action<Core.Network.MessagePackage> onCollide = mp =>
             {
                 if (RACE.NotifyRaceCollide.Parser.ParseFrom(mp.body).Pid == RaceMgr.GetInstance().mainRoleIndex) mine++;
             };
+            Action<int> onShow = show => shown += show == 0 ? 1 : 0;
             EventDispatcher.AddEventListener(((ushort)CLIENT.GAME_MSG_ID.NotifyRaceCollide).ToString(), onCollide);
+            EventDispatcher.AddEventListener("ShowQuestion", onShow);
             try
             {
                 Run(() => Proxy<proxy.RaceProxy>().raceInfo.Step == (int)RACE.RACE_STATE.Run, 10, "the race did not start");
                 RACE.RaceInfo info = RaceMgr.GetInstance().raceInfo;
-                Stopwatch watch = Stopwatch.StartNew();
-                while (mine < info.Path.Count * GameServer.QuestionsPerRound)
+                int role = RaceMgr.GetInstance().mainRoleIndex;
+                Transform panel = OceanWorld.Find(Normal + "RacePanel(Clone)/Normal").transform;
+                for (int q = 0; q < info.Path.Count * GameServer.QuestionsPerRound; q++)
                 {
-                    Assert.True(watch.Elapsed.TotalSeconds < 60, "the player did not pass all questions");
-                    int lane = GameServer.RightLane(info.Path[mine / GameServer.QuestionsPerRound], mine % GameServer.QuestionsPerRound, RaceMgr.GetInstance().mainRoleIndex);
+                    Run(() => shown > q, 30, "question " + q + " was not shown");
+                    int fish = RaceMgr.GetInstance().GetAnswerId(q / GameServer.QuestionsPerRound, q % GameServer.QuestionsPerRound, role);
+                    Assert.Equal(ExcelParser.DataMgrBase<OceanCreatureDes_enMgr>.instance.GetDataById(fish).Name + "\n" + ExcelParser.DataMgrBase<OceanCreatureDes_zh_CNMgr>.instance.GetDataById(fish).Name, panel.Find("fishNamebg/fishName").GetComponent<Text>().text);
+                    for (int i = 0; i < 4; i++) Assert.Same(RaceMgr.GetInstance().GetCurrentBubbleList()[i].spriteRenderer.sprite, panel.Find("tips").GetChild(i + 4).GetComponent<Image>().sprite);
+                    Assert.Equal(q < GameServer.QuestionsPerRound ? "1/2" : "2/2", panel.Find("rankLabel/text").GetComponent<Text>().text);
+                    int lane = GameServer.RightLane(info.Path[q / GameServer.QuestionsPerRound], q % GameServer.QuestionsPerRound, role);
                     int at = RaceMgr.GetInstance().GetPlayerController().mainRole.playerPos;
-                    if (at != lane) Swipe(lane > at);
-                    else m_game.Player.RunFor(0.1f);
+                    if (q == 0) lane = at != lane ? at : at ^ 1; // a wrong lane: the one it is in, or a neighbour
+                    Stopwatch watch = Stopwatch.StartNew();
+                    while (mine <= q)
+                    {
+                        Assert.True(watch.Elapsed.TotalSeconds < 20, "the player did not pass question " + q);
+                        at = RaceMgr.GetInstance().GetPlayerController().mainRole.playerPos;
+                        if (at != lane) Swipe(lane > at);
+                        else m_game.Player.RunFor(0.1f);
+                    }
+                    Assert.True(panel.Find(q == 0 ? "fishNamebg/race_redglow" : "fishNamebg/race_greenglow").gameObject.activeInHierarchy, "no glow after question " + q);
                 }
+                Run(() => OceanWorld.Find(Normal + "RacePanel(Clone)/race_finish") != null, 30, "no finish");
             }
             finally
             {
                 EventDispatcher.RemoveEventListener(((ushort)CLIENT.GAME_MSG_ID.NotifyRaceCollide).ToString(), onCollide);
+                EventDispatcher.RemoveEventListener("ShowQuestion", onShow);
             }
             Run(() => otherRace.IsCompleted, 60, "the other racer did not finish");
             otherRace.Wait();

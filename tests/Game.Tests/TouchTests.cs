@@ -134,6 +134,67 @@ namespace Game.Tests
                 EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
             }
         }
+
+        /// <summary>
+        /// Litter and a knowledge bottle from their prefabs, placed ahead of the swimming player:
+        /// swimming into the litter's trigger picks it up, into the bottle's opens it (its loading
+        /// panel). With another panel on top the litter stays, and staying inside it sends nothing
+        /// more: it is picked up when swum into again.
+        /// </summary>
+        [Fact]
+        public void SwimmingIntoLitterPicksItUpAndIntoABottleOpensIt()
+        {
+            GlobalconfigMgr.instance.LoadDataFile(Path.Combine(Player.FindRepoRoot(), "StreamingAssets/OceanGame/CopyFiles/DataConfig") + "/", null);
+            TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().AddRoleData(new COMMON.Surface { RoleId = 1, Name = "me", Job = 1 });
+            var ui = new GameObject("UIManager");
+            ui.SetActive(false);
+            TSingletonM<UIManager>.m_instance = ui.AddComponent<UIManager>();
+            var shown = new List<PanelType>();
+            var picked = new List<GarbageItem>();
+            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
+            Action<GarbageItem> onPick = picked.Add;
+            EventDispatcher.AddEventListener(UIEventsType.ShowUIPanel, onShow);
+            EventDispatcher.AddEventListener("CollectGarbage", onPick);
+            try
+            {
+                Set(OceanWorldManager.GetInstance(), "m_myselfEntity", m_player);
+                File.WriteAllText(Path.Combine(m_dir, "items"), string.Empty);
+                AssetBundle bundle = AssetBundle.LoadFromFile(Path.Combine(m_dir, "items"));
+                var litter = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>("GarbageItem"));
+                litter.transform.position = new Vector3(0, 0, 8);
+                var bottle = UnityEngine.Object.Instantiate(bundle.LoadAsset<GameObject>("KnowledgeItem"));
+                bottle.transform.position = new Vector3(0, 0, 14);
+                bottle.AddComponent<KnowledgeItem>();
+                m_player.ChangeMotionState("SWIMMING");
+                void Swim(float z)
+                {
+                    m_player.CharacterCtrl.Move(new Vector3(0, 0, z));
+                    PlayerLoop.Advance(0.1f);
+                    PlayerLoop.RunFrame();
+                }
+
+                Set(TSingletonM<UIManager>.m_instance, "m_tvNeedTopPanel", PanelType.ShopPanel);
+                Swim(3);
+                Set(TSingletonM<UIManager>.m_instance, "m_tvNeedTopPanel", PanelType.OceanPanel);
+                Swim(0);
+                Assert.True(litter.activeSelf);
+                Swim(-3);
+                Swim(3);
+                Assert.False(litter.activeSelf);
+                Assert.Equal(new[] { litter.GetComponent<GarbageItem>() }, picked);
+                Assert.Empty(shown);
+                Swim(6);
+                Assert.False(bottle.activeSelf);
+                Assert.Equal(new[] { PanelType.KnowledgeLoadPanel }, shown);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener(UIEventsType.ShowUIPanel, onShow);
+                EventDispatcher.RemoveEventListener("CollectGarbage", onPick);
+                TSingletonM<UIManager>.m_instance = null;
+                GlobalconfigMgr.instance.Release();
+            }
+        }
     }
 
     /// <summary>

@@ -61,6 +61,7 @@ namespace UnityEngine
             {
                 s_FixedAccum -= Time.fixedDeltaTime;
                 Each(b => Lifecycle.Call(b, b.Life.FixedUpdate), true);
+                if (i == 0) Physics.SendTriggers();
             }
             if (s_FixedAccum > Time.fixedDeltaTime) s_FixedAccum = 0f;
             foreach (var b in s_Behaviours.ToArray())

@@ -1,4 +1,4 @@
-// Engine stand-in: colliders, rigidbodies and Physics queries (no simulation: rays meet the active colliders' bounds, a controller moves where it is told and reports what it touches).
+// Engine stand-in: colliders, rigidbodies and Physics queries (no simulation: rays meet the active colliders' bounds, a controller moves where it is told and reports what it touches, a trigger tells when a moving collider enters it).
 using System;
 using System.Collections.Generic;
 
@@ -18,6 +18,8 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
         public Vector3 ClosestPoint(Vector3 position) => bounds.ClosestPoint(position);
 
@@ -97,7 +99,7 @@ namespace UnityEngine
         float HalfSegment => Mathf.Max(height * 0.5f * Mathf.Abs(transform.lossyScale.y) - Radius, 0f);
         public override Bounds bounds => new Bounds(transform.TransformPoint(center), new Vector3(Radius * 2f, (HalfSegment + Radius) * 2f, Radius * 2f));
 
-        /// <summary>Moves by the motion, then calls OnControllerColliderHit on the object's scripts for each active collider the capsule touches (layers that ignore each other excepted).</summary>
+        /// <summary>Moves by the motion, then calls OnControllerColliderHit on the object's scripts for each active collider the capsule touches (triggers and layers that ignore each other excepted).</summary>
         public CollisionFlags Move(Vector3 motion)
         {
             transform.position += motion;
@@ -107,7 +109,7 @@ namespace UnityEngine
             float r = Radius, half = HalfSegment;
             foreach (var other in FindObjectsOfType<Collider>())
             {
-                if (other == this || !other.enabled || Physics.GetIgnoreLayerCollision(gameObject.layer, other.gameObject.layer)) continue;
+                if (other == this || !other.enabled || other.isTrigger || Physics.GetIgnoreLayerCollision(gameObject.layer, other.gameObject.layer)) continue;
                 Bounds b = other.bounds;
                 // The box's point nearest the centre is also nearest the segment, which only spans y.
                 var p = b.ClosestPoint(c);
@@ -171,6 +173,36 @@ namespace UnityEngine
     public static class Physics
     {
         static readonly HashSet<int> s_Ignored = new HashSet<int>();
+        static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        /// <summary>
+        /// The physics step's trigger messages: a trigger and a collider that moves (a
+        /// CharacterController or one with a Rigidbody) whose bounds have begun to overlap since
+        /// the last step send OnTriggerEnter(other) to both objects' scripts, once for the overlap.
+        /// </summary>
+        internal static void SendTriggers()
+        {
+            var all = Object.FindObjectsOfType<Collider>();
+            var touching = new HashSet<(Collider, Collider)>();
+            var entered = new List<(Collider, Collider)>();
+            foreach (var a in all)
+            {
+                if (!a.enabled || !(a is CharacterController || a.attachedRigidbody != null)) continue;
+                foreach (var b in all)
+                {
+                    if (b == a || !b.enabled || !(a.isTrigger || b.isTrigger) || b.gameObject == a.gameObject || (a.attachedRigidbody != null && b.attachedRigidbody == a.attachedRigidbody)
+                        || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer) || !a.bounds.Intersects(b.bounds)) continue;
+                    var pair = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
+                    if (touching.Add(pair) && !s_Touching.Contains(pair)) entered.Add(pair);
+                }
+            }
+            s_Touching = touching;
+            foreach (var (a, b) in entered)
+            {
+                if (a != null && a.gameObject.activeInHierarchy) a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                if (b != null && b.gameObject.activeInHierarchy) b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+            }
+        }
 
         public const int DefaultRaycastLayers = ~(1 << 2);
         public const int IgnoreRaycastLayer = 1 << 2;
