@@ -32,6 +32,11 @@ namespace UI
         private GameObject m_roleInfoContent;
         private ulong m_changeRoleId;
         private int m_studyTimeResID;
+        private const int VolumeRow = 3;
+        private List<GameObject> m_tvButtonSelectList = new List<GameObject>();
+        private List<Action> m_tvButtonActionList = new List<Action>();
+        private List<int> m_tvButtonRowList = new List<int>();
+        private int m_iSelectUIidx;
 
         public ParentCenterPanel()
         {
@@ -123,7 +128,54 @@ namespace UI
         }
 
         /// <summary>
-        /// Like the other panels: only while this is the top TV panel; BACK (4) closes it.
+        /// Rows from the top: study, rest, music and voice, volume, roles. Each item shows its
+        /// Select mark while it has the remote's focus.
+        /// </summary>
+        private void InitTvButtons()
+        {
+            m_tvButtonSelectList.Clear();
+            m_tvButtonActionList.Clear();
+            m_tvButtonRowList.Clear();
+            foreach (AddictionToggleItem item in m_timeItemDic[StudyType])
+            {
+                AddTvButton(0, item.transform, () => item.m_toggle.isOn = true);
+            }
+            foreach (AddictionToggleItem item in m_timeItemDic[RestType])
+            {
+                AddTvButton(1, item.transform, () => item.m_toggle.isOn = true);
+            }
+            AddTvButton(2, m_musicToggle.transform, () => m_musicToggle.isOn = !m_musicToggle.isOn);
+            AddTvButton(2, m_voiceToggle.transform, () => m_voiceToggle.isOn = !m_voiceToggle.isOn);
+            AddTvButton(VolumeRow, m_volumeSlider.transform, () => { });
+            foreach (GameObject roleGo in m_roleItemList)
+            {
+                AccountCastingItem role = roleGo.GetComponent<AccountCastingItem>();
+                AddTvButton(4, roleGo.transform, role.m_headBgObj.activeSelf ? (Action)role.OnClickChangRoleBtn : role.OnClickAddRoleBtn);
+            }
+            m_iSelectUIidx = 0;
+            _SetUIButtonSelect(m_iSelectUIidx);
+        }
+
+        private void AddTvButton(int row, Transform item, Action action)
+        {
+            m_tvButtonSelectList.Add(item.Find("Select").gameObject);
+            m_tvButtonActionList.Add(action);
+            m_tvButtonRowList.Add(row);
+        }
+
+        private void _SetUIButtonSelect(int idx)
+        {
+            for (int i = 0; i < m_tvButtonSelectList.Count; i++)
+            {
+                m_tvButtonSelectList[i].SetActive(i == idx);
+            }
+        }
+
+        /// <summary>
+        /// Like the other panels: only while this is the top TV panel. OK (23, 66) presses the
+        /// focused item, BACK (4) closes; left and right (21, 22) move within a row or set the
+        /// volume, up and down (19, 20) go to the first item of the row above or below. While the
+        /// role change or role info is open, OK and BACK answer it.
         /// </summary>
         private void TvInputKeyUp(int keyCode)
         {
@@ -131,9 +183,49 @@ namespace UI
             {
                 return;
             }
-            if (keyCode == 4)
+            bool ok = keyCode == 23 || keyCode == 66;
+            if (ok && m_changeSureContent.activeSelf)
+            {
+                OnClickChangeSure();
+            }
+            else if (m_changeSureContent.activeSelf || m_roleInfoContent.activeSelf)
+            {
+                if (ok || keyCode == 4)
+                {
+                    m_changeSureContent.SetActive(false);
+                    m_roleInfoContent.SetActive(false);
+                }
+            }
+            else if (ok)
+            {
+                m_tvButtonActionList[m_iSelectUIidx]();
+            }
+            else if (keyCode == 4)
             {
                 OnClickClose();
+            }
+            else if (keyCode == 21 || keyCode == 22)
+            {
+                int step = keyCode == 22 ? 1 : -1;
+                int next = m_iSelectUIidx + step;
+                if (m_tvButtonRowList[m_iSelectUIidx] == VolumeRow)
+                {
+                    m_volumeSlider.value += step * 0.1f;
+                }
+                else if (next >= 0 && next < m_tvButtonRowList.Count && m_tvButtonRowList[next] == m_tvButtonRowList[m_iSelectUIidx])
+                {
+                    m_iSelectUIidx = next;
+                }
+                _SetUIButtonSelect(m_iSelectUIidx);
+            }
+            else if (keyCode == 19 || keyCode == 20)
+            {
+                int next = m_tvButtonRowList.IndexOf(m_tvButtonRowList[m_iSelectUIidx] + (keyCode == 20 ? 1 : -1));
+                if (next >= 0)
+                {
+                    m_iSelectUIidx = next;
+                }
+                _SetUIButtonSelect(m_iSelectUIidx);
             }
         }
 
@@ -142,6 +234,7 @@ namespace UI
             base.Show(data, showCallback);
             m_lastPanel = (PanelType)(int)data.data[0];
             RefreshRoles();
+            InitTvButtons();
         }
 
         private void RefreshRoles()
@@ -176,7 +269,8 @@ namespace UI
         }
 
         /// <summary>
-        /// Only one time of each kind is on; a new study time starts the study period anew.
+        /// Only one time of each kind is on; a new study time starts the study period anew, and a
+        /// new rest time re-arms a running rest for what remains of it at the new length.
         /// </summary>
         private void OnAntiAddictionChange(ParentCenterBean bean)
         {
@@ -199,6 +293,10 @@ namespace UI
                 {
                     m_proxy.OpenAddicctionTimer();
                 }
+            }
+            if (bean.Type == RestType && m_proxy.m_restTimerID != 0)
+            {
+                m_proxy.ContinueRestTimer(bean.Times - (m_proxy.GetCurrentUnixTime() - m_proxy.m_beginRestTime));
             }
             m_proxy.SaveData();
         }
@@ -258,7 +356,8 @@ namespace UI
         private void OnClickClose()
         {
             PlayBtnAudio();
-            if (m_lastPanel == PanelType.None)
+            // A rest that ended here (a shorter rest time) does not go back to the rest screen.
+            if (m_lastPanel == PanelType.None || m_lastPanel == PanelType.AntiAddictionPanel && !m_proxy.GetRestState())
             {
                 EventDispatcher.TriggerEvent<PanelType>("HideUIPanel", PanelType.ParentCenterPanel);
                 return;

@@ -4,6 +4,7 @@ using Core;
 using proxy;
 using UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using static Game.Tests.GameWork;
@@ -11,8 +12,8 @@ using static Game.Tests.GameWork;
 namespace Game.Tests
 {
     /// <summary>
-    /// The rest countdown and the parent centre's sound setting, the panels opened from blank
-    /// bundles over the game's proxies.
+    /// The rest countdown and the parent centre's rest, sound setting and remote, the panels opened
+    /// from blank bundles over the game's proxies.
     /// </summary>
     public class ParentCentreTests : IDisposable
     {
@@ -85,6 +86,69 @@ namespace Game.Tests
             {
                 UnityEngine.Object.DestroyImmediate(soundGo);
             }
+        }
+
+        /// <summary>
+        /// A shorter rest chosen while the rest runs ends it at the new length (here 2 s on, not
+        /// the old row's 10 minutes), and the parent centre then closes to the game, not to the
+        /// rest screen it came from.
+        /// </summary>
+        [Fact]
+        public void ShorterRestChosenDuringTheRestEndsItAtTheNewLength()
+        {
+            ParentCenterProxy proxy = Proxy<ParentCenterProxy>();
+            proxy.m_restTimeResID = 8;
+            proxy.m_beginRestTime = proxy.GetCurrentUnixTime() - 298;
+            proxy.OpenRestTimer();
+            GameObject go = Open(new ParentCenterPanel(), new UIData { data = new object[] { (int)PanelType.AntiAddictionPanel } });
+            go.transform.Find("Addiction/Rest/6").GetComponent<Toggle>().isOn = true;
+            Assert.True(Pump(() => !proxy.GetRestState(), 5));
+
+            PanelType hidden = PanelType.None;
+            Action<PanelType> onHide = panel => hidden = panel;
+            EventDispatcher.AddEventListener("HideUIPanel", onHide);
+            ExecuteEvents.Execute(go.transform.Find("BtnClose").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+            EventDispatcher.RemoveEventListener("HideUIPanel", onHide);
+            Assert.Equal(PanelType.ParentCenterPanel, hidden);
+        }
+
+        /// <summary>
+        /// The remote in the parent centre that the game's UIManager opened: down and right to the
+        /// second rest time and OK chooses it; down to the music, OK turns it over; down to the
+        /// volume, right turns it up; only the focused item shows its Select mark.
+        /// </summary>
+        [Fact]
+        public void RemoteMovesThroughTheRowsAndPressesWithOk()
+        {
+            Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
+            ResourceLoader.ResourceManagerNew.GetInstance().CreateAgent();
+            ResourceLoader.ResourceManagerNew.GetInstance().LoadGameObjectAsync("UICanvas.prefab", "maps_tropic01_ui_uicanvas", go => go.AddComponent<UIManager>());
+            Assert.True(Frames(() => TSingletonM<UIManager>.m_instance != null));
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ParentCenterPanel, new UIData { data = new object[] { (int)PanelType.MainPagePanel } });
+            Assert.True(Frames(() => GameObject.Find("ParentCenterPanel(Clone)") != null));
+            Transform panel = GameObject.Find("ParentCenterPanel(Clone)").transform;
+            AppSettings settings = TSingleton<AppSettings>.GetInstance();
+            MusicBgEnum music = settings.musicBgEnum;
+            float volume = settings.tvVolume;
+
+            foreach (int key in new[] { 20, 22, 66, 20, 66, 20, 22 })
+            {
+                EventDispatcher.TriggerEvent<int>("TvInputKeyUp", key);
+            }
+            Assert.Equal(7, Proxy<ParentCenterProxy>().m_restTimeResID);
+            Assert.NotEqual(music, settings.musicBgEnum);
+            Assert.Equal(Math.Min(volume + 0.1f, 1f), settings.tvVolume, 3);
+            Assert.True(panel.Find("Settings/Volume/Select").gameObject.activeSelf);
+            Assert.False(panel.Find("Addiction/Rest/7/Select").gameObject.activeSelf);
+        }
+
+        static bool Frames(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                PlayerLoop.RunFrame();
+            }
+            return done();
         }
     }
 }
