@@ -108,13 +108,16 @@ public class StateSwimIntoView : IEntityState
     }
 
     /// <summary>
-    /// Shows the ocean panel again on exit, so it appears even when the state is left another way.
+    /// Shows the ocean panel again on exit, so it appears even when the state is left another way,
+    /// and tells the server where the swim ended.
     /// </summary>
     public void Exit(EntityParent entity, params object[] args)
     {
         MyselfEntity playerEntity = entity as MyselfEntity;
         UIData uiData = new UIData();
         Core.EventDispatcher.TriggerEvent("ShowUIPanel", PanelType.OceanPanel, uiData);
+        // The swim has carried the player on from where it was born; the others learn where.
+        ProxyManager.GetInstance().GetProxyByType<OceanProxy>().MyselfStopMoveRequest(playerEntity.Transform.position, playerEntity.Transform.rotation);
         Debug.Log("swimming into view:" + playerEntity.OceanBornPos + " --- " + playerEntity.Transform.position);
         Debug.Log("swimming into view:" + Vector3.Distance(playerEntity.OceanBornPos, playerEntity.Transform.position));
     }

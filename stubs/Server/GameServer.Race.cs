@@ -294,6 +294,7 @@ namespace ServerStandIn
                 if (seat.Role != null)
                 {
                     seat.Role.Star += order.Count - i;
+                    seat.Role.Races++;
                 }
             }
             SendAll(room, GAME_MSG_ID.NotifyRaceSettle, settle);

@@ -149,6 +149,16 @@ namespace ServerStandIn
                 case GAME_MSG_ID.ReqGetStudyReportV2:
                     connection.Send((ushort)GAME_MSG_ID.ResGetStudyReportV2, StudyReport(role));
                     break;
+                case GAME_MSG_ID.ReqCompleteWord:
+                    foreach (uint word in IntList.Parser.ParseFrom(body).Id)
+                    {
+                        if (!role.Words.Contains(word))
+                        {
+                            role.Words.Add(word);
+                        }
+                    }
+                    connection.Send((ushort)GAME_MSG_ID.ResCompleteWord, null);
+                    break;
                 case GAME_MSG_ID.ReqEnterTopic:
                     EnterTopic(connection, role, (uint)ResTopicMainData.Parser.ParseFrom(body).TopicId);
                     break;
@@ -246,7 +256,8 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// The role's study report: the days it logged in and the topics it has settled games in.
+        /// The role's study report: the days it logged in, the topics it has settled games in, the
+        /// races it has run and the words it has unlocked.
         /// </summary>
         private static StudyReportV2 StudyReport(StandInRole role)
         {
@@ -258,6 +269,8 @@ namespace ServerStandIn
                 topics.Add(key.Split('/')[0]);
             }
             report.TopicPractice = (ulong)topics.Count;
+            report.RaceNum = (uint)role.Races;
+            report.Words = (uint)role.Words.Count;
             return report;
         }
 

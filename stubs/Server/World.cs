@@ -50,6 +50,12 @@ namespace ServerStandIn
         /// The days (yyyy-MM-dd) the role logged in.
         /// </summary>
         public List<string> LoginDays = new List<string>();
+        /// <summary>
+        /// The races the role has run in matches, and the words its topics have unlocked (as the
+        /// client reports them).
+        /// </summary>
+        public int Races;
+        public List<uint> Words = new List<uint>();
     }
 
     /// <summary>

@@ -367,6 +367,7 @@ namespace Game.Tests
                 string notice = go.transform.Find("noticeView/content").GetComponent<Text>().text;
                 Assert.NotEqual("1", notice);
                 Assert.Equal(ErrorMsgParse.GetContent(CommonServer.KickLoginElsewhere), notice);
+                Assert.False(go.transform.Find("chooseRole").gameObject.activeSelf);
 
                 // Leaving the notice logs the account in again and waits for the choice.
                 m_shown.Clear();
@@ -374,6 +375,9 @@ namespace Game.Tests
                 Assert.True(Pump(() => roleLists > 0));
                 Assert.False(Pump(() => roleLogins > 0, 1));
                 Assert.False(go.transform.Find("noticeView").gameObject.activeSelf);
+                Assert.True(go.transform.Find("chooseRole").gameObject.activeSelf);
+                // A guest bound to nothing gets no slot to make a new role.
+                Assert.False(go.transform.Find("chooseRole/roles/1").gameObject.activeSelf);
 
                 Click(go, "chooseRole/roles/0");
                 Click(go, "chooseRole/confirm");

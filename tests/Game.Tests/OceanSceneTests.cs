@@ -201,6 +201,38 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The swim into view carries the player on from its place; when it ends, the others
+        /// see the player where it came to.
+        /// </summary>
+        [Fact]
+        public void OthersSeeThePlayerWhereItsSwimIntoViewEnded()
+        {
+            StandInRole peerRole;
+            Socket peer = Peer("watcher", out peerRole);
+            Send(peer, GAME_MSG_ID.ReqSceneLoadingFinish, null);
+            GameLoadsTheScene();
+            Read(peer, GAME_MSG_ID.NotifyPlayerIntoView);
+            MyselfEntity me = new MyselfEntity { Transform = new GameObject("me").transform };
+            me.Transform.position = new Vector3(0, 0, 14);
+
+            new StateSwimIntoView().Exit(me);
+            Assert.Equal(14, NotifyStopMove.Parser.ParseFrom(Read(peer, GAME_MSG_ID.NotifyPlayerStopMove)).Pos.Z);
+        }
+
+        /// <summary>
+        /// The profile's practice count is the words the role's topics unlocked, each once.
+        /// </summary>
+        [Fact]
+        public void ProfileCountsEachUnlockedWordOnce()
+        {
+            Proxy<PracticeMainProxy>().SendWordComplete(10201, 10202);
+            Proxy<PracticeMainProxy>().SendWordComplete(10202, 10301);
+            Proxy<CommonProxy>().OnReqGetStudyReport();
+            Assert.True(Pump(() => Proxy<RoleDataProxy>().CurRoleData().words != 0), "no study report");
+            Assert.Equal(3u, Proxy<RoleDataProxy>().CurRoleData().words);
+        }
+
         [Fact]
         public void ChatGoesToEveryoneInTheSceneTheSpeakerIncluded()
         {

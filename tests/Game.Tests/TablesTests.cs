@@ -86,5 +86,33 @@ namespace Game.Tests
             Assert.Equal(120u, LevelExpMgr.instance.GetDataById(1).Exp);
             Assert.Equal(400u, LevelExpMgr.instance.GetDataById(3).Exp);
         }
+
+        /// <summary>
+        /// The shipped word filter, as the game loads it (here its copy under persistentDataPath):
+        /// a name holding a listed word in any case is flagged, which the rename refuses, and
+        /// shown masked; a clean name passes.
+        /// </summary>
+        [Fact]
+        public void ShippedWordFilterFlagsAndMasksAListedWordInAnyCase()
+        {
+            string dir = ExcelConfig.GetPath(false).Substring("file://".Length);
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(GameWork.FindRepo(), "StreamingAssets/OceanGame/CopyFiles/DataConfig/wordfilter.txt"), dir + "wordfilter.txt", true);
+            try
+            {
+                FilterHelper filter = Core.TSingleton<FilterHelper>.GetInstance();
+                filter.Init();
+                Assert.Equal("Big*****Fish", filter.Filter("BigIDIOTFish", out bool flagged));
+                Assert.True(flagged);
+                Assert.Equal("小**鱼", filter.Filter("小笨蛋鱼", out flagged));
+                Assert.True(flagged);
+                Assert.Equal("SunnyWhale", filter.Filter("SunnyWhale", out flagged));
+                Assert.False(flagged);
+            }
+            finally
+            {
+                File.Delete(dir + "wordfilter.txt");
+            }
+        }
     }
 }
