@@ -92,9 +92,6 @@ namespace proxy
             DeepSeaBossProxy deepSeaBossProxy = new DeepSeaBossProxy();
             __InitProxy<DeepSeaBossProxy>(deepSeaBossProxy);
 
-            QuestionMatchProxy questionMatchProxy = new QuestionMatchProxy();
-            __InitProxy<QuestionMatchProxy>(questionMatchProxy);
-
             ActivityProxy activityProxy = new ActivityProxy();
             __InitProxy<ActivityProxy>(activityProxy);
 
@@ -159,9 +156,6 @@ namespace proxy
 
             DeepSeaBossProxy deepSeaBossProxy = new DeepSeaBossProxy();
             __InitProxy<DeepSeaBossProxy>(deepSeaBossProxy);
-
-            QuestionMatchProxy questionMatchProxy = new QuestionMatchProxy();
-            __InitProxy<QuestionMatchProxy>(questionMatchProxy);
 
             ActivityProxy activityProxy = new ActivityProxy();
             __InitProxy<ActivityProxy>(activityProxy);

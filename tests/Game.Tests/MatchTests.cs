@@ -144,7 +144,14 @@ namespace Game.Tests
         /// <summary>Runs one of MatchRun's scenarios in the context.</summary>
         public void Play(string scenario)
         {
-            Call(() => m_type.GetMethod(scenario).Invoke(m_run, null));
+            try
+            {
+                Call(() => m_type.GetMethod(scenario).Invoke(m_run, null));
+            }
+            finally
+            {
+                Call(() => m_type.GetMethod(nameof(MatchRun.NoExceptionLogged)).Invoke(m_run, null));
+            }
         }
 
         public void Dispose()
@@ -262,7 +269,7 @@ namespace Game.Tests
         public void DeepSeaBossFromTheDoorCountsAWrongAndARightAnswerInItsResult() => m_game.Play(nameof(MatchRun.DeepSeaBossFromTheDoorCountsAWrongAndARightAnswerInItsResult));
 
         [Fact]
-        public void OceanLandBattleFromTheDoorEndsOnItsSettlementPanel() => m_game.Play(nameof(MatchRun.OceanLandBattleFromTheDoorEndsOnItsSettlementPanel));
+        public void OceanLandBattleFromTheDoorCountsAWrongAndARightAnswerInItsSettlement() => m_game.Play(nameof(MatchRun.OceanLandBattleFromTheDoorCountsAWrongAndARightAnswerInItsSettlement));
     }
 
     /// <summary>
@@ -273,10 +280,20 @@ namespace Game.Tests
         const string Normal = "UICanvas(Clone)/Root/NormalRoot/";
         const string Guide = "UICanvas(Clone)/Root/GuideRoot/";
         readonly OceanWorld m_game;
+        readonly ConcurrentQueue<string> m_exceptions = new ConcurrentQueue<string>();
 
         public MatchRun(string dir)
         {
+            Application.logMessageReceivedThreaded += (message, stack, type) => { if (type == LogType.Exception) m_exceptions.Enqueue(message); };
             m_game = new OceanWorld(dir);
+        }
+
+        /// <summary>The game logged no exception on the scenario's way (nor since the last scenario).</summary>
+        public void NoExceptionLogged()
+        {
+            List<string> logged = new List<string>();
+            while (m_exceptions.TryDequeue(out string message)) logged.Add(message);
+            Assert.True(logged.Count == 0, "the game logged:\n" + string.Join("\n", logged));
         }
 
         public void Dispose()
@@ -345,6 +362,10 @@ namespace Game.Tests
         {
             if (CustomScenesManager.GetInstance().CurGameScene != scene)
             {
+                // A moment in the ocean first, as a player has before the map: the ocean panel's
+                // labels load in the frames after it shows, and gone before they register, they
+                // stay registered for the next ocean's panel.
+                m_game.Player.RunFor(1);
                 EventDispatcher.TriggerEvent("DestoryUIPanel", PanelType.OceanPanel);
                 Proxy<proxy.GameProxy>().OnRequestLoginGameScene((int)scene, 0);
             }
@@ -514,16 +535,18 @@ namespace Game.Tests
             }
             Run(() => OceanWorld.Find(panel + "Result/back_btn") != null, 10, "no way back");
             QUESTION.SettleData mine = boss.settle.Data.First(d => d.Id == seat);
-            Assert.True(mine.Right >= 1 && mine.Wrong >= 1);
+            // A question left to the time counts as a wrong answer too.
+            Assert.Equal(1, mine.Right);
+            Assert.Equal(shown - 1, mine.Wrong);
             Text points = GameObject.Find(panel + "Result/Score/Content/Row" + (seat + 1) + "/right_mask/move/up").GetComponent<Text>();
             Text wrong = GameObject.Find(panel + "Result/Score/Content/Row" + (seat + 1) + "/wrong_mask/move/up").GetComponent<Text>();
-            Run(() => points.text == mine.Score.ToString() && wrong.text == mine.Wrong.ToString(), 10, "the result does not show the player's points and wrong answers");
+            Run(() => points.text == mine.Score.ToString() && wrong.text == mine.Wrong.ToString(), 20, "the result does not show the player's points and wrong answers");
 
             Click(panel + "Result/back_btn");
             Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean003 && OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && OceanWorld.InOcean(), 60, "not back in the ocean");
         }
 
-        public void OceanLandBattleFromTheDoorEndsOnItsSettlementPanel()
+        public void OceanLandBattleFromTheDoorCountsAWrongAndARightAnswerInItsSettlement()
         {
             GoTo(GameSceneType.Ocean004);
             MyRole().Star = 1;
@@ -533,31 +556,41 @@ namespace Game.Tests
             Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.OceanLandBoss && OceanWorld.Find(battle + "CirclePanel") != null, 60, "no battle");
             Assert.NotNull(OceanLand.OceanLandBehaviour.SceneObjMgr);
 
-            // Each question answered with its first bubble; the player's own answer ends its round.
+            // The first question answered wrong, the second right, each by its bubble (named after
+            // its creature) and shown in its effect; the rest left to the time.
             proxy.OceanLandProxy land = Proxy<proxy.OceanLandProxy>();
-            int answered = 0;
-            Action<OceanLand.ActorAnswerEffectNotify> onMine = n => answered++;
-            EventDispatcher.AddEventListener(TriggerMsg.ShowSelfAnswerInfo, onMine);
+            string settlement = "UICanvas(Clone)/Root/TopRoot/OceanLandSettlementPanel(Clone)/";
+            int shown = 0;
+            Action onQuestion = () => shown++;
+            EventDispatcher.AddEventListener(TriggerMsg.InitCircleItem, onQuestion);
             try
             {
-                for (int asked = 1; asked <= GameServer.QuizQuestions && land.GetSettlementData() == null; asked++)
+                for (int asked = 1; asked <= 2; asked++)
                 {
                     int n = asked;
-                    Run(() => land.GetCurQuestion() != 0 && answered < n && OceanWorld.Find(battle + "CirclePanel/1") != null && GameObject.Find(battle + "CirclePanel/1").GetComponent<Button>().interactable || land.GetSettlementData() != null, 60, "no question " + asked);
-                    if (land.GetSettlementData() != null) break;
-                    Click(battle + "CirclePanel/1");
-                    Run(() => answered == n, 10, "the answer was not taken");
+                    bool right = n == 2;
+                    Transform bubbles = GameObject.Find(battle + "CirclePanel").transform;
+                    Run(() => shown == n && Enumerable.Range(0, 4).All(i => bubbles.GetChild(i).GetComponent<Button>().interactable), 60, "no question " + asked);
+                    string bubble = Enumerable.Range(0, 4).Select(i => bubbles.GetChild(i).name).First(name => (name == land.GetCurAnswer().ToString()) == right);
+                    Click(battle + "CirclePanel/" + bubble);
+                    Run(() => OceanWorld.Find(battle + (right ? "RightEffect" : "WrongEffect")) != null, 10, "no effect of answer " + asked);
                 }
+                Run(() => OceanWorld.Find(settlement + "BackBtn") != null, 90, "no settlement");
             }
             finally
             {
-                EventDispatcher.RemoveEventListener(TriggerMsg.ShowSelfAnswerInfo, onMine);
+                EventDispatcher.RemoveEventListener(TriggerMsg.InitCircleItem, onQuestion);
             }
-            string settlement = "UICanvas(Clone)/Root/TopRoot/OceanLandSettlementPanel(Clone)/";
-            Run(() => OceanWorld.Find(settlement + "BackBtn") != null, 90, "no settlement");
             Assert.Null(OceanWorld.Find(Normal + "OceanLandBattlePanel(Clone)"));
-            int seat = land.GetSettlementData().Data.First(d => { land.GetQuestionPlayer(d.Id + 1, out bool mine); return mine; }).Id;
-            Assert.Equal(MyRole().Surface.Name, GameObject.Find(settlement + "Content/Card" + (seat + 1) + "/NameTex").GetComponent<Text>().text);
+            // A question left to the time counts as a wrong answer too.
+            QUESTION.SettleData mine = land.GetSettlementData().Data.First(d => { land.GetQuestionPlayer(d.Id + 1, out bool isMine); return isMine; });
+            Assert.Equal(1, mine.Right);
+            Assert.Equal(shown - 1, mine.Wrong);
+            string card = settlement + "Content/Card" + (mine.Id + 1) + "/";
+            Assert.Equal(MyRole().Surface.Name, GameObject.Find(card + "NameTex").GetComponent<Text>().text);
+            Text points = GameObject.Find(card + "right_mask/move/up").GetComponent<Text>();
+            Text wrong = GameObject.Find(card + "wrong_mask/move/up").GetComponent<Text>();
+            Run(() => points.text == mine.Score.ToString() && wrong.text == mine.Wrong.ToString(), 20, "the card does not show the player's points and wrong answers");
 
             Click(settlement + "BackBtn");
             Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004 && OceanWorld.Find(Normal + "OceanPanel(Clone)") != null && OceanWorld.InOcean(), 60, "not back in the ocean");
