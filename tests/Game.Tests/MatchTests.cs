@@ -482,6 +482,7 @@ namespace Game.Tests
             Assert.Equal("Reef Runner", GameObject.Find(award + (otherPlace + 1)).transform.GetChild(0).GetComponent<Text>().text);
             Assert.Equal(2 + 4 - myPlace, me.Star);
             Assert.Equal(2 + 4 - otherPlace, other.Role.Star);
+            Assert.Equal(1, me.Races);
             Assert.Equal(me.Star, Proxy<proxy.RoleDataProxy>().CurRoleData().star);
 
             // Back: the score board, then the ocean.
