@@ -161,6 +161,38 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The topic list (the main page's encyclopedia button): each region's tab shows that
+        /// region's topics in its column, and a topic of the first region opens its lesson.
+        /// </summary>
+        [Fact]
+        public void TopicListShowsEachRegionsTopicsAndOneOpens()
+        {
+            // A new role's trial, which opens the first region's topics.
+            RunUntil(() => Proxy<PurchaseProxy>().isInTrail);
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ClassPanel, new UIData { data = new object[] { 9 } });
+            RunUntil(() => Shown("ClassPanel") != null);
+            string list = "ClassPanel(Clone)/VideoPanel/Viewport/Content/";
+            string[] columns = { "Item", "Item1", "Item2", "Item3" };
+            for (int region = 1; region <= 4; region++)
+            {
+                Assert.Equal("", Player("click ClassPanel(Clone)/VideoTitle/Viewport/Content/Ocean00" + region + "Title"));
+                var shown = new List<string>();
+                foreach (Text name in OceanPlayer.Player.Find(list + columns[region - 1]).GetComponentsInChildren<Text>())
+                    shown.Add(name.text);
+                var topics = new List<string>();
+                foreach (TopicBean topic in TopicMgr.instance.idDataDic.Values)
+                    if (topic.Map == 10000 + region)
+                        topics.Add(TopiceName_zh_CNMgr.instance.GetDataById(topic.ID).Name);
+                Assert.Equal(topics, shown);
+            }
+
+            // The list takes no topic in its first half second.
+            RunFor(0.5f);
+            Assert.Equal("", Player("click " + list + "Item/videoItem(Clone)"));
+            RunUntil(() => Shown("TopicMainPanel") != null);
+        }
+
+        /// <summary>
         /// The topic's quiz with one wrong answer: the server settles the quiz (game 0) with 2
         /// stars, where a quiz without a miss gives 3.
         /// </summary>
