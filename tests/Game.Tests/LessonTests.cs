@@ -510,24 +510,28 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Garbage sorting with five pieces picked up: a bottle dropped on another type's bin goes
-        /// back to its place; dropped on its own bin it is sorted away.
+        /// Garbage sorting with a full bag (Globalconfig 40009) picked up: a bottle dropped on
+        /// another type's bin goes back to its place; dropped on its own bin it is sorted away;
+        /// the bag's last one sorted ends the round with its reward, the server's stars and an
+        /// empty bag.
         /// </summary>
         [Fact]
-        public void GarbageOnAnotherTypesBinGoesBack()
+        public void GarbageOnAnotherTypesBinGoesBackAndAFullBagSortedEndsTheRound()
         {
-            Proxy<GarbageProxy>().AddGarbageRequest(new List<int> { 1, 1, 1, 1, 1 });
-            RunUntil(() => Proxy<GarbageProxy>().garbageList.Count == 5);
+            int bag = GlobalconfigMgr.instance.GetDataById(40009).Value1;
+            Proxy<GarbageProxy>().AddGarbageRequest(new List<int>(new int[bag]).ConvertAll(i => 1));
+            RunUntil(() => Proxy<GarbageProxy>().garbageList.Count == bag);
             EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.GarbageCollectPanel, new UIData());
-            GameObject slot = null;
-            RunUntil(() =>
+            Func<GameObject> slotShown = () =>
             {
                 Transform slots = OceanPlayer.Player.Find("GarbageCollectPanel(Clone)/GarbageRoot")?.transform;
                 for (int i = 0; slots != null && i < slots.childCount; i++)
                     if (slots.GetChild(i).name.StartsWith("slot") && slots.GetChild(i).gameObject.activeSelf)
-                        slot = slots.GetChild(i).gameObject;
-                return slot != null;
-            });
+                        return slots.GetChild(i).gameObject;
+                return null;
+            };
+            GameObject slot = null;
+            RunUntil(() => (slot = slotShown()) != null);
             string bottle = "GarbageCollectPanel(Clone)/GarbageRoot/" + slot.name;
 
             Assert.Equal("", Player("drag " + bottle + " GarbageCollectPanel(Clone)/garbage2"));
@@ -536,6 +540,15 @@ namespace Game.Tests
 
             Assert.Equal("", Player("drag " + bottle + " GarbageCollectPanel(Clone)/garbage1"));
             RunUntil(() => !slot.activeSelf);
+
+            StandInRole role = m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Roles[0];
+            while ((slot = slotShown()) != null)
+            {
+                RunFor(0.3f);
+                Assert.Equal("", Player("drag GarbageCollectPanel(Clone)/GarbageRoot/" + slot.name + " GarbageCollectPanel(Clone)/garbage1"));
+            }
+            RunUntil(() => Shown("RewardPanel") != null && role.Garbage.Count == 0);
+            Assert.Equal(GlobalconfigMgr.instance.GetDataById(103).Value1, role.Star);
         }
 
         /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
