@@ -275,8 +275,9 @@ namespace OceanPlayer
         }
 
         /// <summary>
-        /// The active hierarchy, one object a line by path; Text shows its text, a clickable object is
-        /// marked. It only looks (GetComponents), so that blank objects do not grow components.
+        /// The active hierarchy, one object a line by path; Text shows its text, a skinned model its
+        /// mesh (what it wears), a clickable object is marked. It only looks (GetComponents), so that
+        /// blank objects do not grow components.
         /// </summary>
         public string Tree()
         {
@@ -296,6 +297,8 @@ namespace OceanPlayer
                 var p = g.GetType().GetProperty("text", typeof(string));
                 if (p != null) sb.Append(" \"").Append(((string)p.GetValue(g) ?? "").Replace("\n", "\\n")).Append('"');
             }
+            foreach (var r in t.GetComponents<SkinnedMeshRenderer>())
+                if (!string.IsNullOrEmpty(r.sharedMesh?.name)) sb.Append(" <").Append(r.sharedMesh.name).Append('>');
             if (Array.Exists(t.GetComponents<Component>(), c => c is InputField)) sb.Append(" [input]");
             else if (t.GetComponents<IPointerClickHandler>().Length > 0 || t.GetComponents<IPointerDownHandler>().Length > 0) sb.Append(" [click]");
             sb.Append('\n');

@@ -92,6 +92,7 @@ namespace ServerStandIn
                         role.Surface.Cloth = wear.Cloth;
                         role.Surface.Trousers = wear.Trousers;
                         role.Surface.Shoes = wear.Shoes;
+                        SendOthers(connection, GAME_MSG_ID.NotifyChangeCloth, role.Surface);
                     }
                     connection.Send((ushort)GAME_MSG_ID.ResSaveWardrobe, saved);
                     break;

@@ -273,6 +273,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClothesSavedByAnotherPlayerReachTheGameWithTheirLook()
+        {
+            StandInRole peerRole;
+            Socket peer = Peer("dresser", out peerRole);
+            Send(peer, GAME_MSG_ID.ReqSceneLoadingFinish, null);
+            ulong changed = 0;
+            Action<ulong> onChange = id => changed = id;
+            EventDispatcher.AddEventListener("OtherPlayerChangeCloth", onChange);
+            try
+            {
+                GameLoadsTheScene();
+                Assert.True(Pump(() => Proxy<OceanProxy>().GetPlayerById(peerRole.Surface.RoleId) != null));
+
+                COMMON.Surface look = peerRole.Surface.Clone();
+                look.Hair = 11010002;
+                Send(peer, GAME_MSG_ID.ReqSaveWardrobe, new WARDROBE.ReqSaveWardrobe { RoleInfo = look });
+                Assert.True(Pump(() => changed == peerRole.Surface.RoleId), "the change of clothes was not seen");
+                Assert.Equal(11010002, Proxy<OceanProxy>().GetPlayerById(peerRole.Surface.RoleId).Surface.Hair);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener("OtherPlayerChangeCloth", onChange);
+            }
+        }
+
+        [Fact]
         public void PickedUpGarbageIsCountedAndSortingItEarnsItsStars()
         {
             GarbageProxy garbage = Proxy<GarbageProxy>();

@@ -174,6 +174,8 @@ namespace UnityEngine
             }
             vertices = v.ToArray(); triangles = t.ToArray(); uv = u.ToArray();
             RecalculateBounds();
+            // Blank meshes have no geometry to join: the result is named after the meshes it joins.
+            name = string.Join("+", Array.FindAll(Array.ConvertAll(combine, c => c.mesh?.name), n => !string.IsNullOrEmpty(n)));
         }
     }
 

@@ -35,8 +35,8 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         Mesh m_Mesh;
-        // A blank object's renderer holds a blank mesh, as the placeholder's model would have.
-        public Mesh sharedMesh { get => m_Mesh ?? (gameObject != null && gameObject.m_Blank ? m_Mesh = new Mesh() : null); set => m_Mesh = value; }
+        // A blank object's renderer holds a blank mesh named after it, as the placeholder's model would have.
+        public Mesh sharedMesh { get => m_Mesh ?? (gameObject != null && gameObject.m_Blank ? m_Mesh = new Mesh { name = gameObject.name } : null); set => m_Mesh = value; }
         public Transform[] bones { get; set; } = new Transform[0];
         public bool updateWhenOffscreen { get; set; }
         public void BakeMesh(Mesh mesh)
