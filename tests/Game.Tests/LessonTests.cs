@@ -547,8 +547,8 @@ namespace Game.Tests
                 RunFor(0.3f);
                 Assert.Equal("", Player("drag GarbageCollectPanel(Clone)/GarbageRoot/" + slot.name + " GarbageCollectPanel(Clone)/garbage1"));
             }
-            RunUntil(() => Shown("RewardPanel") != null && role.Garbage.Count == 0);
-            Assert.Equal(GlobalconfigMgr.instance.GetDataById(103).Value1, role.Star);
+            int stars = GlobalconfigMgr.instance.GetDataById(103).Value1;
+            RunUntil(() => Shown("RewardPanel") != null && role.Garbage.Count == 0 && role.Star == stars);
         }
 
         /// <summary>Presses the answer showing that text, once the buttons take a press again.</summary>
