@@ -187,10 +187,11 @@ namespace UnityEngine
             var entered = new List<(Collider, Collider)>();
             foreach (var a in all)
             {
-                if (!a.enabled || !(a is CharacterController || a.attachedRigidbody != null)) continue;
+                Rigidbody body = a.attachedRigidbody;
+                if (!a.enabled || !(a is CharacterController || body != null)) continue;
                 foreach (var b in all)
                 {
-                    if (b == a || !b.enabled || !(a.isTrigger || b.isTrigger) || b.gameObject == a.gameObject || (a.attachedRigidbody != null && b.attachedRigidbody == a.attachedRigidbody)
+                    if (b == a || !b.enabled || !(a.isTrigger || b.isTrigger) || b.gameObject == a.gameObject || (body != null && b.attachedRigidbody == body)
                         || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer) || !a.bounds.Intersects(b.bounds)) continue;
                     var pair = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
                     if (touching.Add(pair) && !s_Touching.Contains(pair)) entered.Add(pair);
