@@ -320,6 +320,12 @@ namespace UI
             m_changeSureContent.SetActive(false);
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().ChangeSetCurRole(m_changeRoleId);
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<LoginProxy>().LoginRole();
+            // The tick and the remote's role row follow the role now playing.
+            int selected = m_iSelectUIidx;
+            RefreshRoles();
+            InitTvButtons();
+            m_iSelectUIidx = selected;
+            _SetUIButtonSelect(m_iSelectUIidx);
         }
 
         private void OnMusicChanged(bool isOn)

@@ -398,6 +398,44 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The parent centre's role switch: another role's item, then OK, logs that role in, and
+        /// the centre's tick moves to it at once.
+        /// </summary>
+        [Fact]
+        public void ParentCentreRoleSwitchMovesTheTickToTheNewRole()
+        {
+            AudioFilesMgr.instance.LoadDataFile(DataConfig, null);
+            Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
+            StandInAccount account = m_server.World.AddAccount((int)ACCOUNT_TYPE.Phone, "13800000003", "tide");
+            StandInRole first, second;
+            m_server.World.CreateRole(account, new COMMON.Surface { Name = "Coral" }, out first);
+            m_server.World.CreateRole(account, new COMMON.Surface { Name = "Shell" }, out second);
+            try
+            {
+                Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.Phone, true, "13800000003", "tide");
+                Assert.True(Pump(RoleLogined));
+                Assert.Equal(first.Surface.RoleId, Proxy<RoleDataProxy>().GetCurRoleDataID());
+                TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance().CreateAgent(); // as Main does at start
+                GameObject go = Open(new ParentCenterPanel(), new UIData { data = new object[] { (int)PanelType.MainPagePanel } });
+                Func<string, GameObject> tick = name => Array.Find(go.GetComponentsInChildren<AccountCastingItem>(), item => item.m_nameText.text == name).m_tickObj;
+                PlayerLoop.RunFrame();
+                Assert.True(tick("Coral").activeSelf);
+
+                ExecuteEvents.Execute(tick("Shell").transform.parent.Find("HeadBg").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                Click(go, "Roles/ChangeSure/BtnOk");
+                PlayerLoop.RunFrame();
+                Assert.True(tick("Shell").activeSelf);
+                Assert.False(tick("Coral").activeSelf);
+                Assert.True(Pump(() => Proxy<RoleDataProxy>().CurRoleData().name == "Shell" && RoleLogined()));
+            }
+            finally
+            {
+                AudioFilesMgr.instance.Release();
+                PlayerLoop.Reset();
+            }
+        }
+
         [Fact]
         public void AfterAReconnectTheAccountServiceStillKnowsTheAccount()
         {
