@@ -291,8 +291,8 @@ namespace UI
             }
             // The stack is LIFO, so pushing id2 first and id last means all `times` copies of id
             // are asked before any of id2; the first one is popped here as the current question.
-            // Example: times=2 gives pushes [id2,id2,id,id], then the pop leaves 3 entries and
-            // m_curPracticeID=id.
+            // Example: times=3 gives pushes [id2,id2,id2,id,id,id], then the pop leaves 5 entries
+            // and m_curPracticeID=id.
             m_curPracticeID = m_questionStack.Pop();
         }
         /// <summary>
@@ -1125,9 +1125,9 @@ namespace UI
             {
                 m_curPracticeID = m_questionStack.Pop();
                 // Exactly 2 left after the pop means the first word's block has just ended when
-                // times is 2, so the game pauses and replays the title intro for the new word.
+                // times is 3, so the game pauses and replays the title intro for the new word.
                 // OnPracticeTitleAppearPanelOver unpauses it. This check only lines up with the
-                // word switch when times is 2.
+                // word switch when times is 3.
                 if (m_questionStack.Count == 2)
                 {
                     m_bPause = true;

@@ -418,13 +418,16 @@ namespace Game.Tests
 
         /// <summary>
         /// Balloons: a shot at a balloon holding another word than the one asked leaves the bar
-        /// where it was; a shot at one holding the asked word moves it on.
+        /// where it was; a shot at one holding the asked word moves it on. Once the first word is
+        /// done, the title comes again with the second word, the card shows it, and the second
+        /// word's balloons take the game to its end.
         /// </summary>
         [Fact]
-        public void BalloonWithAnotherWordIsNotCounted()
+        public void BalloonWithAnotherWordIsNotCountedAndTheSecondWordHasItsTitle()
         {
             GameObject game = OpenGame(PanelType.BalloonPanel, 3);
-            int word = Word_balloonMgr.instance.GetDataById(101).QuestionWord1;
+            Word_balloonBean data = Word_balloonMgr.instance.GetDataById(101);
+            int word = data.QuestionWord1;
             // As the topic page opens it: the asked word's title first.
             PracticeTitleAppearPanel.PlayTitleAppear(word);
             RunUntil(() => Shown("PracticeTitleAppearPanel") != null);
@@ -443,7 +446,22 @@ namespace Game.Tests
             Assert.Equal(0f, bar.value);
 
             Click(right.transform.Find("BalloonIcon").gameObject);
-            RunUntil(() => bar.value > 0.2f);
+            RunUntil(() => bar.value > 0f);
+
+            // A shown balloon of that word is shot (the game takes no shot while it is paused).
+            Action<int> shoot = id =>
+            {
+                foreach (BalloonItem balloon in game.GetComponentsInChildren<BalloonItem>())
+                    if (balloon.FishID == id && balloon.transform.Find("BalloonIcon").gameObject.activeInHierarchy)
+                    {
+                        Click(balloon.transform.Find("BalloonIcon").gameObject);
+                        return;
+                    }
+            };
+            RunUntil(() => { shoot(word); return Shown("PracticeTitleAppearPanel") != null; }, 60);
+            RunUntil(() => Shown("PracticeTitleAppearPanel") == null, 30);
+            Assert.Equal(WordMgr.instance.GetDataById(data.QuestionWord2).WordText, game.transform.Find("QuestionContainer/QuestionWord").GetComponent<Text>().text);
+            RunUntil(() => { shoot(data.QuestionWord2); return Shown("RewardPanel") != null; }, 60);
         }
 
         /// <summary>
