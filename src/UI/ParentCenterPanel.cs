@@ -152,7 +152,6 @@ namespace UI
                 AccountCastingItem role = roleGo.GetComponent<AccountCastingItem>();
                 AddTvButton(4, roleGo.transform, role.m_headBgObj.activeSelf ? (Action)role.OnClickChangRoleBtn : role.OnClickAddRoleBtn);
             }
-            m_iSelectUIidx = 0;
             _SetUIButtonSelect(m_iSelectUIidx);
         }
 
@@ -234,6 +233,7 @@ namespace UI
             base.Show(data, showCallback);
             m_lastPanel = (PanelType)(int)data.data[0];
             RefreshRoles();
+            m_iSelectUIidx = 0;
             InitTvButtons();
         }
 
@@ -321,11 +321,8 @@ namespace UI
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().ChangeSetCurRole(m_changeRoleId);
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<LoginProxy>().LoginRole();
             // The tick and the remote's role row follow the role now playing.
-            int selected = m_iSelectUIidx;
             RefreshRoles();
             InitTvButtons();
-            m_iSelectUIidx = selected;
-            _SetUIButtonSelect(m_iSelectUIidx);
         }
 
         private void OnMusicChanged(bool isOn)

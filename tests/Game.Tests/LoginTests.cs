@@ -408,9 +408,9 @@ namespace Game.Tests
             AudioFilesMgr.instance.LoadDataFile(DataConfig, null);
             Application.streamingAssetsPath = Path.Combine(FindRepo(), "StreamingAssets");
             StandInAccount account = m_server.World.AddAccount((int)ACCOUNT_TYPE.Phone, "13800000003", "tide");
-            StandInRole first, second;
+            StandInRole first;
             m_server.World.CreateRole(account, new COMMON.Surface { Name = "Coral" }, out first);
-            m_server.World.CreateRole(account, new COMMON.Surface { Name = "Shell" }, out second);
+            m_server.World.CreateRole(account, new COMMON.Surface { Name = "Shell" }, out _);
             try
             {
                 Proxy<LoginProxy>().LoginRequest(ACCOUNT_TYPE.Phone, true, "13800000003", "tide");
@@ -422,7 +422,7 @@ namespace Game.Tests
                 PlayerLoop.RunFrame();
                 Assert.True(tick("Coral").activeSelf);
 
-                ExecuteEvents.Execute(tick("Shell").transform.parent.Find("HeadBg").gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+                Click(tick("Shell").transform.parent.gameObject, "HeadBg");
                 Click(go, "Roles/ChangeSure/BtnOk");
                 PlayerLoop.RunFrame();
                 Assert.True(tick("Shell").activeSelf);
