@@ -123,7 +123,7 @@ public class AStarPathFinder
             if (node.State == NodeState.Open)
             {
                 // 在 open 中已经存了G，有就不重复计算了
-                float traversalCost = Node.GetTraversalCost(node.location, node.parentNode.location);
+                float traversalCost = Node.GetTraversalCost(node.location, fromNode.location);
                 float gTemp = fromNode.G + traversalCost;
                 if (gTemp < node.G)
                 {
