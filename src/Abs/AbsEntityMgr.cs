@@ -81,7 +81,7 @@ namespace Abs
                     // An entity whose tracked object is gone, or whose IsUpdate is false, is
                     // removed and destroyed, not just paused. Setting IsUpdate to false therefore
                     // ends the entity.
-                    if (entityCache.Value.EntityData.TrackObj != null && entityCache.Value.IsUpdate)
+                    if ((entityCache.Value.EntityData == null || entityCache.Value.EntityData.TrackObj != null) && entityCache.Value.IsUpdate)
                     {
                         entityCache.Value.OnUpdate(deltaTime);
                     }
