@@ -56,12 +56,12 @@ namespace Abs
         public GameObject GetGameObj(string objName)
         {
             GameObject gameObj;
-            if (!GameObjCacheDic.TryGetValue(objName, out gameObj))
+            if (!GameObjCacheDic.TryGetValue(objName, out gameObj) || gameObj == null)
             {
                 gameObj = GameObject.Find(objName);
                 if (gameObj != null)
                 {
-                    GameObjCacheDic.Add(objName, gameObj);
+                    GameObjCacheDic[objName] = gameObj;
                 }
                 else
                 {
