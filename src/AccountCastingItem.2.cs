@@ -65,8 +65,8 @@ public partial class AccountCastingItem
         {
             if (m_rootObj.FindCheck("addRoleBtn"))
             {
-                // Calling this more than once adds the same listener again, so one click would
-                // send several create requests.
+                // The listener is removed first so that repeated calls keep a single registration.
+                m_rootObj.FindCheckCom<Button>("addRoleBtn").onClick.RemoveListener(OnClickAddRoleBtn);
                 m_rootObj.FindCheckCom<Button>("addRoleBtn").onClick.AddListener(OnClickAddRoleBtn);
             }
         }
