@@ -107,9 +107,9 @@ public class ActorFishFlock : ActorFishFlock<FishFlockEntity>
                 m_aroundMovePosition = m_aroundMoveTarget;
                 m_aroundMoveTarget = Vector3.zero;
             }
-            // The drift offset rides along with the path point, so the fish stays within about the
-            // radius of it.
-            base.transform.position = pathPosition + m_aroundMovePosition;
+            // The drift offset rides along with the path point plus the fish's own offset in the
+            // path's frame, so the fish stays within about the radius of that point.
+            base.transform.position = pathPosition + theEntity.Path.GetRotationAtDistance(m_curDistance) * m_posOffset + m_aroundMovePosition;
         }
         else
         {
