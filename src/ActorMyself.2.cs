@@ -69,6 +69,12 @@ public class ActorMyself<T> : ActorParent<T> where T : MyselfEntity
     /// <param name="hit"></param>
     private void OnControllerColliderHit(ControllerColliderHit hit)
     {
+        // Ground contacts on land scenes are ignored before the cooldown, so walking does not restart it.
+        if (hit.gameObject.layer == Common.Utils.GetLayerByName(LayerEnum.OceanGround) && TSingletonM<CustomScenesManager>.GetInstance().IsOnLandScene())
+        {
+            return;
+        }
+
         // Runs before the layer dispatch, so the cooldown also holds back fish eating and vehicle
         // entry.
         var isCanHit = CanHit(hit.gameObject.layer);

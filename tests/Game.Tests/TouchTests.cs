@@ -136,6 +136,41 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// On land the player walks on the ground: touching it does not hold back the entrance.
+        /// </summary>
+        [Fact]
+        public void WalkingOnLandIntoATopicEntranceOpensItsPurchaseCheck()
+        {
+            var shown = new List<PanelType>();
+            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
+            CustomScenesManager scenes = TSingletonM<CustomScenesManager>.GetInstance();
+            GameSceneType scene = scenes.CurGameScene;
+            try
+            {
+                scenes.CurGameScene = GameSceneType.Ocean004;
+                OceanWorldManager world = OceanWorldManager.GetInstance();
+                world.PointManager = new OceanPointManager();
+                world.TopicItemDic[101] = m_entrance;
+                Set(m_entrance, "m_topicId", 101);
+                Set(world, "m_myselfEntity", m_player);
+                var ground = new GameObject("ground", typeof(BoxCollider)) { layer = Utils.GetLayerByName(LayerEnum.OceanGround) };
+                ground.transform.position = new Vector3(0, -1, 10);
+                ground.GetComponent<BoxCollider>().size = new Vector3(10, 1.2f, 30);
+
+                m_player.CharacterCtrl.Move(new Vector3(0, 0, 2));
+                m_player.CharacterCtrl.Move(new Vector3(0, 0, 11));
+
+                Assert.Equal(new[] { PanelType.ParentCheckPanel }, shown);
+            }
+            finally
+            {
+                scenes.CurGameScene = scene;
+                EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
+            }
+        }
+
+        /// <summary>
         /// Litter and a knowledge bottle from their prefabs, placed ahead of the swimming player:
         /// swimming into the litter's trigger picks it up, into the bottle's opens it (its loading
         /// panel). With another panel on top the litter stays, and staying inside it sends nothing
