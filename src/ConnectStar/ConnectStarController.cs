@@ -139,6 +139,8 @@ namespace ConnectStar
                 }
             }
             m_itemDic.Clear();
+            // The last round's moving line sits in that round's point container; a new one is made.
+            m_endLine = null;
 
             m_initFinish = false;
             m_playFinish = false;
@@ -231,9 +233,8 @@ namespace ConnectStar
                 {
                     m_endLine = GameObject.Instantiate(m_connectLinePrefab);
                     m_endLine.name = "Line_end";
-                    // Put under the root's parent, not the point container, so it can sit outside
-                    // the finished lines.
-                    m_endLine.transform.parent = m_root.parent;
+                    // Put under the point container, the same space its geometry is computed in.
+                    m_endLine.transform.SetParent(m_itemRootRectTran);
                     m_endLine.transform.localScale = Vector3.one;
                     m_endLine.transform.localPosition = Vector3.zero;
                 }
