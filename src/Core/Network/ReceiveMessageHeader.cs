@@ -20,6 +20,7 @@ namespace Core.Network
         public int Decode(byte[] buffer, ref int offset)
         {
             m_msgLength = (int)VInt32.Instance.Decode(buffer, ref offset) - this.GetHeaderLength();//4
+            VInt32.Instance.Decode(buffer, ref offset);//4 ack
             m_verifyCode = (sbyte)VInt8.Instance.Decode(buffer, ref offset);//1
 
             return m_msgLength;
