@@ -36,9 +36,8 @@ namespace Core.Network
             byte[] decodeBytes = new byte[VTypeLength];
             Buffer.BlockCopy(data, index, decodeBytes, 0, VTypeLength);
             index += VTypeLength;
-            // Convert.ToSByte on a byte throws OverflowException above 127, so only bytes 0..127
-            // decode.
-            return Convert.ToSByte(decodeBytes[0]);
+            // The sbyte cast keeps the bit pattern, so 0xFF is read back as -1.
+            return unchecked((sbyte)decodeBytes[0]);
         }
     }
 }
