@@ -126,8 +126,7 @@ namespace Core
                 {
                     m_localPatchDataInPersistant = persistantDataPD;
                     // With equal versions the persistent data wins and assets load from persistent
-                    // storage. Otherwise m_localPatchData keeps its previous value and is not
-                    // replaced by the StreamingAssets data.
+                    // storage. Otherwise the StreamingAssets data is used.
                     if (persistantDataPD.CompareTo(data) >= 0)
                     {
                         m_localPatchData = persistantDataPD;
@@ -135,6 +134,7 @@ namespace Core
                     }
                     else
                     {
+                        m_localPatchData = data;
                         ResourceLoader.ResourceManagerNew.persistantAssetPathIsNew = false;
                     }
                 }
@@ -216,6 +216,11 @@ namespace Core
             if (unityWebRequest.isHttpError || unityWebRequest.isNetworkError)
             {
                 Debug.LogError(unityWebRequest.error + "URL:" + task.Url);
+                unityWebRequest.Dispose();
+                if (call != null)
+                {
+                    call(false);
+                }
             }
             else
             {
@@ -264,10 +269,13 @@ namespace Core
                     // PatchData is saved only after decompression succeeds. If unpacking is
                     // interrupted, the old or missing version is still in effect and the next run
                     // copies again.
-                    data.SaveToPersistent();
+                    if (v1)
+                    {
+                        data.SaveToPersistent();
+                    }
                     if (call != null)
                     {
-                        call(true);
+                        call(v1);
                     }
                 });
             }
