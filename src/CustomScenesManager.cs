@@ -146,6 +146,7 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
             });
             var toMainScne = new Action(() => {
                 MapBean appdataProvDataByCfg = ExcelParser.DataMgrBase<MapMgr>.instance.GetDataById(20101);
+                m_curGameScene = GameSceneType.Main;
                 // The coroutine is called directly with no bundle load, unlike LoadScene; the hub
                 // scene must already be loadable from the build.
                 base.StartCoroutine(this.LoadSceneAsync(appdataProvDataByCfg.Map, onFinish));
@@ -449,6 +450,10 @@ public class CustomScenesManager : TSingletonM<CustomScenesManager>
                 base.StartCoroutine(this.LoadSceneAsync(sceneName, callback));
             });
             resMgr.LoadSceneAsync(sceneName, LoadSceneMode.Single,  abName, load);
+        }
+        else if (callback != null)
+        {
+            callback();
         }
     }
     // 进度条
