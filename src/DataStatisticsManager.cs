@@ -446,11 +446,10 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         p.e = GetInterfaceTypeStr(itype);
         p.label = "sea_world_point";
         p.point = eventStr;
-        // GetTs runs here before uuid is assigned on the next line, so the uuid queued for a later
-        // rebase is the default value and not this record's uuid. Keep this order in mind when
-        // changing either line.
-        p.ts = GetTs(p.uuid);
+        // The uuid is assigned before GetTs runs, so the uuid queued for a later rebase is this
+        // record's uuid. Keep this order in mind when changing either line.
         p.uuid = GetUuid();
+        p.ts = GetTs(p.uuid);
         p.uid = ProxyManager.GetInstance().GetProxyByType<RoleDataProxy>().PlayerID.ToString();
         p.sign = p.GetSign(app_secret);
         return p;
@@ -463,9 +462,9 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         p.e = GetInterfaceTypeStr(itype);
         p.label = "sea_world_point";
         p.point = eventStr;
-        // As in GetUVPointData, the ts is taken before the uuid is set.
-        p.ts = GetTs(p.uuid);
+        // As in GetUVPointData, the uuid is set before the ts is taken.
         p.uuid = GetUuid();
+        p.ts = GetTs(p.uuid);
         p.uid = ProxyManager.GetInstance().GetProxyByType<RoleDataProxy>().PlayerID.ToString();
         p.sign = p.GetSign(app_secret);
         return p;
@@ -512,12 +511,13 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
                 continue;
             }
             // A ts stored while serverTs was still 0 holds the raw Environment.TickCount in
-            // milliseconds, not seconds. Subtracting it from the current tick and dividing by 1000
-            // gives the seconds elapsed since the event, which are added to the server time.
-            // Example: a stored ts of 5000, a current tick of 65000 and a serverTs of 1700000000
-            // give 60 + 1700000000. The sign must be recomputed after this because ts is part of
+            // milliseconds, not seconds. Subtracting clientTick from it and dividing by 1000
+            // gives the seconds between the server time fetch and the event (negative when the
+            // event came first), which are added to the server time.
+            // Example: a stored ts of 5000, a clientTick of 65000 and a serverTs of 1700000000
+            // give 1700000000 - 60. The sign must be recomputed after this because ts is part of
             // the signed fields.
-            p.ts = (Environment.TickCount - p.ts) / 1000 + serverTs;
+            p.ts = (p.ts - clientTick) / 1000 + serverTs;
             p.sign = p.GetSign(app_secret);
         }
         needRestTsUuidList.Clear();
@@ -637,15 +637,25 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
                 {
                     serverTs = GetClientTs();
                     clientTick = Environment.TickCount;
+                    RebaseRepeatPointTs();
                 }
             }
             else
             {
                 Debug.LogWarning("GetTs Suc" + webRequest.downloadHandler.text);
                 // The body is parsed as a double so a fractional timestamp is accepted. It is then
-                // cut down to whole seconds.
-                serverTs = (long)double.Parse(webRequest.downloadHandler.text);
+                // cut down to whole seconds. A body that is not a number falls back to the device clock.
+                double parsedTs;
+                if (double.TryParse(webRequest.downloadHandler.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out parsedTs))
+                {
+                    serverTs = (long)parsedTs;
+                }
+                else
+                {
+                    serverTs = GetClientTs();
+                }
                 clientTick = Environment.TickCount;
+                RebaseRepeatPointTs();
                 ClearTimeOutRepeatPointData();
                 cb?.Invoke();
             }
@@ -771,10 +781,16 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         {
             OnResponseError(pr, dtype);
         }
-        // Both batch lists are cleared after any response, so a failed batch is rebuilt from the
-        // pending lists on the next timer tick.
-        sendDataList.Clear();
-        repeatSendDataList.Clear();
+        // The batch list of this response type is cleared after any response, so a failed batch is
+        // rebuilt from the pending list on the next timer tick.
+        if (dtype == PointDataType.Guide)
+        {
+            sendDataList.Clear();
+        }
+        else
+        {
+            repeatSendDataList.Clear();
+        }
     }
     private void OnResponseSuc(PointDataType type)
     {
@@ -887,8 +903,8 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
                 }
             }
 
-            // On the UV path the rejected records are removed from repeatPointDataList itself, not
-            // from repeatSendDataList.
+            // As on the guide path, the rejected records are removed from repeatSendDataList, so
+            // they stay queued in repeatPointDataList and are not marked as sent.
             List<RepeatPointData> needRremoveList = new List<RepeatPointData>();
             needRremoveList.AddRange(repeatSendDataList);
             foreach (RepeatPointData p in needRremoveList)
@@ -897,7 +913,7 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
                 {
                     if (p.uuid == errorPriList[i].uuid)
                     {
-                        repeatPointDataList.Remove(p);
+                        repeatSendDataList.Remove(p);
                     }
                 }
             }
@@ -972,6 +988,21 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         }
 
         return serverTime;
+    }
+    private static void RebaseRepeatPointTs()
+    {
+        for (int i = 0; i < needRestTsUuidList.Count; i++)
+        {
+            string uuid = needRestTsUuidList[i];
+            RepeatPointData p = repeatPointDataList.Find((x) => { return x.uuid == uuid; });
+            if (p == null)
+            {
+                continue;
+            }
+            p.ts = (p.ts - clientTick) / 1000 + serverTs;
+            p.sign = p.GetSign(app_secret);
+            repeatPointDataSendedDic[p.uuid] = new RepeatPointDataStatus(p, false);
+        }
     }
     private static long GetTs()
     {
