@@ -33,6 +33,7 @@ namespace Download
         private int timerInterval = 1500;
         private List<DownloadMessage> msgList = new List<DownloadMessage>();
         private List<Thread> m_downloadThread = new List<Thread>();
+        private List<Thread> m_stoppedThread = new List<Thread>();
         private int MaxCount = System.Environment.ProcessorCount;
         private byte[] m_downloadBuff;
         /// <summary>
@@ -64,6 +65,13 @@ namespace Download
                 StopDownload();
                 m_downloadThread.Clear();
             }
+
+            // Workers from an earlier batch must have exited before the shared buffer and files are reused.
+            foreach (Thread stoppedThread in m_stoppedThread)
+            {
+                stoppedThread.Join();
+            }
+            m_stoppedThread.Clear();
 
             threadSwitch = true;
             curTask = null;
@@ -130,6 +138,7 @@ namespace Download
         public void StopDownload()
         {
             threadSwitch = false;
+            m_stoppedThread.AddRange(m_downloadThread);
             m_downloadThread.Clear();
             msgList.Clear();
             if (timerId != 0)
@@ -205,14 +214,20 @@ namespace Download
             count = count <= 0 ? 1 : count;
             for (int i = 0; i < 1; i++)
             {
-                Thread downloadThread = new Thread(__DownloadThread);
+                Thread downloadThread = new Thread(() =>
+                {
+                    while (threadSwitch && tasks.Exists(t => t.state == TaskState.None))
+                    {
+                        __DownloadThread();
+                    }
+                });
                 downloadThread.Start();
                 m_downloadThread.Add(downloadThread);
             }
         }
 
         /// <summary>
-        /// Each thread handles one task. If the local file already has the expected size and SHA1,
+        /// Each call handles one task. If the local file already has the expected size and SHA1,
         /// the download is skipped.
         /// </summary>
         private void __DownloadThread()
@@ -495,6 +510,7 @@ namespace Download
                 {
                     using (var fStream = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
                     {
+                        fStream.SetLength(breakpoint);
                         int curReceivedCount = 0;
 
                         do
