@@ -48,10 +48,11 @@ namespace Download
                 {
                     return;
                 }
-                // Tasks already running or finished are skipped, so a repeated call never starts
+                // Tasks already running, finished or failed are skipped, so a repeated call never starts
                 // the same file twice.
                 if (subTask.state == TaskState.Finish ||
-                    subTask.state == TaskState.Running)
+                    subTask.state == TaskState.Running ||
+                    subTask.state == TaskState.Fail)
                 {
                     continue;
                 }
@@ -72,7 +73,7 @@ namespace Download
 
             // Covers an empty list or one where every task is already finished: the finish
             // callback runs at once without any copy.
-            int finishCount = tasks.Count(t => t.state == TaskState.Finish);
+            int finishCount = tasks.Count(t => t.state == TaskState.Finish || t.state == TaskState.Fail);
             if(finishCount >= tasks.Count){
                 if (tasksFinish != null)
                 {
@@ -88,9 +89,13 @@ namespace Download
             if (req.isHttpError || req.isNetworkError)
             {
                 Debug.LogError(req.error + " URL->" + task.Url);
+                task.state = TaskState.Fail;
+                task.OnError(req.error);
+                curCopyCount -= 1;
+                __CheckCopy();
+                yield break;
             }
-            // The write still happens after an HTTP or network error, because only isDone is
-            // checked here.
+            // Only a request that completed without an HTTP or network error reaches the write.
             if (req.isDone)
             {
 
@@ -110,6 +115,7 @@ namespace Download
                     tasksProgress(finishCount, tasks.Count, fileName);
                 }
 
+                curCopyCount -= 1;
                 if (finishCount >= tasks.Count)
                 {
                     if (tasksFinish != null)
@@ -119,9 +125,8 @@ namespace Download
                 }
                 else
                 {
-                    // The slot is freed only when more work remains; on the last file the count is
-                    // left as it is and the finish callback runs instead.
-                    curCopyCount -= 1;
+                    // The slot is freed first; when more work remains the next waiting task starts,
+                    // and on the last file the finish callback runs instead.
                     __CheckCopy();
                 }
 
