@@ -447,7 +447,7 @@ class StateAutoMoveToEntrance : IEntityState
                         var lDefalut = Common.Utils.GetLayerByName(LayerEnum.Default);
                         var lFar = Common.Utils.GetLayerByName(LayerEnum.OceanFar);
 
-                        int finallayer = lDefalut | (1 << lFar) | lFish;
+                        int finallayer = (1 << lDefalut) | (1 << lFar) | (1 << lFish);
 
                         // The timer uses the live target position, but the arrival check below
                         // uses the target captured in Enter.
