@@ -33,9 +33,9 @@ public class FishFlockEntity : FishEntity
         if (m_fishList.Count <= 0)
             return base.GetTargetShowFish(false);
 
-        // A shown fish is kept between calls unless a change is requested, so tips stay on the
-        // same fish.
-        if (m_curShowFish == null || needChange)
+        // A shown fish is kept between calls unless a change is requested or it has left the
+        // flock list, so tips stay on the same fish.
+        if (m_curShowFish == null || needChange || !m_fishList.Contains(m_curShowFish))
             m_curShowFish = m_fishList[Random.Range(0, m_fishList.Count)];
 
         CenterPointTrans = m_curShowFish.Transform.Find("centerpoint");
