@@ -147,7 +147,10 @@ namespace Entity
                     // 飞行类鱼暂时取消导航组件
                     FlyTranformPosition = Transform.position;
                     FlyTranformRotation = Transform.rotation;
-                    NavAgent.enabled = false;
+                    if (NavAgent != null)
+                    {
+                        NavAgent.enabled = false;
+                    }
                 }
                 var instance = GameObject.Instantiate(prefab);
                 instance.transform.SetParent(Transform);
@@ -436,8 +439,7 @@ namespace Entity
         }
 
         /// <summary>
-        /// Unlike Player2Fish this runs at once. m_fishGo must already exist, or the SetActive
-        /// below throws.
+        /// Unlike Player2Fish this runs at once. m_fishGo is hidden only if it already exists.
         /// </summary>
         public override void Fish2Player(Action callback)
         {
@@ -467,7 +469,10 @@ namespace Entity
             {
                 coll.enabled = false;
             }
-            m_fishGo.SetActive(false);
+            if (m_fishGo != null)
+            {
+                m_fishGo.SetActive(false);
+            }
 
             this.m_transformTimer = Core.TimerHeap.AddTimer((uint)Transform2PlayerDuration, 0, delegate()
             {
@@ -498,7 +503,10 @@ namespace Entity
                 {
                     Transform.position = FlyTranformPosition;
                     Transform.rotation = FlyTranformRotation;
-                    NavAgent.enabled = true;
+                    if (NavAgent != null)
+                    {
+                        NavAgent.enabled = true;
+                    }
                 }
             });
         }
@@ -539,11 +547,15 @@ namespace Entity
             if (Core.TSingletonM<CustomScenesManager>.GetInstance().IsOnLandScene())
             {
                 // 陆地场景
-                if (this.NavAgent.enabled == true)
+                if (this.NavAgent != null && this.NavAgent.enabled == true)
                 {
                     this.NavAgent.enabled = false;
                     Transform.position = pos;
                     this.NavAgent.enabled = true;
+                }
+                else
+                {
+                    Transform.position = pos;
                 }
                 if (IsDriveState)
                 {
@@ -643,9 +655,11 @@ namespace Entity
                 {
 					Debug.LogError("pos == null");
                 }
-                // This runs even when Pos is null, because the branch above only logs. A missing
-                // position therefore throws here.
-                this.Transform.position = new Vector3(playerData.Pos.X, playerData.Pos.Y, playerData.Pos.Z);
+                else
+                {
+                    // The position is applied only when Pos is present.
+                    this.Transform.position = new Vector3(playerData.Pos.X, playerData.Pos.Y, playerData.Pos.Z);
+                }
                 // The avatar is found as the first child carrying an Animator. The loaded skin
                 // must contain one, or this line throws.
                 this.m_originGo = this.Transform.GetComponentInChildren<Animator>().gameObject;
