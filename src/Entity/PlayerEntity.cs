@@ -427,10 +427,9 @@ namespace Entity
                         var layerMask = Common.Utils.GetLayerByName(LayerEnum.Fish);
                         var layerMask2 = Common.Utils.GetLayerByName(LayerEnum.Default);
                         var layerMask3 = Common.Utils.GetLayerByName(LayerEnum.OceanFar);
-                        // layerMask3 is shifted into a bit mask here, but layerMask and layerMask2
-                        // are ORed in as returned by GetLayerByName. Change all three together if
-                        // the meaning of the helper's return value changes.
-                        var layerMaskAll = layerMask2 | (1 << layerMask3) | layerMask;
+                        // All three layer indices are shifted into a bit mask here. Change all three
+                        // together if the meaning of the helper's return value changes.
+                        var layerMaskAll = (1 << layerMask2) | (1 << layerMask3) | (1 << layerMask);
 
                         ObstacleCheck.AvoidObstacles(Transform, ref m_curHuntingDirection, raycastScale, layerMaskAll);
                     });
