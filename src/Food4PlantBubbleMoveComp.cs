@@ -346,11 +346,13 @@ public class Food4PlantBubbleMoveComp : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Kills every tween with this shared id, so tweens on other instances are stopped too.
+    /// Kills the tweens on this instance's own transforms, leaving other instances running.
     /// </summary>
     public void Release()
     {
-        DOTween.Kill(tweenId);
+        transform.DOKill();
+        if (m_fishObj != null) m_fishObj.transform.DOKill();
+        if (m_bubbleObj != null) m_bubbleObj.transform.DOKill();
         foreach (var item in m_uiBubblEffList)
         {
             UnityEngine.Object.Destroy(item);
