@@ -328,7 +328,7 @@ public class GamePlayerEntityManager : TSingleton<GamePlayerEntityManager>
             Debug.Log("finish =" + id);
             // The player may have left while loading; a late callback releases the model instead
             // of showing it.
-            if (m_entityDic.ContainsKey(e.ServerId) == false)
+            if (m_entityDic.ContainsKey(e.ServerId) == false || m_entityDic[e.ServerId] != e)
             {
                 UnityEngine.Debug.LogError("其他玩家资源加载完成，但是已经退出:" + e.ServerId);
                 e.ReleaseModel();
@@ -355,6 +355,11 @@ public class GamePlayerEntityManager : TSingleton<GamePlayerEntityManager>
             // An ID already known is not reloaded; the existing entity is moved to the new server
             // position and facing.
             GamePlayerEntity oldEn = m_entityDic[id];       
+            if (oldEn.IsInitEntityFinish == false)
+            {
+                oldEn.ServerData = player;
+                return;
+            }
             oldEn.Transform.position = new UnityEngine.Vector3(player.Pos.X, player.Pos.Y , player.Pos.Z);
             oldEn.Transform.rotation =  Quaternion.Euler(0, player.Direction.Y, 0);
         }
