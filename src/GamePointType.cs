@@ -1,6 +1,6 @@
 public static class GamePointType
 {
-    public const int GamesNum = 8;
+    public const int GamesNum = 9;
     /// <summary>
     /// Indices are consecutive from 0, so keep them unique when adding a game.
     /// </summary>
