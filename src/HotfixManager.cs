@@ -80,7 +80,10 @@ public class HotfixManager
             string filePath = string.Empty;
             filePath = path + "/" + fileName + ".lua";
             
-            return System.IO.File.ReadAllBytes(filePath);
+            if (System.IO.File.Exists(filePath))
+            {
+                return System.IO.File.ReadAllBytes(filePath);
+            }
         }
         return null;
     }
