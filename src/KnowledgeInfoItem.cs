@@ -204,6 +204,7 @@ public class KnowledgeInfoItem : MonoBehaviour
             return;
         }
         m_timer = 0;
+        m_bPlayEffect = true;
         m_bComplete = true;
         m_completeIcon.SetActive(true);
     }
