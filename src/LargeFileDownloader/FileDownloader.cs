@@ -100,9 +100,9 @@ namespace LargeFileDownloader
                     fileURL = fileURL,
                     savePath = savePath
                 });
-                // Starts entry 0 only when the client is idle. Otherwise the new entry waits until
-                // OnDownloadComplete moves the queue forward.
-                if (!IsBusy)
+                // Starts entry 0 only when the client is idle and the new entry is the only one
+                // queued. Otherwise the new entry waits until OnDownloadComplete moves the queue forward.
+                if (!IsBusy && downloadQueue.Count == 1)
                 {
                     evt.fileURL = fileURL;
                     evt.savePath = savePath;
@@ -113,8 +113,16 @@ namespace LargeFileDownloader
                     var item =downloadQueue[0];
                     // The URL is unescaped before building the Uri, so an entry written as "a%20b"
                     // is requested as "a b".
-                    var encodeURL = new Uri(Uri.UnescapeDataString(item.fileURL));
-                    webClient.DownloadFileAsync(encodeURL, downloadQueue[0].savePath);
+                    try
+                    {
+                        var encodeURL = new Uri(Uri.UnescapeDataString(item.fileURL));
+                        webClient.DownloadFileAsync(encodeURL, downloadQueue[0].savePath);
+                    }
+                    catch
+                    {
+                        downloadQueue.RemoveAt(0);
+                        throw;
+                    }
                 }
 
             }
