@@ -90,7 +90,7 @@ public class MicrophoneRecordManager : Core.TSingletonM<MicrophoneRecordManager>
                 Debug.Log("Name: " + device);
             }
 
-            yield return 0;
+            yield return Application.RequestUserAuthorization(UserAuthorization.Microphone);
             if (Application.HasUserAuthorization(UserAuthorization.Microphone))
             {
                 Debug.Log("GetPermissionForIOS: Has");

@@ -43,6 +43,7 @@ namespace UnityEngine
         }
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
         public static bool HasUserAuthorization(UserAuthorization mode) => false;
+        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) { var op = new AsyncOperation(); op.Complete(); return op; }
 
         internal static void Log(string condition, string stack, LogType type)
         {
