@@ -514,6 +514,7 @@ public class MyselfEntity : Entity.PlayerEntity
         ResourceManagerNew mgr = TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance();
 
         mgr.LoadAssetAsync<GameObject>(assetName, bundleName, delegate (GameObject prefab) { 
+            if (!IsTransformState) return;
 
             AudioFilesBean audioBean = AudioFilesMgr.instance.GetDataById(120001);
             if (null != audioBean)
@@ -648,7 +649,7 @@ public class MyselfEntity : Entity.PlayerEntity
 
         // The fish is hidden at once, but it is destroyed and the human shown only after
         // Transform2PlayerDuration.
-        m_fishGo.SetActive(false);
+        if (m_fishGo != null) m_fishGo.SetActive(false);
         m_transformTimer = TimerHeap.AddTimer(Transform2PlayerDuration, 0, () =>
         {
             if(m_fishGo != null)
@@ -1202,8 +1203,8 @@ public class MyselfEntity : Entity.PlayerEntity
         }
 
 
-        // If the vehicle list is empty, nearestVehicleId stays 0 and Jump2Vehicle is asked for
-        // vehicle id 0.
+        // If the vehicle list is empty, there is no vehicle to jump to.
+        if (allVehicles.Count == 0) return;
         Jump2Vehicle(nearestVehicleId, false);
     }
 
