@@ -211,6 +211,8 @@ namespace NewDownload
             long len = 0;
             string path = task.FileName;
             //断点续传
+            try
+            {
             using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
             {
                 //压缩文件以开始前是没有FileSize的
@@ -239,6 +241,13 @@ namespace NewDownload
             else
             {
                 task.state = TaskState.Finish;
+            }
+            }
+            catch (Exception e)
+            {
+                Debug.LogError("DownloadFileByBreakPoint Error-->" + e.Message);
+                task.OnError(e.Message);
+                task.state = TaskState.Fail;
             }
             __OnFinish(task);
         }
