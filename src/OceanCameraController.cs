@@ -532,7 +532,7 @@ public class WatchLearningFishForCamera : ICameraState
 
         cameraCtrl.DesiredDistance = (this.m_cameraTran.transform.position - m_targetEn.Transform.position).magnitude;
 
-        cameraCtrl.DeltaAngleX = cameraCtrl.transform.eulerAngles.x;
+        cameraCtrl.DeltaAngleX = Mathf.DeltaAngle(0f, cameraCtrl.transform.eulerAngles.x);
 
         cameraCtrl.DeltaAngleY = cameraCtrl.transform.eulerAngles.y;
 
@@ -561,6 +561,8 @@ public class WatchLearningFishForCamera : ICameraState
 
 
         this.m_curAngle = m_cameraTran.eulerAngles;
+
+        this.m_curAngle.x = cameraCtrl.DeltaAngleX;
 
         // The target distance starts equal to the current distance, so the lerp below holds the
         // distance steady unless m_targetDis is changed.
