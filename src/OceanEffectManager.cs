@@ -52,11 +52,12 @@ public class OceanEffectManager : TSingleton<OceanEffectManager>
         // Waits one frame before any loading starts.
         yield return 0;
         var pm = TSingleton<PoolManager>.GetInstance();
+        int startCount = pools.Count;
 
         var assetName = Common.Utils.GetAssetName("camera_paopao_01", AssetSuffixEnum.prefab);
         var abName = "maps_tropic01_effect_camera_paopao_01";
-        // Pools are added only when each async load completes, so the list may still be incomplete
-        // once this method finishes.
+        // Pools are added only when each async load completes, so the method waits below until
+        // all of them are in the list.
         pm.InitGameObjectAsync(assetName, abName, 3, true, 5, (pp01) =>
         {
             pools.Add(pp01);
@@ -106,14 +107,19 @@ public class OceanEffectManager : TSingleton<OceanEffectManager>
         });
 
 
-        // Runs right after the requests are issued, without waiting for the pools to be created.
+        // Waits until all seven requested pools have been created.
+        while (pools.Count < startCount + 7)
+        {
+            yield return null;
+        }
+
+        // Set before the callback, so GetEffect calls made from inside the callback succeed.
+        isInitFinish = true;
+
         if (callback != null)
         {
             callback();
         }
-
-        // Set after the callback, so GetEffect calls made from inside the callback return null.
-        isInitFinish = true;
     }
 
     /// <summary>
