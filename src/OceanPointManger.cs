@@ -10,6 +10,8 @@ public class OceanPointManager
 {
     private GameObject oceanPointPrefab;
 
+    private string m_loadedAbName;
+
     private OceanPoint m_bornPoint;
 
     private Dictionary<string, VertexPath> m_fishMovePath;
@@ -324,7 +326,7 @@ public class OceanPointManager
         // bundle is unloaded before the new one is requested.
         if (oceanPointPrefab != null)
         {
-            resManager.UnloadAssetByAssetBundleName(abName, true);
+            resManager.UnloadAssetByAssetBundleName(m_loadedAbName, true);
         }
         
         // Loading is asynchronous: oceanPointPrefab stays null, or keeps the old map's prefab,
@@ -333,6 +335,14 @@ public class OceanPointManager
         resManager.LoadAssetAsync<GameObject>(assetName, abName, (obj) =>
         {
             oceanPointPrefab = obj;
+            m_loadedAbName = abName;
+            m_fishMovePath.Clear();
+            m_topicPointDic.Clear();
+            m_topicLandTransPoint.Clear();
+            m_staticPlantBornPointDic.Clear();
+            m_vehiclePointDic.Clear();
+            m_garbagePointList.Clear();
+            m_knowledgePointList.Clear();
             if (callback != null)
             {
                 callback();
@@ -411,8 +421,8 @@ public class OceanPointManager
         Transform questionBornTransform = pointTransform.Find("RubbishPoint");
 
         var allTopicData = TopicMgr.instance.idDataDic;
-        // Points are appended without clearing, so each further call adds the same positions
-        // again.
+        // The list is cleared first, so each call holds only the current prefab's positions.
+        m_garbagePointList.Clear();
         for (int i = 0; i < questionBornTransform.childCount; i++)
         {
             m_garbagePointList.Add(questionBornTransform.GetChild(i).position);
@@ -432,7 +442,8 @@ public class OceanPointManager
         Transform pointTransform = oceanPointPrefab.transform;
         Transform questionBornTransform = pointTransform.Find("KnowledgePoint");
 
-        // Like InitGarbagePoint, repeated calls append duplicates.
+        // Like InitGarbagePoint, the list is cleared first.
+        m_knowledgePointList.Clear();
         for (int i = 0; i < questionBornTransform.childCount; i++)
         {
             m_knowledgePointList.Add(questionBornTransform.GetChild(i).position);
