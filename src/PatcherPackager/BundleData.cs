@@ -32,6 +32,8 @@ namespace PatcherPackager
                 Name = this.Name,
                 Hash = this.Hash,
                 Size = this.Size,
+                BigVersion = this.BigVersion,
+                SmallVersion = this.SmallVersion,
                 ResourceVersion = this.ResourceVersion,
             };
             return ret;
