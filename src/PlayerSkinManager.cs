@@ -54,31 +54,35 @@ public class PlayerSkinManager
             }
             tool.SetSkeleton(go);
             int initCount=0;
+            int expectCount = 0;
+            for (int k = 1; k < 6; k++)
+            {
+                if (roleData.equipDic.ContainsKey((EquipType)k)) expectCount++;
+            }
             // Equipment slots run from 1 to 5 as EquipType values.
             for (int i = 1; i < 6; i++)
             {
                 ClothesBean bean;
                 if (roleData.equipDic.TryGetValue((EquipType)i, out bean))
                 {
+                    var slot = i;
                     var abResId = roleData.sex == SexEnum.Girl ? bean.ModelGirl : bean.ModelBoy;
 
                     //首先加载常规文件
                     var modelStr = roleData.sex == SexEnum.Girl ? bean.AbModelGirl : bean.AbModelBoy;
                     GameObjPool.GOLoader.LoadGo(abResId, modelStr, delegate (GameObject prefabUnit){
-                        // Counts only completed loads, so the slot name used below follows finish
-                        // order, not the slot i that was requested.
+                        // Counts completed loads; the slot name comes from the requested slot.
                         initCount++;
                         if (prefabUnit==null)
                         {
                             Debug.LogError("加载身体部件失败-->"+ abResId);
-                            return;
                         }
-                        // If loads finish out of order a part can be applied to the wrong slot
-                        // name.
-                        tool.ChangeSkinnedMesh(((EquipType)initCount).ToString(), prefabUnit, false, true);
-                        // Finishing needs five completed loads; if any slot is missing from
-                        // equipDic the model is never generated and the callback never runs.
-                        if (initCount >= 5)
+                        else
+                        {
+                            tool.ChangeSkinnedMesh(((EquipType)slot).ToString(), prefabUnit, false, true);
+                        }
+                        // Finishing once every equipped slot has completed loading.
+                        if (initCount >= expectCount)
                         {
                             tool.Generate(combine);
                             MecanimBehaviour mecanim = go.GetComponent<MecanimBehaviour>();
@@ -150,6 +154,11 @@ public class PlayerSkinManager
     {
         // Counts completed loads; objDic is filled by slot so order of completion does not matter.
         var temp = 0;
+        var expectCount = 0;
+        for (int k = 1; k < 6; k++)
+        {
+            if (roleData.equipDic.ContainsKey((EquipType)k)) expectCount++;
+        }
         var objDic = new Dictionary<int, GameObject>();
         List<UnityEngine.Object> prefabObjects = new List<UnityEngine.Object>();
         for (int i = 1; i < 6; i++)
@@ -168,14 +177,17 @@ public class PlayerSkinManager
                 {
                     temp++;
                     objDic[type] = prefabUnit;
-                    // All five slots must be equipped, otherwise temp never reaches 5 and nothing
-                    // is applied.
-                    if (temp == 5)
+                    // Applied once every equipped slot has completed loading.
+                    if (temp == expectCount)
                     {
                         SkeletonAvatar tool = root.GetComponent<SkeletonAvatar>();
                         for (int j = 1; j < 6; j++)
                         {                            
-                            tool.ChangeSkinnedMesh(((EquipType)j).ToString(), objDic[j], true, combine);
+                            GameObject part;
+                            if (objDic.TryGetValue(j, out part) && part != null)
+                            {
+                                tool.ChangeSkinnedMesh(((EquipType)j).ToString(), part, true, combine);
+                            }
                         }
                         tool.Generate(true);
                     }
