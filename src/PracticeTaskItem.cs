@@ -106,6 +106,7 @@ public class PracticeTaskItem : MonoBehaviour
         // An unknown topic id leaves the previous title, stars and video unchanged.
         if (m_topicBean == null)
             return;
+        m_videoID = m_topicBean.ID.ToString();
 
        
         if (TSingleton<LocalizationConfig>.GetInstance().GetCurLanguage() == LanguageDefine.CN)

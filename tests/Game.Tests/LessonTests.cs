@@ -161,6 +161,19 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The topic's practice page (where a handbook lesson goes back to): a tap on its video
+        /// opens the topic's video.
+        /// </summary>
+        [Fact]
+        public void PracticePageVideoTapOpensTheVideo()
+        {
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.PracticeMainPanel, new UIData { data = new object[] { 101 } });
+            RunUntil(() => Shown("PracticeMainPanel") != null);
+            Assert.Equal("", Player("click PracticeMainPanel(Clone)/ScrollView/Viewport/Content/Task/MovieBg/Mask/Capture"));
+            RunUntil(() => Shown("PracticeVideoPanel") != null);
+        }
+
+        /// <summary>
         /// The topic list (the main page's encyclopedia button): each region's tab shows that
         /// region's topics in its column, and a topic of the first region opens its lesson.
         /// </summary>
