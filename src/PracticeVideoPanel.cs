@@ -247,6 +247,10 @@ public class PracticeVideoPanel : UIBase
             yield return uwr.SendWebRequest();
         }
 
+        if (null == m_videoPlayer)
+        {
+            yield break;
+        }
         m_videoPlayer.source = VideoSource.Url;
         m_videoPlayer.url = PathHelper.VideoPath + m_videoID + ".mp4";
         m_videoPlayer.Prepare();
@@ -268,6 +272,10 @@ public class PracticeVideoPanel : UIBase
 
     void PlayFishVideo()
     {
+        if (null == m_videoPlayer)
+        {
+            return;
+        }
         DataStatisticsManager.SetPointData("PlayVideo", PointDataType.Guide, InterfaceType.PayInterface);
         YouMengManager.SetGuideData("PlayVideo");
         m_loadingEffect.SetActive(true);

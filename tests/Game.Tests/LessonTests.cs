@@ -174,6 +174,30 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The topic's video closed while its title still speaks: what the panel had pending (the
+        /// video's download, the title's timer) ends without an error.
+        /// </summary>
+        [Fact]
+        public void VideoClosedDuringItsTitleLogsNoError()
+        {
+            var logged = new List<string>();
+            Application.LogCallback log = (message, stack, type) => { if (type == LogType.Exception) logged.Add(message + stack); };
+            Application.logMessageReceivedThreaded += log;
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.PracticeVideoPanel, new UIData { data = new object[] { 101 } });
+            RunUntil(() => Shown("PracticeVideoPanel") != null);
+            // The close takes a second press within 2.5 s.
+            RunUntil(() =>
+            {
+                if (Shown("PracticeVideoPanel") != null)
+                    Player("click PracticeVideoPanel(Clone)/Video/Close");
+                return Shown("PracticeVideoPanel") == null;
+            });
+            RunFor(8);
+            Application.logMessageReceivedThreaded -= log;
+            Assert.Equal("", string.Join("\n", logged));
+        }
+
+        /// <summary>
         /// The topic list (the main page's encyclopedia button): each region's tab shows that
         /// region's topics in its column, and a topic of the first region opens its lesson.
         /// </summary>
