@@ -83,8 +83,8 @@ public class QuestionCardController
         System.Random rd = new System.Random();
         for (int i = 0; i < result.Count; i++)
         {
-            // Next's upper bound is exclusive, so the last card is never picked as a swap target.
-            int index = rd.Next(0, result.Count - 1);
+            // Next's upper bound is exclusive, so every remaining card can be picked as a swap target.
+            int index = rd.Next(i, result.Count);
             if (index != i)
             {
                 var temp = result[i];
@@ -120,10 +120,10 @@ public class QuestionCardController
             int maxCount = 2;
             //随机取2又不同的数
             List<int> nRd = new List<int>();
-            // Loops until two distinct indexes are drawn. With fewer than two cards it never ends.
+            // Loops until two distinct indexes are drawn. With fewer than two cards in use it never ends.
             while (true)
             {
-                int num = UnityEngine.Random.Range(0, m_matchSelectCards.Count);
+                int num = UnityEngine.Random.Range(0, m_targetCardNum);
                 if (!nRd.Contains(num))
                 {
                     nRd.Add(num);
