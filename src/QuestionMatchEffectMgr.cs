@@ -76,7 +76,7 @@ public class QuestionEffectElement
 
     public GameObject GetEffect()
     {
-        if (effectPools.Count < 0)
+        if (effectPools.Count <= 0)
         {
             Core.LoggerHelper.Error("特效不存在", true);
             return new GameObject("ErrorEffect");
@@ -105,8 +105,8 @@ public class QuestionEffectElement
         if (usingEffects.ContainsKey(go))
         {
             usingEffects.Remove(go);
+            effectPools.Add(go);
         }
-        effectPools.Add(go);
     }
 
     public void Release()
