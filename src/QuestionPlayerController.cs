@@ -96,6 +96,8 @@ public class QuestionPlayerController
             Object.Destroy(m_playerObjList[i]);
         }
         m_playerObjList.Clear();
+        m_mecanimList.Clear();
+        m_playerPointList.Clear();
 
         for (int i = 0; i < matchPlayerList.Count; i++)
         {
