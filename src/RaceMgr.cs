@@ -427,7 +427,10 @@ public class RaceMgr : MonoBehaviour
         }
 
         m_raceCameraController.UnInit();
-        m_racePlayerController.UnInit();
+        if (m_racePlayerController != null)
+        {
+            m_racePlayerController.UnInit();
+        }
     }
 
     public int GetQuestionRoad()
@@ -461,7 +464,11 @@ public class RaceMgr : MonoBehaviour
 
     private void OnDestroy()
     {
-        bubbleModelList.Clear();
+        if (bubbleModelList != null)
+        {
+            bubbleModelList.Clear();
+        }
+
         roadDataList.Clear();
         UnInit();
     }
