@@ -109,7 +109,7 @@ public class RaceToolController : MonoBehaviour
         {
             using (StreamWriter st = new StreamWriter(sw))
             {
-                string json = JsonConvert.SerializeObject(data);
+                string json = data;
 
                 st.Write(json);
                 st.Flush();
