@@ -65,8 +65,8 @@ namespace ResourceLoader
         }
 
         /// <summary>
-        /// Returns the shared cache entry for this key, creating it on first request. Dependencies
-        /// are resolved before the entry is added, and each one goes through this method again.
+        /// Returns the shared cache entry for this key, creating it on first request. The entry is
+        /// added before its dependencies are resolved, and each one goes through this method again.
         /// </summary>
         public AssetCache GetAssetCache(string assetBundleName)
         {
@@ -76,9 +76,9 @@ namespace ResourceLoader
                 cache = new AssetCache
                 {
                     Name = assetBundleName,
-                    Dependencies = __GetDependencyCaches(assetBundleName),
                 };
                 ResourceManagerNew.GetInstance().AssetBundleNameCaches.Add(assetBundleName, cache);
+                cache.Dependencies = __GetDependencyCaches(assetBundleName);
             }
             return cache;
         }
@@ -103,9 +103,9 @@ namespace ResourceLoader
                 {
                     AssetState = AssetCache.State.NotLoad,
                     Name = assetBundleName,
-                    Dependencies = __GetDependencyCaches(assetBundleName),
                 };
                 ResourceManagerNew.GetInstance().AssetBundleNameCaches.Add(abName, cache);
+                cache.Dependencies = __GetDependencyCaches(abName.ToLower());
             }
 
             return cache;
@@ -154,6 +154,11 @@ namespace ResourceLoader
                 if (assetBundle == null)
                 {
                     Debug.LogError("Load AssetBundle failure: " + path);
+                    if (callback != null)
+                    {
+                        callback(new AssetLoadResult<T> { Asset = null, Bundle = null });
+                    }
+                    yield break;
                 }
 
                 if (isDependency)
@@ -170,7 +175,7 @@ namespace ResourceLoader
                 }
                 // Scene bundles expose no loadable assets, so only the bundle is returned. The
                 // same happens when no asset name is given.
-                if (assetBundle.isStreamedSceneAssetBundle || assetName == null)
+                else if (assetBundle.isStreamedSceneAssetBundle || assetName == null)
                 {
                     AssetLoadResult<T> result = new AssetLoadResult<T>
                     {
