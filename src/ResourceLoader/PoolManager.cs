@@ -109,11 +109,12 @@ namespace ResourceLoader
                 UnityEngine.Debug.LogWarning("Release Object failure: can't find PooledObject component");
                 return;
             }
-            // Unity delays Destroy until the end of the frame, so po.pool can still be read on the
-            // next line. Once the component is gone, a later release of the same object only logs
-            // a warning.
-            UnityEngine.Object.Destroy(po);
-            po.pool.RecycleObject(obj);
+            // The pool is read first and the marker is removed at once, so the object can be handed
+            // out again in the same frame. Once the component is gone, a later release of the same
+            // object only logs a warning.
+            GameObjectPool pool = po.pool;
+            UnityEngine.Object.DestroyImmediate(po);
+            pool.RecycleObject(obj);
         }
         /// <summary>
         /// 释放对象池
