@@ -149,9 +149,8 @@ namespace ResourceLoader
         public void LoadAssetAsync<T>(string assetName, string abName, System.Action<T> callback, bool isDependency)
             where T : Object
         {
-            // Only an exact empty string is rejected here. A null abName is not caught here and
-            // fails at ToLower.
-            if (abName == string.Empty)
+            // A null or empty abName is rejected here.
+            if (string.IsNullOrEmpty(abName))
             {
                 Debug.LogError("AB包名不能为空--> " + assetName);
                 if (callback != null)
