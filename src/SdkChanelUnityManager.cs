@@ -414,7 +414,7 @@ public class SdkChanelUnityManager : TSingletonM<SdkChanelUnityManager>
                 // The TimeSpan is 1 hour 1 minute, so a slow revocation server can hold this call
                 // that long.
                 chain.ChainPolicy.UrlRetrievalTimeout = new TimeSpan(1, 1, 0);      //验证证书有效性的超时时间
-                chain.ChainPolicy.VerificationFlags = X509VerificationFlags.AllFlags;   //验证标志，验证所有标志
+                chain.ChainPolicy.VerificationFlags = X509VerificationFlags.NoFlag;   //验证标志，不忽略任何错误
                 bool chainIsValid = chain.Build((X509Certificate2)certificate);         //验证证书
 
                 if (!chainIsValid)
@@ -540,22 +540,25 @@ public class SdkChanelUnityManager : TSingletonM<SdkChanelUnityManager>
     // 字符串登录链接中&符号编码处理
     public string UrlEncode(string str)
     {
-        // Each '&'-separated pair is split on '=' and its name and value are escaped separately. A
-        // pair without '=' throws IndexOutOfRangeException, and anything after a second '=' is
-        // dropped. For example, "a=1 2&b=x" becomes "a=1+2&b=x".
+        // Each '&'-separated pair is split on its first '=' and its name and value are escaped
+        // separately. A pair without '=' is escaped whole, and any later '=' stays in the value.
+        // For example, "a=1 2&b=x" becomes "a=1+2&b=x".
         string[] strArr = str.Split('&');
         string strURL = string.Empty;
 
         for (int i = 0; i < strArr.Length; i++)
         {
-            string[] strArrTmp = strArr[i].Split('=');
+            string[] strArrTmp = strArr[i].Split(new[] { '=' }, 2);
+            string strPair = strArrTmp.Length > 1
+                ? UnityWebRequest.EscapeURL(strArrTmp[0]) + "=" + UnityWebRequest.EscapeURL(strArrTmp[1])
+                : UnityWebRequest.EscapeURL(strArrTmp[0]);
             if (i == strArr.Length - 1)
             {
-                strURL += UnityWebRequest.EscapeURL(strArrTmp[0]) + "=" + UnityWebRequest.EscapeURL(strArrTmp[1]);
+                strURL += strPair;
             }
             else
             {
-                strURL += UnityWebRequest.EscapeURL(strArrTmp[0]) + "=" + UnityWebRequest.EscapeURL(strArrTmp[1]) + "&";
+                strURL += strPair + "&";
             }
         }
 
