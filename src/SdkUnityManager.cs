@@ -123,11 +123,13 @@ public class SdkUnityManager : TSingletonM<SdkUnityManager>
         if (www.error != null)
         {
             Debug.Log("访问失败：" + www.error);
+            wxlogin();
             yield break;
         }
         if (String.IsNullOrEmpty(www.text))
         {
             Debug.LogError("返回值为空");
+            wxlogin();
             yield break;
         }
 
