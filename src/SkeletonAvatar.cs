@@ -66,6 +66,8 @@ public class SkeletonAvatar : MonoBehaviour {
         // be merged in as well.
         RemoveSkinMeshInfo(name, false);
         _InitSkinMeshInfo(prefab, name);
+        if (generate)
+            Generate(combine);
     }
 
     public void RemoveSkinMeshInfo(string name, bool generate) {
@@ -149,6 +151,7 @@ public class SkeletonAvatar : MonoBehaviour {
             }
             
             if (combine) {
+                boneTransform = bones.ToArray();
                 material = new Material(Shader.Find("Unlit/Texture"));
                 uvsOrigin = new List<Vector2[]>();
                 List<Texture2D> textures = new List<Texture2D>();
