@@ -37,13 +37,14 @@ public class SkinToMesh : MonoBehaviour
                         {
 
                             MeshFilter mf = smr.gameObject.AddComponent<MeshFilter>();
-                            MeshRenderer mr = smr.gameObject.AddComponent<MeshRenderer>();
-                            mr.material = smr.sharedMaterial;
+                            Material mat = smr.sharedMaterial;
                             // BakeMesh writes the current pose into the new mesh.
                             smr.BakeMesh(mf.mesh);
                             // DestroyImmediate removes the skinned renderer this frame, before the
                             // LOD list is written back.
                             DestroyImmediate(smr);
+                            MeshRenderer mr = mf.gameObject.AddComponent<MeshRenderer>();
+                            mr.material = mat;
                             lods[1].renderers[0] = mr;
                             // SetLODs writes the edited array back, so LOD1 now refers to the new
                             // MeshRenderer.
