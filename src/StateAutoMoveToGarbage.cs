@@ -145,9 +145,8 @@ class StateAutoMoveToGarbage : IEntityState {
                         int fishLayer = Utils.GetLayerByName(LayerEnum.Fish);
                         int defultLayer = Utils.GetLayerByName(LayerEnum.Default);
                         int oceanFarLayer = Utils.GetLayerByName(LayerEnum.OceanFar);
-                        // fishLayer and defultLayer are used as they are, while oceanFarLayer is
-                        // shifted into a bit.
-                        int raycastMask = defultLayer | (1 << oceanFarLayer) | fishLayer;
+                        // Each layer index is shifted into its own bit.
+                        int raycastMask = (1 << defultLayer) | (1 << oceanFarLayer) | (1 << fishLayer);
                         direction = m_autoMoveToTargetPlayer.position - en.CharacterCtrl.transform.position;
                         curDirection = direction.normalized;
 
