@@ -145,7 +145,7 @@ class StateAutoMoveToKnowledge : IEntityState {
                         int fishLayer = Utils.GetLayerByName(LayerEnum.Fish);
                         int defultLayer = Utils.GetLayerByName(LayerEnum.Default);
                         int oceanFarLayer = Utils.GetLayerByName(LayerEnum.OceanFar);
-                        int raycastMask = defultLayer | (1 << oceanFarLayer) | fishLayer;
+                        int raycastMask = (1 << defultLayer) | (1 << oceanFarLayer) | (1 << fishLayer);
                         direction = m_autoMoveToTargetPlayer.position - en.CharacterCtrl.transform.position;
                         curDirection = direction.normalized;
 
