@@ -67,8 +67,8 @@ class StateAutoMoveToPlayerEntity : IEntityState {
             else
                 myself.NavAgent.speed = myself.Speed;
 
-            // On land the destination is set once from the position at Enter, so a target that
-            // later moves is not tracked.
+            // On land the destination is set from the position at Enter and refreshed each frame
+            // while the target is out of reach.
             player.NavAgent.SetDestination(m_autoMoveToTargetPlayer.position);
         }
     }
@@ -110,6 +110,8 @@ class StateAutoMoveToPlayerEntity : IEntityState {
 
             if (Core.TSingletonM<CustomScenesManager>.GetInstance().IsOnLandScene())
             {
+                if (en.NavAgent.enabled)
+                    en.NavAgent.SetDestination(m_autoMoveToTargetPlayer.position);
                 if (en.IsFish)
                 {
                     en.PlayFishAnimation("Running");
@@ -131,7 +133,7 @@ class StateAutoMoveToPlayerEntity : IEntityState {
                         int fishLayer = Utils.GetLayerByName(LayerEnum.Fish);
                         int defultLayer = Utils.GetLayerByName(LayerEnum.Default);
                         int oceanFarLayer = Utils.GetLayerByName(LayerEnum.OceanFar);
-                        int raycastMask = defultLayer | (1 << oceanFarLayer) | fishLayer;
+                        int raycastMask = (1 << defultLayer) | (1 << oceanFarLayer) | (1 << fishLayer);
                         direction = m_autoMoveToTargetPlayer.position - en.CharacterCtrl.transform.position;
                         curDirection = direction.normalized;
 
