@@ -11,15 +11,15 @@ public class StateSwimming : IEntityState
     {
 		m_lastMotionState = entity.CurrentMotionState;
         entity.CurrentMotionState = "SWIMMING";
-		// Assumes a PlayerEntity; any other type throws on the drive check.
+		// Entities that are not a PlayerEntity have no drive state.
 		PlayerEntity playerEntity = entity as PlayerEntity;
 
 		if(CustomScenesManager.GetInstance().IsOnLandScene()){
-			if (playerEntity.IsDriveState == false)
+			if (playerEntity == null || playerEntity.IsDriveState == false)
 				entity.MecanimBehaviour.PlayAnimation(MecanimBehaviour.AnimationKey.Run, true);
 		}
 		else{
-			if (playerEntity.IsDriveState == false)
+			if (playerEntity == null || playerEntity.IsDriveState == false)
 				entity.MecanimBehaviour.PlayAnimation(MecanimBehaviour.AnimationKey.Swimming, true);
 		}
         if (entity is MyselfEntity)
