@@ -59,9 +59,8 @@ public class StateSwimmingSlowDown : IEntityState
             startSpeed -= slowDownSpeed * Time.deltaTime;
         }
 
-        // This check also runs for entities that are not MyselfEntity, and the cast below then
-        // fails.
-        if (startSpeed <= 0f)
+        // The state change below applies only to MyselfEntity.
+        if (startSpeed <= 0f && entity is MyselfEntity)
         {
 			MyselfEntity mySelfEnitiy = (entity as MyselfEntity);
             // The next state depends on form: fish go to Transform, drivers go back to Drive,
