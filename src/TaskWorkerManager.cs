@@ -37,7 +37,10 @@ public class TaskWorkerManager
         // step.
         fMoveTask.position = fMoveTask.path.GetPointAtDistance(0, PathCreation.EndOfPathInstruction.Loop);
         fMoveTask.rotation = fMoveTask.path.GetRotationAtDistance(0, PathCreation.EndOfPathInstruction.Loop);
-        fishTasks.Add(fMoveTask);
+        lock (m_locker)
+        {
+            fishTasks.Add(fMoveTask);
+        }
     }
 
     public FishMoveTask GetFishTaskByUUID(uint uuid)
@@ -78,8 +81,11 @@ public class TaskWorkerManager
 
     public void OnDestroy()
     {
-        fishTasks.Clear();
-        fishTasks = null;
+        lock (m_locker)
+        {
+            fishTasks.Clear();
+            fishTasks = null;
+        }
         if(m_threadCalc != null)
         {
             m_threadCalc.Abort();
@@ -97,17 +103,21 @@ public class TaskWorkerManager
         while(true)
         {
             // OnDestroy nulls the list, so the loop idles here rather than indexing a null list.
-            if (fishTasks == null)
+            List<FishMoveTask> tasks = fishTasks;
+            if (tasks == null)
             {
                 Thread.Sleep(100);
                 continue;
             }
-            for (int i = 0; i < fishTasks.Count; i++)
+            lock (m_locker)
             {
-                FishMoveTask task = fishTasks[i];
-                if (task.needMoving)
+                for (int i = 0; i < tasks.Count; i++)
                 {
-                    task.OnMove(moveDeltaTime);
+                    FishMoveTask task = tasks[i];
+                    if (task.needMoving)
+                    {
+                        task.OnMove(moveDeltaTime);
+                    }
                 }
             }
             
