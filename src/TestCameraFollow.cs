@@ -27,7 +27,7 @@ public class TestCameraFollow : MonoBehaviour
     {
         Vector3 angles = transform.eulerAngles;
         x = angles.y;
-        y = angles.x;
+        y = Mathf.DeltaAngle(0, angles.x);
     }
 
     // Update is called once per frame
@@ -48,7 +48,7 @@ public class TestCameraFollow : MonoBehaviour
                 // rotationDampening per second.
                 float targetRotationAngle = target.eulerAngles.y;
                 float currentRotationAngle = transform.eulerAngles.y;
-                x = Mathf.LerpAngle(currentRotationAngle, targetRotationAngle, rotationDampening * Time.deltaTime);
+                x = Mathf.LerpAngle(currentRotationAngle, targetRotationAngle, rotationDampening * Time.deltaTime) - targetRotationAngle;
             }
             //distance
             distance -= Input.GetAxis("Mouse ScrollWheel") * Time.deltaTime * zoomRate * Mathf.Abs(distance);
