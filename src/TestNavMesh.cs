@@ -24,11 +24,11 @@ public class TestNavMesh : MonoBehaviour
 
                 m_agent.transform.position = pos;
                 NavMeshPath path = new NavMeshPath();
-                // Update reads movePath[idx], so movement expects the path to have at least one
-                // corner.
+                // Update reads movePath[idx] and stops once idx passes the last corner.
                 m_agent.CalculatePath(targetPos, path);
                 Debug.LogError(path.corners.Length + ",");
                 move = true;
+                idx = 0;
                 movePath = path.corners;
                 // Loads a marker prefab from Resources and places one copy at each corner.
                 GameObject obj = Resources.Load<GameObject>("111");
@@ -47,6 +47,10 @@ public class TestNavMesh : MonoBehaviour
 
     void Update()
     {
+        if (move && idx >= movePath.Length)
+        {
+            move = false;
+        }
         if (move)
         {
             Vector3 tempTarget = movePath[idx];
@@ -59,10 +63,10 @@ public class TestNavMesh : MonoBehaviour
             {
                 Debug.LogError(idx);
                 idx++;
-                if (idx < movePath.Length)
-                {
-                    pos = Vector3.Lerp(tempTarget, pos, 0.1f);
-                }
+            }
+            else
+            {
+                pos = Vector3.Lerp(pos, tempTarget, 0.1f);
             }
 
             // Only the vertical part of the direction to the target is kept, e.g. a target
