@@ -5,10 +5,19 @@ using System.Net;
 using System.Text;
 public class UDPTest : MonoBehaviour
 {
+    private UdpClient receiver;
+
+    void OnDestroy()
+    {
+        if (receiver != null)
+            receiver.Close();
+    }
+
     void Start()
     {
         // Binds local port 11000 before the try, so a bind failure is not caught below.
         UdpClient client = new UdpClient(11000);
+        receiver = client;
         try
         {
             // Connect sets the default remote, so Send without an endpoint goes there and Receive
@@ -27,18 +36,31 @@ public class UDPTest : MonoBehaviour
             //IPEndPoint object will allow us to read datagrams sent from any source.
             IPEndPoint RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(AppConst.RouteServerIP), AppConst.RouteServerPort);
 
-            // Blocks until a message returns on this socket from a remote host.
-            Byte[] receiveBytes = client.Receive(ref RemoteIpEndPoint);
-            string returnData = Encoding.ASCII.GetString(receiveBytes);
+            // Waits in the background until a message returns on this socket from a remote host.
+            client.BeginReceive(ar =>
+            {
+                try
+                {
+                    Byte[] receiveBytes = client.EndReceive(ar, ref RemoteIpEndPoint);
+                    string returnData = Encoding.ASCII.GetString(receiveBytes);
 
-            // Uses the IPEndPoint object to determine which of these two hosts responded.
-            Debug.LogError("This is the message you received " + returnData.ToString());
-            Debug.LogError("This message was sent from " +
-                                             RemoteIpEndPoint.Address.ToString() +
-                                             " on their port number " +
-                                             RemoteIpEndPoint.Port.ToString());
+                    // Uses the IPEndPoint object to determine which of these two hosts responded.
+                    Debug.LogError("This is the message you received " + returnData.ToString());
+                    Debug.LogError("This message was sent from " +
+                                                     RemoteIpEndPoint.Address.ToString() +
+                                                     " on their port number " +
+                                                     RemoteIpEndPoint.Port.ToString());
+                }
+                catch (Exception ex)
+                {
+                    Debug.LogError(ex.ToString());
+                }
+                finally
+                {
+                    client.Close();
+                }
+            }, null);
 
-            client.Close();
             udpClientB.Close();
         }
         catch (Exception e)
