@@ -12,6 +12,7 @@ namespace UI
     {
         private static List<uint> timeList = new List<uint>();
         private static AudioSource curAudioSource = null;
+        private static int seqVersion = 0;
 
         public static void PlayMulAudio(List<AudioPlayData> dList, AudioSource audioSource, Action<float> loadCompleteCb = null)
         {
@@ -30,7 +31,10 @@ namespace UI
                 //将正在播放的播放音频停止播放
                 StopMulSound();
                 curAudioSource.Stop();
+                seqVersion++;
             }
+            int version = seqVersion;
+            int loadedCount = 0;
             curAudioSource = audioSource;
             var resMrg = Core.TSingleton<ResourceManagerNew>.GetInstance();
             Dictionary<string, AudioClip> clipDic = new Dictionary<string, AudioClip>();
@@ -43,8 +47,7 @@ namespace UI
                 {
                     var assetName = dList[i].AssetName;
                     // Every clip is loaded before this runs, so the lookup holds; a duplicate
-                    // AssetName in dList would already have thrown at the Add calls during
-                    // loading.
+                    // AssetName in dList shares one loaded clip.
                     AudioClip clip = clipDic[assetName];
                     totalLentemp += clip.length;
                     // Start offset is the sum of the earlier clips' lengths: clips of 2.5 s and
@@ -74,13 +77,18 @@ namespace UI
                     apd.AbName,
                     (clip) =>
                     {
-                        startIntral.Add(apd.AssetName, totalLen);
-                        clipDic.Add(apd.AssetName, clip);
+                        if (version != seqVersion)
+                        {
+                            return;
+                        }
+                        startIntral[apd.AssetName] = totalLen;
+                        clipDic[apd.AssetName] = clip;
+                        loadedCount++;
                         Debug.Log("load complete:" + apd.AssetName + "  clip len:" + clip.length + "  totalLen:" +
                                   totalLen + "  clipDicCount:" + clipDic.Count + "  dlistCont:" + dList.Count);
                         // Load callbacks can arrive in any order; the schedule is built only once
                         // the last clip arrives, always in dList order.
-                        if (clipDic.Count == dList.Count)
+                        if (loadedCount == dList.Count)
                         {
                             callback();
                         }
