@@ -142,6 +142,11 @@ namespace UI
         public override void Destroy()
         {
             base.Destroy();
+            if (m_nameClipTimer != 0)
+            {
+                TimerHeap.DelTimer(m_nameClipTimer);
+                m_nameClipTimer = 0;
+            }
             if (m_tvBigBallSelectList != null) { m_tvBigBallSelectList.Clear(); }
             if (m_tvSmallBallSelectList != null) { m_tvSmallBallSelectList.Clear(); }
             if (m_bigBalloonItemList != null) { m_bigBalloonItemList.Clear(); }
