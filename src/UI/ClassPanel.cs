@@ -1007,19 +1007,18 @@ namespace UI
                 SetCurrentTime();
                 SetTotalsTime();
             }
-            // Download progress is refreshed at most every half second. m_timer is shared with the
-            // narration timer above, so a narration in progress can shorten or reset this
-            // interval.
+            // Download progress is refreshed at most every half second. It uses its own timer,
+            // separate from the narration timer above.
             if(m_downProcess == 0)
             {
                 return;
             }
-            m_timer += deltaTime;
-            if(m_timer <= 0.5f)
+            m_downTimer += deltaTime;
+            if(m_downTimer <= 0.5f)
             {
                 return;
             }
-            m_timer = 0f;
+            m_downTimer = 0f;
             if(m_downProcess > 0)
             {
                 // arg1 from the download callback is a percentage. It is converted to a 0..1 fill
@@ -2336,6 +2335,8 @@ namespace UI
         }
 
         private int m_downProcess = 0;
+
+        private float m_downTimer = 0f;
 
         private void OnClickDownLoadBtn(MapType map)
         {
