@@ -379,13 +379,13 @@ namespace UI
                     _SetUIRightBtnSelect(m_iSelecRightBtnIdx);
                     if (m_iSelecRightBtnIdx == 0)
                     {
-                        // Index 0 opens category 1, but any other index opens index + 2. This
-                        // matches the down-key mapping, where index 1 opens category 3.
+                        // Every index opens category index + 1. This matches the down-key
+                        // mapping, where index 1 opens category 2.
                         OnClickSuitType(m_iSelecRightBtnIdx + 1);
                     }
                     else
                     {
-                        OnClickSuitType(m_iSelecRightBtnIdx + 2);
+                        OnClickSuitType(m_iSelecRightBtnIdx + 1);
                     }
                 }
                 else
@@ -409,12 +409,11 @@ namespace UI
                         m_iSelecRightBtnIdx++;
                     }
                     _SetUIRightBtnSelect(m_iSelecRightBtnIdx);
-                    // The down key always opens category index + 2, so right-panel index 0 maps to
-                    // category 2 and index 3 maps to category 5. The up key opens category 1 only
-                    // at index 0. Going down from index 0 moves to index 1 and opens category 3,
-                    // and at the bottom index the same category is chosen again, which returns
-                    // early.
-                    OnClickSuitType(m_iSelecRightBtnIdx + 2);
+                    // The down key opens category index + 1, so right-panel index 0 maps to
+                    // category 1 and index 3 maps to category 4, matching the up key. Going down
+                    // from index 0 moves to index 1 and opens category 2, and at the bottom index
+                    // the same category is chosen again, which returns early.
+                    OnClickSuitType(m_iSelecRightBtnIdx + 1);
                 }
                 else
                 {
@@ -742,8 +741,8 @@ namespace UI
             {
                 MecanimBehaviour.AnimationKey tempKey = MecanimBehaviour.AnimationKey.Walk;
                 float distance = Vector3.Distance(tempPoint, tempMovePoint);
-                // The tween duration is distance times 80, so the 1.3 unit walk takes 104 seconds.
-                float tempMoveSpeed = distance * moveSpeed;
+                // The tween duration is the distance divided by the move speed.
+                float tempMoveSpeed = distance / moveSpeed;
                 m_playerModel.GetComponent<MecanimBehaviour>().PlayAnimation(tempKey, true);
                 m_playerModel.transform.DOMove(tempMovePoint, tempMoveSpeed, false).SetEase(Ease.Linear).OnComplete(() =>
                 {
