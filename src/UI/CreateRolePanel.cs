@@ -169,7 +169,7 @@ namespace UI
         public override void Show(UIData data, Action showCallback)
         {
             base.Show(data, showCallback);
-            // The anti-panel is disabled while this screen is shown and again when it is
+            // The anti-panel is disabled while this screen is shown and enabled again when it is
             // destroyed.
             TSingleton<ProxyManager>.GetInstance().GetProxyByType<ParentCenterProxy>().CanOpenAntiPanel = false;
 
@@ -183,7 +183,7 @@ namespace UI
             if (TSingleton<ProxyManager>.GetInstance() != null &&
                 TSingleton<ProxyManager>.GetInstance().GetProxyByType<ParentCenterProxy>() != null)
             {
-                TSingleton<ProxyManager>.GetInstance().GetProxyByType<ParentCenterProxy>().CanOpenAntiPanel = false;
+                TSingleton<ProxyManager>.GetInstance().GetProxyByType<ParentCenterProxy>().CanOpenAntiPanel = true;
             }
 
             if (m_girlModel != null)
