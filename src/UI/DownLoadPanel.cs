@@ -281,6 +281,11 @@ namespace UI
             //加完成监听
             Action<bool> downloadFinishCb1 = (isFinish) =>
             {
+                if (!isFinish)
+                {
+                    return;
+                }
+
                 if (GameObject != null && isFinish)
                 {
                     m_proImage.fillAmount = 1f;
@@ -292,7 +297,7 @@ namespace UI
                     }
                 }
 
-                // This runs whether or not Racing01 finished, and after the panel is gone. Only
+                // This runs only once Racing01 finished, even after the panel is gone. Only
                 // the rest state stops the Racing02 download.
                 DownLoadRes(m_modelType, m_name);
             };
