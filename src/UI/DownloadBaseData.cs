@@ -154,6 +154,13 @@ namespace UI
                 {
                     return;
                 }
+                if ((m_patchData == null) || (m_patchData.HistoryVersions.Count <= 0))
+                {
+                    m_goDialog.SetActive(false);
+                    Core.EventDispatcher.RemoveEventListener<int>("TvInputKeyUp", TvInputKeyUp);
+                    Start();
+                    return;
+                }
             }
             _StartDownload();
         }
@@ -353,6 +360,13 @@ namespace UI
                 if (File.Exists(srcPath))
                 {
                     File.Delete(srcPath);
+                }
+                if (!v1)
+                {
+                    m_iState = 2;
+                    m_txtDlgContent.text = "下载资源失败";
+                    m_goDialog.SetActive(true);
+                    return;
                 }
                 if (m_downloadQueue.Count > 0)
                 {
