@@ -374,7 +374,11 @@ namespace UI
             {
                 if (m_bOprTop)
                 {
+                    var preTab = m_iSelectTabidx;
                     OnVideoTopClick();
+                    m_iSelectTabidx = preTab;
+                    _SetTabSelect(m_iSelectTabidx);
+                    RefreshSelectList(m_iSelectTabidx + 1);
                     _AdjustItemContentPos();
                 }
                 else
@@ -396,6 +400,10 @@ namespace UI
                             tmpDataIdx += m_videoItemsNumDic[i];
                         }
                         int tmpIdx = tmpDataIdx + m_iSelectUIidx;
+                        if (tmpIdx >= m_videoInfoList.Count)
+                        {
+                            return;
+                        }
 
                         // The unlock state is read before the click is forwarded. Only unlocked
                         // tiles mark playback as started, which then blocks further confirm
@@ -938,6 +946,7 @@ namespace UI
             }
             else
             {
+                m_bIsPlaying = false;
                 return;
             }
 
@@ -949,6 +958,7 @@ namespace UI
             MapType type = GetMapTypeById(mapID);
             if (GetAssetModuleStatusByMapID(type) != AssetModuleStatus.Finish)
             {
+                m_bIsPlaying = false;
                 return;
             }
 
