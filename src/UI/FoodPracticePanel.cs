@@ -321,6 +321,10 @@ namespace UI
             // card highlights.
             if (keyCode == 23 || keyCode == 66)
             {
+                if (currentItemIndex >= itemList.Count)
+                {
+                    return;
+                }
                 PracticeItem item_ = itemList[currentItemIndex];
                 // The page decides whether a card can be chosen right now. While it is busy,
                 // confirm does nothing.
