@@ -717,6 +717,7 @@ namespace UI
                         EventDispatcher.TriggerEvent("ShowUIPanel", PanelType.BalloonPanel, data);
                     };
                     practiceMainProxy.AutoRewardEffectJumpNext(tmpAction, true, 1, 3);
+                    proxyHb.StudyHandbookRequest(m_handbookId);
                     // Handbook_3 changes the state inside the delayed callback, so it returns
                     // early to skip the common ChangePracticeState below.
                     return;
@@ -955,9 +956,8 @@ namespace UI
                     }
                     else
                     {
-                        // The scale is read from particles[1], so a plankton model with only one
-                        // particle system fails here.
-                        sValue = particals[1].transform.localScale;
+                        // The scale is read from the first particle system.
+                        sValue = particals[0].transform.localScale;
                     }
 
                     DOTween.To(() => sValue, (Vector3 scale) =>
