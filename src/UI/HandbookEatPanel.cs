@@ -708,6 +708,7 @@ namespace UI
                         EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.BalloonPanel, uiData);
                     };
                     mainProxy.AutoRewardEffectJumpNext(baloonCallBack);
+                    proxy.StudyHandbookRequest(m_handbookId);
                     // Returns early because the balloon callback changes the state itself.
                     return;
                 }
@@ -749,8 +750,8 @@ namespace UI
                 }
             }
 
-            // The study is recorded on every path, including the early return for the third
-            // handbook creature, because the return comes later in the call order.
+            // The study is recorded on every path; the early return for the third handbook
+            // creature records it just before returning.
             proxy.StudyHandbookRequest(m_handbookId);
             Debug.Log("EatEnd:学习图鉴完成");
         }
