@@ -69,6 +69,8 @@ namespace UI
         private bool m_isUserClickEnter = false;
         private RenderTexture m_rTexture;
         private List<uint> tList = new List<uint>();
+        private bool m_timeScaleChanged = false;
+        private float m_savedTimeScale;
 
         #endregion
 
@@ -205,6 +207,11 @@ namespace UI
                 TimerHeap.DelTimer(item);
             }
             AudioMultiPlay.StopMulSound();
+            if (m_timeScaleChanged)
+            {
+                Time.timeScale = m_savedTimeScale;
+                m_timeScaleChanged = false;
+            }
             if (m_rTexture != null)
             {
                 GameObject.Destroy(m_rTexture);
@@ -218,6 +225,11 @@ namespace UI
             // at 5× speed.
             if (Input.GetKeyDown(KeyCode.W))
             {
+                if (!m_timeScaleChanged)
+                {
+                    m_savedTimeScale = Time.timeScale;
+                    m_timeScaleChanged = true;
+                }
                 Time.timeScale = 5;
                 m_puzzleIndexList.Clear();
                 GeneratePuzzle();
