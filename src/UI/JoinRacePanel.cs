@@ -194,8 +194,7 @@ namespace UI
 	    void OnReConnectGameServerSuccess()
 	    {
 		    // Re-send the join request only if one was sent before the connection dropped; the
-		    // scene picks the same match type OnClickStart would, but Ocean004 falls through to 4
-		    // here rather than 5.
+		    // scene picks the same match type OnClickStart would.
 		    if(isSend)
 		    {
 			    ProxyManager.GetInstance().GetProxyByType<ParentCenterProxy>().CanOpenAntiPanel = false;
@@ -206,6 +205,10 @@ namespace UI
                 else if (CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean002)
                 {
                     m_joinMatchProxy.JoinMatchRequest(3);
+                }
+                else if (CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004)
+                {
+                    m_joinMatchProxy.JoinMatchRequest(5);
                 }
                 else
                 {
@@ -258,7 +261,8 @@ namespace UI
 				// clear it, as it belongs to SoundManager, not this panel.
 				TimerHeap.AddTimer(3000, 0, () =>
                 {
-					m_audioSource.loop = true;
+					if (Transform != null && GetActiveSelf() && !isSend)
+						m_audioSource.loop = true;
                 });
             }
             else if (CustomScenesManager.GetInstance().CurGameScene == GameSceneType.Ocean004)
@@ -287,7 +291,8 @@ namespace UI
 
 				TimerHeap.AddTimer(3000, 0, () =>
                 {
-					m_audioSource.loop = true;
+					if (Transform != null && GetActiveSelf() && !isSend)
+						m_audioSource.loop = true;
                 });
             }
         }
