@@ -101,7 +101,7 @@ namespace UI
             var bgImg = role.GetChild(0).GetComponent<Image>();
             // Indexes at or past the role count are empty slots; with roleCount capped at 5, a
             // sixth or later role is never shown.
-            if (index < roleDatas.Count)
+            if (roleDatas != null && index < roleDatas.Count)
             {
 
                 RoleData roleData = roleDatas[index];
@@ -160,7 +160,7 @@ namespace UI
             data.data = new object[1];
             // An existing role switches the current role and logs in with it. Any other index
             // opens the role creation panel instead.
-            if (selectIndex < roleDatas.Count)
+            if (roleDatas != null && selectIndex < roleDatas.Count)
             {
                 roleDataProxy.ChangeSetCurRole(roleDatas[selectIndex].roleId);
                 data.data[0] = true;
@@ -305,7 +305,10 @@ namespace UI
             // picks index 0.
             m_iSelectUIidx = 0;
             _SetUIButtonSelect(m_iSelectUIidx);
-            OnClickRole(0);
+            if (roleSelectList.Count > 0)
+            {
+                OnClickRole(0);
+            }
         }
         public override void Hide()
         {
