@@ -296,6 +296,7 @@ namespace UI
                 m_timer += deltaTime;
                 if (m_timer >= m_timerLength)
                 {
+                    m_bInitContentSuc = false;
                     PlayeInfoOver();
                 }
             }

@@ -198,6 +198,22 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A knowledge bottle opened once its topics are downloaded reads its card and is saved
+        /// once.
+        /// </summary>
+        [Fact]
+        public void BottleCardIsSavedOnceAfterItsNarration()
+        {
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.KnowledgeLoadPanel, new UIData());
+            RunUntil(() => Shown("DownLoadPanel") != null);
+            EventDispatcher.TriggerEvent("KnowledgeProxy.KnowledgeFinishDownload");
+            StandInRole role = m_server.World.FindAccount((int)ACCOUNT_TYPE.Temp, Proxy<RoleDataProxy>().TempAccount).Roles[0];
+            RunUntil(() => role.Bottles.Contains(1));
+            RunFor(3);
+            Assert.Equal(new List<int> { 1 }, Proxy<RoleDataProxy>().CurRoleData().knowledgeList);
+        }
+
+        /// <summary>
         /// The topic list (the main page's encyclopedia button): each region's tab shows that
         /// region's topics in its column, and a topic of the first region opens its lesson.
         /// </summary>
