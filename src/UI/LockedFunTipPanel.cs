@@ -92,9 +92,9 @@ namespace UI
             wr.downloadHandler = texDl;
             yield return wr.SendWebRequest();
 
-            // Only network errors are skipped; any response that is not a network error reaches
-            // the texture and sprite step.
-            if (!wr.isNetworkError)
+            // Network errors and HTTP error statuses are skipped; only a successful response
+            // reaches the texture and sprite step.
+            if (!wr.isNetworkError && !wr.isHttpError)
             {
                 Texture2D tex = new Texture2D(230, 230);
                 tex = texDl.texture;
