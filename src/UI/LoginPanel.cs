@@ -225,7 +225,7 @@ namespace UI
                     return;
                 }
                 
-                if(m_iSelectUIidx == 0)
+                if(m_iSelectUIidx == 0 && m_tvButtonSelectList.Count > 1)
                 {
                     if (!m_registeBtn.enabled)
                         return;
