@@ -448,6 +448,11 @@ namespace UI
                 {
                     if (m_bIsSelectName)
                     {
+                        if (AppConst.ConsoleGameMode)
+                        {
+                            TSingleton<DialogSystem>.GetInstance().ShowNoticePanel(TSingleton<LocalizationConfig>.GetInstance().GetStringByName(210005));
+                            return;
+                        }
                         m_changeNamePanel.SetActive(true); 
                         m_iSelectUIidx = 1;
                         _SetUIButtonSelect(1);
