@@ -520,14 +520,10 @@ namespace UI
                 }
             }
             // Orders visible items by UIPositionX so the dictionary keys below run left to right.
-            // The comparer never returns 0, so equal X values get no stable order.
+            // Equal X values compare as equal, so their relative order is not fixed.
             this.m_itemDataShowList.Sort((MapPanel.ItemData x, MapPanel.ItemData y) =>
             {
-                if (x.beanData.UIPositionX > y.beanData.UIPositionX)
-                {
-                    return 1;
-                }
-                return -1;
+                return x.beanData.UIPositionX.CompareTo(y.beanData.UIPositionX);
             });
             for (int j = 0; j < this.m_itemDataShowList.Count; j++)
             {
@@ -1135,14 +1131,14 @@ namespace UI
 
         private void InitMaps()
         {
-            // The counter starts at 2 and each callback adds one, so callbacks name MapItem_3
-            // through MapItem_17 by arrival order, not by which texture arrived. m_bInitMap turns
-            // on at the fifteenth callback; a null sprite still counts but returns before the
-            // check.
+            // Each callback fills the MapItem numbered like its texture. The counter starts at 2
+            // and each callback adds one; m_bInitMap turns on at the fifteenth callback; a null
+            // sprite still counts but returns before the check.
             int count = 2;
             for (int i = 3; i < 18; i++)
             {
                 string assetName = Utils.GetAssetName(string.Format("Map_Texture_{0}", i), AssetSuffixEnum.png);
+                int index = i;
                 ResourceManagerNew instance = TSingleton<ResourceManagerNew>.GetInstance();
                 instance.LoadAssetAsync<Sprite>(assetName, "maps_tropic01_icon_map", delegate (Sprite tempPrefab)
                 {
@@ -1151,7 +1147,7 @@ namespace UI
                     {
                         return;
                     }
-                    Transform transform = this.m_mapsRoot.transform.Find(string.Format("MapItem_{0}", count));
+                    Transform transform = this.m_mapsRoot.transform.Find(string.Format("MapItem_{0}", index));
                     transform.GetComponent<Image>().sprite = tempPrefab;
                     transform.gameObject.SetActive(true);
                     if (count >= 17)
