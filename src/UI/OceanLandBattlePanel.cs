@@ -573,7 +573,7 @@ namespace UI
             moveIcon.transform.position = selectWarp.ItemIma.transform.position;
             moveIcon.SetNativeSize();
 
-            RectTransform questionRect = QuestionGo.GetComponent<RectTransform>();
+            RectTransform questionRect = (QuestionGo != null ? QuestionGo.transform : QuestionTrans).GetComponent<RectTransform>();
             RectTransform selectRect = moveIcon.GetComponent<RectTransform>();
 
             moveIcon.transform.localScale = new Vector3(0.5f, 0.5f, 1);
