@@ -306,6 +306,7 @@ namespace UI
             System.Action<bool> onComplete = (bool isFinish)=>
             {
                Debug.LogError("downloading fishnish!:"+ isFinish);
+                if(isFinish == false) return;
                 UIData uidata = new UIData();
                 // The panel is destroyed before the scene request so it does not survive into the
                 // reloaded scene.
