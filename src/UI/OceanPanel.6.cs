@@ -249,10 +249,10 @@ namespace UI
             float time = (float)myselfEntity.Mp / (float)speed;
             var tween = DOTween.To(() =>
             {
-                return fullValue;
+                return myselfEntity.Mp;
             }, (float x) =>
             {
-                fullValue = (int)x;
+                myselfEntity.Mp = (int)x;
                 OnChangeMp(x);
             }, 0, time)
             .SetEase(Ease.Linear)
