@@ -211,9 +211,9 @@ namespace UI
             // A new Random is created on every call.
             var random = new System.Random();
 
-            // Next(1, 3) returns 1 or 2, so answerNum is 1, 2 or 4. For example, 2 X 2 gives 4.
-            var n1 = random.Next(1, 3);
-            var n2 = random.Next(1, 3);
+            // Next(1, 10) returns 1 to 9, so answerNum runs from 1 to 81. For example, 2 X 2 gives 4.
+            var n1 = random.Next(1, 10);
+            var n2 = random.Next(1, 10);
             answerNum = n1 * n2;
 
             foreach (var g in selects)

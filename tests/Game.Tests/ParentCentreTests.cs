@@ -142,6 +142,33 @@ namespace Game.Tests
             Assert.False(panel.Find("Addiction/Rest/7/Select").gameObject.activeSelf);
         }
 
+        /// <summary>
+        /// The shop's parent gate asks up to 9 X 9: wrong digits bring new questions until one has a
+        /// two-digit answer, whose two digits open the shop.
+        /// </summary>
+        [Fact]
+        public void ParentGateTakesATwoDigitAnswer()
+        {
+            bool opened = false;
+            UnityEngine.Events.UnityAction open = () => opened = true;
+            GameObject go = Open(new ParentCheckPanel(), new UIData { data = new object[] { (int)PanelType.ShopPanel, open, true } });
+            Text question = go.transform.Find("Question/question").GetComponent<Text>();
+            int answer = 0;
+            for (int i = 0; i < 200 && answer < 10; i++)
+            {
+                string[] n = question.text.Split('X', '=');
+                answer = int.Parse(n[0]) * int.Parse(n[1]);
+                if (answer < 10)
+                {
+                    go.transform.Find("Question/nums").GetChild(answer == 9 ? 8 : answer + 1).GetComponent<Button>().onClick.Invoke();
+                }
+            }
+            Assert.True(answer >= 10, "no question with a two-digit answer");
+            go.transform.Find("Question/nums").GetChild(answer / 10).GetComponent<Button>().onClick.Invoke();
+            go.transform.Find("Question/nums").GetChild(answer % 10).GetComponent<Button>().onClick.Invoke();
+            Assert.True(Pump(() => opened, 2), "the right answer did not open the shop");
+        }
+
         static bool Frames(Func<bool> done)
         {
             for (int i = 0; i < 500 && !done(); i++)
