@@ -42,6 +42,7 @@ namespace UI
         List<Transform> creatureSelectList;
         List<Image> creatureImageList;
         int selectIndex = -1;
+        bool isFlying = false;
 
         /// <summary>
         /// Per-slot distance factors for slots 0..2. With resolution 90 they scale the flight time
@@ -206,6 +207,7 @@ namespace UI
         void SetQuestion(int gameindex)
         {
             Debug.LogError("gameindex =" + gameindex);
+            selectIndex = -1;
             List<int> indexs = new List<int>();
             for (int i=0; i<3; i++)
             {
@@ -342,6 +344,10 @@ namespace UI
 
         void OnDrag(PointerEventData eventData)
         {
+            if (isFlying)
+            {
+                return;
+            }
             RectTransformUtility.ScreenPointToWorldPointInRectangle(cavs.transform as RectTransform, eventData.position, eventData.pressEventCamera, out pos);
             Vector3 po = pos - pointRoot.transform.position;
             pointRoot.gameObject.SetActive(true);
@@ -423,12 +429,14 @@ namespace UI
         {
             AudioFilesBean bean = ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById(168003);
             EventDispatcher.TriggerEvent<string, string>("SettingEvent.PlayUISound", bean.AudioName + ".ogg", bean.AbName);
-            // A release before any valid drag, or with no slot selected, does not launch.
-            if (_path == null || selectIndex == -1)
+            // A release before any valid drag, with no slot selected, or while the plane is in
+            // flight, does not launch.
+            if (_path == null || selectIndex == -1 || isFlying)
             {
                 return;
             }
 
+            isFlying = true;
             fly.transform.position = _path[0];
             fly.transform.localEulerAngles = Vector3.zero;
 
@@ -465,6 +473,7 @@ namespace UI
                             fly.transform.position = pointRoot.transform.position;
                         };
                         fly.DOLocalRotate(new Vector3(80, 90, 0), 0.5f);
+                        isFlying = false;
                     });
                 }
                 else
@@ -530,6 +539,7 @@ namespace UI
                                 else
                                 {
                                     mask.gameObject.SetActive(false);
+                                    isFlying = false;
                                     SetQuestion(correctNum);
                                 }
                             };
