@@ -235,8 +235,8 @@ namespace UI
             }
             else if (keyCode == 4) // 返回键
             {
-                // Back on the remote agrees to the policy rather than quitting.
-                OnClickAgreeBtn();
+                // Back on the remote declines the policy and quits, like the quit button.
+                OnClickQuitBtn();
             }
             else if (keyCode == 21) // 按左方向键
             {

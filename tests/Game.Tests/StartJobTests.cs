@@ -122,6 +122,13 @@ namespace Game.Tests
             string out2 = StartAndLogIn(m_server.Http.Port);
             Assert.Equal(RoleLogin(out1), RoleLogin(out2));
             Assert.DoesNotContain("Exception", out1 + out2);
+
+            // Back on the remote at the privacy notice is no consent.
+            var player = new PlayerProcess(m_root, m_dir, m_server.Http.Port);
+            Assert.True(player.WaitFor("PrivacyPolicyPanel(Clone)/Bg/RightBtn", 120), "no privacy notice");
+            player.Type("send TvInputManager onKeyDown 4\nsend TvInputManager onKeyUp 4\nwait 2\nquit\n");
+            try { player.Quit(); } catch (IOException) { } // already ended by the key
+            Assert.DoesNotContain("AgreePrivacyPolicy", File.ReadAllText(Path.Combine(m_dir, "PlayerPrefs.json")));
         }
 
         [Fact]
