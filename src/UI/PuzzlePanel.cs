@@ -727,8 +727,8 @@ namespace UI
             for (int index = 0; index < totalPage; index++)
             {
                 // Page values start at 1 (the top) and are clamped at 0; for 7 pieces this gives
-                // 1, 0, 0.
-                float val = (1f - perItemValue * totalPageItemNum * index);
+                // 1, 0.25, 0.
+                float val = (1f - perItemValue * onePageNum * index);
                 val = val < 0f ? 0f : val;
                 pageValueArr[index] = val;
             }
