@@ -15,6 +15,7 @@ namespace UI
         private Transform                                   m_bossTrans;                    //boss滑动块
         private GameObject                                  m_mainView;                     //主界面
         private Transform                                   m_warningTrans;                 //警示图片
+        private Vector3                                     m_warningStartPos;              //警示图片初始位置
         private Transform                                   m_warningRountTrans;            //后三个问题的底图
         private Transform                                   m_warningLastRountTrans;        //boss来临时的底图
         private List<Transform>                             m_warningRountTransList = new List<Transform>();                        //问题索引转换
@@ -27,6 +28,7 @@ namespace UI
             m_parentPanel = parentPanel;
 
             m_warningTrans = m_mainView.transform.Find("warning");
+            m_warningStartPos = m_warningTrans.localPosition;
             m_warningRountTrans = m_warningTrans.Find("round");
             m_warningLastRountTrans = m_warningTrans.Find("last_round");
             // Exactly five numbered badges are looked up; a missing child adds null and fails
@@ -121,10 +123,12 @@ namespace UI
                     EventDispatcher.TriggerEvent<ResourceLoader.AssetModule, ResourceLoader.AssetType, string>("SettingEvent.PlaySpeakSound", ResourceLoader.AssetModule.Base, ResourceLoader.AssetType.Audio,
                         LocalizationConfig.GetInstance().GetVoiceNameWithLanguage(VoiceId));
                 }
-                // The tween always runs toward local X 0 over 3 seconds, linear; once it is there,
-                // a repeat warning has no distance to travel and hides again after 3 seconds
-                // without any visible slide. Hiding the root and both backdrops on completion
-                // means the next call starts from the same inactive state.
+                // The tween always runs toward local X 0 over 3 seconds, linear, starting from the
+                // panel's original position; any earlier tween is stopped first. Hiding the root
+                // and both backdrops on completion means the next call starts from the same
+                // inactive state.
+                m_warningTrans.DOKill();
+                m_warningTrans.localPosition = m_warningStartPos;
                 m_warningTrans.DOLocalMoveX(0, 3).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     m_warningTrans.gameObject.SetActive(false);
