@@ -634,8 +634,8 @@ namespace UI
             if (m_LanguageDefine != LanguageDefine.CN)
             {
                 Questions_enBean questionBean_en = (Questions_enBean)ExcelParser.DataMgrBase<Questions_enMgr>.instance.GetDataById(m_CurrTaskId);
-                question1 = questionBean_en.Question1;
-                question2 = questionBean_en.Question2;
+                tq1.question = questionBean_en.Question1;
+                tq2.question = questionBean_en.Question2;
                 questionData_11.panel = questionBean_en.Q1_PlanA;
                 questionData_11.panel_pic = questionBean_en.Q1_PlanA_Pic;
                 questionData_11.panel_picAbName = questionBean_en.PlanA_PicAbname1;
@@ -645,8 +645,8 @@ namespace UI
                 questionData_12.panel = questionBean_en.Q1_PlanB;
                 questionData_12.panel_pic = questionBean_en.Q1_PlanB_Pic;
                 questionData_12.panel_picAbName = questionBean_en.PlanB_PicAbname1;
-                questionData_12.plane_audio_02 = questionBean_en.Q2_PlanB_Audio_02;
-                questionData_12.plane_audioAbName_02 = questionBean_en.Q2_PlanB_Abname_02;
+                questionData_12.plane_audio_02 = questionBean_en.Q1_PlanB_Audio_02;
+                questionData_12.plane_audioAbName_02 = questionBean_en.Q1_PlanB_Abname_02;
 
                 questionData_21.panel = questionBean_en.Q2_PlanA;
                 questionData_21.panel_pic = questionBean_en.Q2_PlanA_Pic;
