@@ -638,6 +638,11 @@ namespace UI
                     return;
                 }
 
+                if (expectPos != currentPos)
+                {
+                    GuideHandle(false);
+                    return;
+                }
                 RaceMgr.GetInstance().Translation(true);
             }
             else if (keyCode == 22)
@@ -647,6 +652,11 @@ namespace UI
                     return;
                 }
 
+                if (expectPos != currentPos)
+                {
+                    GuideHandle(true);
+                    return;
+                }
                 RaceMgr.GetInstance().Translation(false);
             }
             else if (keyCode == 4)
