@@ -619,6 +619,7 @@ namespace UI
 
         void OnEndDrag(PointerEventData eventData)
         {
+            if (book.tweening) return;
             // Multi-touch gestures turn no pages.
             if (Input.touches.Length > 1)
             {
@@ -654,8 +655,15 @@ namespace UI
             ResourceManagerNew resourceManager = TSingleton<ResourceManagerNew>.GetInstance();
             resourceManager.LoadAssetAsync<AudioClip>(bean.EnVoice + ".ogg", bean.Voice_Abname, (clip) =>
             {
+                if (wordIndex != currentWordIndex)
+                    return;
                 if (clip != null)
                 {
+                    if (m_SpeakTimer != 0)
+                    {
+                        TimerHeap.DelTimer(m_SpeakTimer);
+                        m_SpeakTimer = 0;
+                    }
                     m_audioSource.clip = clip;
                     m_audioSource.volume = 1f;
                     m_audioSource.loop = false;
