@@ -98,6 +98,7 @@ namespace UI
 
         private bool m_inited;
         private bool VideoFinish;
+        private bool m_SdkVideoOpen;
         private TopicGameType m_orderType;
         private uint timer;
 
@@ -340,8 +341,9 @@ namespace UI
         /// </summary>
         private void OnApplicationPause(bool pauseStatus)
         {
-            if (!pauseStatus)
+            if (!pauseStatus && m_SdkVideoOpen)
             {
+                m_SdkVideoOpen = false;
                 ScreenState = FullScreenState.Full;
                 SetLoadingPanel(false);
                 bool isComplete = TSingletonM<SdkChanelUnityManager>.GetInstance().SDKVideoIsComplete();
@@ -408,12 +410,14 @@ namespace UI
 
                 if (m_iSelectUIidx == 0)
                 {
+                    m_orderType = TopicGameType.Video;
                     // When the stream URL is already resolved, the native player is opened
                     // directly; otherwise the full intro path runs first to fetch it.
                     if (this.VideoInfo.VideoUrl != null)
                     {
                         VideoFinish = false;
                         SetRePlayBtnState(false);
+                        m_SdkVideoOpen = true;
                         TSingletonM<SdkChanelUnityManager>.GetInstance().SDKVideoPlay(this.VideoInfo.VideoUrl);
                     }
                     else
@@ -593,6 +597,7 @@ namespace UI
                 int gameId = warp.GameId;
                 gp.Btn.onClick.RemoveAllListeners();
             }
+            m_inited = false;
             foreach (var item in SmallGameImgList)
             {
                 item.SetActive(false);
@@ -817,8 +822,8 @@ namespace UI
         }
 
         /// <summary>
-        /// Runs only once per instance, since m_inited is never reset. It binds slot buttons to the
-        /// game ids of the first Show, loads the topic art and sets the localized name.
+        /// Runs once per Show, since Hide resets m_inited. It binds slot buttons to the
+        /// game ids of the current Show, loads the topic art and sets the localized name.
         /// </summary>
         private void InitGameUI()
         {
@@ -1134,6 +1139,7 @@ namespace UI
                                     m_TvTitleText.gameObject.SetActive(true);
                                     m_TvTitleText.SetLocalizationName(VideoInfo.TitleStr);
                                     SetLoadingPanel(true);
+                                    m_SdkVideoOpen = true;
                                     TSingletonM<SdkChanelUnityManager>.GetInstance().SDKVideoPlay(VideoInfo.VideoUrl);
                                 }
                             });

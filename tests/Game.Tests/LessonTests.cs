@@ -158,6 +158,12 @@ namespace Game.Tests
             RunUntil(() => Shown("QuestionPartPanel") != null);
             RunUntil(() => Proxy<PracticeMainProxy>().GetPracticeData(101).isFinishVideo);
             Assert.False(topic.transform.Find("LoadingPanel").gameObject.activeSelf);
+
+            // Leaving the app and coming back during the quiz does not count the quiz done.
+            PlayerLoop.Pause(true);
+            PlayerLoop.Pause(false);
+            RunFor(1);
+            Assert.False(Proxy<PracticeMainProxy>().GetPracticeData(101).isFinishQuestion);
         }
 
         /// <summary>
