@@ -63,6 +63,12 @@ namespace UI
             {
                 ui.Init();
             }
+            // The base registered listeners before any sub-screen existed, so sub-screens
+            // register theirs here.
+            foreach (SubUI ui in SubUIDic.Values)
+            {
+                ui.AddNotify();
+            }
         }
 
         public override void Destroy()
