@@ -269,6 +269,9 @@ namespace UI
                     if (go == null)
                     {
                         Debug.LogError("加载界面失败-->" + panel.AssetName);
+                        m_loadingList.Remove(showPanelType);
+                        m_needToHideList.Remove(showPanelType);
+                        WaitingPanel.Close(false);
                         return;
                     }
                     // 设置父物体
@@ -302,6 +305,7 @@ namespace UI
                     {
                         // A hide arrived while loading. Hiding now applies it, and destroys the
                         // screen if HideNeedDestory is set.
+                        m_needToHideList.Remove(showPanelType);
                         this.__OnHidePanel(showPanelType);
                     }
                     WaitingPanel.Close(false);
@@ -457,9 +461,17 @@ namespace UI
                     {
                         UIBase lastPanel = this.m_panelStack.Peek();
                         UIData data = null;
-                        // The previous screen is shown again through UIBase.Show directly. It does
-                        // not re-enter m_currentShowPanelList and gets no mask or sibling change.
+                        // The previous screen is shown again through UIBase.Show directly. It
+                        // re-enters m_currentShowPanelList but gets no mask or sibling change.
                         lastPanel.Show(data, null);
+                        foreach (var item in this.m_panelList)
+                        {
+                            if (item.Value == lastPanel)
+                            {
+                                this.m_currentShowPanelList[item.Key] = lastPanel;
+                                break;
+                            }
+                        }
                     }
                 }
             }
@@ -510,6 +522,13 @@ namespace UI
                 this.BroadcastCurTopUIPanel();
             }
             UIBase panel = this.m_panelList[type];
+            if (this.m_panelStack.Contains(panel))
+            {
+                List<UIBase> stackList = new List<UIBase>(this.m_panelStack);
+                stackList.Remove(panel);
+                stackList.Reverse();
+                this.m_panelStack = new Stack<UIBase>(stackList);
+            }
             // 减少层级
             this.__SubUILayerCurrentDepth(panel.LayerType);
             // 销毁
