@@ -462,7 +462,9 @@ namespace UI {
             // starts again.
             m_otherTimerID = TimerHeap.AddTimer (2000, 0, () => {
                 hit.MoveDown (true);
-                ShowNextRoundSeal ();
+                if (m_bCanSelect) {
+                    ShowNextRoundSeal ();
+                }
             });
         }
 
@@ -501,6 +503,7 @@ namespace UI {
         private void ShowNextRoundSeal () {
             // Every second, one or two idle seals pop up, but only while three or fewer are
             // showing.
+            TimerHeap.DelTimer (m_gameTimerID);
             m_gameTimerID = TimerHeap.AddTimer (1000, 1000, () => {
                 // 当前显示
                 var curCount = GetCurrentSealsCount ();
