@@ -18,6 +18,8 @@ namespace Zip
     {
         private const int m_bufferSize = 1024;
         private List<UnZipTask> m_needToUnZipFileList = new List<UnZipTask>();
+        private readonly object m_lock = new object();
+        private volatile bool m_failed;
         private Thread m_taskThread;
         private bool m_threadSwitch;
         private int timerInterval = 1500;
@@ -31,6 +33,8 @@ namespace Zip
 
         public void StartUnZip(Dictionary<string, string> tasks, System.Action<int, int> tasksProgress, System.Action<bool> tasksSuccess)
         {
+            m_failed = false;
+            lock (m_lock)
             foreach (var kv in tasks)
             {
                 // Deduplicated by archive path only, so the same archive with a different output
@@ -63,8 +67,8 @@ namespace Zip
         {
             while (m_threadSwitch)
             {
-                // The list is shared with the timer callback and has no lock; a task is claimed by
-                // switching its state from None to Running.
+                // The list is shared with the timer callback and guarded by m_lock; a task is claimed by
+                // switching its state from None to Running under that lock.
                 var unZipTask = __GetNoUnZipTask();
                 if (unZipTask != null)
                 {
@@ -78,16 +82,31 @@ namespace Zip
 
         private void __CheckUnZipFinish()
         {
-            // Only Finish counts toward completion. A task that failed stays Running, so the batch
-            // never completes and the thread keeps polling.
-            var finishCount = m_needToUnZipFileList.Count(t => t.state == UnZipTaskState.Finish);
+            // Only Finish counts toward completion. A task that failed sets m_failed, which ends
+            // the batch with a failure report.
+            int finishCount, totalCount;
+            lock (m_lock)
+            {
+                finishCount = m_needToUnZipFileList.Count(t => t.state == UnZipTaskState.Finish);
+                totalCount = m_needToUnZipFileList.Count;
+            }
 
             if (m_tasksProgress != null)
             {
-                m_tasksProgress(finishCount, m_needToUnZipFileList.Count);
+                m_tasksProgress(finishCount, totalCount);
+            }
+
+            if (m_failed)
+            {
+                if (m_tasksSuccess != null)
+                    m_tasksSuccess(false);
+                TimerHeap.DelTimer(timerId);
+                timerId = 0;
+                m_threadSwitch = false;
+                return;
             }
              
-            if (finishCount >= m_needToUnZipFileList.Count)
+            if (finishCount >= totalCount)
             {
                 if (m_tasksSuccess != null)
                     m_tasksSuccess(true);
@@ -103,14 +122,17 @@ namespace Zip
 
         private UnZipTask __GetNoUnZipTask()
         {
-            var task = m_needToUnZipFileList.Find(task1 => task1.state == UnZipTaskState.None);            
-            if (task != null) task.state = UnZipTaskState.Running;
-            return task;
+            lock (m_lock)
+            {
+                var task = m_needToUnZipFileList.Find(task1 => task1.state == UnZipTaskState.None);            
+                if (task != null) task.state = UnZipTaskState.Running;
+                return task;
+            }
         }
 
         /// <summary>
-        /// Finish is set before the copy, so the timer can report the batch done while the final
-        /// copy is still running.
+        /// Finish is set after the copy, so the timer reports the batch done only once the copied
+        /// files exist.
         /// </summary>
         public void __UnZipFile(UnZipTask task)
         {
@@ -119,7 +141,7 @@ namespace Zip
             var outputPath = task.outputPath;
             if (string.IsNullOrEmpty(filePath) || string.IsNullOrEmpty(outputPath) )
             {
-                if (m_tasksSuccess != null) m_tasksSuccess(false);
+                m_failed = true;
                 return;
             }
 
@@ -135,7 +157,6 @@ namespace Zip
                         var isSuccess = __UnZipFile(fileStream, zipInputStream, outputPath);
                         if (isSuccess)
                         {
-                            task.state = UnZipTaskState.Finish;
                             filePath = filePath.Replace(@"\", "/");
                             int filePathCharIndex = filePath.LastIndexOf("/");
                             var outBundleName = filePath.Substring(filePathCharIndex + 1);
@@ -148,6 +169,11 @@ namespace Zip
 
                             var dstPath = task.copyTargetPath;
                             Utils.CopyDirectory(sourcePath, dstPath);
+                            task.state = UnZipTaskState.Finish;
+                        }
+                        else
+                        {
+                            m_failed = true;
                         }
 
                         zipInputStream.Close();
@@ -160,13 +186,18 @@ namespace Zip
             {
                 Debug.Log(string.Format("UnZipFile fullPath = {0}; error = {1}", filePath, e));
                 if (fileStream != null) fileStream.Close();
+                m_failed = true;
             }
         }
 
         public void Clear()
         {
             m_threadSwitch = false;
-            m_needToUnZipFileList.Clear();
+            lock (m_lock)
+            {
+                m_needToUnZipFileList.Clear();
+            }
+            m_failed = false;
             m_password      = string.Empty;
             m_tasksSuccess   = null;
             m_tasksProgress = null;
