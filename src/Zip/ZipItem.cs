@@ -129,7 +129,7 @@ namespace Zip
             ZipEntry zipEntry = null;
             try
             {
-                var relativePathFolderName = Path.Combine(relativePath, Path.GetFileName(fullPath)) + '/';
+                var relativePathFolderName = Path.Combine(relativePath, Path.GetFileName(fullPath)).Replace(Path.DirectorySeparatorChar, '/') + '/';
 
                 zipEntry = new ZipEntry(relativePathFolderName);
                 zipEntry.DateTime    = DateTime.Now;
@@ -140,7 +140,7 @@ namespace Zip
                 var files = Directory.GetFiles(fullPath);
                 if (files != null)
                     for (int i = 0; i < files.Length; i++)
-                        ZipFile(Path.Combine(relativePath, Path.GetFileName(fullPath)), files[i]);
+                        if (!ZipFile(Path.Combine(relativePath, Path.GetFileName(fullPath)), files[i])) return false;
             }
             catch (Exception e)
             {
@@ -164,7 +164,7 @@ namespace Zip
             FileStream fileStream = null;
             try
             {
-                var zipFileName = string.Format("{0}/{1}", relativePath, Path.GetFileName(fullPath));
+                var zipFileName = string.Format("{0}/{1}", relativePath, Path.GetFileName(fullPath)).Replace(Path.DirectorySeparatorChar, '/');
                 zipEntry = new ZipEntry(zipFileName);
                 zipEntry.DateTime = DateTime.Now;
 
