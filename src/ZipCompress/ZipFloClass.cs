@@ -25,7 +25,7 @@ namespace ZipCompress
             path = path.Replace("\\", "/");
             if (path[path.Length - 1] != '/')
             {
-                path += Path.DirectorySeparatorChar;
+                path += "/";
             }
             ZipOutputStream outstream = new ZipOutputStream(File.Create(strZip));
             outstream.SetLevel(zipLevel);
