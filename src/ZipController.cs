@@ -88,6 +88,7 @@ public class ZipController  {
         ZipTask task = m_unzipTask;
         Action action_1 = () =>
         {
+            task.state = ZipTaskState.Finish;
             unZipFinish = true;
             Debug.Log("解压完成__>" + task.srcPath);
             taskSuccess(true, task.srcPath);
@@ -142,8 +143,10 @@ public class ZipController  {
 
 			Debug.LogError ("--->"+unZipFinish);
 			if (unZipFinish) {
+				unZipFinish = false;
+				bool notified = m_unzipTask.state == ZipTaskState.Finish;
 				m_unzipTask.state = ZipTaskState.Finish;
-				if (m_unzipTask.Finish != null)
+				if (!notified && m_unzipTask.Finish != null)
 		        {
 			        Debug.LogError ("--->触发解压回调");
 			        m_unzipTask.Finish (true, m_unzipTask.targetPath);
