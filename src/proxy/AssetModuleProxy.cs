@@ -409,8 +409,8 @@ namespace proxy
                 }
 
                 notZipList.Clear();
-                // If every task was a non-zip file, the list is now empty and the unzip step reads
-                // downloadTasks[0].
+                // If every task was a non-zip file, the list is now empty and the unzip step only
+                // records the version.
                 __UnZipDownloadFile(downloadTasks, dataInfo);
             };
             Action fail = () =>
@@ -451,11 +451,22 @@ namespace proxy
                 Debug.Log("解压版本完成-->" + v2);
                 // The controller is released after each archive, and the next archive creates a
                 // new one.
-                m_zipCtrl.Release();
-                m_zipCtrl = null;
+                if (m_zipCtrl != null)
+                {
+                    m_zipCtrl.Release();
+                    m_zipCtrl = null;
+                }
+                if (!v1)
+                {
+                    m_bUnZiping = false;
+                    if (m_downloadFinishCallback != null)
+                        m_downloadFinishCallback(false);
+                    return;
+                }
                 // The tasks are unpacked in order, one after another, each starting from the
                 // finish callback of the one before.
-                downloadTasks.RemoveAt(0);
+                if (downloadTasks.Count > 0)
+                    downloadTasks.RemoveAt(0);
                 if (downloadTasks.Count > 0)
                 {
                     __UnZipDownloadFile(downloadTasks, downloadVersion);
@@ -492,6 +503,11 @@ namespace proxy
                     __DownloadZip(serverDeployData);
                 }
             };
+            if (downloadTasks.Count == 0)
+            {
+                finish(true, string.Empty);
+                return;
+            }
             string zipPath = downloadTasks[0].FileName;
             int idx = zipPath.LastIndexOf('.');
             if (idx > 0)
