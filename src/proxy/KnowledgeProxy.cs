@@ -121,6 +121,7 @@ namespace proxy
             {
                 var roleData = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().CurRoleData();
                 roleData.knowledgeList.Add(id);
+                roleData.knowledgeList.Sort();
                 return;
             }
 
@@ -130,6 +131,7 @@ namespace proxy
             // even when no Knowledge_CN row exists and no request is sent.
             m_curUnLockID = id;
             roleData2.knowledgeList.Add(id);
+            roleData2.knowledgeList.Sort();
             Knowledge_CNBean bean = ExcelParser.DataMgrBase<Knowledge_CNMgr>.instance.GetDataById(id);
             if (bean == null)
             {
@@ -261,7 +263,7 @@ namespace proxy
         /// </summary>
         public bool IsKnowledgeComplete(int id)
         {
-            // Linear scan, since knowledgeList can be unsorted after local adds.
+            // Linear scan over knowledgeList.
             var roleData2 = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>().CurRoleData();
             for (int i = 0; i < roleData2.knowledgeList.Count; i++)
             {
