@@ -456,9 +456,15 @@ namespace proxy
 
             Debug.Log("重新创建游戏服连接");
             Debug.LogError("GameNetwork");
-            // The previous m_gameNet is not closed here; the reference is simply overwritten.
+            // Any previous m_gameNet still held is closed before the reference is replaced.
             // Callers coming from the common reconnect path have already closed it through
             // __OnConnectCommonServer.
+            if (m_gameNet != null)
+            {
+                m_gameNet.Close();
+                m_gameNet = null;
+            }
+
             m_gameNet = new TCPClientWorker(TcpNetworkType.GameNetwork);
             m_gameNet.Connect(GameServerIp, GameServerPort, successCb);
         }
