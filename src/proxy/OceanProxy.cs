@@ -456,6 +456,7 @@ namespace proxy
       }
       else
       {
+        IsRentVehicle = false;
         Core.TSingleton<DialogSystem>.GetInstance().ShowErrorDialogPanel(rep.Result);
       }
     }
@@ -560,10 +561,13 @@ namespace proxy
             {
               oceanCtrl.ChangeMotionState(CameraStates.DriveCancleTransition, player);
             }
-            // The callback captures oceanCtrl even when it was null above; the camera switch to
-            // watching the player happens only once the dismount finishes.
+            // The camera switch to watching the player happens only once the dismount finishes,
+            // and only when a camera controller exists.
             player.PlayerCancleDrive(delegate () {
-              oceanCtrl.ChangeMotionState(CameraStates.WatchMyselfEntity, player);
+              if (oceanCtrl != null)
+              {
+                oceanCtrl.ChangeMotionState(CameraStates.WatchMyselfEntity, player);
+              }
               player.ChangeMotionState("FLOAT");
               player.AdjustPlayer();
               Core.EventDispatcher.TriggerEvent<Entity.PlayerEntity>("PlayerChangeState", player);
@@ -904,13 +908,9 @@ namespace proxy
       YouMengManager.SetGuideData("NotifyRoleInitInfo");
       ROLE.RoleInitInfo roleInitInfo = ROLE.RoleInitInfo.Parser.ParseFrom(data.body);
       ClearVechileData();
-      // With no mount, the method returns early, which also skips the reward time and the TV
-      // picture request.
-      if (roleInitInfo.Mount == null)
-      {
-        return;
-      }
-      ROLE.MountInfo mountInfo = roleInitInfo.Mount;
+      // With no mount, no rental is restored; the reward time and the TV picture request still
+      // run.
+      ROLE.MountInfo mountInfo = roleInitInfo.Mount ?? new ROLE.MountInfo();
       UnityEngine.Debug.Log("OceanProxy.NotifyRoleInitInfo.MountInfo.ID : " + mountInfo.Mountid + " Time: " + mountInfo.Timeout);
       if (mountInfo.Timeout >= 10)
       {
