@@ -184,9 +184,9 @@ namespace proxy
                 // The server's PractiseStep is zero-based while PracticeStep is one-based.
                 // FinishPracticGetAward sends step - 1, so this adds 1 back.
                 int finishStepId = (((int)allTopic.Topic[i].PractiseStep) + 1);
-                // The finish flag is only set for steps below the stored maxStep. A step equal to
-                // maxStep is not marked here; a step above it only raises maxStep.
-                if ((finishStepId) < (int)newData.maxStep)
+                // The finish flag is set for every step inside the flag array. A step above
+                // maxStep also raises maxStep.
+                if ((finishStepId) < newData.finishStep.Length)
                     newData.finishStep[finishStepId] = 1;
                 if (finishStepId > (int)newData.maxStep)
                     newData.maxStep = (PracticeStep)finishStepId;
