@@ -176,7 +176,7 @@ namespace proxy
             // because Destory or a route reply may already have closed it.
             Action success = delegate ()
             {
-                Debug.Log("OnCommonServerRequest --> " + m_tcpWorker.Connected());
+                Debug.Log("OnCommonServerRequest --> " + (m_tcpWorker != null ? (object)m_tcpWorker.Connected() : "null"));
                 EventDispatcher.TriggerEvent("UIMsgResetSelectRole");
 
                 MessagePackage mp = GetMessagePackage(Convert.ToUInt16(CLIENT.COMMON_MSG_ID.ReqGaemIpPort), null);
