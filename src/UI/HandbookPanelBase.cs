@@ -108,10 +108,10 @@ namespace UI
             for (int i = 0; i < childCount; i++)
             {
                 child = go.transform.GetChild(i);
-                GameObject obj2 = this.GetChild(childName, child.gameObject);
-                if (obj2 != null)
+                GameObject found = this.GetChild(childName, child.gameObject);
+                if (found != null)
                 {
-                    return obj2;
+                    return found;
                 }
             }
             return null;
@@ -124,22 +124,22 @@ namespace UI
         /// </summary>
         private void SetScreeConstPoint()
         {
-            float num4 = 0.35f;
+            float offScreenShare = 0.35f;
             Canvas canvas = TSingletonM<UIManager>.GetInstance().Canvas;
             RectTransform component = canvas.GetComponent<RectTransform>();
             float y = component.sizeDelta.y;
             // Width is derived from the UI camera aspect, not from sizeDelta.x, so it matches the
             // view the model camera renders.
-            float num2 = canvas.worldCamera.aspect * y;
+            float width = canvas.worldCamera.aspect * y;
             float height = y;
-            float num3 = height * 0.5f;
-            this.m_screenCenterPoint = new Vector3(num2 * 0.5f, num3, 0f);
+            float centreY = height * 0.5f;
+            this.m_screenCenterPoint = new Vector3(width * 0.5f, centreY, 0f);
             // Right point lies past the right edge by 35% of the canvas width. For a 1080-high
             // canvas at aspect 16/9 (width 1920) it is x = 1920 + 672 = 2592.
-            this.m_screenRightPoint = new Vector3(num2 + (num2 * num4), num3, 0f);
+            this.m_screenRightPoint = new Vector3(width + (width * offScreenShare), centreY, 0f);
             // Left point lies past the left edge by the same 35%. With width 1920 it is x = 1920 *
             // 0.65 - 1920 = -672.
-            this.m_screenLeftPoint = new Vector3((num2 * (1f - num4)) - num2, num3, 0f);
+            this.m_screenLeftPoint = new Vector3((width * (1f - offScreenShare)) - width, centreY, 0f);
         }
 
         protected Vector3 GetCloseLeftPoint(GameObject fishModel)
@@ -147,11 +147,11 @@ namespace UI
             Canvas canvas = TSingletonM<UIManager>.GetInstance().Canvas;
             RectTransform component = canvas.GetComponent<RectTransform>();
             float y = component.sizeDelta.y;
-            float num2 = canvas.worldCamera.aspect * y;
+            float width = canvas.worldCamera.aspect * y;
             float height = y;
-            Vector3 vector = new Vector3(0f, height * 0.5f, 0f);
+            Vector3 leftEdgeMiddle = new Vector3(0f, height * 0.5f, 0f);
             BoxCollider collider = fishModel.GetComponent<BoxCollider>();
-            Vector3 zero = Vector3.zero;
+            Vector3 colliderOffset = Vector3.zero;
             // Without a BoxCollider the offset stays zero and the left-edge point is returned
             // unchanged.
             if (collider != null)
@@ -159,13 +159,13 @@ namespace UI
                 // Takes the collider's +x face centre in world space, then drops y so only the
                 // horizontal offset is added to the left-edge point.
                 Vector3 center = collider.center + new Vector3(collider.size.x / 2f, 0f, 0f);
-                zero = collider.transform.TransformPoint(center);
-                zero.y = 0f;
+                colliderOffset = collider.transform.TransformPoint(center);
+                colliderOffset.y = 0f;
             }
             // Depth comes from m_disCamera, so the result sits at the same depth as the other
             // placement helpers.
-            Vector3 vector2 = this.m_modelCamera.ScreenToWorldPoint(vector + new Vector3(0f, 0f, this.m_disCamera));
-            return (vector2 + zero);
+            Vector3 worldPoint = this.m_modelCamera.ScreenToWorldPoint(leftEdgeMiddle + new Vector3(0f, 0f, this.m_disCamera));
+            return (worldPoint + colliderOffset);
         }
 
         public Vector3 GetModelCameraWorldPos(Vector2 eventDataPos)
@@ -180,19 +180,19 @@ namespace UI
 
         public Vector2 GetModelCameraScreePos(Vector3 pos)
         {
-            Vector2 vector = this.m_modelCamera.WorldToScreenPoint(pos);
+            Vector2 screenPoint = this.m_modelCamera.WorldToScreenPoint(pos);
             // This is the inverse of GetModelCameraWorldPos: canvas units back to screen pixels. A
             // zero canvas size would divide by zero.
-            float x = (Screen.width * vector.x) / this.m_uiCanvaRTrans.sizeDelta.x;
-            float y = (Screen.height * vector.y) / this.m_uiCanvaRTrans.sizeDelta.y;
+            float x = (Screen.width * screenPoint.x) / this.m_uiCanvaRTrans.sizeDelta.x;
+            float y = (Screen.height * screenPoint.y) / this.m_uiCanvaRTrans.sizeDelta.y;
             return new Vector2(x, y);
         }
 
         public Vector3 UI2ModelCameraWorldPos(Vector3 pos)
         {
             Canvas canvas = TSingletonM<UIManager>.GetInstance().Canvas;
-            Vector2 vector = canvas.worldCamera.WorldToScreenPoint(pos);
-            return this.GetModelCameraWorldPos(vector);
+            Vector2 screenPoint = canvas.worldCamera.WorldToScreenPoint(pos);
+            return this.GetModelCameraWorldPos(screenPoint);
         }
 
         public void PlayModuleAudio(HandbookAudioBox audioId, string suffix = ".ogg")
