@@ -27,8 +27,8 @@ namespace UI
 			base.Init(go);
 			this.m_joinViewTrans = base.Transform.Find("Join");
 			this.m_monsterViewTrans = base.Transform.Find("Monster");
-			Transform transform = this.m_joinViewTrans.Find("player");
-			Transform transform2 = this.m_monsterViewTrans.Find("Boss001");
+			Transform playersRoot = this.m_joinViewTrans.Find("player");
+			Transform bossRoot = this.m_monsterViewTrans.Find("Boss001");
 			this.m_joinTrans = this.m_joinViewTrans.Find("join");
 			this.m_joinEndTrans = this.m_joinViewTrans.Find("join_end");
 			this.m_timeText = this.m_joinTrans.Find("time").GetComponent<Text>();
@@ -38,9 +38,9 @@ namespace UI
 			// missing slot and the following GetComponent call throws.
 			for (int i = 0; i < 4; i++)
 			{
-				Transform transform3 = transform.Find("player_" + (i + 1));
-				this.m_playerTransList.Add(transform3);
-				this.m_playerNameList.Add(transform3.Find("name").GetComponent<Text>());
+				Transform slot = playersRoot.Find("player_" + (i + 1));
+				this.m_playerTransList.Add(slot);
+				this.m_playerNameList.Add(slot.Find("name").GetComponent<Text>());
 			}
 			base.SetChildClick("Monster/back_btn", new UnityAction(this.OnClickBack));
 			base.SetChildClick("Monster/start_btn", new UnityAction(this.OnClickStart));
@@ -113,13 +113,13 @@ namespace UI
 			// state is set to Nont and the monster view is displayed.
 			for (int i = 0; i < this.m_playerTransList.Count; i++)
 			{
-				Transform transform = this.m_playerTransList[i];
-				Transform transform2 = transform.Find("matching_wait");
-				Transform transform3 = transform.Find("matching_ready");
-				Transform transform4 = transform.Find("matching_admission");
-				transform2.gameObject.SetActive(false);
-				transform3.gameObject.SetActive(false);
-				transform4.gameObject.SetActive(false);
+				Transform slot = this.m_playerTransList[i];
+				Transform waitMark = slot.Find("matching_wait");
+				Transform readyMark = slot.Find("matching_ready");
+				Transform admissionMark = slot.Find("matching_admission");
+				waitMark.gameObject.SetActive(false);
+				readyMark.gameObject.SetActive(false);
+				admissionMark.gameObject.SetActive(false);
 			}
 			this.m_deltaTime = 0f;
 			this.m_joinState = JoinMatchPanel.JoinState.Nont;
@@ -164,14 +164,14 @@ namespace UI
 			for (int i = 0; i < this.m_playerNameList.Count; i++)
 			{
 				Transform tempTrans = this.m_playerTransList[i];
-				Transform transform = tempTrans.Find("matching_wait");
-				Transform transform2 = tempTrans.Find("matching_ready");
+				Transform tempWaitTrans = tempTrans.Find("matching_wait");
+				Transform tempReadyTrans = tempTrans.Find("matching_ready");
 				Transform tempAdmissionTrans = tempTrans.Find("matching_admission");
 				this.m_playerNameList[i].text = string.Empty;
 				if (i < matchPlayerList.Count)
 				{
-					transform.gameObject.SetActive(true);
-					transform2.gameObject.SetActive(false);
+					tempWaitTrans.gameObject.SetActive(true);
+					tempReadyTrans.gameObject.SetActive(false);
 					this.m_playerNameList[i].text = matchPlayerList[i].GetName();
 					// m_playerNumberList records which slots already requested a model, so
 					// repeated refreshes do not create duplicate avatars for a slot.
@@ -185,22 +185,22 @@ namespace UI
 						{
 							this.m_playerObjList.Add(obj);
 							tempAdmissionTrans.gameObject.SetActive(true);
-							Transform transform3 = obj.transform;
+							Transform modelTrans = obj.transform;
 							// Layer 5 is Unity's built-in UI layer, so the UI camera renders the
 							// model.
-							transform3.gameObject.layer = 5;
-							transform3.SetParent(tempTrans);
+							modelTrans.gameObject.layer = 5;
+							modelTrans.SetParent(tempTrans);
 							// Scale 450 and the offsets fit the model to the canvas-space slot and
 							// turn it to face the viewer.
-							transform3.localScale = Vector3.one * 450f;
-							transform3.localEulerAngles = Vector3.up * 180f;
-							transform3.localPosition = new Vector3(0f, -255f, -100f);
+							modelTrans.localScale = Vector3.one * 450f;
+							modelTrans.localEulerAngles = Vector3.up * 180f;
+							modelTrans.localPosition = new Vector3(0f, -255f, -100f);
 						}, null, MecanimBehaviour.AnimationKey.Idle, true);
 					}
 				}
 				else
 				{
-					transform2.gameObject.SetActive(true);
+					tempReadyTrans.gameObject.SetActive(true);
 				}
 			}
 		}
