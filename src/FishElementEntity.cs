@@ -32,8 +32,8 @@ public class FishElementEntity : Entity.EntityParent
 		GameObject = tran.gameObject;
 		// Range(0, 100) returns 0..99, so values 51..99 (49 of 100) start idle and the rest start
 		// moving. This staggers the school.
-		int num = Random.Range(0, 100);
-		if (num > 50)
+		int roll = Random.Range(0, 100);
+		if (roll > 50)
 		{
 			m_fsm.ChangeStatus(this, "IDLE");
 			m_curCurIdleTime = Random.Range(m_fishFlock.fishSchoolConfig.LocalIdleMinTime, m_fishFlock.fishSchoolConfig.LocalIdleMaxTime);
@@ -88,16 +88,16 @@ public class FishElementEntity : Entity.EntityParent
 
 	private void __CheckLocalMoveAI(float deltaTime)
 	{
-		Vector3 vector = m_targetPosition - Transform.localPosition;
-		Vector3 normalized = vector.normalized;
-		Vector3 vector2 = normalized * m_localMoveSpeed * Time.deltaTime;
-		Transform.localPosition += vector2;
+		Vector3 toTarget = m_targetPosition - Transform.localPosition;
+		Vector3 normalized = toTarget.normalized;
+		Vector3 step = normalized * m_localMoveSpeed * Time.deltaTime;
+		Transform.localPosition += step;
 		// Once the fish passes the target, the direction to the target flips and the dot product
 		// drops to 0 or below. This stops the move without needing an exact arrival. If the fish
 		// is already at the target, the normalized vector is zero, the dot is 0, and the fish goes
 		// idle at once.
-		float num = Vector3.Dot(normalized, m_localMoveDirection);
-		if (num <= 0f)
+		float dot = Vector3.Dot(normalized, m_localMoveDirection);
+		if (dot <= 0f)
 		{
 			m_curCurIdleTime = Random.Range(m_fishFlock.fishSchoolConfig.LocalIdleMinTime, m_fishFlock.fishSchoolConfig.LocalIdleMaxTime);
 			m_fsm.ChangeStatus(this, "IDLE");

@@ -38,13 +38,13 @@ public class VehicleEntity : Entity.EntityParent
         var forward = Camera.main.transform.forward;
         // Viewport coordinates run 0 to 1 across the screen; anything outside that range on x or y
         // is off screen.
-        var forward2 = (Vector2) Camera.main.WorldToViewportPoint(this.Transform.position);
+        var viewportPoint = (Vector2) Camera.main.WorldToViewportPoint(this.Transform.position);
         var normalized = (Transform.position - Camera.main.transform.position).normalized;
         // A dot product of zero or less means the vehicle is beside or behind the camera, which
         // viewport bounds alone would not reject because points behind the camera also project
         // into the 0 to 1 range.
-        float num2 = Vector3.Dot(forward, normalized);
-        if ((num2 <= 0f) || (forward2.x < 0f) || (forward2.x > 1f) || (forward2.y < 0f) || (forward2.y > 1f))
+        float dot = Vector3.Dot(forward, normalized);
+        if ((dot <= 0f) || (viewportPoint.x < 0f) || (viewportPoint.x > 1f) || (viewportPoint.y < 0f) || (viewportPoint.y > 1f))
         {
             return false;
         }
