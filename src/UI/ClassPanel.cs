@@ -1653,91 +1653,91 @@ namespace UI
 
         private int __GetVideoTextName(int type)
         {
-            int text = 290026;
+            int textId = 290026;
             switch (type)
             {
                 case 0:
                     {
-                        text = 290026;
+                        textId = 290026;
                         break;
                     }
                 case 1:
                     {
-                        text = 290026;
+                        textId = 290026;
                         break;
                     }
                 case 2:
                     {
-                        text = 290027;
+                        textId = 290027;
                         break;
                     }
                 case 3:
                     {
-                        text = 290028;
+                        textId = 290028;
                         break;
                     }
                 case 4:
                     {
-                        text = 290029;
+                        textId = 290029;
                         break;
                     }
                 case 5:
                     {
-                        text = 290030;
+                        textId = 290030;
                         break;
                     }
 
                 default:
                     break;
             }
-            return text;
+            return textId;
         }
 
         private int __GetKnowledgeTextName(int type)
         {
-            int text = 280001;
+            int textId = 280001;
             switch (type)
             {
                 case 0:
                     {
-                        text = 280001;
+                        textId = 280001;
                         break;
                     }
                 case 1:
                     {
-                        text = 280001;
+                        textId = 280001;
                         break;
                     }
                 case 2:
                     {
-                        text = 280002;
+                        textId = 280002;
                         break;
                     }
                 case 3:
                     {
-                        text = 280003;
+                        textId = 280003;
                         break;
                     }
                 case 4:
                     {
-                        text = 280004;
+                        textId = 280004;
                         break;
                     }
                 case 5:
                     {
-                        text = 280005;
+                        textId = 280005;
                         break;
                     }
                 case 6:
                     {
-                        text = 280006;
+                        textId = 280006;
                         break;
                     }
 
                 default:
                     break;
             }
-            return text;
+            return textId;
         }
 
         private void OnVideoChangeTabs(int type)
