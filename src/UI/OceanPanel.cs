@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using ETCInput = UnityEngine.EventSystems.PointerEventData.InputButton;
 
 namespace UI
 {
