@@ -196,7 +196,7 @@ public class AnimalsInfoItem : MonoBehaviour
             }
 
             m_icon.sprite = prefab;
-            (m_icon as Image).SetNativeSize();
+            m_icon.SetNativeSize();
 
             // Scales the native-size sprite by the card size from the table, for example 0.5
             // halves it. Z becomes 0.

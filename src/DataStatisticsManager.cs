@@ -686,9 +686,9 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         byte[] bodyRaw = Utils.GZip(postData);
         using (UnityWebRequest request = new UnityWebRequest(logurl, "POST"))
         {
-            request.uploadHandler = (UploadHandler)new UploadHandlerRaw(bodyRaw);
+            request.uploadHandler = new UploadHandlerRaw(bodyRaw);
             request.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
-            request.downloadHandler = (DownloadHandler)new DownloadHandlerBuffer();
+            request.downloadHandler = new DownloadHandlerBuffer();
             request.timeout = 3; //超时时间
             yield return request.SendWebRequest();
             // A body without "code" is treated as a failure. Clearing the batch leaves the pending
@@ -720,9 +720,9 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         byte[] bodyRaw = Utils.GZip(postData);
         using (UnityWebRequest request = new UnityWebRequest(logurl, "POST"))
         {
-            request.uploadHandler = (UploadHandler)new UploadHandlerRaw(bodyRaw);
+            request.uploadHandler = new UploadHandlerRaw(bodyRaw);
             request.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
-            request.downloadHandler = (DownloadHandler)new DownloadHandlerBuffer();
+            request.downloadHandler = new DownloadHandlerBuffer();
             request.timeout = 3; //超时时间
             yield return request.SendWebRequest();
             if (request.isHttpError || request.isNetworkError || !request.downloadHandler.text.Contains("code"))
@@ -751,9 +751,9 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
         byte[] bodyRaw = Utils.GZip(postData);
         using (UnityWebRequest request = new UnityWebRequest(this.logurl, "POST"))
         {
-            request.uploadHandler = (UploadHandler)new UploadHandlerRaw(bodyRaw);
+            request.uploadHandler = new UploadHandlerRaw(bodyRaw);
             request.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
-            request.downloadHandler = (DownloadHandler)new DownloadHandlerBuffer();
+            request.downloadHandler = new DownloadHandlerBuffer();
             request.timeout = 3; //超时时间
             yield return request.SendWebRequest();
             if (request.isHttpError || request.isNetworkError || !request.downloadHandler.text.Contains("code"))
@@ -965,7 +965,7 @@ public class DataStatisticsManager : TSingletonM<DataStatisticsManager>
 
         DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
-        long unixTime = ((long)ts - dt.Ticks) / 10000000;
+        long unixTime = (ts - dt.Ticks) / 10000000;
 
         return unixTime;
     }

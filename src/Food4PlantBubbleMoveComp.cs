@@ -111,7 +111,7 @@ public class Food4PlantBubbleMoveComp : MonoBehaviour
         {
             if (tempPrefab != null)
             {
-                m_bubbleObj = UnityEngine.Object.Instantiate(tempPrefab) as GameObject;
+                m_bubbleObj = UnityEngine.Object.Instantiate(tempPrefab);
                 m_bubbleObj.transform.SetParent(this.transform);
                 m_bubbleObj.transform.localScale *= 0.75f;
                 m_bubbleObj.transform.position = startPos;
@@ -307,7 +307,7 @@ public class Food4PlantBubbleMoveComp : MonoBehaviour
         {
             if (tempPrefab != null)
             {
-                m_bubbleObj = UnityEngine.Object.Instantiate(tempPrefab) as GameObject;
+                m_bubbleObj = UnityEngine.Object.Instantiate(tempPrefab);
                 m_bubbleObj.transform.SetParent(this.transform);
                 m_bubbleObj.transform.localScale = Vector3.one * m_bubbleStartScale;
             }
@@ -337,7 +337,7 @@ public class Food4PlantBubbleMoveComp : MonoBehaviour
         ResourceManagerNew m_resLoader = TSingleton<ResourceManagerNew>.GetInstance();
         m_resLoader.LoadAssetAsync<GameObject>(assetName, "maps_tropic01_effect_toushi", (prefab) =>
         {
-            var obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            var obj = UnityEngine.Object.Instantiate(prefab);
             obj.transform.position = pos;
             m_uiBubblEffList.Add(obj);
         });

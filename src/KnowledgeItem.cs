@@ -59,7 +59,7 @@ public class KnowledgeItem : MonoBehaviour
         gameObject.SetActive(false);
         // The delay is config value1 times 10000, in the timer's units. The marker reappears once
         // the timer fires.
-        m_resetTimer = TimerHeap.AddTimer((uint)((int)globalBean.Value1 * 10000), 0, () => { gameObject.SetActive(true); });
+        m_resetTimer = TimerHeap.AddTimer((uint)(globalBean.Value1 * 10000), 0, () => { gameObject.SetActive(true); });
         UIData mData = new UIData();
         mData.needHidePanelList.Add(PanelType.OceanPanel);
         mData.needHidePanelList.Add(PanelType.JoinRacePanel);

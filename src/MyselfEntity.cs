@@ -530,7 +530,7 @@ public class MyselfEntity : Entity.PlayerEntity
 
             __CreateModelRoot();
 
-            var fishGo = GameObject.Instantiate(prefab) as GameObject;
+            var fishGo = GameObject.Instantiate(prefab);
 
             // Animal type 3 stores the pre-transform pose and disables the NavMeshAgent.
             // Fish2Player later jumps back to that pose and enables the agent again, so NavAgent
@@ -719,7 +719,7 @@ public class MyselfEntity : Entity.PlayerEntity
 
 	        __CreateModelRoot();
 
-            GameObject vehicleGo = GameObject.Instantiate(prefab) as GameObject;
+            GameObject vehicleGo = GameObject.Instantiate(prefab);
             vehicleGo.transform.SetParent(Model.transform);
             vehicleGo.transform.localPosition = Vector3.zero;
             vehicleGo.transform.localRotation = Quaternion.identity;
@@ -811,7 +811,7 @@ public class MyselfEntity : Entity.PlayerEntity
         {
             __CreateModelRoot();
 
-            GameObject vehicleGo = GameObject.Instantiate(prefab) as GameObject;
+            GameObject vehicleGo = GameObject.Instantiate(prefab);
             vehicleGo.transform.SetParent(Model.transform);
             vehicleGo.transform.localPosition = Vector3.zero;
             vehicleGo.transform.localRotation = Quaternion.identity;
@@ -1522,8 +1522,8 @@ public class MyselfEntity : Entity.PlayerEntity
         string handAssetName = Common.Utils.GetAssetName("tuowei_hand", AssetSuffixEnum.prefab);
         mgr.LoadAssetAsync<GameObject>(footAssetName, "maps_tropic01_effect_tuowei_foot", delegate (GameObject footEffPrefab) 
         {
-            GameObject leftFootEffect = GameObject.Instantiate(footEffPrefab) as GameObject;
-            GameObject rightFootEffect = GameObject.Instantiate(footEffPrefab) as GameObject;
+            GameObject leftFootEffect = GameObject.Instantiate(footEffPrefab);
+            GameObject rightFootEffect = GameObject.Instantiate(footEffPrefab);
 
             Transform leftFoot = AvatarBone.GetBone(m_originGo, DummyPoint.Trail_L_Foot);
             Transform rightFoot = AvatarBone.GetBone(m_originGo, DummyPoint.Trail_R_Foot);
@@ -1534,8 +1534,8 @@ public class MyselfEntity : Entity.PlayerEntity
 
         mgr.LoadAssetAsync<GameObject>(handAssetName, "maps_tropic01_effect_tuowei_hand", delegate (GameObject handEffPrefab) {
 
-            GameObject leftHandEffect = GameObject.Instantiate(handEffPrefab) as GameObject;
-            GameObject rightHandEffect = GameObject.Instantiate(handEffPrefab) as GameObject;
+            GameObject leftHandEffect = GameObject.Instantiate(handEffPrefab);
+            GameObject rightHandEffect = GameObject.Instantiate(handEffPrefab);
 
             Transform leftHand = AvatarBone.GetBone(m_originGo, DummyPoint.Trail_L_Hand);
             Transform rightHand = AvatarBone.GetBone(m_originGo, DummyPoint.Trail_R_Hand);

@@ -83,7 +83,7 @@ public class PracticeResultPanel : UIBase
         if (nextLvData == null)
             return;
         // Fill fraction of current exp over the level's Exp, e.g. 30 / 120 gives 0.25.
-        float levelPercent = (float)roleProxy.CurRoleData().exp / (float)nextLvData.Exp;
+        float levelPercent = roleProxy.CurRoleData().exp / (float)nextLvData.Exp;
         m_circle.fillAmount = levelPercent;
         //用时
         StringBuilder temStringBuilder = new StringBuilder();
@@ -117,7 +117,7 @@ public class PracticeResultPanel : UIBase
         if(practiceData.allCount !=0)
         {
             // Floored rather than rounded, e.g. 2 of 3 gives 66.
-            float percent = (float)practiceData.correctCount / (float)practiceData.allCount * 100;
+            float percent = practiceData.correctCount / (float)practiceData.allCount * 100;
             var tempPercent = Math.Floor(percent);
             templatePercent  = tempPercent.ToString();
         }

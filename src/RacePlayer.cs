@@ -250,7 +250,7 @@ public class RacePlayer
         {
             if (isMainRole)
             {
-                Core.EventDispatcher.TriggerEvent("StartGame",(float)(raceInfo.CurTime - raceInfo.StartTime)/1000f);
+                Core.EventDispatcher.TriggerEvent("StartGame", (raceInfo.CurTime - raceInfo.StartTime) / 1000f);
                 Debug.LogError("racePlayer.Turn =" + racePlayer.Turn);
                 round = racePlayer.Turn;
                 RaceMgr.GetInstance().GetCameraController().CloseAnim();

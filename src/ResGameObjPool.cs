@@ -204,7 +204,7 @@ public class ResGameObjPool<T>  where T : NameRes
 
             if (mPrefab != null)
             {
-                GameObject go = (GameObject)MonoBehaviour.Instantiate(mPrefab);
+                GameObject go = MonoBehaviour.Instantiate(mPrefab);
 
                 go.name = mName;
                 if (go != null)
@@ -262,7 +262,7 @@ public class ResGameObjPool<T>  where T : NameRes
         {
             for (int i = 0; i < num; i++)
             {
-                GameObject go = (GameObject)MonoBehaviour.Instantiate(mPrefab);
+                GameObject go = MonoBehaviour.Instantiate(mPrefab);
 
                 go.name = mName;
                 if (go != null)

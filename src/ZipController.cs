@@ -138,7 +138,7 @@ public class ZipController  {
         {
 			int curProgress = unZipprogress[0];
 			if (m_unzipTask.Progress != null && ((UnityEngine.Time.frameCount % 11) == 0)) {
-				m_unzipTask.Progress ( (float)curProgress, (float)m_unzipTask.fileCount);
+				m_unzipTask.Progress (curProgress, m_unzipTask.fileCount);
 			}
 
 			Debug.LogError ("--->"+unZipFinish);

@@ -155,7 +155,7 @@ public class FishFlockEntity : FishEntity
 
         // The restore delay is drawn from [m_delayTime, 2 * m_delayTime); with 6000 that is 6000
         // to 12000 timer units.
-        uint delay = (uint)Random.Range((float)m_delayTime, (float)(m_delayTime * 2u));
+        uint delay = (uint)Random.Range(m_delayTime, m_delayTime * 2u);
         m_resetEatenFishTimer = TimerHeap.AddTimer(delay, 0, () =>
         {
             // Restores every fish eaten since the timer started, then clears the id so the next

@@ -185,7 +185,7 @@ namespace Entity
                 }
                 // The duration is cast to uint, so it must be non-negative. The timer fires once,
                 // with no repeat interval.
-                this.m_transformTimer = Core.TimerHeap.AddTimer((uint)Transform2FishDuration, 0, delegate()
+                this.m_transformTimer = Core.TimerHeap.AddTimer(Transform2FishDuration, 0, delegate()
                 {
                     // 显示大鱼
                     if (m_fishGo != null)
@@ -251,7 +251,7 @@ namespace Entity
             // The vehicle is then destroyed, and the avatar reparented to the root.
             this.m_originGo.SetActive(false);
 
-            this.m_transformTimer = Core.TimerHeap.AddTimer((uint)Transform2PlayerDuration, 0, delegate()
+            this.m_transformTimer = Core.TimerHeap.AddTimer(Transform2PlayerDuration, 0, delegate()
             {
                 // 销毁特效
                 TSingleton<OceanEffectManager>.GetInstance().RecycleEffect(effect);
@@ -334,7 +334,7 @@ namespace Entity
                     Core.TimerHeap.DelTimer(this.m_transformTimer);
                     this.m_transformTimer = 0;
                 }
-                this.m_transformTimer = Core.TimerHeap.AddTimer((uint)Transform2DriveDuration, 0, delegate()
+                this.m_transformTimer = Core.TimerHeap.AddTimer(Transform2DriveDuration, 0, delegate()
                 {
                     // 销毁特效
                     TSingleton<OceanEffectManager>.GetInstance().RecycleEffect(effect);
@@ -474,7 +474,7 @@ namespace Entity
                 m_fishGo.SetActive(false);
             }
 
-            this.m_transformTimer = Core.TimerHeap.AddTimer((uint)Transform2PlayerDuration, 0, delegate()
+            this.m_transformTimer = Core.TimerHeap.AddTimer(Transform2PlayerDuration, 0, delegate()
             {
                 // 销毁变身对象:异步创建无法提前销毁
                 if (this.m_fishGo != null)

@@ -14,7 +14,7 @@ namespace Entity {
         public void Enter(EntityParent entity, params object[] args) {
             PlayerEntity player = entity as PlayerEntity;
             // The config speed is divided by 1000 to get the movement speed.
-            float realSpeed = (float)(player.ConfigBean.SwimmingSpeed);
+            float realSpeed = player.ConfigBean.SwimmingSpeed;
             entity.Speed = realSpeed / 1000f;
             entity.CurrentMotionState = "TransitionForCancelDrive";
             if (entity is MyselfEntity) {

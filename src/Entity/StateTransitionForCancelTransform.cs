@@ -9,7 +9,7 @@ namespace Entity {
     public class StateTransitionForCancelTransform : IEntityState {
         public void Enter(EntityParent entity, params object[] args) {
             PlayerEntity player = entity as PlayerEntity;
-            float realSpeed = (float)(player.ConfigBean.SwimmingSpeed);
+            float realSpeed = player.ConfigBean.SwimmingSpeed;
             entity.Speed = realSpeed / 1000f;
 
             UnityEngine.Debug.Log("进入取消变身过程：");

@@ -191,7 +191,7 @@ namespace NewDownload
                     FileDownloader.OnProgress progress = (DownloadEvent e) =>
                     {
                         Debug.Log(string.Format("下载进度{0}-> {1}/{2}", e.fileURL, e.progress, e.downloadedBytes));
-                        __OnProgress(e.fileURL, (int) e.progress, (int) e.totalBytes, (int) e.downloadedBytes);
+                        __OnProgress(e.fileURL, e.progress, (int) e.totalBytes, (int) e.downloadedBytes);
                     };
                     m_fileDownloader.onComplete = null;
                     m_fileDownloader.onProgress = null;

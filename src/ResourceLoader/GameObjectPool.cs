@@ -119,7 +119,7 @@ namespace ResourceLoader
                     UnityEngine.Debug.LogError(AssetName + ","+ AbName);
                 }
                 // Reaching this line with a null prefab after the log still calls Instantiate.
-                go = GameObject.Instantiate(m_asset) as GameObject;
+                go = GameObject.Instantiate(m_asset);
             }
             else
             {

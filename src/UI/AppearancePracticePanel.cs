@@ -481,7 +481,7 @@ namespace UI
                     OnHandleGuideEventOver();
                     answerNum++;
                     PlayerSpeakSound(true);
-                    slider.DOValue((float)answerNum / (float)needAnswerNum, 0.5f);
+                    slider.DOValue(answerNum / (float)needAnswerNum, 0.5f);
                     // Halfway ends round 1 and the last answer ends round 2. Both go through
                     // ResetAppearanceList, which raises currentStage before the train effect below
                     // plays.

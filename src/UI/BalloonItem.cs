@@ -146,7 +146,7 @@ namespace UI
         //生物气泡
         private void InitFishIcon(bool isClockWise)
         {
-            OceanCreatureBean creatureBean = DataMgrBase<OceanCreatureMgr>.instance.GetDataById(m_fishID) as OceanCreatureBean;
+            OceanCreatureBean creatureBean = DataMgrBase<OceanCreatureMgr>.instance.GetDataById(m_fishID);
             if (creatureBean == null)
             {
                 Debug.LogError("InitFishIcon:" + m_fishID);

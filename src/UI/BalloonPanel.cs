@@ -339,7 +339,7 @@ namespace UI
         /// <returns></returns>
         private string GetWordInfo(int id)
         {
-            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id) as WordBean;
+            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id);
             if (word == null) return string.Empty;
             return word.WordText;
         }
@@ -350,7 +350,7 @@ namespace UI
         /// <returns></returns>
         private string GetWordVoiceName(int id)
         {
-            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id) as WordBean;
+            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id);
             if (word == null) return string.Empty;
             return word.WordVoice;
         }
@@ -361,7 +361,7 @@ namespace UI
         /// <returns></returns>
         private string GetWordVoiceAbName(int id)
         {
-            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id) as WordBean;
+            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id);
             if (word == null) return string.Empty;
             return word.Voice_Abname;
         }
@@ -372,7 +372,7 @@ namespace UI
         /// <returns></returns>
         private string __GetWordPic(int id)
         {
-            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id) as WordBean;
+            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id);
             if (word == null) return string.Empty;
             return word.WordPicture;
         }
@@ -383,7 +383,7 @@ namespace UI
         /// <returns></returns>
         private string __GetWordPicAbName(int id)
         {
-            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id) as WordBean;
+            WordBean word = ExcelParser.DataMgrBase<WordMgr>.instance.GetDataById(id);
             if (word == null) return string.Empty;
             return word.Picture_Abname;
         }
@@ -554,7 +554,7 @@ namespace UI
                     {
                         tempIdx = tempIdx + m_tvBigBallSelectList.Count;
                     }
-                    if (m_bigBalloonItemList[tempIdx].IfCanOprBalloon((float)-6))
+                    if (m_bigBalloonItemList[tempIdx].IfCanOprBalloon(-6))
                     {
                         m_iSelectBigBallUIidx = tempIdx;
                         _SetUIBigBallSelect(m_iSelectBigBallUIidx);
@@ -575,7 +575,7 @@ namespace UI
                     {
                         tempIdx = tempIdx + m_tvSmallBallSelectList.Count;
                     }
-                    if (m_smallBalloonItemList[tempIdx].IfCanOprBalloon((float)-5))
+                    if (m_smallBalloonItemList[tempIdx].IfCanOprBalloon(-5))
                     {
                         m_iSelectSmallBallUIidx = tempIdx;
                         _SetUISmallBallSelect(m_iSelectSmallBallUIidx);
@@ -601,7 +601,7 @@ namespace UI
                     {
                         tempIdx = tempIdx - m_tvBigBallSelectList.Count;
                     }
-                    if (m_bigBalloonItemList[tempIdx].IfCanOprBalloon((float)-6))
+                    if (m_bigBalloonItemList[tempIdx].IfCanOprBalloon(-6))
                     {
                         m_iSelectBigBallUIidx = tempIdx;
                         _SetUIBigBallSelect(m_iSelectBigBallUIidx);
@@ -620,7 +620,7 @@ namespace UI
                     {
                         tempIdx = tempIdx - m_tvSmallBallSelectList.Count;
                     }
-                    if (m_smallBalloonItemList[tempIdx].IfCanOprBalloon((float)-5))
+                    if (m_smallBalloonItemList[tempIdx].IfCanOprBalloon(-5))
                     {
                         m_iSelectSmallBallUIidx = tempIdx;
                         _SetUISmallBallSelect(m_iSelectSmallBallUIidx);
@@ -651,7 +651,7 @@ namespace UI
                 var needItem = m_bigBalloonItemList[i];
                 needItem.IsTvSelect = false;
                 float temp = Vector2.Distance(tempPos, m_bigBalloonItemList[i].GetBalloonPos());
-                if (needItem.IfCanOprBalloon((float)-6) && temp < tempDistance)
+                if (needItem.IfCanOprBalloon(-6) && temp < tempDistance)
                 {
                     retIdx = i;
                     tempDistance = temp;
@@ -680,7 +680,7 @@ namespace UI
                 var needItem = m_smallBalloonItemList[i];
                 needItem.IsTvSelect = false;
                 float temp = Vector2.Distance(tempPos, m_smallBalloonItemList[i].GetBalloonPos());
-                if (needItem.IfCanOprBalloon((float)-5) && temp < tempDistance)
+                if (needItem.IfCanOprBalloon(-5) && temp < tempDistance)
                 {
                     retIdx = i;
                     tempDistance = temp;
@@ -920,7 +920,7 @@ namespace UI
                 // hint animation plays on every match.
                 __AddToWordDic(id, obj);
                 var needItem = obj.GetComponent<BalloonItem>();
-                needItem.TvSkipY = (float)-6;
+                needItem.TvSkipY = -6;
                 m_bigBalloonItemList.Add(needItem);
                 m_tvBigBallSelectList.Add(obj.transform.Find("Select").gameObject);
             }
@@ -945,7 +945,7 @@ namespace UI
                 m_smallBalloonList.Add(obj);
                 __AddToWordDic(id, obj);
                 var needItem = obj.GetComponent<BalloonItem>();
-                needItem.TvSkipY = (float)-5;
+                needItem.TvSkipY = -5;
                 m_smallBalloonItemList.Add(needItem);
                 m_tvSmallBallSelectList.Add(obj.transform.Find("Select").gameObject);
             }

@@ -451,7 +451,7 @@ namespace UI
                         // rows. For example, a last item ending at 7000 gives 2000 per row.
                         float parentWidth = (lastItem.anchoredPosition.x + lastItem.sizeDelta.x / 2) / 3.5f;
 
-                        float mprationValue = (float)Screen.width / (float)Screen.height;
+                        float mprationValue = Screen.width / (float)Screen.height;
                         float secondTargetW = 2000;
                         // On screens wider than 16:9 the minimum row width grows in proportion; at
                         // 2.0 it is about 2247.

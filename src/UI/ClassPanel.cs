@@ -1106,7 +1106,7 @@ namespace UI
                                 }
                                 else
                                 {
-                                    go = UnityEngine.Object.Instantiate(m_knowItem) as GameObject;
+                                    go = UnityEngine.Object.Instantiate(m_knowItem);
                                     go.SetActive(true);
                                     go.transform.SetParent(parent);
                                     go.transform.localScale = Vector3.one;
@@ -1133,7 +1133,7 @@ namespace UI
                             // child index 2.
                             if (i == v_curShowBean[j].Map % 10000 - 1)
                             {
-                                GameObject go = UnityEngine.Object.Instantiate(m_videoItem) as GameObject;
+                                GameObject go = UnityEngine.Object.Instantiate(m_videoItem);
                                 go.SetActive(true);
                                 go.transform.SetParent(parent);
                                 go.transform.localScale = Vector3.one;

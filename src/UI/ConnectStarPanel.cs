@@ -292,7 +292,7 @@ namespace UI
                     Debug.LogError(string.Format("找不到预制->{0},{1}", abName, assetName));
                     return;
                 }
-                GameObject trans = UnityEngine.Object.Instantiate(prefab) as GameObject;
+                GameObject trans = UnityEngine.Object.Instantiate(prefab);
                 trans.name = string.Format("Star_{0}_{1}", m_animalList[m_currentIndex], m_currentIndex);
                 trans.transform.parent = m_connectCotainer;
                 trans.transform.localScale = Vector3.one;

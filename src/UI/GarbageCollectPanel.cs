@@ -148,7 +148,7 @@ namespace UI
             currentType = -1;
 
             OceanWorldManager.GetInstance().ShowOceanCamera(false);
-            proxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<GarbageProxy>() as GarbageProxy;
+            proxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<GarbageProxy>();
             cavs = TSingletonM<UIManager>.GetInstance().Canvas;
             collectNum = 0;
             // The indices 0..19 name the 20 child slots under GarbageRoot that can hold a litter
@@ -364,7 +364,7 @@ namespace UI
                {
                    return;
                }
-               GameObject m_pEffect = GameObject.Instantiate(prefab) as GameObject;
+               GameObject m_pEffect = GameObject.Instantiate(prefab);
                m_pEffect.transform.SetParent(modelRoot);
                // Each bin model is offset inside modelRoot according to its type: type 2 to the
                // left and type 3 to the right.
@@ -940,7 +940,7 @@ namespace UI
         {
            
             proxy.ClearGarbageRequest();
-            RoleDataProxy roleDataProxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>() as RoleDataProxy;
+            RoleDataProxy roleDataProxy = TSingleton<ProxyManager>.GetInstance().GetProxyByType<RoleDataProxy>();
             UIData data = new UIData();
             RewardStarTweenData m_Data = new RewardStarTweenData();
             m_Data.startNum = roleDataProxy.CurRoleData().star;

@@ -524,7 +524,7 @@ namespace UI
         private RenderTexture CreateAdaptiveRenTexture()
         {
             Canvas uiCanv = UIManager.GetInstance().Canvas;
-            RectTransform uiRt = (uiCanv.GetComponent<RectTransform>() as RectTransform);
+            RectTransform uiRt = uiCanv.GetComponent<RectTransform>();
             // The render texture matches the UI canvas size so the model image fills the panel at
             // native size.
             int width = (int)(uiRt.sizeDelta.x );
@@ -791,7 +791,7 @@ namespace UI
             {
                 // Keeps the offset between the finger and the icon so the icon doesn't jump under
                 // the finger.
-                m_directVec3 = (Vector3)pos - ((RectTransform)m_eatRectObjList[index]).localPosition;
+                m_directVec3 = (Vector3)pos - m_eatRectObjList[index].localPosition;
             }
         }
 
@@ -813,7 +813,7 @@ namespace UI
             if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_uiCanvas.transform as RectTransform, eventData.position, m_uiCanvas.worldCamera, out pos))
             {
 
-                ((RectTransform)m_eatRectObjList[index]).localPosition = (Vector3)pos - m_directVec3;
+                m_eatRectObjList[index].localPosition = (Vector3)pos - m_directVec3;
             }
         }
         

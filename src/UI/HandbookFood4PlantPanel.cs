@@ -231,7 +231,7 @@ namespace UI
                 // loop, so each callback gets its own food.
                 uint timer = TimerHeap.AddTimer((uint)(i * interval), 0, (para) =>
                 {
-                    int tempIndex = (int)para;
+                    int tempIndex = para;
                     // The food's name is spoken as its bubble begins to move, and its floating
                     // label is hidden at the same moment.
                     PlayNameAudio(m_handbookFoodList[tempIndex], m_audioSource);

@@ -316,8 +316,7 @@ namespace UI
                 Action<GameObject> loadAction = (tempPrefab) =>
                 {
                     GameObject fishPrefabClone1 =
-                        UnityEngine.Object.Instantiate(tempPrefab) as
-                            GameObject;
+                        UnityEngine.Object.Instantiate(tempPrefab);
                     ChangeMatShader(m_handbookFoodList[tempIndex], fishPrefabClone1);
                     Transform fishTrans = fishPrefabClone1.transform;
                     InitFoodModelScaleAngle(fishPrefabClone1, m_handbookFoodList[tempIndex]);
@@ -423,8 +422,7 @@ namespace UI
                     return;
                 }
                 GameObject fishPrefabClone1 =
-                    UnityEngine.Object.Instantiate(tempPrefab) as
-                        GameObject;
+                    UnityEngine.Object.Instantiate(tempPrefab);
                 callbackFun?.Invoke(fishPrefabClone1);
             });
         }
@@ -441,8 +439,7 @@ namespace UI
                     return;
                 }
                 GameObject fishPrefabClone1 =
-                    UnityEngine.Object.Instantiate(tempPrefab) as
-                        GameObject;
+                    UnityEngine.Object.Instantiate(tempPrefab);
                 cb?.Invoke(fishPrefabClone1);
             });
         }

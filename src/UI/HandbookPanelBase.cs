@@ -173,8 +173,8 @@ namespace UI
             // Event positions arrive in screen pixels and are rescaled into canvas units before
             // the model camera projects them. For example, pixel x 960 on a 1920-pixel screen with
             // a 1280-wide canvas gives 640.
-            float x = (this.m_uiCanvaRTrans.sizeDelta.x * eventDataPos.x) / ((float) Screen.width);
-            float y = (this.m_uiCanvaRTrans.sizeDelta.y * eventDataPos.y) / ((float) Screen.height);
+            float x = (this.m_uiCanvaRTrans.sizeDelta.x * eventDataPos.x) / Screen.width;
+            float y = (this.m_uiCanvaRTrans.sizeDelta.y * eventDataPos.y) / Screen.height;
             return this.m_modelCamera.ScreenToWorldPoint(new Vector3(x, y, this.m_disCamera));
         }
 

@@ -173,7 +173,7 @@ namespace UI
                 }
                 EnterAnimation(null);
                 GameObject.SetActive(true);
-                AudioFilesBean audioBean = ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById(140012) as AudioFilesBean;
+                AudioFilesBean audioBean = ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById(140012);
                 string audioName = Common.Utils.GetAssetName(audioBean.AudioName, AssetSuffixEnum.ogg);
                 string abName = audioBean.AbName;
                 EventDispatcher.TriggerEvent<string, string>("SettingEvent.PlayMusic", audioName, abName);
@@ -375,7 +375,7 @@ namespace UI
             {
                 if (tempPrefab == null)
                     return;
-                GameObject tempObj = GameObject.Instantiate(tempPrefab) as GameObject;
+                GameObject tempObj = GameObject.Instantiate(tempPrefab);
                 ChangeMatShader(m_handbookId, tempObj);
                 InitShowModelScaleAndAngle(tempObj, creatureId);
                 GameObject fishObj = SetCenterParent(tempObj);
@@ -485,7 +485,7 @@ namespace UI
                 // The circle's centre lies half the camera distance in front of the model along
                 // world z, so the model orbits on a radius of m_disCamera / 2, matching
                 // GetPerimeter.
-                Vector3 aroundPos = ((Component)trans).transform.position + new Vector3(0, 0, m_disCamera / 2);
+                Vector3 aroundPos = trans.transform.position + new Vector3(0, 0, m_disCamera / 2);
                 StartNormalRotate(trans, aroundPos, rotateMoveTime, () =>
                 {
                     if (cb != null)
@@ -542,7 +542,7 @@ namespace UI
             {
                 if (tempPrefab == null)
                     return;
-                GameObject fishObj = GameObject.Instantiate(tempPrefab) as GameObject;
+                GameObject fishObj = GameObject.Instantiate(tempPrefab);
                 if (cb != null)
                     cb(fishObj);
             });
@@ -574,7 +574,7 @@ namespace UI
             {
                 if (tempPrefab == null)
                     return;
-                GameObject fishObj = GameObject.Instantiate(tempPrefab) as GameObject;
+                GameObject fishObj = GameObject.Instantiate(tempPrefab);
                 OceanCreatureBean oceanCreatureBean = ExcelParser.DataMgrBase<OceanCreatureMgr>.instance.GetDataById(m_handbookId);
                 fishObj.gameObject.name = oceanCreatureBean.Model;
                 m_fishPuzzleTran = fishObj.transform;
@@ -603,7 +603,7 @@ namespace UI
             {
                 if (tempPrefab == null)
                     return;
-                GameObject tempObj = GameObject.Instantiate(tempPrefab) as GameObject;
+                GameObject tempObj = GameObject.Instantiate(tempPrefab);
                 if (callbackFun != null)
                     callbackFun(tempObj);
             });
@@ -650,7 +650,7 @@ namespace UI
                 {
                     Debug.LogError("----->clip Leht:" + clipLength);
                     Transform modelTrans = m_fishModelObj.transform;
-                    Vector3 aroundPos = ((Component)modelTrans).transform.position + new Vector3(0, 0, m_disCamera / 2);
+                    Vector3 aroundPos = modelTrans.transform.position + new Vector3(0, 0, m_disCamera / 2);
                     // The same length-based split as StartFishMove, here scaled by the clip
                     // length, so the circle and the exit together last as long as the narration.
                     float rotateMoveTime = GetDisPercent(2) * clipLength;
@@ -787,7 +787,7 @@ namespace UI
         float GetWaitTime()
         {
             float def = 5f;
-            HandbookGlobalBean handbookGlobalBean = ExcelParser.DataMgrBase<HandbookGlobalMgr>.instance.GetDataById(1002) as HandbookGlobalBean;
+            HandbookGlobalBean handbookGlobalBean = ExcelParser.DataMgrBase<HandbookGlobalMgr>.instance.GetDataById(1002);
             if (handbookGlobalBean != null)
             {
                 def = handbookGlobalBean.TargetValue;
@@ -1031,7 +1031,7 @@ namespace UI
             {
                 if (tempPrefab == null)
                     return;
-                GameObject tempObj = GameObject.Instantiate(tempPrefab) as GameObject;
+                GameObject tempObj = GameObject.Instantiate(tempPrefab);
                 if (callbackFun != null)
                     callbackFun(tempObj);
             });
@@ -1126,7 +1126,7 @@ namespace UI
         private Tweener m_guideTweener;
         private void OnHandleGuideEvent()
         {
-            GuideContentProxy guideContentProxy = TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<GuideContentProxy>() as GuideContentProxy;
+            GuideContentProxy guideContentProxy = TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<GuideContentProxy>();
 
             // Runs only while the puzzle tutorial step is still pending, and only after the first
             // piece is dealt.
@@ -1141,7 +1141,7 @@ namespace UI
                 {
                     if (prefab == null)
                         return;
-                    GameObject finger = GameObject.Instantiate(prefab) as GameObject;
+                    GameObject finger = GameObject.Instantiate(prefab);
                     finger.name = GuideEventType.GUIDE_HANDBOOK_PUZZLE.ToString();
                     finger.transform.SetParent(m_puzzleFrameBg.transform, false);
                     finger.transform.localPosition = Vector3.zero;
@@ -1153,7 +1153,7 @@ namespace UI
                     tempCanvas.sortingOrder = (int)LayerType + 10; //拼图解锁界面比新手引导层级更高
                     tempCanvas.sortingLayerName = LayerType.ToString();
 
-                    GameObject raapple = GameObject.Instantiate(ripplePrefab) as GameObject;
+                    GameObject raapple = GameObject.Instantiate(ripplePrefab);
                     raapple.name = "finger_ripple";
                     raapple.transform.SetParent(m_puzzleFrameBg.transform.transform, false);
                     raapple.transform.localPosition = Vector3.zero;
@@ -1176,7 +1176,7 @@ namespace UI
         //引导结束后的处理
         private void OnHandleGuideEventOver()
         {
-            GuideContentProxy guideContentProxy = TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<GuideContentProxy>() as GuideContentProxy;
+            GuideContentProxy guideContentProxy = TSingleton<proxy.ProxyManager>.GetInstance().GetProxyByType<GuideContentProxy>();
             // Closes the tutorial step only when the proxy confirms it should be saved, then stops
             // the tray pulse and hides the finger, which is found by the name it was given.
             if (guideContentProxy.IsSaveFinishGuideFlow(GuideEventType.GUIDE_HANDBOOK_PUZZLE))

@@ -191,7 +191,7 @@ namespace UI
             m_curPanelState = PanelState.Content;
             // Screens 1.5:1 or narrower get the smaller scale, so 4:3 (about 1.33) uses 0.75 and
             // 16:9 (about 1.78) uses 0.88.
-            if ((float)Screen.width / (float)Screen.height <= (1.5f))
+            if (Screen.width / (float)Screen.height <= (1.5f))
             {
                 m_infoPanel.localScale = new Vector3(0.75f, 0.75f, 0.75f);
                 m_contentPanel.localScale = new Vector3(0.75f, 0.75f,0.75f);
@@ -241,7 +241,7 @@ namespace UI
             }
             else
             {
-                GameSceneType gst = (GameSceneType)CustomScenesManager.GetInstance().CurGameScene;
+                GameSceneType gst = CustomScenesManager.GetInstance().CurGameScene;
                 if (gst == GameSceneType.Ocean001)
                 {
                     OnChangeTabs(KnowledgeType.Ocean001);

@@ -194,7 +194,7 @@ namespace UI
                 TopiceName_enBean cfgBean = TopiceName_enMgr.instance.GetDataById(id);
                 m_txtClassText.text = cfgBean.Name.Replace("\\n", "\n");
             }
-            float ratio = (float)Screen.width / (float)Screen.height;
+            float ratio = Screen.width / (float)Screen.height;
             // Screens narrower than about 16:9, such as 4:3 (1.33), push the left block 110 units
             // right.
             if (ratio < 1.77f)

@@ -135,7 +135,7 @@ namespace UI
             for (int i = 0; i < 5; i++)
             {
                 var id = 10001 + i;
-                var mapBean = DataMgrBase<MapMgr>.instance.GetDataById(id) as MapBean;
+                var mapBean = DataMgrBase<MapMgr>.instance.GetDataById(id);
                 // totalTopicNum is the sum of TopicNum over the five maps, and it is the
                 // denominator for the overall completion ratio.
                 totalTopicNum += mapBean.TopicNum;

@@ -546,7 +546,7 @@ namespace UI
             {
                 // m_downProcess is a percent; 45 gives a fill of 0.45 and the text "45%". Zero
                 // leaves the bar untouched, so the last value stays until the callback resets it.
-                float num = (float)this.m_downProcess / 100f;
+                float num = m_downProcess / 100f;
                 if (num >= 1f)
                 {
                     num = 1f;

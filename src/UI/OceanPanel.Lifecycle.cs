@@ -588,7 +588,7 @@ var mgr = ResourceLoader.ResourceManagerNew.GetInstance();
             // The config value is in seconds and is turned into milliseconds for TimerHeap, e.g.
             // 0.5 gives 500. A negative value cast to uint does not give a sensible delay.
             uint second = (uint)(m_canDragMoveBtnTime * 1000f);
-            m_dragMoveBtnTimerId = Core.TimerHeap.AddTimer((uint)second, 0, ()=>
+            m_dragMoveBtnTimerId = Core.TimerHeap.AddTimer(second, 0, ()=>
             {
                 Debug.Log("可以拖拽时间!");
                 m_canDragMoveBtn = true;

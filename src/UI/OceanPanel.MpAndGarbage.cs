@@ -119,7 +119,7 @@ namespace UI
                 // a fill of 0.5. Mp equal to MaxMp is kept whole so a single full slot fills the
                 // bar.
                 int showMp = myselfEntity.Mp == myselfEntity.MaxMp ? myselfEntity.Mp : myselfEntity.Mp % myselfEntity.MaxMp;
-                float percentValue = (float)showMp / (float)myselfEntity.MaxMp;
+                float percentValue = showMp / (float)myselfEntity.MaxMp;
                 m_mpSliderImg.fillAmount = percentValue;
 
                 //显示Star
@@ -168,7 +168,7 @@ namespace UI
             var isFull = myselfEntity.GetMpIsFull();
             m_home_top.gameObject.SetActive(!isFull);
             int showMp = myselfEntity.Mp == myselfEntity.MaxMp ? myselfEntity.Mp : myselfEntity.Mp % myselfEntity.MaxMp;
-            float percentValue = (float)showMp / (float)myselfEntity.MaxMp;
+            float percentValue = showMp / (float)myselfEntity.MaxMp;
             m_mpSliderImg.fillAmount = percentValue;
         }
 
@@ -183,7 +183,7 @@ namespace UI
             DelMpTimer();
             // Duration is the missing energy divided by the per-second restore rate. MaxMp 100,
             // EnergySlot 3, Mp 120 and RestoreSpeed 10 give (300 - 120) / 10 = 18 s.
-            float time = ((float)(fullValue - myselfEntity.Mp)) / ((float)myselfEntity.RestoreSpeed);
+            float time = (fullValue - myselfEntity.Mp) / ((float)myselfEntity.RestoreSpeed);
             DOTween.To(() =>
             {
                 return curMp;
@@ -240,13 +240,13 @@ namespace UI
             m_home_top.gameObject.SetActive(true);
             //由体力恢复公式计算出1秒钟恢复的值;
             var reduceMoveMp = ExcelParser.DataMgrBase<GlobalconfigMgr>.instance.GetDataById(10002);
-            int speed = (int) reduceMoveMp.Value1;
+            int speed = reduceMoveMp.Value1;
             //当前可用的体力值
             int fullValue = myselfEntity.MaxMp * myselfEntity.EnergySlot ;
             DelMpTimer();
             // Duration is current Mp over the drain rate. Mp 200 at speed 5 lasts 40 s. The casts
             // keep the division from being truncated.
-            float time = (float)myselfEntity.Mp / (float)speed;
+            float time = myselfEntity.Mp / (float)speed;
             var tween = DOTween.To(() =>
             {
                 return myselfEntity.Mp;

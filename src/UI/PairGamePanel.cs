@@ -107,7 +107,7 @@ namespace UI
             // On screens wider than 1.77:1 the background is enlarged to cover the edges. For
             // example, a ratio of 2.0 gives a size of 2160 x 1220. Narrow screens at 1.5 or below
             // shrink the shells and hands to 90%.
-            float rate = (float)Screen.width / (float)Screen.height;
+            float rate = Screen.width / (float)Screen.height;
             if (rate > 1.77f)
             {
                 RectTransform rectTransform = Transform.Find("bg").GetComponent<RectTransform>();
@@ -562,7 +562,7 @@ namespace UI
             ResourceManagerNew resourceMgr = TSingleton<ResourceManagerNew>.GetInstance();
             resourceMgr.LoadAssetAsync<Sprite>(Common.Utils.GetAssetName(CreatureParse.GetCard(bean.ID), AssetSuffixEnum.png), CreatureParse.GetCreatureSpriteAB(bean.ID), delegate (Sprite sprite)
             {
-                image.sprite = sprite as Sprite;
+                image.sprite = sprite;
                 image.SetNativeSize();
             });
 

@@ -193,7 +193,7 @@ namespace UI
                 SetQuestion(0);
             });
 
-            rate = (float)Screen.width / (float)Screen.height / 1.77f;
+            rate = Screen.width / (float)Screen.height / 1.77f;
             if (rate < 1)
             {
                 rate = 1f;

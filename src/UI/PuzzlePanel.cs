@@ -574,7 +574,7 @@ namespace UI
             int animalIndex = this.animalIndex;
             // The bar fills in equal steps for each animal; for 3 animals these are 0.33, 0.67 and
             // 1.
-            float onesScale = (float)animalIndex / (float)totalAnimalNum;
+            float onesScale = animalIndex / (float)totalAnimalNum;
             float dis = moveTimes / 1000f;
             DOTween.To(() => slider.value, x => slider.value = x, onesScale, dis).SetEase(Ease.Linear).SetId(textTweenId);
         }
@@ -984,22 +984,22 @@ namespace UI
 
                 EventTriggerListener.Get(img.gameObject).onDrag = ((data) =>
                 {
-                    OnDragPuzzle(data as PointerEventData, img.rectTransform, pieceIndex);
+                    OnDragPuzzle(data, img.rectTransform, pieceIndex);
                 });
 
                 EventTriggerListener.Get(img.gameObject).onEndDrag = ((data) =>
                 {
-                    OnEndDragPuzzle(data as PointerEventData, img.rectTransform, pieceIndex);
+                    OnEndDragPuzzle(data, img.rectTransform, pieceIndex);
                 });
 
                 EventTriggerListener.Get(img.gameObject).onBeginDrag = ((data) =>
                 {
-                    OnBeginDragPuzzle(data as PointerEventData, img.rectTransform, pieceIndex, chooseIndex);
+                    OnBeginDragPuzzle(data, img.rectTransform, pieceIndex, chooseIndex);
                 });
 
                 EventTriggerListener.Get(img.gameObject).onDown = ((data) =>
                 {
-                    OnClickDownPuzzle(data as PointerEventData, img.rectTransform, pieceIndex);
+                    OnClickDownPuzzle(data, img.rectTransform, pieceIndex);
                 });
             }
 

@@ -275,7 +275,7 @@ namespace UI
         private void __PlayEnterAudio(Action action)
         {
             int audioId = 430005;
-            CommonVoice_zh_CNBean finBean = (CommonVoice_zh_CNBean)ExcelParser.DataMgrBase<CommonVoice_zh_CNMgr>.instance.GetDataById(audioId);
+            CommonVoice_zh_CNBean finBean = ExcelParser.DataMgrBase<CommonVoice_zh_CNMgr>.instance.GetDataById(audioId);
             string audioName = CommonVoiceParse.GetVoiceByID(audioId);
             string audioAbName = CommonVoiceParse.GetVoiceAbNameByID(audioId);
             audioName = Utils.GetAssetName(audioName, AssetSuffixEnum.ogg);
@@ -539,7 +539,7 @@ namespace UI
 
         public void PlayBtnAudio()
         {
-            AudioFilesBean audioFilesBean = (AudioFilesBean)ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById(130001);
+            AudioFilesBean audioFilesBean = ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById(130001);
             string audioName = Utils.GetAssetName(audioFilesBean.AudioName, AssetSuffixEnum.ogg);
             var audioAbName = ExcelParser.DataMgrBase<AudioFilesMgr>.instance.GetDataById(130001).AbName;
             EventDispatcher.TriggerEvent<string, string>("SettingEvent.PlayUISound", audioName, audioAbName);
@@ -585,7 +585,7 @@ namespace UI
 
         private void InitQuestion()
         {
-            Questions_cnBean questionBean = (Questions_cnBean)ExcelParser.DataMgrBase<Questions_cnMgr>.instance.GetDataById(m_CurrTaskId);
+            Questions_cnBean questionBean = ExcelParser.DataMgrBase<Questions_cnMgr>.instance.GetDataById(m_CurrTaskId);
             if (questionBean == null) return;
 
             string question1 = questionBean.Question1;
@@ -740,7 +740,7 @@ namespace UI
             __SetHornState(true);
             EventDispatcher.TriggerEvent("SettingEvent.StopSpeakSound"); //停止语音播报
 
-            Reward_NewBean rewardNew = (Reward_NewBean)ExcelParser.DataMgrBase<Reward_NewMgr>.instance.GetDataById(0);
+            Reward_NewBean rewardNew = ExcelParser.DataMgrBase<Reward_NewMgr>.instance.GetDataById(0);
             string wrongTimes = rewardNew.WrongTimes;
             string reword1Num = rewardNew.Reword1Num;
             string[] wrongTimesArray = wrongTimes.Split(',');

@@ -489,7 +489,7 @@ namespace UI
                     // creature is requested through the settings event. That only happens if its
                     // asset name is non-empty.
                     float length = clip.length;
-                    TimerHeap.AddTimer((uint)(length * 1000), (int)0, () =>
+                    TimerHeap.AddTimer((uint)(length * 1000), 0, () =>
                     {
                         speakFile = Utils.GetAssetName(CreatureParse.GetNameVoice(id, true), AssetSuffixEnum.ogg);
                         if (!string.IsNullOrEmpty(speakFile))

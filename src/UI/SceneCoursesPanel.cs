@@ -674,7 +674,7 @@ namespace UI
                         // before touching it.
                         if (!GetActiveSelf())
                             return;
-                        m_SpeakTimer = TimerHeap.AddTimer((uint)(2 * 1000), 0, () =>
+                        m_SpeakTimer = TimerHeap.AddTimer(2 * 1000, 0, () =>
                         {
                             if (!GetActiveSelf())
                                 return;
@@ -682,7 +682,7 @@ namespace UI
                             {
                                 // This final timer is not stored in m_SpeakTimer, so Hide cannot
                                 // cancel it; the active check guards it instead.
-                                TimerHeap.AddTimer((uint)(3 * 1000), 0, () =>
+                                TimerHeap.AddTimer(3 * 1000, 0, () =>
                                 {
                                     if (!GetActiveSelf()) return;
                                     EventDispatcher.TriggerEvent<PanelType, bool>("PracticeMainEventType.TopicNotficNextGame", PanelType.SceneCoursesPanel, true);

@@ -186,7 +186,7 @@ namespace UI
             // Aspect ratio relative to 1920x1080. For example, 2400x1080 gives 2.222 * 0.5625 =
             // 1.25, and 1920x1080 gives 1. Values of 1 or below are clamped to 1 and leave the
             // scroll view unscaled.
-            screenFitSize = (float) Screen.width / (float)Screen.height * 1080/1920;
+            screenFitSize = Screen.width / (float)Screen.height * 1080/1920;
             Debug.LogError($"screenFitSize = {screenFitSize}");
             if( screenFitSize <= 1)
             {

@@ -263,7 +263,7 @@ namespace UI
             // Aspect-ratio layout tweaks: below 1.5 (for example 4:3 = 1.33) the UI is shrunk to
             // 75%; from 1.5 to 1.6 (for example 16:10 = 1.6) to 90%. Wider screens keep the prefab
             // layout.
-            float size = (float)Screen.width / (float)Screen.height;
+            float size = Screen.width / (float)Screen.height;
             Debug.LogError("size = " + size);
             if (size < 1.5f)
             {

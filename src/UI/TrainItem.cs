@@ -178,7 +178,7 @@ namespace UI
         void LoadImageTextrue(int id)
         {
             iconId = id; 
-            OceanCreatureBean bean = ExcelParser.DataMgrBase<OceanCreatureMgr>.instance.GetDataById(id) as OceanCreatureBean;
+            OceanCreatureBean bean = ExcelParser.DataMgrBase<OceanCreatureMgr>.instance.GetDataById(id);
             ResourceManagerNew rm = TSingleton<ResourceManagerNew>.GetInstance();
             // The model name is cut at the first underscore, so "name_x" loads "name". The loaded
             // prefab is used only for its Image sprite.

@@ -301,7 +301,7 @@ namespace UI {
             id = (int) data.data[0]; //wordId
             m_IsClickOnMain = (bool) data.data[1];
             m_skipBtn.gameObject.SetActive (false);
-            bean = DataMgrBase<Word_WhacAMoleMgr>.instance.GetDataById (id) as Word_WhacAMoleBean;
+            bean = DataMgrBase<Word_WhacAMoleMgr>.instance.GetDataById (id);
             // 联系单词题目个数
             needAnswerNum = bean.Times * 2;
             // wordIds[0] is always the target word and the other entries are distractors;
@@ -329,7 +329,7 @@ namespace UI {
         // 关闭按钮
         private void OnClickBack () {
             if (!canClick) return;
-            var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (130001) as AudioFilesBean;
+            var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (130001);
             EventDispatcher.TriggerEvent ("SettingEvent.PlayUISound", audio.AudioName + ".ogg", audio.AbName);
             // A second press within 2.5 s leaves for the topic main panel; a first press only
             // wiggles the button as a warning.
@@ -362,7 +362,7 @@ namespace UI {
             Tweener t0 = m_fishNameNodeTrans.DOScale (Vector3.one * 3f, 1.3f).SetEase (Ease.OutBack);
             m_mask.gameObject.SetActive (true);
             // 屏幕渐变
-            m_mask.color = new Color32 ((byte) 1, (byte) 1, (byte) 1, (byte) 180);
+            m_mask.color = new Color32 (1, 1, 1, 180);
 
             // Back clicks stay blocked until the title has returned and cb has run.
             canClick = false;
@@ -386,7 +386,7 @@ namespace UI {
 
         // 设置模型名字
         private void SetFishModelName (int wordID) {
-            var dic = DataMgrBase<WordMgr>.instance.GetDataById (wordID) as WordBean;
+            var dic = DataMgrBase<WordMgr>.instance.GetDataById (wordID);
             var str = dic.WordText;
             m_fishNameNodeTrans.Find ("fishNameNode/chName/name").GetComponent<Text> ().text = str;
             EventDispatcher.TriggerEvent ("SettingEvent.PlaySpeakSound", Utils.GetAssetName (dic.WordVoice,
@@ -513,7 +513,7 @@ namespace UI {
                     return;
                 }
                 //播放打地鼠的音效
-                var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (167002) as AudioFilesBean;
+                var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (167002);
                 EventDispatcher.TriggerEvent ("SettingEvent.PlayEffectSound", Utils.GetAssetName (audio.AudioName, AssetSuffixEnum.ogg), audio.AbName);
                 var r = new System.Random ();
                 m_currentSeals = Utils.RandomSortList (m_currentSeals);
@@ -577,7 +577,7 @@ namespace UI {
                     _SetUIButtonSelect (m_iSelectUIidx);
                 }
                 //播放打地鼠的音效
-                var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (167001) as AudioFilesBean;
+                var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (167001);
                 EventDispatcher.TriggerEvent ("SettingEvent.PlayEffectSound", Utils.GetAssetName (audio.AudioName, AssetSuffixEnum.ogg), audio.AbName);
             });
         }
@@ -616,11 +616,11 @@ namespace UI {
                 }
                 m_otherTimerID = TimerHeap.AddTimer (2000, 0, () => {
                     //播放胜利音效
-                    var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (167007) as AudioFilesBean;
+                    var audio = DataMgrBase<AudioFilesMgr>.instance.GetDataById (167007);
                     EventDispatcher.TriggerEvent ("SettingEvent.PlayEffectSound", Utils.GetAssetName (audio.AudioName, AssetSuffixEnum.ogg), audio.AbName);
 
                     var str = DataMgrBase<WordMgr>.instance.GetDataById (wordIds[0]);
-                    var s = (WordBean) str;
+                    var s = str;
                     foreach (var seal in m_currentSeals) {
                         seal.IsEnd = true;
                         seal.SetText (s.WordText); //正确的海豹出版单词

@@ -91,7 +91,7 @@ namespace ZipCompress
             FileInfo fileInfo = new FileInfo(targetFile);
             // Total is the archive's size on disk. progress receives cur / count and count after
             // each chunk.
-            float count = (float) fileInfo.Length;
+            float count = fileInfo.Length;
             float cur = 0;
             float per = 0;
             //解压文件

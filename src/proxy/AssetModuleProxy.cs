@@ -360,7 +360,7 @@ namespace proxy
                 float itemPercent = versionDownloadNum / m_curDownloadVersionCount;
                 // Example with 4 versions on the second archive and progress at 50: 50/4*0.8 +
                 // 0.25*100 = 35.
-                float percent = (progress / (float)m_curDownloadVersionCount) * 0.8f + itemPercent * 100f;
+                float percent = (progress / m_curDownloadVersionCount) * 0.8f + itemPercent * 100f;
 
                 UnityEngine.Debug.LogError("download-->" + percent);
                 if (m_downloadProcessCallback != null)

@@ -36,7 +36,7 @@ namespace proxy
 				// End is treated as seconds remaining, stored as an absolute realtimeSinceStartup
 				// deadline so the countdown keeps running while the game is paused; e.g. End = 30
 				// at time 100 gives a deadline of 130.
-				this.m_remainingTime = Time.realtimeSinceStartup + (float)resJoinMatch.End;
+				this.m_remainingTime = Time.realtimeSinceStartup + resJoinMatch.End;
 				this.m_matchPlayerLib.AddPlayerArray(resJoinMatch.Role);
 				EventDispatcher.TriggerEvent("JoinMatchEventType.JoinMatch");
 			}

@@ -460,7 +460,7 @@ namespace proxy
         /// <returns></returns>
         public PracticeItemState GetPracticeItemState(int id)
         {
-            TopicBean topicBean = DataMgrBase<TopicMgr>.instance.GetDataById(id) as TopicBean;
+            TopicBean topicBean = DataMgrBase<TopicMgr>.instance.GetDataById(id);
             if (topicBean == null)
                 return PracticeItemState.Lock;
             PracticeStep step = GetPracticeProgress(topicBean.ID);
@@ -632,7 +632,7 @@ namespace proxy
         {
             // A topic without a TopicRewardBean makes reward null, and the field reads below then
             // throw.
-            TopicRewardBean reward = DataMgrBase<TopicRewardMgr>.instance.GetDataById(m_curID) as TopicRewardBean;
+            TopicRewardBean reward = DataMgrBase<TopicRewardMgr>.instance.GetDataById(m_curID);
             //保存成绩
             if (step == PracticeStep.Video)
             {
@@ -781,14 +781,14 @@ namespace proxy
         /// <returns></returns>
         public PracticeRewardClass GetPracticeRewardClass(int trueCount = 0, int allCount = 0)
         {
-            TopicRewardBean reward = DataMgrBase<TopicRewardMgr>.instance.GetDataById(m_curID) as TopicRewardBean;
+            TopicRewardBean reward = DataMgrBase<TopicRewardMgr>.instance.GetDataById(m_curID);
             float persent = 100;
             if (allCount > 0)
             {
                 // Both values are scaled by 100 and the ratio by 100 again, giving a percentage.
                 // For example, 2 of 3 gives 66.67. With no questions it counts as 100 %.
-                float nt = (float)trueCount * 100f;
-                float nall = (float)allCount * 100f;
+                float nt = trueCount * 100f;
+                float nall = allCount * 100f;
                 persent = nt / nall * 100;
             }
 

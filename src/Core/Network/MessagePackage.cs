@@ -50,7 +50,7 @@ namespace Core.Network
             int temp = 2;
             var strMessageLen = new byte[temp];
             Buffer.BlockCopy(data, 0, strMessageLen, 0, temp);
-            var commonId = (ushort)BitConverter.ToUInt16(strMessageLen, 0);
+            var commonId = BitConverter.ToUInt16(strMessageLen, 0);
             commonId = (ushort)System.Net.IPAddress.NetworkToHostOrder((short)commonId);
             return commonId;
         }
