@@ -20,20 +20,19 @@ namespace ResourceLoader
         public AssetCache GetAssetCache(string abName)
         {
             AssetCache cache = null;
-            var assetName = abName;
-            if (!ResourceManagerNew.GetInstance().AssetBundleNameCaches.TryGetValue(assetName, out cache))
+            if (!ResourceManagerNew.GetInstance().AssetBundleNameCaches.TryGetValue(abName, out cache))
             {
                 cache = new AssetCache
                 {
-                    Name = assetName,
+                    Name = abName,
                     Dependencies = null,
                 };
-                ResourceManagerNew.GetInstance().AssetBundleNameCaches.Add(assetName, cache);
+                ResourceManagerNew.GetInstance().AssetBundleNameCaches.Add(abName, cache);
             }
             else if (cache == null)
             {
                 // A null value stored under this key is logged and returned as null.
-                UnityEngine.Debug.LogError("cache == null  AssetBundleNameCaches存在对象" + assetName);
+                UnityEngine.Debug.LogError("cache == null  AssetBundleNameCaches存在对象" + abName);
             }
             return cache;
         }

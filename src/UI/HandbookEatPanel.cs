@@ -1125,9 +1125,8 @@ namespace UI
         private void GeneratePrefab(string prefabName, string abName, Action<GameObject> callbackFun)
         {
             string str = prefabName + ".prefab";
-            string tempAbName = abName;
             ResourceManagerNew resMgr = TSingleton<ResourceManagerNew>.GetInstance();
-            resMgr.LoadAssetAsync<GameObject>(str, tempAbName, (GameObject tempPrefab) =>
+            resMgr.LoadAssetAsync<GameObject>(str, abName, (GameObject tempPrefab) =>
             {
                 if (tempPrefab == null)
                 {

@@ -445,9 +445,8 @@ namespace UI
         private void GeneratePrefab(string prefabName, string abName, Action<GameObject> callbackFun)
         {
             string assetName = prefabName + ".prefab";
-            string bundleName = abName;
             ResourceLoader.ResourceManagerNew loader = TSingleton<ResourceLoader.ResourceManagerNew>.GetInstance();
-            loader.LoadAssetAsync<GameObject>(assetName, bundleName, (tempPrefab) =>
+            loader.LoadAssetAsync<GameObject>(assetName, abName, (tempPrefab) =>
             {
                 // A missing prefab skips the callback entirely instead of passing null on.
                 if (tempPrefab == null)

@@ -413,9 +413,8 @@ namespace UI
         private void GeneratePrefab(string prefabName, string abName, Action<GameObject> callbackFun)
         {
             string fishModelName = prefabName + ".prefab";
-            string bundleName = abName;
             var resMgr = Core.TSingleton<ResourceManagerNew>.GetInstance();
-            resMgr.LoadAssetAsync<GameObject>(fishModelName, bundleName, (tempPrefab) =>
+            resMgr.LoadAssetAsync<GameObject>(fishModelName, abName, (tempPrefab) =>
             {
                 if (null == tempPrefab)
                 {

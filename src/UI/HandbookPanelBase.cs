@@ -227,21 +227,19 @@ namespace UI
         public void PlaySound(string audioName, string abName, AudioSource audioSource, AssetSuffixEnum suffix = AssetSuffixEnum.ogg)
         {
             string assetName = Common.Utils.GetAssetName(audioName, suffix);
-            string str2 = abName;
             if (!string.IsNullOrEmpty(assetName))
             {
-                EventDispatcher.TriggerEvent<string, string, AudioSource>("SettingEvent.PlayLogicSound", assetName, str2, audioSource);
+                EventDispatcher.TriggerEvent<string, string, AudioSource>("SettingEvent.PlayLogicSound", assetName, abName, audioSource);
             }
         }
 
         public void PlaySoundCb(string audioName, string abName, AudioSource audioSource, Action<float> cb)
         {
             string assetName = Common.Utils.GetAssetName(audioName, AssetSuffixEnum.ogg);
-            string assetAbName = abName;
             ResourceManagerNew resourceManager = TSingleton<ResourceManagerNew>.GetInstance();
             // The callback runs asynchronously. The audioSource may have been destroyed by the
             // time the clip is loaded.
-            resourceManager.LoadAssetAsync<AudioClip>(assetName, assetAbName, new Action<AudioClip>(clip =>
+            resourceManager.LoadAssetAsync<AudioClip>(assetName, abName, new Action<AudioClip>(clip =>
             {
                 if (clip != null)
                 {
@@ -258,7 +256,7 @@ namespace UI
                 }
                 else
                 {
-                    Debug.LogError("音频找不到错误！" + assetName + " -- Ab包名:" + assetAbName);
+                    Debug.LogError("音频找不到错误！" + assetName + " -- Ab包名:" + abName);
                 }
             }));
         }

@@ -900,21 +900,19 @@ namespace UI
 		public void PlaySound(string audioName, string abName, AudioSource audioSource, AssetSuffixEnum suffix = AssetSuffixEnum.ogg)
         {
             string assetName = Common.Utils.GetAssetName(audioName, suffix);
-            string assetAbName = abName;
             if (!string.IsNullOrEmpty(assetName))
             {
-                Core.EventDispatcher.TriggerEvent<string, string, AudioSource>("SettingEvent.PlayLogicSound", assetName, assetAbName, audioSource);
+                Core.EventDispatcher.TriggerEvent<string, string, AudioSource>("SettingEvent.PlayLogicSound", assetName, abName, audioSource);
             }
         }
 
 		public void PlaySoundCb(string audioName, string abName, AudioSource audioSource, Action<float> cb)
         {
             string assetName = Common.Utils.GetAssetName(audioName, AssetSuffixEnum.ogg);
-            string assetAbName = abName;
 
             ResourceManagerNew resMgr = Core.TSingleton<ResourceManagerNew>.GetInstance();
 
-            resMgr.LoadAssetAsync<AudioClip>(assetName, assetAbName, (clip) =>
+            resMgr.LoadAssetAsync<AudioClip>(assetName, abName, (clip) =>
             {
                 if (clip != null)
                 {
@@ -926,7 +924,7 @@ namespace UI
                 }
                 else
                 {
-                    Debug.LogError("音频找不到错误！" + assetName + " -- Ab包名:" + assetAbName);
+                    Debug.LogError("音频找不到错误！" + assetName + " -- Ab包名:" + abName);
                 }
 
             });
