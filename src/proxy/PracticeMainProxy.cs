@@ -705,7 +705,7 @@ namespace proxy
            
 
             PracticeRewardClass reward = new PracticeRewardClass();
-            reward.RewardID = 102;
+            reward.RewardID = GoodsResId.star;
             reward.RewardNum = allCount;
             UIData roarPanel = new UIData();
             RewardStarTweenData rewardStar = new RewardStarTweenData();
@@ -793,7 +793,7 @@ namespace proxy
             }
 
             PracticeRewardClass rc = new PracticeRewardClass();
-            rc.RewardID = 102;
+            rc.RewardID = GoodsResId.star;
             rc.RewardNum = 3;
 
             // Each PracticeRewardN is "upper,lower" in percent and is tested inclusively in order
@@ -1175,7 +1175,7 @@ namespace proxy
         public void QuestionRewardEffectJumpNext(Action action, bool isPlay, int trueCount = 0, int allCount = 0, int questionErrorNum = 0)
         {
             PracticeRewardClass reward = new PracticeRewardClass();
-            reward.RewardID = 102;
+            reward.RewardID = GoodsResId.star;
             reward.RewardNum = allCount;
             UIData roarPanel = new UIData();
             RewardStarTweenData rewardStar = new RewardStarTweenData();
