@@ -514,9 +514,9 @@ namespace Core
                 // base is 25, and the first term adds at most 80 × (arg1 / 4).
                 float curAll = (m_curDownloadIndex-1) / m_curDownloadVersionCount;
 
-                float lll = arg1 / m_curDownloadVersionCount;
+                float packageProgress = arg1 / m_curDownloadVersionCount;
 
-                float curPercent = (lll * 0.8f) + (curAll * 100);
+                float curPercent = (packageProgress * 0.8f) + (curAll * 100);
                 float all = 100;
 
                 EventDispatcher.TriggerEvent<float, float>(EventsType.UpdateLoadingPercent, curPercent, all);
@@ -678,13 +678,13 @@ namespace Core
             Action<float, float> progCallback = (v1, v2) =>
             {
                 // Unzip progress covers the last 20% of the current package's slice. Example with
-                // 4 packages at index 2: curAll × 100 is 50 and lll is 0.25, so the bar runs from
+                // 4 packages at index 2: curAll × 100 is 50 and packageShare is 0.25, so the bar runs from
                 // 50 − 5 = 45 up to 50 as v1/v2 goes from 0 to 1.
                 float curAll = m_curDownloadIndex / m_curDownloadVersionCount;
 
-                float lll = 1.0f / m_curDownloadVersionCount;
+                float packageShare = 1.0f / m_curDownloadVersionCount;
 
-                float curPercent = (curAll * 100) - (lll*20) + ((v1 / v2)*20*lll);
+                float curPercent = (curAll * 100) - (packageShare*20) + ((v1 / v2)*20*packageShare);
                 float all = 100;
 
                 EventDispatcher.TriggerEvent<float, float>(EventsType.UpdateLoadingPercent, curPercent, all);
