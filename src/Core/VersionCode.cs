@@ -28,8 +28,7 @@ namespace Core
 				for (int i = 0; i < array.Length; i++)
 				{
 					int item;
-					bool flag = int.TryParse(array[i], out item);
-					if (flag)
+					if (int.TryParse(array[i], out item))
 					{
 						this.m_tags.Add(item);
 					}
@@ -47,9 +46,8 @@ namespace Core
 		/// </summary>
 		public int Compare(VersionCode code)
 		{
-			bool flag = this.m_tags[0] > code.m_tags[0];
 			int result;
-			if (flag)
+			if (this.m_tags[0] > code.m_tags[0])
 			{
 				result = 2;
 			}
@@ -58,11 +56,9 @@ namespace Core
 				int num = (this.m_tags.Count <= code.m_tags.Count) ? this.m_tags.Count : code.m_tags.Count;
 				for (int i = 0; i < num; i++)
 				{
-					bool flag2 = this.m_tags[i] == code.m_tags[i];
-					if (!flag2)
+					if (this.m_tags[i] != code.m_tags[i])
 					{
-						bool flag3 = this.m_tags[i] > code.m_tags[i];
-						if (flag3)
+						if (this.m_tags[i] > code.m_tags[i])
 						{
 							result = 1;
 						}

@@ -62,9 +62,8 @@ namespace Core
 		public string GetFileMD5(string name)
 		{
 			VersionFileInfo versionFileInfo = null;
-			bool flag = this.m_fileList.TryGetValue(name, out versionFileInfo);
 			string result;
-			if (flag)
+			if (this.m_fileList.TryGetValue(name, out versionFileInfo))
 			{
 				result = versionFileInfo.m_md5;
 			}
@@ -81,9 +80,8 @@ namespace Core
 		public int GetFileSize(string name)
 		{
 			VersionFileInfo versionFileInfo = null;
-			bool flag = this.m_fileList.TryGetValue(name, out versionFileInfo);
 			int result;
-			if (flag)
+			if (this.m_fileList.TryGetValue(name, out versionFileInfo))
 			{
 				result = versionFileInfo.m_totalSize;
 			}
@@ -106,50 +104,42 @@ namespace Core
 		private void __ParseXml(SecurityElement xml)
 		{
 			ArrayList children = xml.Children;
-			bool flag = children != null && children.Count > 0;
-			if (flag)
+			if (children != null && children.Count > 0)
 			{
 				foreach (SecurityElement securityElement in children)
 				{
-					bool flag2 = securityElement.Tag == "Version";
-					if (flag2)
+					if (securityElement.Tag == "Version")
 					{
 						this.m_version = new VersionCode(securityElement.Text.Trim());
 					}
 					else
 					{
-						bool flag3 = securityElement.Tag == "Files";
-						if (flag3)
+						if (securityElement.Tag == "Files")
 						{
 							ArrayList children2 = securityElement.Children;
-							bool flag4 = children2 != null && children2.Count > 0;
-							if (flag4)
+							if (children2 != null && children2.Count > 0)
 							{
 								foreach (SecurityElement securityElement2 in children2)
 								{
-									bool flag5 = securityElement2.Tag == "File";
-									if (flag5)
+									if (securityElement2.Tag == "File")
 									{
 										VersionFileInfo versionFileInfo = new VersionFileInfo();
 										foreach (object obj in securityElement2.Children)
 										{
 											SecurityElement securityElement3 = (SecurityElement)obj;
-											bool flag6 = securityElement3.Tag == "filePath";
-											if (flag6)
+											if (securityElement3.Tag == "filePath")
 											{
 												versionFileInfo.m_fileName = securityElement3.Text.Trim();
 											}
 											else
 											{
-												bool flag7 = securityElement3.Tag == "md5";
-												if (flag7)
+												if (securityElement3.Tag == "md5")
 												{
 													versionFileInfo.m_md5 = securityElement3.Text.Trim();
 												}
 												else
 												{
-													bool flag8 = securityElement3.Tag == "totalSize";
-													if (flag8)
+													if (securityElement3.Tag == "totalSize")
 													{
 														// int.Parse throws on a non-numeric or out-of-range
 														// size, aborting the rest of the parse.
@@ -160,8 +150,7 @@ namespace Core
 										}
 										// On a repeated path the first entry wins and the later
 										// one is only logged.
-										bool flag9 = this.m_fileList.ContainsKey(versionFileInfo.m_fileName);
-										if (flag9)
+										if (this.m_fileList.ContainsKey(versionFileInfo.m_fileName))
 										{
 											Debug.LogError("重复key:" + versionFileInfo.m_fileName);
 										}
