@@ -546,12 +546,12 @@ namespace UI
             {
                 // m_downProcess is a percent; 45 gives a fill of 0.45 and the text "45%". Zero
                 // leaves the bar untouched, so the last value stays until the callback resets it.
-                float num = m_downProcess / 100f;
-                if (num >= 1f)
+                float fill = m_downProcess / 100f;
+                if (fill >= 1f)
                 {
-                    num = 1f;
+                    fill = 1f;
                 }
-                this.m_mapStateObj.updateImg.fillAmount = Mathf.Clamp(num, 0f, 1f);
+                this.m_mapStateObj.updateImg.fillAmount = Mathf.Clamp(fill, 0f, 1f);
                 this.m_mapStateObj.updateText.text = this.m_downProcess + "%";
             }
         }
@@ -834,14 +834,14 @@ namespace UI
                     {
                         continue;
                     }
-                    GameObject gameObject;
-                    if (!this.m_oceanDropDownDic.TryGetValue(topicBean.Map, out gameObject))
+                    GameObject dropDownItem;
+                    if (!this.m_oceanDropDownDic.TryGetValue(topicBean.Map, out dropDownItem))
                     {
-                        gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_dropDownMode);
-                        gameObject.transform.SetParent(this.m_dropDownContent.transform, false);
-                        gameObject.SetActive(true);
-                        gameObject.AddComponent<OceanDropDownItem>().Init(topicBean.Map);
-                        this.m_oceanDropDownDic.Add(topicBean.Map, gameObject);
+                        dropDownItem = UnityEngine.Object.Instantiate<GameObject>(this.m_dropDownMode);
+                        dropDownItem.transform.SetParent(this.m_dropDownContent.transform, false);
+                        dropDownItem.SetActive(true);
+                        dropDownItem.AddComponent<OceanDropDownItem>().Init(topicBean.Map);
+                        this.m_oceanDropDownDic.Add(topicBean.Map, dropDownItem);
                     }
                 }
                 this.m_dropDownView.SetActive(false);
@@ -853,22 +853,22 @@ namespace UI
             {
                 this.m_dropDownView.SetActive(false);
                 this.m_dropDownTriangle.localEulerAngles = new Vector3(0f, 0f, 0f);
-                Dictionary<object, IDataBean> idDataDic2 = DataMgrBase<TopicMgr>.instance.idDataDic;
-                foreach (KeyValuePair<object, IDataBean> keyValuePair in idDataDic2)
+                Dictionary<object, IDataBean> idDataDic = DataMgrBase<TopicMgr>.instance.idDataDic;
+                foreach (KeyValuePair<object, IDataBean> keyValuePair in idDataDic)
                 {
-                    TopicBean topicBean2 = (TopicBean)keyValuePair.Value;
-                    if (this.GetAssetModuleStatusByMapID((ResourceLoader.MapType)topicBean2.AssetModule) != AssetModuleStatus.Finish)
+                    TopicBean topicBean = (TopicBean)keyValuePair.Value;
+                    if (this.GetAssetModuleStatusByMapID((ResourceLoader.MapType)topicBean.AssetModule) != AssetModuleStatus.Finish)
                     {
                         continue;
                     }
-                    GameObject gameObject2;
-                    if (!this.m_oceanDropDownDic.TryGetValue(topicBean2.Map, out gameObject2))
+                    GameObject dropDownItem;
+                    if (!this.m_oceanDropDownDic.TryGetValue(topicBean.Map, out dropDownItem))
                     {
-                        gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.m_dropDownMode);
-                        gameObject2.transform.SetParent(this.m_dropDownContent.transform, false);
-                        gameObject2.SetActive(true);
-                        gameObject2.AddComponent<OceanDropDownItem>().Init(topicBean2.Map);
-                        this.m_oceanDropDownDic.Add(topicBean2.Map, gameObject2);
+                        dropDownItem = UnityEngine.Object.Instantiate<GameObject>(this.m_dropDownMode);
+                        dropDownItem.transform.SetParent(this.m_dropDownContent.transform, false);
+                        dropDownItem.SetActive(true);
+                        dropDownItem.AddComponent<OceanDropDownItem>().Init(topicBean.Map);
+                        this.m_oceanDropDownDic.Add(topicBean.Map, dropDownItem);
                     }
                 }
             }
@@ -1059,36 +1059,36 @@ namespace UI
         /// </summary>
         private ResourceLoader.MapType GetCurMapsID()
         {
-            Vector2 vector = new Vector2();
-            vector.x = -this.m_mapsRoot.transform.localPosition.x;
-            vector.y = -this.m_mapsRoot.transform.localPosition.y;
-            int num = 0;
+            Vector2 scrollPos = new Vector2();
+            scrollPos.x = -this.m_mapsRoot.transform.localPosition.x;
+            scrollPos.y = -this.m_mapsRoot.transform.localPosition.y;
+            int mapIndex = 0;
             for (int i = 0; i < this.m_uiMapsInfo.Count; i++)
             {
                 float minX = this.m_uiMapsInfo[i].minX;
                 float maxX = this.m_uiMapsInfo[i].maxX;
                 float minY = this.m_uiMapsInfo[i].minY;
                 float maxY = this.m_uiMapsInfo[i].maxY;
-                if (vector.x >= minX && vector.x <= maxX && vector.y >= minY && vector.y <= maxY)
+                if (scrollPos.x >= minX && scrollPos.x <= maxX && scrollPos.y >= minY && scrollPos.y <= maxY)
                 {
-                    num = i;
+                    mapIndex = i;
                 }
             }
             // List index to type: 0 Tropic01, 1 Tropic02, 2 DeepOcean01, 3 Island01, anything
             // higher FrigidZone01. Order must match InitMapsData.
-            if (num <= 0)
+            if (mapIndex <= 0)
             {
                 return ResourceLoader.MapType.Tropic01;
             }
-            if (num <= 1)
+            if (mapIndex <= 1)
             {
                 return ResourceLoader.MapType.Tropic02;
             }
-            if (num <= 2)
+            if (mapIndex <= 2)
             {
                 return ResourceLoader.MapType.DeepOcean01;
             }
-            if (num <= 3)
+            if (mapIndex <= 3)
             {
                 return ResourceLoader.MapType.Island01;
             }
@@ -1099,9 +1099,9 @@ namespace UI
         {
             // Shifts the point by the first map's world position and tests a square of ±30 world
             // units (m_viewRange) around the origin.
-            Vector3 vector = Vector3.zero - this.m_firstMap.position;
-            Vector3 vector2 = v3 - vector;
-            return vector2.x <= 30f && vector2.x >= -30f && vector2.y <= 30f && vector2.y >= -30f;
+            Vector3 origin = Vector3.zero - this.m_firstMap.position;
+            Vector3 fromOrigin = v3 - origin;
+            return fromOrigin.x <= 30f && fromOrigin.x >= -30f && fromOrigin.y <= 30f && fromOrigin.y >= -30f;
         }
 
         private void OnClickNavigation0()
@@ -1196,10 +1196,10 @@ namespace UI
             }
             // Any finished guide step hides the finger; it is found by the name given when
             // created.
-            Transform transform = this.m_prefabContent.transform.Find("GuideMapFinger");
-            if (transform != null)
+            Transform finger = this.m_prefabContent.transform.Find("GuideMapFinger");
+            if (finger != null)
             {
-                transform.gameObject.SetActive(false);
+                finger.gameObject.SetActive(false);
             }
         }
 
