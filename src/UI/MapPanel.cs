@@ -1101,7 +1101,7 @@ namespace UI
             // units (m_viewRange) around the origin.
             Vector3 origin = Vector3.zero - this.m_firstMap.position;
             Vector3 fromOrigin = v3 - origin;
-            return fromOrigin.x <= 30f && fromOrigin.x >= -30f && fromOrigin.y <= 30f && fromOrigin.y >= -30f;
+            return fromOrigin.x <= m_viewRange && fromOrigin.x >= -m_viewRange && fromOrigin.y <= m_viewRange && fromOrigin.y >= -m_viewRange;
         }
 
         private void OnClickNavigation0()
