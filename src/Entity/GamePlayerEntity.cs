@@ -625,7 +625,7 @@ namespace Entity
         private void __CreateModel()
         {
             this.IsInitEntityFinish = false;
-            Action<GameObject> cb_0 = delegate(GameObject go)
+            Action<GameObject> onModelLoaded = delegate(GameObject go)
             {
                 // 索引节点
 				this.GameObject = new GameObject("OtherPlayer--" + this.serverId);
@@ -768,10 +768,10 @@ namespace Entity
             }
             ProxyManager instance2 = Core.TSingleton<ProxyManager>.GetInstance();
             OceanProxy proxyByType2 = instance2.GetProxyByType<OceanProxy>();
-            // The record is read here before loading starts and read again inside cb_0. If it is
+            // The record is read here before loading starts and read again inside onModelLoaded. If it is
             // null here, Surface access throws before any load begins.
             var playerData2 = proxyByType2.GetPlayerById(serverId);
-            PlayerSkinManager.InstanceRoleModel(playerData2.Surface, cb_0, null, value, true);
+            PlayerSkinManager.InstanceRoleModel(playerData2.Surface, onModelLoaded, null, value, true);
         }
 
         public override void ReleaseModel()

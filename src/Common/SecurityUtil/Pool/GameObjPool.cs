@@ -401,15 +401,15 @@ namespace Common.SecurityUtil.Pool
             /// <summary>
             /// 克隆加入对象池
             /// </summary>
-            private void CloneToPool(Object object_0)
+            private void CloneToPool(Object original)
             {
-                if (!object_0)
+                if (!original)
                 {
                     return;
                 }
 
                 Debug.Log("Instantiate !!!!");
-                GameObject o = GameObject.Instantiate(object_0 as GameObject);
+                GameObject o = GameObject.Instantiate(original as GameObject);
                 if (o)
                 {
                     o.name = o.name.Replace("(Clone)", string.Empty);
