@@ -1062,10 +1062,10 @@ namespace proxy
             int count = 0;
             while (dataList.Count < maxNum)
             {
-                int num1 = ran.Next(num);
+                int index = ran.Next(num);
                 //如果这个数不在容中，添加入list集合中去 
-                if (!dataList.Contains(num1))
-                    dataList.Add(num1);
+                if (!dataList.Contains(index))
+                    dataList.Add(index);
                 count++;
 
 
