@@ -252,13 +252,13 @@ public class QuestionPlayerController
         int reduceTransForm = m_playerObjList.Count;
         for (int i = 0; i < m_playerObjList.Count; i++)
         {
-            Transform transform = m_playerTrans.Find("player_" + reduceTransForm);
+            Transform slot = m_playerTrans.Find("player_" + reduceTransForm);
             reduceTransForm--;
-            if (transform != null)
+            if (slot != null)
             {
-                m_playerObjList[i].transform.SetParent(transform);
+                m_playerObjList[i].transform.SetParent(slot);
                 m_playerObjList[i].transform.localPosition = new Vector3(0, m_playerObjList[i].transform.localPosition.y, 0);  //y局部坐标不变
-                m_playerPointList[i] = transform.position;
+                m_playerPointList[i] = slot.position;
             }
         }
     }

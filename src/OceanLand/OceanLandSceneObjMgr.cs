@@ -114,14 +114,14 @@ namespace OceanLand
                 int index = i;
                 PlayerSkinManager.InstanceRoleModel(surface, (GameObject obj) =>
                 {
-                    Transform transform = obj.transform;
+                    Transform avatar = obj.transform;
                     obj.SetActive(true);
                     // Avatars are placed under child 1 of the slot's cannon position, while the
                     // cannon model goes under child 0 of the same transform.
-                    transform.SetParent(PaoTaiTransDic[index].GetChild(1));
-                    transform.localPosition = Vector3.zero;
-                    transform.localEulerAngles = Vector3.zero;
-                    transform.localScale = Vector3.one;
+                    avatar.SetParent(PaoTaiTransDic[index].GetChild(1));
+                    avatar.localPosition = Vector3.zero;
+                    avatar.localEulerAngles = Vector3.zero;
+                    avatar.localScale = Vector3.one;
                     EventDispatcher.TriggerEvent("CreatActorEntity", obj, index);
 
                 }, null, MecanimBehaviour.AnimationKey.Idle, true);

@@ -107,13 +107,13 @@ namespace UI
             // missing node is only logged.
             PlayerIconManager.GenerateSprite(tempRoleData.surface, (Sprite sprite)=>
             {
-                Transform transform = Transform.Find("MainLeft/Own/Icon");
-                if (transform == null)
+                Transform icon = Transform.Find("MainLeft/Own/Icon");
+                if (icon == null)
                 {
                     Debug.LogError("角色ICON不存在");
                     return;
                 }
-                var tempImage = transform.GetComponent<Image>();
+                var tempImage = icon.GetComponent<Image>();
                 tempImage.sprite = sprite;
             });
             EventTriggerListener.Get(Transform.Find("MainRight/BalloonBtn").gameObject).onClick = OnClickBalloonBtn;
