@@ -514,8 +514,8 @@ public class OceanCameraController : MonoBehaviour
         if (viewCollisionComponent.IsCollision)
         {
             float maximumDistanceFromTarget = Vector3.Distance(position, targetPosistion);            
-            Vector3 vector = m_cameraTran.forward * maximumDistanceFromTarget;          
-            m_cameraTran.position = position - vector;            
+            Vector3 offset = m_cameraTran.forward * maximumDistanceFromTarget;          
+            m_cameraTran.position = position - offset;            
             _previousDistance = maximumDistanceFromTarget;
         }
         else
@@ -544,8 +544,8 @@ public class OceanCameraController : MonoBehaviour
         {
             maximumDistanceFromTarget = maximumDistanceFromTarget + 0;
 
-            Vector3 vector = m_cameraTran.forward * maximumDistanceFromTarget;
-            m_cameraTran.position = position - vector;
+            Vector3 offset = m_cameraTran.forward * maximumDistanceFromTarget;
+            m_cameraTran.position = position - offset;
             float tempMaxDistance = Vector3.Distance(m_cameraTran.position, position);
             _previousDistance = tempMaxDistance;
 
