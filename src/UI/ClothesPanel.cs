@@ -377,16 +377,9 @@ namespace UI
                         m_iSelecRightBtnIdx--;
                     }
                     _SetUIRightBtnSelect(m_iSelecRightBtnIdx);
-                    if (m_iSelecRightBtnIdx == 0)
-                    {
-                        // Every index opens category index + 1. This matches the down-key
-                        // mapping, where index 1 opens category 2.
-                        OnClickSuitType(m_iSelecRightBtnIdx + 1);
-                    }
-                    else
-                    {
-                        OnClickSuitType(m_iSelecRightBtnIdx + 1);
-                    }
+                    // Every index opens category index + 1. This matches the down-key mapping,
+                    // where index 1 opens category 2.
+                    OnClickSuitType(m_iSelecRightBtnIdx + 1);
                 }
                 else
                 {
