@@ -54,11 +54,7 @@ public class PlayerSkinManager
             }
             tool.SetSkeleton(go);
             int initCount=0;
-            int expectCount = 0;
-            for (int k = 1; k < 6; k++)
-            {
-                if (roleData.equipDic.ContainsKey((EquipType)k)) expectCount++;
-            }
+            int expectCount = CountEquippedSlots(roleData);
             // Equipment slots run from 1 to 5 as EquipType values.
             for (int i = 1; i < 6; i++)
             {
@@ -146,6 +142,19 @@ public class PlayerSkinManager
     }
 
     /// <summary>
+    /// The number of slots 1 to 5 (as EquipType values) that hold an item.
+    /// </summary>
+    private static int CountEquippedSlots(RoleData roleData)
+    {
+        int count = 0;
+        for (int k = 1; k < 6; k++)
+        {
+            if (roleData.equipDic.ContainsKey((EquipType)k)) count++;
+        }
+        return count;
+    }
+
+    /// <summary>
     /// 更换整套装备
     /// </summary>
     /// <param name="roleData">角色数据</param>
@@ -154,11 +163,7 @@ public class PlayerSkinManager
     {
         // Counts completed loads; objDic is filled by slot so order of completion does not matter.
         var temp = 0;
-        var expectCount = 0;
-        for (int k = 1; k < 6; k++)
-        {
-            if (roleData.equipDic.ContainsKey((EquipType)k)) expectCount++;
-        }
+        var expectCount = CountEquippedSlots(roleData);
         var objDic = new Dictionary<int, GameObject>();
         List<UnityEngine.Object> prefabObjects = new List<UnityEngine.Object>();
         for (int i = 1; i < 6; i++)
