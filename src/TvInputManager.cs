@@ -156,10 +156,11 @@ public class TvInputManager : TSingletonM<TvInputManager>
     /// <param name="keyCode"></param>
     void onKeyUp(string keyCode)
     {
-        // While paused the key-up is dropped and the last key code stays set, so pressing the same
-        // key again is treated as a repeat.
+        // While paused the key-up is dropped, but the last key code is cleared so that pressing the
+        // same key again resumes.
         if (this._IsPause)
         {
+            this._lastKeyCode = 0;
             return;
         }
 
