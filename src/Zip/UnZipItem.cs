@@ -17,6 +17,7 @@ namespace Zip
         private             string m_password = string.Empty;
         private OnUnZipSuccess m_OnUnZipSuccess;
         private OnUnZipFail m_OnUnZipFail;
+        private OnUnZipComplete m_OnUnZipComplete;
 
         public string filePath
         {
@@ -36,6 +37,12 @@ namespace Zip
         public OnUnZipFail onUnZipFail
         {
             set { m_OnUnZipFail = value; }
+        }
+
+        public OnUnZipComplete onUnZipComplete
+        {
+            get { return m_OnUnZipComplete; }
+            set { m_OnUnZipComplete = value; }
         }
 
         public void SetData(string filePath, string outPutPath, string password = null)

@@ -38,8 +38,6 @@ namespace Zip
             var unZipTaskData = m_UnZipTaskDataPoll.GetNode();
             unZipTaskData.filePath = filePath;
             unZipTaskData.outPutPath = outPutPath;
-            // This callback is stored but never handed to the UnZipItem, so callers are not
-            // notified through it.
             unZipTaskData.onUnZipComplete = onUnZipComplete;
             m_WaitUnZipList.Add(unZipTaskData);
 
@@ -98,6 +96,7 @@ namespace Zip
             unZipItem.SetData(unZipTaskData.filePath, unZipTaskData.outPutPath);
             unZipItem.onUnZipSuccess = OnUnZipSuccess;
             unZipItem.onUnZipFail = OnUnZipFail;
+            unZipItem.onUnZipComplete = unZipTaskData.onUnZipComplete;
             m_RunUnZipList.Add(unZipItem);
 
             // Completion callbacks call UpdateWaitList again, so draining the queue recurses once
@@ -107,6 +106,7 @@ namespace Zip
 
         private void OnUnZipSuccess(UnZipItem unZipItem)
         {
+            if (unZipItem.onUnZipComplete != null) unZipItem.onUnZipComplete(true, unZipItem.filePath, unZipItem.outPutPath);
             m_RunUnZipList.Remove(unZipItem);
             unZipItem.Clear();
             m_UnZipItemPoll.RecoveryNode(unZipItem);
@@ -116,6 +116,7 @@ namespace Zip
 
         private void OnUnZipFail(UnZipItem unZipItem)
         {
+            if (unZipItem.onUnZipComplete != null) unZipItem.onUnZipComplete(false, unZipItem.filePath, unZipItem.outPutPath);
             m_RunUnZipList.Remove(unZipItem);
             unZipItem.Clear();
             m_UnZipItemPoll.RecoveryNode(unZipItem);
