@@ -26,7 +26,7 @@ public class TestReplace : MonoBehaviour
 
     /// <summary>
     /// Replaces from the first match of oldText up to the given count of line breaks after it; does
-    /// nothing if oldText is absent.
+    /// nothing if oldText is absent or newText is already there.
     /// </summary>
     public void Replace(string oldText, int line, string newText)
     {
@@ -34,6 +34,12 @@ public class TestReplace : MonoBehaviour
         string fileContent = sr.ReadToEnd();
 
         sr.Close();
+
+        // An already patched file holds newText, whose first line is oldText again.
+        if (fileContent.Contains(newText))
+        {
+            return;
+        }
 
         int i = fileContent.IndexOf(oldText);
         if (i == -1)
@@ -54,8 +60,8 @@ public class TestReplace : MonoBehaviour
         // after pos.
         fileContent = fileContent.Substring(0, i) + "\n" + newText + "\n" + fileContent.Substring(pos);
 
-        // Rewrites the same file; newText begins with oldText, so each run matches again and
-        // replaces from there.
+        // Rewrites the same file; newText begins with oldText, which is why a file that already
+        // holds newText is left as it is above.
         StreamWriter sw = new StreamWriter(filePath);
         sw.Write(fileContent);
         sw.Close();
