@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using Core;
+using UnityEngine;
 using Xunit;
 
 // The game keeps its events, timers and singletons in statics, so tests must not run in parallel.
@@ -141,6 +143,93 @@ namespace Game.Tests
             EventDispatcher.TriggerEvent("Test.Self", 2);
             Assert.Equal(new[] { 1, 10, 20 }, got);
             EventDispatcher.RemoveEventListener("Test.Self", other);
+        }
+    }
+
+    public class ToolTests
+    {
+        /// <summary>
+        /// The TV remote's pause key (3) pauses on its first press and resumes on the next, with
+        /// its key-up in between arriving while paused.
+        /// </summary>
+        [Fact]
+        public void TvPauseKeyPressedAgainResumes()
+        {
+            var go = new GameObject("TvInputManager");
+            var tv = go.AddComponent<TvInputManager>();
+            try
+            {
+                go.SendMessage("onKeyDown", "3");
+                go.SendMessage("onKeyUp", "3");
+                Assert.True(tv._IsPause);
+                go.SendMessage("onKeyDown", "3");
+                Assert.False(tv._IsPause);
+                Assert.Equal(1f, Time.timeScale);
+            }
+            finally
+            {
+                Time.timeScale = 1f;
+                UnityEngine.Object.DestroyImmediate(go);
+            }
+        }
+
+        [Fact]
+        public void UnZipCallsBackWhenTheArchiveIsOut()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "unzip-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "in"));
+            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "sea");
+            System.IO.Compression.ZipFile.CreateFromDirectory(Path.Combine(dir, "in"), Path.Combine(dir, "a.zip"));
+            var done = new List<string>();
+            try
+            {
+                Zip.ZipManager.Init();
+                Zip.ZipManager.UnZip(Path.Combine(dir, "a.zip"), Path.Combine(dir, "out"), (ok, file, output) => done.Add(ok + ":" + output));
+                Assert.Equal(new[] { "True:" + Path.Combine(dir, "out") }, done);
+                Assert.Equal("sea", File.ReadAllText(Path.Combine(dir, "out", "a.txt")));
+            }
+            finally
+            {
+                Zip.ZipManager.Release();
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The iOS project patch replaces the method's old body once; a second run leaves the
+        /// patched file as it is.
+        /// </summary>
+        [Fact]
+        public void HomeIndicatorPatchRunTwiceChangesTheFileOnce()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "replace-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(root, "Tools/Packager/Editor/XCode/HomeIndicator");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "UnityViewControllerBase+iOS.mm");
+            var lines = new List<string> { "#import <UIKit/UIKit.h>", "- (UIRectEdge)preferredScreenEdgesDeferringSystemGestures" };
+            for (int i = 0; i < 30; i++) lines.Add("line " + i);
+            File.WriteAllText(file, string.Join("\n", lines));
+            string streaming = Application.streamingAssetsPath;
+            Application.streamingAssetsPath = Path.Combine(root, "StreamingAssets");
+            try
+            {
+                PlayerLoop.Reset();
+                new GameObject("replace").AddComponent<TestReplace>();
+                PlayerLoop.RunFrame();
+                string once = File.ReadAllText(file);
+                Assert.Contains("return UIRectEdgeAll;", once);
+                Assert.DoesNotContain("line 16", once);
+                Assert.Contains("line 17", once);
+                new GameObject("replace").AddComponent<TestReplace>();
+                PlayerLoop.RunFrame();
+                Assert.Equal(once, File.ReadAllText(file));
+            }
+            finally
+            {
+                Application.streamingAssetsPath = streaming;
+                PlayerLoop.Reset();
+                Directory.Delete(root, true);
+            }
         }
     }
 }
