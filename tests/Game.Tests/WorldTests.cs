@@ -61,11 +61,15 @@ namespace Game.Tests
             follower.pathCreator = creator;
             follower.endOfPathInstruction = EndOfPathInstruction.Stop;
             follower.speed = 4;
+            var finder = new GameObject("finder").AddComponent<PathCreation.Examples.PathFinder>();
+            finder.pathCreator = creator;
+            finder.speed = 2;
             PlayerLoop.RunFrame();
 
             PlayerLoop.Advance(1);
             PlayerLoop.RunFrame();
             Assert.InRange(follower.transform.position.z, 3.5f, 4.5f);
+            Assert.InRange(finder.transform.position.z, 1.5f, 2.5f);
 
             PlayerLoop.Advance(3);
             PlayerLoop.RunFrame();

@@ -8,8 +8,8 @@ namespace PathCreation.Examples
         public PathCreator pathCreator;
         public EndOfPathInstruction endOfPathInstruction;
         /// <summary>
-        /// Placement depends only on this value, which this class changes only when the path
-        /// updates.
+        /// Placement depends only on this value, which grows by speed each frame and is reset to
+        /// the closest point when the path updates.
         /// </summary>
         public float distanceTravelled;
 
@@ -27,6 +27,7 @@ namespace PathCreation.Examples
             // With no PathCreator the transform is left alone.
             if (pathCreator != null)
             {
+                distanceTravelled += speed * Time.deltaTime;
                 transform.position = pathCreator.path.GetPointAtDistance(distanceTravelled, endOfPathInstruction);
                 transform.rotation = pathCreator.path.GetRotationAtDistance(distanceTravelled, endOfPathInstruction);
             }
