@@ -326,7 +326,11 @@ public class SoundManager : Core.TSingletonM<SoundManager> {
             // requested.
             resMgr.LoadAssetAsync<AudioClip>(assetName, abName, (clip) =>
             {
-                __OnPlay(source, clip, m_soundVolume, false);
+                // The caller may have destroyed its source before the clip arrived.
+                if (source != null)
+                {
+                    __OnPlay(source, clip, m_soundVolume, false);
+                }
                 resMgr.UnloadAssetByAssetBundleName(abName, false);
             });
         }
