@@ -31,7 +31,7 @@ public class InputController : MonoBehaviour{
 
     private Transform m_targetPlayer = null;
     /// <summary>
-    /// Dead-zone threshold in screen pixels. It is set once in the constructor from Screen.width.
+    /// Dead-zone threshold in screen pixels. It is set once in Awake from Screen.width.
     /// </summary>
     float MoveMin;
 
@@ -50,9 +50,6 @@ public class InputController : MonoBehaviour{
 
     public InputController()
     {
-        // Integer division: a 1920-pixel-wide screen gives 96, and 1080 gives 54. The value is
-        // fixed at construction, so later resolution changes are not picked up.
-        MoveMin = Screen.width / 20;
     }
     
     /// <summary>
@@ -86,6 +83,9 @@ public class InputController : MonoBehaviour{
 
     void Awake()
     {
+        // Integer division: a 1920-pixel-wide screen gives 96, and 1080 gives 54. The value is
+        // fixed in Awake, so later resolution changes are not picked up.
+        MoveMin = Screen.width / 20;
     }
 
     public void Update()
