@@ -136,7 +136,7 @@ public partial class AccountCastingItem
     //角色数据昵称改变
     public void OnRoledataNameChange()
     {
-        // Rebuilds the add-role layout and adds the click listener again on every name change.
-        InitCreateRole();
+        // The slot shows an existing role, so it keeps that layout.
+        InitUI();
     }
 }
