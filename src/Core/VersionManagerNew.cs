@@ -589,8 +589,18 @@ namespace Core
 
                 DataStatisticsManager.SetPointData("InstallUpdate", PointDataType.Guide, InterfaceType.PayInterface);
                 YouMengManager.SetGuideData("InstallUpdate");
-                // With an empty list, __UnZipDownloadFile would index an empty list. This relies
-                // on every package being either a zip or a copied file.
+                // Unlike an unzipped package, a copied file brings no PatchData, so the version
+                // just downloaded is saved here as the persistent PatchData that the unzip step
+                // reloads at its end; a list left empty goes straight to that end.
+                if (tasks.Count == 0)
+                {
+                    string[] nums = downloadVersion.CurrentVersion.Split('.');
+                    PatchData copied = new PatchData { Build = m_localPatchData.Build, HistoryVersions = m_localPatchData.HistoryVersions, Bundles = m_localPatchData.Bundles };
+                    copied.BigVersion = int.Parse(nums[0]);
+                    copied.SmallVersion = int.Parse(nums[1]);
+                    copied.ResourceVersion = int.Parse(nums[2]);
+                    copied.SaveToPersistent();
+                }
                 __UnZipDownloadFile(tasks);
             };
 
@@ -694,14 +704,17 @@ namespace Core
             {
                 Debug.Log("解压版本完成-->"+v2);
                 EventDispatcher.TriggerEvent(EventsType.UpdateLoadingFinish);
-                m_zipCtrl.Release();
+                if (m_zipCtrl != null)
+                    m_zipCtrl.Release();
                 m_zipCtrl = null;
                 DataStatisticsManager.SetPointData("FinishUpdate", PointDataType.Guide, InterfaceType.PayInterface);
                 // Packages unzip one at a time. Each completion drops the head task and starts the
                 // next one, so downloadTasks[0] is always the package being unpacked. Only after
-                // the last package does it reload PatchData and call
-                // __DownloadRemoteFileToPersistentDataPath again to look for the next version.
-                downloadTasks.RemoveAt(0);
+                // the last package (or at once for a list that copied files left empty) does it
+                // reload PatchData and call __DownloadRemoteFileToPersistentDataPath again to look
+                // for the next version.
+                if (downloadTasks.Count > 0)
+                    downloadTasks.RemoveAt(0);
                 if(downloadTasks.Count>0)
                 {
                     __UnZipDownloadFile(downloadTasks);
@@ -716,14 +729,20 @@ namespace Core
                     {
                         Directory.Delete(pp,true);
                     }
-                    // The unzipped package writes its own PatchData into persistent storage.
-                    // Reloading it here moves the local version forward, so the next pass asks the
-                    // server for the version after this one.
+                    // The unzipped package writes its own PatchData into persistent storage (for a
+                    // copied file the download's finish wrote it). Reloading it here moves the
+                    // local version forward, so the next pass asks the server for the version
+                    // after this one.
                     m_localPatchData = __LoadPersistantDataPathPatchData();
                     __DownloadRemoteFileToPersistentDataPath(m_localPatchData);
                 }
             };
 
+            if (downloadTasks.Count == 0)
+            {
+                cb(true, string.Empty);
+                return;
+            }
             DownloadTask task = downloadTasks[0];
             string zipPath = task.FileName;
             string datapath = string.Format("{0}/{1}", Application.persistentDataPath, "AssetBundles");
