@@ -1091,9 +1091,9 @@ namespace UI
                         Transform parent = m_dataItemContent.Find("parent" + (i + 1));
                         Transform parentBg = m_dataItemContent.Find("bg" + (i + 1));
                         bool bigFlagItem = true;
-                        for (int j = 0; j < m_curShowBean.Count; j++)
+                        for (int j = 0; j < m_curShowDataID.Count; j++)
                         {
-                            if (i == m_curShowBean[j].Type - 1)
+                            if (i == (m_LanguageDefine == LanguageDefine.CN ? m_curShowBean[j].Type : m_curShowBeanEn[j].Type) - 1)
                             {
                                 GameObject go;
                                 // The first item of each knowledge type reuses the prebuilt "big"
@@ -1114,7 +1114,7 @@ namespace UI
                                 m_itemList.Add(go.transform);
                                 KnowledgeInfoItem KnowledgeInfoItem = go.AddComponent<KnowledgeInfoItem>();
                                 m_knowledgeInfoList.Add(KnowledgeInfoItem);
-                                KnowledgeInfoItem.OnShow(m_curShowBean[j].ID, true);
+                                KnowledgeInfoItem.OnShow(m_curShowDataID[j], true);
                             }
                         }
                     }
@@ -1351,6 +1351,8 @@ namespace UI
                 {
                     TopiceName_enBean classBean = (TopiceName_enBean)kv.Value;
                     v_curShowDataID.Add(classBean.ID);
+                    v_curShowBean.Add(TopicMgr.instance.GetDataById(classBean.ID));
+                    m_videoItemsNumDic[TopicMgr.instance.GetDataById(classBean.ID).AssetModule]++;
                 }
                 //排序根据类型
                 for (int i = 0; i < m_curShowBeanEn.Count - 1; i++)
@@ -1370,6 +1372,7 @@ namespace UI
                 for (int i = 0; i < m_curShowBeanEn.Count; i++)
                 {
                     m_curShowDataID.Add(m_curShowBeanEn[i].ID);
+                    m_klgItemsNumDic[m_curShowBeanEn[i].Type]++;
                 }
 
             }
