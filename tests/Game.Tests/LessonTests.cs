@@ -67,6 +67,8 @@ namespace Game.Tests
         public void Dispose()
         {
             PlayerLoop.Reset();
+            TSingleton<AppSettings>.GetInstance().language = LanguageDefine.CN;
+            TSingleton<LocalizationConfig>.GetInstance().Init();
             DataSetMgr.Release();
             m_server.Stop();
             Directory.Delete(m_dir, true);
@@ -249,6 +251,57 @@ namespace Game.Tests
             RunFor(0.5f);
             Assert.Equal("", Player("click " + list + "Item/videoItem(Clone)"));
             RunUntil(() => Shown("TopicMainPanel") != null);
+        }
+
+        /// <summary>
+        /// The lists in English: each knowledge type's tab shows its cards of the English table and
+        /// the remote's OK takes the first tab's first card; each region's column shows its topics
+        /// by their English names.
+        /// </summary>
+        [Fact]
+        public void ListsInEnglishShowTheEnglishCardsAndTopics()
+        {
+            TSingleton<AppSettings>.GetInstance().language = LanguageDefine.EN;
+            TSingleton<LocalizationConfig>.GetInstance().Init();
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ClassPanel, new UIData { data = new object[] { 2 } });
+            RunUntil(() => Shown("ClassPanel") != null);
+            var shown = new List<string>();
+            foreach (KnowledgeInfoItem card in Shown("ClassPanel").GetComponentsInChildren<KnowledgeInfoItem>())
+                shown.Add(card.transform.parent.name[^1] + " " + card.m_titleText.text);
+            var expected = new List<string>();
+            foreach (Knowledge_ENBean card in Knowledge_ENMgr.instance.idDataDic.Values)
+                expected.Add(card.Type + " " + card.KnowledgeTitle);
+            shown.Sort();
+            expected.Sort();
+            Assert.Equal(expected, shown);
+            // The remote goes to the top panel: the privacy prompt of the first start is agreed
+            // first. Up to the tabs, right to the second and down: its first card alone is lit,
+            // and OK takes it (once the list's first half second is over).
+            RunUntil(() => Shown("PrivacyPolicyPanel") != null);
+            Assert.Equal("", Player("click PrivacyPolicyPanel(Clone)/Bg/RightBtn"));
+            foreach (int key in new[] { 19, 22, 20 })
+            {
+                EventDispatcher.TriggerEvent("TvInputKeyDown", key);
+                EventDispatcher.TriggerEvent("TvInputKeyUp", key);
+            }
+            Transform cards = Shown("ClassPanel").transform.Find("ContentPanel/Viewport/Content");
+            Assert.True(cards.Find("bg2/big/Select").gameObject.activeSelf);
+            Assert.False(cards.Find("parent2/knowItem(Clone)/Select").gameObject.activeSelf);
+            RunFor(0.5f);
+            EventDispatcher.TriggerEvent("TvInputKeyDown", 66);
+            EventDispatcher.TriggerEvent("TvInputKeyUp", 66);
+            RunUntil(() => Shown("ParentCheckPanel") != null);
+
+            Assert.Equal("", Player("click ClassPanel(Clone)/BackBtn"));
+            EventDispatcher.TriggerEvent<PanelType, UIData>("ShowUIPanel", PanelType.ClassPanel, new UIData { data = new object[] { 9 } });
+            RunUntil(() => Shown("ClassPanel") != null);
+            shown.Clear();
+            expected.Clear();
+            foreach (VideoInfoItem topic in Shown("ClassPanel").GetComponentsInChildren<VideoInfoItem>())
+                shown.Add(topic.transform.parent.GetSiblingIndex() + " " + topic.transform.Find("Text").GetComponent<Text>().text);
+            foreach (TopicBean topic in TopicMgr.instance.idDataDic.Values)
+                expected.Add(topic.Map % 10000 - 1 + " " + TopiceName_enMgr.instance.GetDataById(topic.ID).Name);
+            Assert.Equal(expected, shown);
         }
 
         /// <summary>
