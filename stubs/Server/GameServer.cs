@@ -1,4 +1,4 @@
-// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info and stars, recharge state (unpaid), sex, age, name, study report, topics' stars, entering scenes and moving (the scene's other players, chat, mounts and garbage in GameServer.Scene.cs).
+// Stand-in for the game's game (scene) server: login scene with the common server's ticket, offline-data save, wardrobe, role init info and stars, recharge state (unpaid), sex, age, name, study report, topics' stars and saved practice steps, entering scenes and moving (the scene's other players, chat, mounts and garbage in GameServer.Scene.cs).
 using System;
 using Account;
 using Activity;
@@ -166,6 +166,9 @@ namespace ServerStandIn
                 case GAME_MSG_ID.ReqSettlementTopic:
                     SettleTopic(connection, role, TopicSettlement.Parser.ParseFrom(body));
                     break;
+                case GAME_MSG_ID.ReqSaveTopic:
+                    SaveTopics(connection, role, SaveTopic.Parser.ParseFrom(body));
+                    break;
                 case GAME_MSG_ID.ReqSceneLoadingFinish:
                     SceneLoaded(connection, role);
                     break;
@@ -299,6 +302,22 @@ namespace ServerStandIn
             role.TopicStars[key] = Math.Max(best, req.Star);
             role.Star += (int)req.Star;
             connection.Send((ushort)GAME_MSG_ID.ResSettlementTopic, req);
+        }
+
+        /// <summary>
+        /// Each saved practice step keeps its best stars; the reply names the saves by their times.
+        /// </summary>
+        private void SaveTopics(FrameConnection connection, StandInRole role, SaveTopic req)
+        {
+            ResSaveTopic res = new ResSaveTopic();
+            foreach (Topic topic in req.Topic)
+            {
+                string key = topic.TopicId + "/" + topic.PractiseStep;
+                role.TopicSteps.TryGetValue(key, out uint best);
+                role.TopicSteps[key] = Math.Max(best, topic.Star);
+                res.Datetime.Add(topic.Datetime);
+            }
+            connection.Send((ushort)GAME_MSG_ID.ResSaveTopic, res);
         }
 
         private void EnterScene(FrameConnection connection, StandInRole role, ReqEnterScene req)

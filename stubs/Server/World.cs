@@ -47,6 +47,10 @@ namespace ServerStandIn
         public List<int> Goods = new List<int>();
         public Dictionary<string, uint> TopicStars = new Dictionary<string, uint>();
         /// <summary>
+        /// The practice steps the client saved, "topic/step" to the best stars.
+        /// </summary>
+        public Dictionary<string, uint> TopicSteps = new Dictionary<string, uint>();
+        /// <summary>
         /// The days (yyyy-MM-dd) the role logged in.
         /// </summary>
         public List<string> LoginDays = new List<string>();
