@@ -198,14 +198,15 @@ namespace proxy
                     {
                         end = roleData.topicList.Count;
                     }
-                    // Each batch is built into a SaveTopic, but that message is never passed to
-                    // GetMessagePackage or sent.
+                    // Each batch is built into a SaveTopic and sent as ReqSaveTopic.
                     SaveTopic saveTopic = new SaveTopic();
                     for (int j = start; j < end; j++)
                     {
                         saveTopic.Topic.Add(roleData.topicList[j]);
                         Debug.Log("同步" + roleData.topicList[j].TopicId + " ; " + roleData.topicList[j].PractiseStep + " ; " + roleData.topicList[j].Star);
                     }
+                    MessagePackage saveTopicM = GetMessagePackage((int)GAME_MSG_ID.ReqSaveTopic, saveTopic);
+                    EventDispatcher.TriggerEvent(NetworkEventType.SendMessageToGameServereRequest, saveTopicM);
                     // i is advanced inside the loop body, so the log below shows the 1-based batch
                     // number, and end is the running total of topics.
                     i++;
