@@ -224,6 +224,8 @@ namespace proxy
 
             SaveTopic req = new SaveTopic();
             req.Topic.Add(topic);
+            MessagePackage package = GetMessagePackage((int)GAME_MSG_ID.ReqSaveTopic, req);
+            EventDispatcher.TriggerEvent<MessagePackage>("NetworkEventType.SendMessageToGameServereRequest", package);
         }
 
         void OnSaveTopicRespone(MessagePackage data)
@@ -252,6 +254,8 @@ namespace proxy
                 Topic topic = pair.Value;
                 SaveTopic req = new SaveTopic();
                 req.Topic.Add(topic);
+                MessagePackage package = GetMessagePackage((int)GAME_MSG_ID.ReqSaveTopic, req);
+                EventDispatcher.TriggerEvent<MessagePackage>("NetworkEventType.SendMessageToGameServereRequest", package);
             }
         }
 
