@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Core;
 using proxy;
@@ -16,8 +18,8 @@ using static Game.Tests.GameWork;
 namespace Game.Tests
 {
     /// <summary>
-    /// Knowledge bottles and daily tasks through KnowledgeProxy and TaskProxy, logged in as a
-    /// guest against the server stand-in started in-process.
+    /// Knowledge bottles, daily tasks and practice step saves through KnowledgeProxy, TaskProxy and
+    /// PracticeMainProxy, logged in as a guest against the server stand-in started in-process.
     /// </summary>
     public class KnowledgeTests : IDisposable
     {
@@ -36,6 +38,7 @@ namespace Game.Tests
             Knowledge_CNMgr.instance.LoadDataFile(DataConfig, null);
             ParentCenterMgr.instance.LoadDataFile(DataConfig, null);
             GlobalconfigMgr.instance.LoadDataFile(DataConfig, null);
+            TopicRewardMgr.instance.LoadDataFile(DataConfig, null);
             m_server = new StandInServer(new StandInOptions { HttpPort = 0, RoutePort = 0, CommonPort = 0, GamePort = 0, WwwRoot = m_dir });
             m_server.Start();
             AppConst.RouteServerIP = "127.0.0.1";
@@ -59,6 +62,7 @@ namespace Game.Tests
             Knowledge_CNMgr.instance.Release();
             ParentCenterMgr.instance.Release();
             GlobalconfigMgr.instance.Release();
+            TopicRewardMgr.instance.Release();
             TaskMgr.instance.Release();
             Application.streamingAssetsPath = m_streamingAssets;
             m_server.Stop();
@@ -179,6 +183,55 @@ namespace Game.Tests
             data = Proxy<RoleDataProxy>().CurRoleData();
             Assert.True(Pump(() => data.guideEventDic.TryGetValue(GuideEventType.GUIDE_MOVE_FORWARD, out GuideEventState state) && state == GuideEventState.Over));
             Assert.Empty(data.guideStepList);
+        }
+
+        /// <summary>Finishes the first handbook step of topic 101, as a task item opens it.</summary>
+        static void FinishHandbookStep()
+        {
+            Proxy<PracticeMainProxy>().CurID = 101;
+            Proxy<PracticeMainProxy>().SetPracticeState(PracticeStep.Handbook_1);
+            Proxy<PracticeMainProxy>().FinishPracticGetAward(10f);
+        }
+
+        /// <summary>The saves PracticeMainProxy keeps until the server answers them.</summary>
+        static IDictionary UnansweredSaves()
+        {
+            return (IDictionary)typeof(PracticeMainProxy).GetField("m_messageBuffer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Proxy<PracticeMainProxy>());
+        }
+
+        [Fact]
+        public void PracticeStepIsSavedAndItsAnswerLeavesNoneWaiting()
+        {
+            StandInRole role = LogIn();
+            FinishHandbookStep();
+            Assert.True(Pump(() => UnansweredSaves().Count == 0), "the save was not answered");
+            Assert.Equal(3u, role.TopicSteps["101/1"]);
+        }
+
+        /// <summary>A step finished offline is kept in the role's file and saved at the next login.</summary>
+        [Fact]
+        public void PracticeStepFinishedOfflineIsSavedAtTheNextLogin()
+        {
+            LogIn();
+            AppConst.ConsoleGameMode = true;
+            FinishHandbookStep();
+            AppConst.ConsoleGameMode = false;
+            Assert.Single(Proxy<RoleDataProxy>().CurRoleData().topicList);
+
+            StandInRole role = LogIn();
+            Assert.Empty(Proxy<RoleDataProxy>().CurRoleData().topicList);
+            Assert.Equal(3u, role.TopicSteps["101/1"]);
+        }
+
+        [Fact]
+        public void PracticeStepFinishedWithoutTheGameConnectionIsSavedAfterTheReconnect()
+        {
+            StandInRole role = LogIn();
+            Proxy<NetworkProxy>().RemoveGameNetHeartBeat();
+            FinishHandbookStep();
+            Proxy<NetworkProxy>().OnReconnectGameServerRequest();
+            Assert.True(Pump(() => UnansweredSaves().Count == 0), "the save was not sent again");
+            Assert.Equal(3u, role.TopicSteps["101/1"]);
         }
 
         [Fact]
