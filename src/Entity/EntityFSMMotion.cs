@@ -276,7 +276,8 @@ public class StateAlignPlayer2Camera : IEntityState
 class StateAutoMoveToEntrance : IEntityState
 {
     private UnityEngine.Transform m_autoMoveToTargetPlayer;
-    private float m_autoMoveStopDistance;
+    // In the ocean the swim ends within reach of the entrance's collider, whose hit opens it.
+    private float m_autoMoveStopDistance = 1.5f;
 
     UnityEngine.Vector3 curDirection;
     uint m_checkObstacleTimer;

@@ -104,6 +104,51 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The swim to an entrance that has nothing to touch (the Player's race door) ends beside
+        /// it; the swim to a topic entrance still reaches its collider and opens its purchase check.
+        /// </summary>
+        [Fact]
+        public void TheSwimToAnEntranceEndsBesideItOrInItsCollider()
+        {
+            var shown = new List<PanelType>();
+            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
+            try
+            {
+                OceanWorldManager world = OceanWorldManager.GetInstance();
+                world.PointManager = new OceanPointManager();
+                world.TopicItemDic[101] = m_entrance;
+                Set(m_entrance, "m_topicId", 101);
+                Set(world, "m_myselfEntity", m_player);
+                void Swim(Transform to)
+                {
+                    m_player.ChangeMotionState("AutoMoveToEntrance", to);
+                    for (int i = 0; i < 100 && m_player.CurrentMotionState == "AutoMoveToEntrance"; i++)
+                    {
+                        PlayerLoop.Advance(0.1f);
+                        PlayerLoop.RunFrame();
+                        TimerHeap.Tick();
+                    }
+                }
+
+                var door = new GameObject("RaceDoor");
+                door.transform.position = new Vector3(-15, 0, 5);
+                Swim(door.transform);
+                Assert.NotEqual("AutoMoveToEntrance", m_player.CurrentMotionState);
+                Assert.InRange(Vector3.Distance(m_player.Transform.position, door.transform.position), 1f, 1.5f);
+                Assert.Empty(shown);
+
+                m_player.Transform.position = new Vector3(0, 0, 5);
+                Swim(m_entrance.BallTrans);
+                Assert.Equal(new[] { PanelType.ParentCheckPanel }, shown);
+            }
+            finally
+            {
+                EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
+            }
+        }
+
+        /// <summary>
         /// Swimming into an entrance's collider is a controller hit on the OceanTopic layer:
         /// ActorMyself takes the player to the topic, and its purchase check comes first.
         /// </summary>
