@@ -188,7 +188,7 @@ namespace proxy
             }
             else if(type == GuideEventType.GUIDE_GARBAGE_CLOSETO)
             {
-                result = this.IsFinishGuideFlow(GuideEventType.GUIDE_GARBAGE_CLOSETO);
+                result = this.IsFinishGuideFlow(GuideEventType.GUIDE_TOPIC_CLOSETO);
             }
 
             if (result)

@@ -330,6 +330,20 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The guide's swim to the litter follows the swim to the topic: it starts once, after
+        /// the topic step is done.
+        /// </summary>
+        [Fact]
+        public void TheLitterGuideStepStartsOnceTheTopicStepIsDone()
+        {
+            GuideContentProxy guide = Proxy<GuideContentProxy>();
+            Assert.False(guide.IsNeedEnterGuideFlow(GuideEventType.GUIDE_GARBAGE_CLOSETO));
+            guide.ChangeGuideEventState(GuideEventType.GUIDE_TOPIC_CLOSETO);
+            Assert.True(guide.IsNeedEnterGuideFlow(GuideEventType.GUIDE_GARBAGE_CLOSETO));
+            Assert.False(guide.IsNeedEnterGuideFlow(GuideEventType.GUIDE_GARBAGE_CLOSETO));
+        }
+
         [Fact]
         public void PickedUpGarbageIsCountedAndSortingItEarnsItsStars()
         {
