@@ -82,6 +82,13 @@ namespace OceanLand
                 BulletPrefab = prefab;
             });
 
+            string BossDieAssetName = Utils.GetAssetName("hd_boss_die", AssetSuffixEnum.prefab);
+            string BossDieGoName = string.Format("games_boss03_{0}_{1}", "effect", "hd_boss_die");
+            ResMgr.LoadAssetAsync<GameObject>(BossDieAssetName, BossDieGoName, (prefab) =>
+            {
+                BossDiePrefab = prefab;
+            });
+
             string BossRuChangAssetName = Utils.GetAssetName("hd_boss_ruchang", AssetSuffixEnum.prefab);
             string BossRuChangGoName = string.Format("games_boss03_{0}_{1}", "effect", "hd_boss_ruchang");
             ResMgr.LoadAssetAsync<GameObject>(BossRuChangAssetName, BossRuChangGoName, (prefab) =>

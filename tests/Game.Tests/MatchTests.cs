@@ -576,6 +576,9 @@ namespace Game.Tests
             string battle = Normal + "OceanLandBattlePanel(Clone)/";
             Run(() => CustomScenesManager.GetInstance().CurGameScene == GameSceneType.OceanLandBoss && OceanWorld.Find(battle + "CirclePanel") != null, 60, "no battle");
             Assert.NotNull(OceanLand.OceanLandBehaviour.SceneObjMgr);
+            // The boss's death effect plays from its prefab.
+            EventDispatcher.TriggerEvent(TriggerMsg.CreatBossDieParticleGo);
+            Assert.NotNull(OceanWorld.Find("hd_boss_die(Clone)"));
 
             // The first question answered wrong, the second right, each by its bubble (named after
             // its creature) and shown in its effect; the rest left to the time.
