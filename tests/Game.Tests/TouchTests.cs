@@ -57,6 +57,19 @@ namespace Game.Tests
         static void Set(object target, string field, object value) =>
             target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
 
+        /// <summary>
+        /// What OceanWorldManager holds once the map, the entrances (Init, whose effects come from
+        /// bundles) and the player's model are made.
+        /// </summary>
+        void HoldTheEntranceAndThePlayer()
+        {
+            OceanWorldManager world = OceanWorldManager.GetInstance();
+            world.PointManager = new OceanPointManager();
+            world.TopicItemDic[101] = m_entrance;
+            Set(m_entrance, "m_topicId", 101);
+            Set(world, "m_myselfEntity", m_player);
+        }
+
         static TopicEntranceItem Entrance(int topicId, Vector3 position, out GameObject collider)
         {
             var item = new GameObject(topicId.ToString());
@@ -115,11 +128,7 @@ namespace Game.Tests
             EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
             try
             {
-                OceanWorldManager world = OceanWorldManager.GetInstance();
-                world.PointManager = new OceanPointManager();
-                world.TopicItemDic[101] = m_entrance;
-                Set(m_entrance, "m_topicId", 101);
-                Set(world, "m_myselfEntity", m_player);
+                HoldTheEntranceAndThePlayer();
                 void Swim(Transform to)
                 {
                     m_player.ChangeMotionState("AutoMoveToEntrance", to);
@@ -160,13 +169,7 @@ namespace Game.Tests
             EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
             try
             {
-                // What OceanWorldManager holds once the map, the entrances (Init, whose effects
-                // come from bundles) and the player's model are made.
-                OceanWorldManager world = OceanWorldManager.GetInstance();
-                world.PointManager = new OceanPointManager();
-                world.TopicItemDic[101] = m_entrance;
-                Set(m_entrance, "m_topicId", 101);
-                Set(world, "m_myselfEntity", m_player);
+                HoldTheEntranceAndThePlayer();
 
                 m_player.CharacterCtrl.Move(new Vector3(0, 0, 2));
                 Assert.Empty(shown);
@@ -194,11 +197,7 @@ namespace Game.Tests
             try
             {
                 scenes.CurGameScene = GameSceneType.Ocean004;
-                OceanWorldManager world = OceanWorldManager.GetInstance();
-                world.PointManager = new OceanPointManager();
-                world.TopicItemDic[101] = m_entrance;
-                Set(m_entrance, "m_topicId", 101);
-                Set(world, "m_myselfEntity", m_player);
+                HoldTheEntranceAndThePlayer();
                 var ground = new GameObject("ground", typeof(BoxCollider)) { layer = Utils.GetLayerByName(LayerEnum.OceanGround) };
                 ground.transform.position = new Vector3(0, -1, 10);
                 ground.GetComponent<BoxCollider>().size = new Vector3(10, 1.2f, 30);
