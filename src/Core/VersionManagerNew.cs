@@ -595,11 +595,10 @@ namespace Core
                 if (tasks.Count == 0)
                 {
                     string[] nums = downloadVersion.CurrentVersion.Split('.');
-                    PatchData copied = new PatchData { Build = m_localPatchData.Build, HistoryVersions = m_localPatchData.HistoryVersions, Bundles = m_localPatchData.Bundles };
-                    copied.BigVersion = int.Parse(nums[0]);
-                    copied.SmallVersion = int.Parse(nums[1]);
-                    copied.ResourceVersion = int.Parse(nums[2]);
-                    copied.SaveToPersistent();
+                    m_localPatchData.BigVersion = int.Parse(nums[0]);
+                    m_localPatchData.SmallVersion = int.Parse(nums[1]);
+                    m_localPatchData.ResourceVersion = int.Parse(nums[2]);
+                    m_localPatchData.SaveToPersistent();
                 }
                 __UnZipDownloadFile(tasks);
             };

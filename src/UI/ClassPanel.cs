@@ -1350,9 +1350,10 @@ namespace UI
 
                 {
                     TopiceName_enBean classBean = (TopiceName_enBean)kv.Value;
+                    TopicBean topicBean = TopicMgr.instance.GetDataById(classBean.ID);
                     v_curShowDataID.Add(classBean.ID);
-                    v_curShowBean.Add(TopicMgr.instance.GetDataById(classBean.ID));
-                    m_videoItemsNumDic[TopicMgr.instance.GetDataById(classBean.ID).AssetModule]++;
+                    v_curShowBean.Add(topicBean);
+                    m_videoItemsNumDic[topicBean.AssetModule]++;
                 }
                 //排序根据类型
                 for (int i = 0; i < m_curShowBeanEn.Count - 1; i++)
