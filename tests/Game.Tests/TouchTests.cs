@@ -23,6 +23,8 @@ namespace Game.Tests
         readonly MyselfEntity m_player;
         readonly TopicEntranceItem m_entrance;
         readonly GameObject m_entranceCollider;
+        readonly List<PanelType> m_shown = new List<PanelType>();
+        readonly Action<PanelType, UIData> m_onShow;
 
         public TouchTests()
         {
@@ -44,10 +46,13 @@ namespace Game.Tests
             m_player.MecanimBehaviour = go.AddComponent<MecanimBehaviour>();
             go.AddComponent<ActorMyself>().theEntity = m_player;
             m_player.ChangeMotionState("FLOAT");
+            m_onShow = (type, data) => m_shown.Add(type);
+            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
         }
 
         public void Dispose()
         {
+            EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, m_onShow);
             m_player.ChangeMotionState("FLOAT");
             PlayerLoop.Reset();
             TSingleton<ProxyManager>.GetInstance().OnDestory();
@@ -123,38 +128,28 @@ namespace Game.Tests
         [Fact]
         public void TheSwimToAnEntranceEndsBesideItOrInItsCollider()
         {
-            var shown = new List<PanelType>();
-            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
-            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
-            try
+            HoldTheEntranceAndThePlayer();
+            void Swim(Transform to)
             {
-                HoldTheEntranceAndThePlayer();
-                void Swim(Transform to)
+                m_player.ChangeMotionState("AutoMoveToEntrance", to);
+                for (int i = 0; i < 100 && m_player.CurrentMotionState == "AutoMoveToEntrance"; i++)
                 {
-                    m_player.ChangeMotionState("AutoMoveToEntrance", to);
-                    for (int i = 0; i < 100 && m_player.CurrentMotionState == "AutoMoveToEntrance"; i++)
-                    {
-                        PlayerLoop.Advance(0.1f);
-                        PlayerLoop.RunFrame();
-                        TimerHeap.Tick();
-                    }
+                    PlayerLoop.Advance(0.1f);
+                    PlayerLoop.RunFrame();
+                    TimerHeap.Tick();
                 }
-
-                var door = new GameObject("RaceDoor");
-                door.transform.position = new Vector3(-15, 0, 5);
-                Swim(door.transform);
-                Assert.NotEqual("AutoMoveToEntrance", m_player.CurrentMotionState);
-                Assert.InRange(Vector3.Distance(m_player.Transform.position, door.transform.position), 1f, 1.5f);
-                Assert.Empty(shown);
-
-                m_player.Transform.position = new Vector3(0, 0, 5);
-                Swim(m_entrance.BallTrans);
-                Assert.Equal(new[] { PanelType.ParentCheckPanel }, shown);
             }
-            finally
-            {
-                EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
-            }
+
+            var door = new GameObject("RaceDoor");
+            door.transform.position = new Vector3(-15, 0, 5);
+            Swim(door.transform);
+            Assert.NotEqual("AutoMoveToEntrance", m_player.CurrentMotionState);
+            Assert.InRange(Vector3.Distance(m_player.Transform.position, door.transform.position), 1f, 1.5f);
+            Assert.Empty(m_shown);
+
+            m_player.Transform.position = new Vector3(0, 0, 5);
+            Swim(m_entrance.BallTrans);
+            Assert.Equal(new[] { PanelType.ParentCheckPanel }, m_shown);
         }
 
         /// <summary>
@@ -164,23 +159,13 @@ namespace Game.Tests
         [Fact]
         public void SwimmingIntoATopicEntranceOpensItsPurchaseCheck()
         {
-            var shown = new List<PanelType>();
-            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
-            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
-            try
-            {
-                HoldTheEntranceAndThePlayer();
+            HoldTheEntranceAndThePlayer();
 
-                m_player.CharacterCtrl.Move(new Vector3(0, 0, 2));
-                Assert.Empty(shown);
-                m_player.CharacterCtrl.Move(new Vector3(0, 0, 11));
+            m_player.CharacterCtrl.Move(new Vector3(0, 0, 2));
+            Assert.Empty(m_shown);
+            m_player.CharacterCtrl.Move(new Vector3(0, 0, 11));
 
-                Assert.Equal(new[] { PanelType.ParentCheckPanel }, shown);
-            }
-            finally
-            {
-                EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
-            }
+            Assert.Equal(new[] { PanelType.ParentCheckPanel }, m_shown);
         }
 
         /// <summary>
@@ -189,9 +174,6 @@ namespace Game.Tests
         [Fact]
         public void WalkingOnLandIntoATopicEntranceOpensItsPurchaseCheck()
         {
-            var shown = new List<PanelType>();
-            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
-            EventDispatcher.AddEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
             CustomScenesManager scenes = TSingletonM<CustomScenesManager>.GetInstance();
             GameSceneType scene = scenes.CurGameScene;
             try
@@ -205,12 +187,11 @@ namespace Game.Tests
                 m_player.CharacterCtrl.Move(new Vector3(0, 0, 2));
                 m_player.CharacterCtrl.Move(new Vector3(0, 0, 11));
 
-                Assert.Equal(new[] { PanelType.ParentCheckPanel }, shown);
+                Assert.Equal(new[] { PanelType.ParentCheckPanel }, m_shown);
             }
             finally
             {
                 scenes.CurGameScene = scene;
-                EventDispatcher.RemoveEventListener<PanelType, UIData>(UIEventsType.ShowUIPanel, onShow);
             }
         }
 
@@ -228,11 +209,8 @@ namespace Game.Tests
             var ui = new GameObject("UIManager");
             ui.SetActive(false);
             TSingletonM<UIManager>.m_instance = ui.AddComponent<UIManager>();
-            var shown = new List<PanelType>();
             var picked = new List<GarbageItem>();
-            Action<PanelType, UIData> onShow = (type, data) => shown.Add(type);
             Action<GarbageItem> onPick = picked.Add;
-            EventDispatcher.AddEventListener(UIEventsType.ShowUIPanel, onShow);
             EventDispatcher.AddEventListener("CollectGarbage", onPick);
             try
             {
@@ -261,14 +239,13 @@ namespace Game.Tests
                 Swim(3);
                 Assert.False(litter.activeSelf);
                 Assert.Equal(new[] { litter.GetComponent<GarbageItem>() }, picked);
-                Assert.Empty(shown);
+                Assert.Empty(m_shown);
                 Swim(6);
                 Assert.False(bottle.activeSelf);
-                Assert.Equal(new[] { PanelType.KnowledgeLoadPanel }, shown);
+                Assert.Equal(new[] { PanelType.KnowledgeLoadPanel }, m_shown);
             }
             finally
             {
-                EventDispatcher.RemoveEventListener(UIEventsType.ShowUIPanel, onShow);
                 EventDispatcher.RemoveEventListener("CollectGarbage", onPick);
                 TSingletonM<UIManager>.m_instance = null;
                 GlobalconfigMgr.instance.Release();
